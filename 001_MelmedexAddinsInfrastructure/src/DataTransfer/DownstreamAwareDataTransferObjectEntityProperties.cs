@@ -1,0 +1,12 @@
+using System.CodeDom.Compiler;
+using Melmedex.Core.TypeGenerator;
+
+namespace Melmedex.Addins.Infrastructure.DataTransfer
+{
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public static class DownstreamAwareDataTransferObjectEntityProperties
+    {
+        public const string TransferObject = "TransferObject";
+        public const string DownstreamContainer = "DownstreamContainer";
+    }
+}

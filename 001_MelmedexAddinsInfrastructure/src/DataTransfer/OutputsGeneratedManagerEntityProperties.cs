@@ -1,0 +1,11 @@
+using System.CodeDom.Compiler;
+using Melmedex.Core.TypeGenerator;
+
+namespace Melmedex.Addins.Infrastructure.DataTransfer
+{
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public static class OutputsGeneratedManagerEntityProperties
+    {
+        public const string outputGeneratedTimes = "outputGeneratedTimes";
+    }
+}

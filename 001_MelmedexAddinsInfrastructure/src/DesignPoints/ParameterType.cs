@@ -1,0 +1,8 @@
+namespace Melmedex.Addins.Infrastructure.DesignPoints
+{
+    public enum ParameterType
+    {
+        Input,
+        Output,
+    }
+}

@@ -1,0 +1,44 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics.CodeAnalysis;
+
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.Extensibility.Persistence;
+using Melmedex.Core.DataTransfer;
+
+using Melmedex.Addins.Infrastructure.ExternalDataDataModel;
+
+using ExternalDataCopy;
+
+
+namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
+{
+    #region ExternalDataCdbOutputProviderEntityWriter class
+
+    /// <summary>
+    /// Writes data into ExternalDataCdbOutputProvider from an instance of ExternalDataCdbOutputProviderEntity.
+    /// </summary>
+    [SuppressMessage("Microsoft.Design", "CA1053:StaticHolderTypesShouldNotHaveConstructors",
+        Justification = "Re-evaluate later.")]
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class ExternalDataCdbOutputProviderEntityWriter : ExternalDataCdbOutputProviderEntityReader
+    {
+        /// <summary>
+        /// An object holding reference to the DataModel project.
+        /// </summary>
+        private readonly Project _project;
+
+        /// <summary>
+        /// Construtor of the entity writer.
+        /// </summary>
+        /// <param name="entityReference">An object holding reference to the data model and location of the data that will be read/write.</param>
+        /// <param name="project">An object holding reference to the DataModel project.</param>
+        public ExternalDataCdbOutputProviderEntityWriter(DataReference entityReference, Project project)
+            : base(entityReference, project)
+        {
+            _project = project;
+        }
+    }
+
+    #endregion
+}

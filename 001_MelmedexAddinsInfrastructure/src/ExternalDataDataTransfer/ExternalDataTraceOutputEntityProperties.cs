@@ -1,0 +1,12 @@
+using System.CodeDom.Compiler;
+using Melmedex.Core.TypeGenerator;
+
+namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
+{
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public static class ExternalDataTraceOutputEntityProperties
+    {
+        public const string TransferFile = "TransferFile";
+        public const string InputFiles = "InputFiles";
+    }
+}

@@ -1,0 +1,11 @@
+using System.CodeDom.Compiler;
+using Melmedex.Core.TypeGenerator;
+
+namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
+{
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public static class ExternalModelOutputProviderEntityProperties
+    {
+        public const string SignalModifiedDuringAcquire = "SignalModifiedDuringAcquire";
+    }
+}

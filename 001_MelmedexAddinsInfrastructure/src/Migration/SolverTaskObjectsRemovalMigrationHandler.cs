@@ -1,0 +1,74 @@
+namespace Melmedex.Addins.Infrastructure.Migration
+{
+    using System.Collections.Generic;
+
+    using Melmedex.Addins.Infrastructure.Interfaces;
+    using Melmedex.Addins.Infrastructure.StaticHelpers;
+    using Melmedex.Addins.Infrastructure.Solving.Data;
+    using Melmedex.Core.Addins;
+    using Melmedex.Core.DataModel;
+    using Melmedex.Core.DataModel.DataObjects;
+    using Melmedex.Core.DataModel.ProjectSystem;
+    using Melmedex.Core.Persistence;
+
+    /// <summary>
+    /// This post-migration step deletes the stored SolverTaskData, SolverRsmTask and
+    /// SolverTaskSandbox objects from every container of the given type.
+    /// </summary>
+    public class SolverTaskObjectsRemovalMigrationHandler : IPostMigrationStep
+    {
+        private string containerName;
+
+        public SolverTaskObjectsRemovalMigrationHandler(string containerName)
+        {
+            this.containerName = containerName;
+        }
+
+        public void Migrate(PersistenceContext context, PersistenceScope scope, PersistableAddinBase persistableAddin, ContainerKey containerKey)
+        {
+            foreach (DataContainerReference cReference in context.CommandContext.Project.GetContainersByType(this.containerName))
+            {
+                var container = (DataObjectContainer)context.Project.GetContainerObject(cReference, containerKey);
+                // The references are collected before the lock is taken. Objects that no longer
+                // bind are skipped.
+                IEnumerable<DataReference> sdreferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverTaskData");
+                IEnumerable<DataReference> sidreferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverRsmTask");
+                IEnumerable<DataReference> sbreferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverTaskSandbox");
+                // Deletions in a container are made while holding a monitor lock on its reference
+                // object, not a container write lock.
+                lock (cReference)
+                {
+                    // solver references
+                    foreach (DataReference item in sdreferences)
+                    {
+                        var std = context.Project.TryBind<SolverTaskData>(item);
+                        if (std != null)
+                        {
+                            container.DeleteDataObject(std);
+                        }
+                    }
+
+                    foreach (DataReference item in sidreferences)
+                    {
+                        var std = context.Project.TryBind<SolverRsmTask>(item);
+                        if (std != null)
+                        {
+                            container.DeleteDataObject(std);
+                        }
+                    }
+
+                    foreach (DataReference item in sbreferences)
+                    {
+                        var std = context.Project.TryBind<SolverTaskSandbox>(item);
+                        if (std != null)
+                        {
+                            // remove sandbox file storages and then the dataobject
+                            std.DeleteTaskFileStorageObjects();
+                            container.DeleteDataObject(std);
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

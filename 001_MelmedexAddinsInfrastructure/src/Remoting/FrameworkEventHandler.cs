@@ -1,0 +1,7 @@
+namespace Melmedex.Addins.Infrastructure.Remoting
+{
+	/// <summary>
+	/// Parameterless void callback; handlers receive no sender or event arguments.
+	/// </summary>
+	public delegate void FrameworkEventHandler();
+}

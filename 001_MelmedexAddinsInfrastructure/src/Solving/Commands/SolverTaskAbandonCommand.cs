@@ -1,0 +1,33 @@
+namespace Melmedex.Addins.Infrastructure.Solving.Commands
+{
+    using Data;
+
+    /// <summary>
+    /// Abandons any pending state objects, including SolverTask
+    /// </summary>
+    [Melmedex.Core.Commands.Command(Namespace = "Infrastructure", Exposure = Melmedex.Core.DataSpecs.ExposureLevel.Advanced)]
+    public class SolverTaskAbandonCommand : Melmedex.Core.Commands.ICommand
+    {
+        /// <param name="Entity">Reference to the SolverTask object.</param>
+        [Melmedex.Core.Commands.ParameterAttribute]
+        public Melmedex.Core.DataModel.DataReference Entity { get; set; }
+
+        /// <summary>
+        /// Execution method
+        /// </summary>
+        /// <param name="context">Context object to use for execution</param>
+        public void Execute(Melmedex.Core.Commands.IFullContext context)
+        {
+            // A missing task reference is treated as nothing to abandon, so the command returns
+            // without touching the project.
+            if (object.ReferenceEquals(Entity, null))
+            {
+                return;
+            }
+            // TryBind is used instead of a strict bind, and its result is passed straight to
+            // Abandon with no null check.
+            SolverTask solverTask = context.Project.TryBind<SolverTask>(Entity);
+            solverTask.Abandon(context);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Melmedex.Addins.Infrastructure.SystemCouplingDataTransfer.Participants.BaseClasses
+{
+   #region
+
+   using System.CodeDom.Compiler;
+
+   #endregion
+
+   [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+   public static class SystemCouplingStaticDataParticipantEntityProperties
+   {
+      public const string ResultsFile = "ResultsFile";
+      public const string ResultsFileType = "ResultsFileType";
+   }
+}

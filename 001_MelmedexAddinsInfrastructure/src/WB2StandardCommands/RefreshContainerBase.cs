@@ -1,0 +1,22 @@
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.ComponentModel;
+
+using Melmedex.Core.PropertyManagement.Commands;
+
+using Melmedex.ProjectSchematic.Commands;
+
+using Melmedex.Addins.Infrastructure.CommandUtilities;
+using Melmedex.Core.Commands;
+
+namespace Melmedex.Addins.Infrastructure.WB2StandardCommands
+{
+    /// <summary>
+    /// Command for refreshing container.
+    /// </summary>
+    public abstract class RefreshContainerBase : CommandHelper
+    {
+        /// <summary>Gets or sets the container commanded to become refreshed.</summary>
+        public abstract Melmedex.Core.DataModel.ProjectSystem.DataContainerReference Container { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Melmedex.EngineeringData.Commands.CurveFitting
+{
+	[System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+	public class RemoveCurveFittingTestDataEntityWriter : RemoveCurveFittingTestDataEntityReader
+	{
+
+		private readonly Melmedex.Core.DataModel.ProjectSystem.Project _project;
+
+		public RemoveCurveFittingTestDataEntityWriter(Melmedex.Core.DataModel.DataReference entityReference , Melmedex.Core.DataModel.ProjectSystem.Project project )  : base(entityReference, project)
+		{
+			_project = project;
+		}
+
+
+	}
+
+}

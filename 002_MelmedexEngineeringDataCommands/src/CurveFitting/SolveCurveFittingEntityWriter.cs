@@ -1,0 +1,16 @@
+namespace Melmedex.EngineeringData.Commands.CurveFitting
+{
+	[System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+	public class SolveCurveFittingEntityWriter : SolveCurveFittingEntityReader
+	{
+
+		private readonly Melmedex.Core.DataModel.ProjectSystem.Project _project;
+
+		public SolveCurveFittingEntityWriter(Melmedex.Core.DataModel.DataReference entityReference , Melmedex.Core.DataModel.ProjectSystem.Project project )  : base(entityReference, project)
+		{
+			_project = project;
+		}
+
+	}
+
+}

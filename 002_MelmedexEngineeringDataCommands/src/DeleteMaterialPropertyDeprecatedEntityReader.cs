@@ -1,0 +1,28 @@
+namespace Melmedex.EngineeringData.Commands
+{
+    using Melmedex.EngineeringData.Commands;
+
+
+    using System;
+
+
+
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Melmedex.Core.CodeGeneration", "0.0")]
+    public class DeleteMaterialPropertyDeprecatedEntityReader
+    {
+        public const string TypeString = "DeleteMaterialPropertyDeprecated";
+        protected readonly Melmedex.Core.DataModel.DataReference _entity;
+        private readonly Melmedex.Core.DataModel.ProjectSystem.IReadDataModel _project;
+
+        public DeleteMaterialPropertyDeprecatedEntityReader(Melmedex.Core.DataModel.DataReference entityReference, Melmedex.Core.DataModel.ProjectSystem.IReadDataModel project)
+        {
+            if (entityReference.Type != TypeString)
+            {
+                throw new System.ArgumentException("Expected entity of type DeleteMaterialPropertyDeprecated, got " + entityReference.DataIdentifier, "entityReference");
+            }
+            this._entity = entityReference;
+            this._project = project;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Melmedex.EngineeringData.Commands {
+  using Melmedex.Core.Exceptions;
+  using System;
+  using System.ServiceModel;
+  using System.Security.Policy;
+  using Core = Melmedex.Core.DataModel.TypeMachine;
+  
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration","0.0")]
+        public class GetMaterialStateEntityReader
+        {
+          public const string TypeString = "GetMaterialState";
+          protected readonly Melmedex.Core.DataModel.DataReference _entity;
+          private readonly Melmedex.Core.DataModel.ProjectSystem.IReadDataModel _project;
+          public GetMaterialStateEntityReader(Melmedex.Core.DataModel.DataReference entityReference, Melmedex.Core.DataModel.ProjectSystem.IReadDataModel project) 
+          {
+            if (entityReference.Type != TypeString)
+            {
+              throw new ArgumentException("entityReference", "Expected entity of type "+ TypeString + ", got " + entityReference.DataIdentifier.ToString());
+            }
+            _entity = entityReference;
+            _project = project;
+          }
+          
+          }
+}

@@ -1,0 +1,20 @@
+using System;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.Graphics; 
+
+namespace Melmedex.EngineeringData.Commands {
+    [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class UnlinkMaterialFromSourceEntityReader {
+        public const string TypeString = "UnlinkMaterialFromSource";
+        protected readonly Melmedex.Core.DataModel.DataReference _entity;
+        private readonly Melmedex.Core.DataModel.ProjectSystem.IReadDataModel _project;
+        public UnlinkMaterialFromSourceEntityReader(Melmedex.Core.DataModel.DataReference entityReference, Melmedex.Core.DataModel.ProjectSystem.IReadDataModel project) {
+            if (entityReference.Type != TypeString) {
+                throw new System.ArgumentException("entityReference", "Expected entity of type UnlinkMaterialFromSource, got " + entityReference.DataIdentifier);
+            } 
+            _entity = entityReference; 
+            _project = project; 
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.Graphics; 
+
+namespace Melmedex.EngineeringData.Commands {
+    [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class UpdateMaterialEntityReader {
+        public const string TypeString = "UpdateMaterial";
+        protected readonly Melmedex.Core.DataModel.DataReference _entity;
+        private readonly Melmedex.Core.DataModel.ProjectSystem.IReadDataModel _project;
+        public UpdateMaterialEntityReader(Melmedex.Core.DataModel.DataReference entityReference, Melmedex.Core.DataModel.ProjectSystem.IReadDataModel project) {
+            if (entityReference.Type != TypeString) {
+                throw new System.ArgumentException("entityReference", "Expected entity of type UpdateMaterial, got " + entityReference.DataIdentifier);
+            } 
+            _entity = entityReference; 
+            _project = project; 
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.CodeDom.Compiler;
+using Melmedex.Addins.Infrastructure.Entities;
+using Melmedex.Addins.Infrastructure.Entities.Commands;
+using Melmedex.Addins.Infrastructure.Solving;
+using Melmedex.Core.DataModel.FileManagement;
+
+namespace Melmedex.Polyflow
+{
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public static class PolydataRcEntityProperties
+    {
+        public const string File = "File";
+        public const string OldHashCode = "OldHashCode";
+    }
+}

@@ -1,0 +1,13 @@
+using Melmedex.Addins.Infrastructure.Entities;
+using Melmedex.Addins.Infrastructure.Entities.Commands;
+using System.CodeDom.Compiler;
+
+namespace Melmedex.Polyflow
+{
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public static class PolyflowInputsEntityProperties
+    {
+        public const string _polyflowPost = "_polyflowPost";
+        public const string _oldpolyflowPost = "_oldpolyflowPost";
+    }
+}

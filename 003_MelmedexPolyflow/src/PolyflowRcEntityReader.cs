@@ -1,0 +1,60 @@
+#pragma warning disable 1591
+namespace Melmedex.Polyflow {
+    using System;
+    using Melmedex.Core.DataModel;
+    using Melmedex.Core.DataModel.ProjectSystem;
+    using Melmedex.Core.Model;
+    using Melmedex.Core.Runtime;
+    using Melmedex.Core.Units;
+    using Melmedex.Utility.ObjectModel;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Melmedex.Core.CodeGeneration", "0.0")]
+    public class PolyflowRcEntityReader {
+        
+        public const string TypeString = "PolyflowRc";
+        
+        protected readonly DataReference _entity;
+        
+        private readonly IReadDataModel _project;
+        
+        public PolyflowRcEntityReader(DataReference entityReference, IReadDataModel project) {
+            if ((entityReference.Type != TypeString)) {
+                throw new System.ArgumentException(("Expected entity of type PolyflowRc, got " + entityReference.DataIdentifier.ToString()), "entityReference");
+            }
+            _entity = entityReference;
+            _project = project;
+        }
+        
+        public DataReference File {
+            get {
+                return ((DataReference)(_project.GetProperty(_entity, "File")));
+            }
+        }
+        
+        public string OldHashCode {
+            get {
+                return ((string)(_project.GetProperty(_entity, "OldHashCode")));
+            }
+        }
+        
+        public static DataReference GetFile(DataReference entity, IReadDataModel project) {
+            PolyflowRcEntityReader converter = new PolyflowRcEntityReader(entity, project);
+            return converter.File;
+        }
+        
+        public static void SetFile(DataReference entity, DataReference File, Project project) {
+            PolyflowRcEntityWriter converter = new PolyflowRcEntityWriter(entity, project);
+            converter.File = File;
+        }
+        
+        public static string GetOldHashCode(DataReference entity, IReadDataModel project) {
+            PolyflowRcEntityReader converter = new PolyflowRcEntityReader(entity, project);
+            return converter.OldHashCode;
+        }
+        
+        public static void SetOldHashCode(DataReference entity, string OldHashCode, Project project) {
+            PolyflowRcEntityWriter converter = new PolyflowRcEntityWriter(entity, project);
+            converter.OldHashCode = OldHashCode;
+        }
+    }
+}

@@ -1,0 +1,133 @@
+namespace Melmedex.Polyflow
+{
+    using Melmedex.Core.Commands;
+    using Melmedex.Core.DataModel.ProjectSystem;
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Runtime.CompilerServices;
+    
+    
+    /// <summary>
+    /// Generated helper to launch the  Update Setup Sources  tool.
+    /// 
+    /// Motivation
+    /// ----------
+    /// More than simplifying Command invocation, these generated classes also perform type
+    /// checking at compile time which results in better readability, refactoring capabilities
+    /// and developer experience in general.
+    /// 
+    /// For example, suppose that we have the `bool Foo(int a)` command. We'd like to call this
+    /// command from Scripting. Instead of doing
+    /// 
+    /// ```C#
+    /// foo = new Melmedex.Core.Commands.CommandInvoker("Foo");
+    /// foo.Invoke("a", 42);
+    /// ```
+    /// 
+    /// Which doesn't have type information and could result in bugs, we do:
+    /// 
+    /// ```C#
+    /// FooInvoker foo = FooInvoker.Create();
+    /// foo.SetA(42);
+    /// foo.Invoke(scriptingContext);
+    /// ```
+    /// 
+    /// Which is writing identical in C# but much safer and that will also autocomplete.
+    /// 
+    /// Usage
+    /// -----
+    /// There are 4 ways to invoke a Command:
+    /// 
+    /// 1. `FooInvoker foo = FooInvoker.Create();`: First create the FooInvoker.
+    /// 2. `foo.SetA(10);`: Set desired parameters.
+    /// 3. `foo.InvokeAndWait(scriptingContext)`: If the command is not asynchronous, it can be
+    ///    directly invoked from Scripting using the provided scritpingContext.
+    /// 4. `foo.InvokeAsync(serverContext)`: If the command is asynchronous, since this invokes
+    ///    an asynchronous operation it must be awaited (if run from another task, like a Task ?
+    ///    Server Command or just from a Task.Run) with the serverContext.
+    /// </summary>
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class UpdateSetupSourcesInvoker
+    {
+        /// <summary>
+        /// Name of the invoked command.
+        /// </summary>
+        public static string Name = "UpdateSetupSources";
+        
+        private ArgumentDictionary _args = new ArgumentDictionary();
+        
+        /// <summary>
+        /// Invokes the  Update Setup Sources  tool asynchronously.
+        /// </summary>
+        /// <param name="context">The context from which to run the command</param>
+        /// <param name="Container">Setup Container</param>
+        /// <param name="SourceContainers">Source Container of Setups or Solutions</param>
+        public static CommandAsyncResult InvokeAsync(IProtectedContext context, DataContainerReference Container, object SourceContainers)
+        {
+            UpdateSetupSourcesInvoker invoker = new UpdateSetupSourcesInvoker();
+            invoker.SetContainer(Container);
+            invoker.SetSourceContainers(SourceContainers);
+            return context.InvokeAsync(Name, invoker._args);
+        }
+        
+        /// <summary>
+        /// Invokes the  Update Setup Sources  tool and waits for its completion.
+        /// </summary>
+        /// <param name="context">The context from which to run the command</param>
+        /// <param name="Container">Setup Container</param>
+        /// <param name="SourceContainers">Source Container of Setups or Solutions</param>
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container, object SourceContainers)
+        {
+            UpdateSetupSourcesInvoker invoker = new UpdateSetupSourcesInvoker();
+            invoker.SetContainer(Container);
+            invoker.SetSourceContainers(SourceContainers);
+            context.InvokeAsync(Name, invoker._args).Wait();
+        }
+        
+        /// <summary>
+        /// Creates an instance of this invoker.
+        /// </summary>
+        public static UpdateSetupSourcesInvoker Create()
+        {
+            return new UpdateSetupSourcesInvoker();
+        }
+        
+        /// <summary>
+        /// Setter for the Setup Container parameter.
+        /// </summary>
+        /// <param name="Container">Latest value for Container.</param>
+        /// <returns>This invoker.</returns>
+        public UpdateSetupSourcesInvoker SetContainer(DataContainerReference Container)
+        {
+            _args["Container"] = Container;
+            return this;
+        }
+        
+        /// <summary>
+        /// Setter for the Source Container of Setups or Solutions parameter.
+        /// </summary>
+        /// <param name="SourceContainers">Latest value for SourceContainers.</param>
+        /// <returns>This invoker.</returns>
+        public UpdateSetupSourcesInvoker SetSourceContainers(object SourceContainers)
+        {
+            _args["SourceContainers"] = SourceContainers;
+            return this;
+        }
+        
+        /// <summary>
+        /// Invokes the command and waits for its completion.
+        /// </summary>
+        public void InvokeAndWait(IProtectedContext context)
+        {
+            context.InvokeAsync(Name, _args).Wait();
+        }
+        
+        /// <summary>
+        /// Invokes the command and returns a task that the caller can await.
+        /// </summary>
+        public CommandAsyncResult InvokeAsync(IProtectedContext context)
+        {
+            return context.InvokeAsync(Name, _args);
+        }
+    }
+}

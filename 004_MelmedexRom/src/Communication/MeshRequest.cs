@@ -1,0 +1,39 @@
+using Melmedex.Core.Commands;
+using Melmedex.Core.Container;
+using Melmedex.Rom.DataObjects;
+using Melmedex.Rom.ProgramData;
+using Melmedex.Utilities;
+using Newtonsoft.Json.Linq;
+using CE = Melmedex.Core.Exceptions;
+using CT = Melmedex.Core.Types;
+using Melmedex.Core.DataSpecs;
+using Melmedex.Core.DataObjects;
+using Melmedex.Rom.DataSpecs;
+
+namespace Melmedex.Rom.Communication
+{
+    [TypeSpec
+    ]
+    public class MeshRequest : FileRequest
+    {
+        // Needed for serialization
+        protected MeshRequest()
+        {
+        }
+
+        /// <summary>
+        /// Internal, so only this assembly creates mesh requests; all three arguments go unchanged
+        /// to FileRequest.
+        /// </summary>
+        internal MeshRequest(string systemId, string configurationFileName, string outputName) : base(systemId, configurationFileName, outputName)
+        {
+        }
+
+        public override void SignalFulfilled(IFullContext context)
+        {
+            // Looks up the handler by SystemId when fulfilment is signalled, then passes this
+            // request to its OnNewMesh.
+            SolverSystemHandlerDataObject.GetSolverSystemHandler(context, SystemId).OnNewMesh(context, this);
+        }
+    }
+}

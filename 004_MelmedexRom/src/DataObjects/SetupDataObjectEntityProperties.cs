@@ -1,0 +1,12 @@
+using Melmedex.Core.Data;
+using Melmedex.Core.Data.Interop;
+namespace Melmedex.Rom.DataObjects
+{
+    [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public static class SetupDataObjectEntityProperties
+    {
+        public const string Setup = "Setup";
+        
+        public const string Solver = "Solver";
+    }
+}

@@ -1,0 +1,40 @@
+namespace Melmedex.Rom.Queries
+{
+    [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class GetRegisteredSolverSystemsInvoker
+    {
+        public static string Name = "GetRegisteredSolverSystems";
+    
+        public static Melmedex.Core.Commands.Output<System.Collections.Generic.IEnumerable<System.String>> InvokeAsync(Melmedex.Core.Commands.IQueryContext context)
+        {
+            var invoker = new GetRegisteredSolverSystemsInvoker();
+            Melmedex.Core.Commands.Output<System.Collections.Generic.IEnumerable<System.String>> SolverSystemIds = new Melmedex.Core.Commands.Output<System.Collections.Generic.IEnumerable<System.String>>();
+            invoker.SetSolverSystemIds(SolverSystemIds);
+    
+            context.InvokeAsync(GetRegisteredSolverSystemsInvoker.Name, invoker._args);
+            return SolverSystemIds;
+        }
+    
+        public static System.Collections.Generic.IEnumerable<System.String> InvokeAndWait(Melmedex.Core.Commands.IQueryContext context)
+        {
+            var invoker = new GetRegisteredSolverSystemsInvoker();
+            Melmedex.Core.Commands.Output<System.Collections.Generic.IEnumerable<System.String>> SolverSystemIds = new Melmedex.Core.Commands.Output<System.Collections.Generic.IEnumerable<System.String>>();
+            invoker.SetSolverSystemIds(SolverSystemIds);
+    
+            context.InvokeAsync(GetRegisteredSolverSystemsInvoker.Name, invoker._args).Wait();
+            return SolverSystemIds.Get();
+        }
+    
+        public static GetRegisteredSolverSystemsInvoker Create()
+        {
+            return new GetRegisteredSolverSystemsInvoker();
+        }
+        private Melmedex.Core.Commands.ArgumentDictionary _args = new Melmedex.Core.Commands.ArgumentDictionary();
+    
+        public GetRegisteredSolverSystemsInvoker SetSolverSystemIds(System.Object SolverSystemIds)
+        {
+            _args["SolverSystemIds"] = SolverSystemIds;
+            return this;
+        }
+    }
+}

@@ -1,0 +1,84 @@
+namespace Melmedex.TurboSystem.TSBase.Commands
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using Melmedex.Core.Commands;
+    using Melmedex.Core.DataModel.ProjectSystem;
+    
+    /// <summary>
+    /// Invoker class that helps running the associated command
+    /// </summary>
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class CreateMeshContainerInvoker
+    {
+        /// <summary>
+        /// Command name
+        /// </summary>
+        static public string Name = @"CreateMeshContainer";
+        
+        private ArgumentDictionary _args = new ArgumentDictionary();
+        
+        /// <summary>
+        /// One-liner executer to the command
+        /// </summary>
+        static public CommandAsyncResult InvokeAsync(
+            IProtectedContext context,
+            System.String Name,
+            Output<DataContainerReference> CreatedContainer)
+        {
+            var invoker = new CreateMeshContainerInvoker();
+            
+            invoker.SetName(Name);
+            invoker.SetCreatedContainer(CreatedContainer);
+            
+            return context.InvokeAsync(CreateMeshContainerInvoker.Name, invoker._args);
+        }
+        
+        /// <summary>
+        /// One-liner executer to the command
+        /// </summary>
+        static public void InvokeAndWait(
+            IProtectedContext context,
+            System.String Name,
+            Output<DataContainerReference> CreatedContainer)
+        {
+            var invoker = new CreateMeshContainerInvoker();
+            
+            invoker.SetName(Name);
+            invoker.SetCreatedContainer(CreatedContainer);
+            
+            context.InvokeAsync(CreateMeshContainerInvoker.Name, invoker._args).Wait();
+        }
+        
+        static public CreateMeshContainerInvoker Create()
+        {
+            return new CreateMeshContainerInvoker();
+        }
+        
+        /// <summary>Name of the Mesh container to be created.
+        /// </summary>
+        public CreateMeshContainerInvoker SetName(System.String Name)
+        {
+            _args[@"Name"] = Name;
+            return this;
+        }
+        
+        /// <summary>Reference to the newly created mesh container.
+        /// </summary>
+        public CreateMeshContainerInvoker SetCreatedContainer(Output<DataContainerReference> CreatedContainer)
+        {
+            _args[@"CreatedContainer"] = CreatedContainer;
+            return this;
+        }
+        
+        public void InvokeAndWait(IProtectedContext context)
+        {
+            context.InvokeAsync(Name, _args).Wait();
+        }
+        
+        public CommandAsyncResult InvokeAsync(IProtectedContext context)
+        {
+            return context.InvokeAsync(Name, _args);
+        }
+    }
+}

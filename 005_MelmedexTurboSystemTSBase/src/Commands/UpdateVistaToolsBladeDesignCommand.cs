@@ -1,0 +1,244 @@
+namespace Melmedex.TurboSystem.TSBase.Commands
+{
+    using Melmedex.Core.DataModel.DataObjects;
+    using Melmedex.Core.Commands;
+    using Melmedex.Core.DataSpecs;
+    using Melmedex.Core.DataModel.ProjectSystem;
+    using Melmedex.Core.ProgressMonitoring;
+    using Melmedex.TurboSystem.TSBase.Data;
+
+    /// <summary>
+    /// <summary>
+    /// This command class launches the VistaRTD meanline calculation.
+    /// </summary>
+    /// </summary>
+    [Command("UpdateVistaToolsBladeDesign", Exposure = ExposureLevel.Private, Namespace = "Turbo")]
+    public class UpdateVistaToolsBladeDesignCommand :
+        ICommand
+    {
+        /// <summary>
+        /// Container representing the cell to be updated
+        /// </summary>
+        [Melmedex.Core.Commands.Parameter()]
+        public DataContainerReference Container;
+
+        #region auto generated code
+
+        #region Async Invokers
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(IProtectedContext context, DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            return context.InvokeAsync(command);
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            var configuration = new InvokeConfiguration();
+            configuration.WillBeWaitedFor = true;
+            context.InvokeAsync(configuration, command).Wait();
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(IProtectedContext context, IProgressMonitor progressMonitor, DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            return context.InvokeAsync(progressMonitor, command);
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, IProgressMonitor progressMonitor, DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            var configuration = new InvokeConfiguration();
+            configuration.WillBeWaitedFor = true;
+            configuration.ProgressMonitor = progressMonitor;
+            context.InvokeAsync(configuration, command).Wait();
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(IProtectedContext context, InvokeConfiguration invokeConfiguration, DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            return context.InvokeAsync(invokeConfiguration, command);
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, InvokeConfiguration invokeConfiguration, DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            invokeConfiguration = invokeConfiguration.Clone();
+            invokeConfiguration.WillBeWaitedFor = true;
+            context.InvokeAsync(invokeConfiguration, command).Wait();
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            return CurrentContext.AsCommandContext.InvokeAsync(command);
+        }
+        
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            var configuration = new InvokeConfiguration();
+            configuration.WillBeWaitedFor = true;
+            CurrentContext.AsCommandContext.InvokeAsync(configuration, command).Wait();
+        }
+        
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(InvokeConfiguration invokeConfiguration, DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            return CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, command);
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(InvokeConfiguration invokeConfiguration, DataContainerReference Container)
+        {
+            var command = new UpdateVistaToolsBladeDesignCommand();
+            command.SetContainer(Container);
+            invokeConfiguration = invokeConfiguration.Clone();
+            invokeConfiguration.WillBeWaitedFor = true;
+            CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, command).Wait();
+        }
+        #endregion
+        #region Creators
+        
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static UpdateVistaToolsBladeDesignCommand Create()
+        {
+            return new UpdateVistaToolsBladeDesignCommand();
+        }
+        
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static UpdateVistaToolsBladeDesignCommand Create(DataContainerReference Container)
+        {
+            var createdInstance = new UpdateVistaToolsBladeDesignCommand();
+            createdInstance.SetContainer(Container);
+            return createdInstance;
+        }
+        #endregion
+        #region Fluent setters
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public UpdateVistaToolsBladeDesignCommand SetContainer(DataContainerReference new_Container)
+        {
+            Container = new_Container;
+            _arguments_.Add("Container");
+            return this;
+        }
+        #endregion
+        #region Invokers
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public void InvokeAndWait(IProtectedContext context)
+        {
+            context.InvokeAsync(this).Wait();
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public CommandAsyncResult InvokeAsync(IProtectedContext context)
+        {
+            return context.InvokeAsync(this);
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public void InvokeAndWait(IProgressMonitor progressMonitor, IProtectedContext context)
+        {
+            context.InvokeAsync(progressMonitor, this).Wait();
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public CommandAsyncResult InvokeAsync(IProgressMonitor progressMonitor, IProtectedContext context)
+        {
+            return context.InvokeAsync(progressMonitor, this);
+        }
+        #endregion
+
+        Melmedex.Core.Commands.CommandExecutionMode Melmedex.Core.Commands.ICommand.ExecutionMode
+        {
+            get
+            {
+                return CommandExecutionMode.Sync;
+            }
+        }
+
+        #region arguments accessors
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public bool _IsArgListProcessed_ = false;
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        private System.Collections.Generic.List<string> _argumentsList_ = null;
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public System.Collections.Generic.IEnumerable<string> _SpecifiedArguments_
+        {
+            get
+            {
+                return this._argumentsList_;
+            }
+            set
+            {
+                this._argumentsList_ = new System.Collections.Generic.List<string>(value);
+            }
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static string _GetDocumentation_(string paramName)
+        {
+            if (paramName == "")
+                return "<summary>\r\n This command class launches the VistaRTD meanline calculation.\r\n </summary>";
+            if (paramName == "Container")
+                return "Container representing the cell to be updated";
+            return null;
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        private System.Collections.Generic.List<string> _arguments_
+        {
+            get
+            {
+                if (this._argumentsList_ == null)
+                    this._argumentsList_ = new System.Collections.Generic.List<string>();
+                return this._argumentsList_;
+            }
+        }
+        #endregion
+        #endregion
+
+        public void Execute(IFullContext context)
+        {
+            Data.VistaToolsDataObject vistaToolsDataObject = null;
+            using (context.ContainerReadLock(Container))
+            {
+              
+              var container = (DataObjectContainer)context.Project.GetContainerObject(this.Container, TSBaseAddin.ContainerKey);
+              foreach (DataObject d in container.GetAllDataObjects())
+              {
+                  if( d is Melmedex.TurboSystem.TSBase.Data.VistaToolsDataObject)
+                  {
+                      vistaToolsDataObject = (VistaToolsDataObject)d;
+                      break;
+                  }
+              }
+            }
+
+            vistaToolsDataObject.Update(context);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+#pragma warning disable 1591 // start
+namespace Melmedex.TurboSystem.TSBase.Data
+{
+    using Core.DataModel.ProjectSystem;
+
+    #region VistaCCDBladeDesignProviderEntityWriter
+
+    /// <summary>
+    /// Provides a view of a Vista Blade Design Provider Entity data object, allowing it to be mutated.
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class VistaCCDBladeDesignProviderEntityWriter : VistaCCDBladeDesignProviderEntityReader
+    {
+        private readonly Project _project;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="VistaCCDBladeDesignProviderEntityWriter" /> class.
+        /// Creates a mutable view of a Vista Blade Design Provider Entity data object.
+        /// </summary>
+        /// <param name="entityReference">Reference of existing VistaCCDBladeDesignProviderEntity data object.</param>
+        /// <param name="project">Project in which this design operation takes place.</param>
+        public VistaCCDBladeDesignProviderEntityWriter(Core.DataModel.DataReference entityReference, Project project) : base(entityReference, project)
+        {
+            _project = project;
+        }
+    }
+
+    #endregion // VistaCCDBladeDesignProviderEntityWriter
+}
+#pragma warning restore 1591

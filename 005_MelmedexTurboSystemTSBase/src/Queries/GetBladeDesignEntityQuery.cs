@@ -1,0 +1,280 @@
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.ProgressMonitoring;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+
+namespace Melmedex.TurboSystem.TSBase.Queries
+{
+    [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Geometry", "GetBladeDesignEntity")]
+    [Query("GetBladeDesignEntity", Exposure = Melmedex.Core.DataSpecs.ExposureLevel.Deprecated, Namespace = "Turbo")]
+    public class GetBladeDesignEntityQuery : IQuery
+    {
+        [Parameter]
+        public DataContainerReference Container;
+
+        [Parameter(IsReturnValue = true)]
+        public Output<DataReference> DataEntity;
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public bool _IsArgListProcessed_;
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        private List<string> _argumentsList_;
+
+        public GetBladeDesignEntityQuery()
+        {
+        }
+
+        /// <summary>
+        /// Deprecated.  Use GetTurboGeometryProperties.
+        /// This query is used to retrieve the Blade Design data entity
+        /// for the specified container.
+        /// </summary>
+        ///<param name="Container">
+        /// Reference to a TurboSystem container.
+        ///</param>
+        ///<param name="DataEntity">
+        /// A reference to the requested data entity.
+        ///</param>
+        public void Execute(IQueryContext context)
+        {
+            DataEntity.Set(GetTurboGeometryPropertiesQuery.InvokeAndWait(context, Container));
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static Output<DataReference> InvokeAsync(IQueryContext context, DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            context.InvokeAsync(query);
+            return result;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReference InvokeAndWait(IQueryContext context, DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            InvokeConfiguration config = new InvokeConfiguration();
+            config.WillBeWaitedFor = true;
+            context.InvokeAsync(config, query).Wait();
+            return result.Get();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static Output<DataReference> InvokeAsync(IQueryContext context, IProgressMonitor progressMonitor, DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            context.InvokeAsync(progressMonitor, query);
+            return result;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReference InvokeAndWait(IQueryContext context, IProgressMonitor progressMonitor, DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            InvokeConfiguration config = new InvokeConfiguration();
+            config.WillBeWaitedFor = true;
+            config.ProgressMonitor = progressMonitor;
+            context.InvokeAsync(config, query).Wait();
+            return result.Get();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static Output<DataReference> InvokeAsync(IQueryContext context, InvokeConfiguration invokeConfiguration, DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            context.InvokeAsync(invokeConfiguration, query);
+            return result;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReference InvokeAndWait(IQueryContext context, InvokeConfiguration invokeConfiguration, DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            InvokeConfiguration config = invokeConfiguration.Clone();
+            config.WillBeWaitedFor = true;
+            context.InvokeAsync(config, query).Wait();
+            return result.Get();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static Output<DataReference> InvokeAsync(DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            CurrentContext.AsQueryContext.InvokeAsync(query);
+            return result;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReference InvokeAndWait(DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            InvokeConfiguration config = new InvokeConfiguration();
+            config.WillBeWaitedFor = true;
+            CurrentContext.AsQueryContext.InvokeAsync(config, query).Wait();
+            return result.Get();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static Output<DataReference> InvokeAsync(InvokeConfiguration invokeConfiguration, DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            CurrentContext.AsQueryContext.InvokeAsync(invokeConfiguration, query);
+            return result;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReference InvokeAndWait(InvokeConfiguration invokeConfiguration, DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            Output<DataReference> result = new Output<DataReference>();
+            query.SetDataEntity(result);
+            InvokeConfiguration config = invokeConfiguration.Clone();
+            config.WillBeWaitedFor = true;
+            CurrentContext.AsQueryContext.InvokeAsync(config, query).Wait();
+            return result.Get();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static GetBladeDesignEntityQuery Create()
+        {
+            return new GetBladeDesignEntityQuery();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static GetBladeDesignEntityQuery Create(DataContainerReference Container)
+        {
+            GetBladeDesignEntityQuery query = new GetBladeDesignEntityQuery();
+            query.SetContainer(Container);
+            query.SetDataEntity(new Output<DataReference>());
+            return query;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public GetBladeDesignEntityQuery SetContainer(DataContainerReference new_Container)
+        {
+            Container = new_Container;
+            _arguments_.Add("Container");
+            return this;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public GetBladeDesignEntityQuery SetDataEntity(Output<DataReference> new_DataEntity)
+        {
+            DataEntity = new_DataEntity;
+            _arguments_.Add("DataEntity");
+            return this;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public DataReference InvokeAndWait(IQueryContext context)
+        {
+            if (DataEntity == null)
+            {
+                SetDataEntity(new Output<DataReference>());
+            }
+            context.InvokeAsync(this).Wait();
+            return DataEntity.Get();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public Output<DataReference> InvokeAsync(IQueryContext context)
+        {
+            if (DataEntity == null)
+            {
+                SetDataEntity(new Output<DataReference>());
+            }
+            context.InvokeAsync(this);
+            return DataEntity;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public DataReference InvokeAndWait(IProgressMonitor progressMonitor, IQueryContext context)
+        {
+            if (DataEntity == null)
+            {
+                SetDataEntity(new Output<DataReference>());
+            }
+            context.InvokeAsync(progressMonitor, this).Wait();
+            return DataEntity.Get();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public Output<DataReference> InvokeAsync(IProgressMonitor progressMonitor, IQueryContext context)
+        {
+            if (DataEntity == null)
+            {
+                SetDataEntity(new Output<DataReference>());
+            }
+            context.InvokeAsync(progressMonitor, this);
+            return DataEntity;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public IEnumerable<string> _SpecifiedArguments_
+        {
+            get { return _argumentsList_; }
+            set { _argumentsList_ = new List<string>(value); }
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static string _GetDocumentation_(string paramName)
+        {
+            if (paramName.Length == 0)
+            {
+                return "<summary>\r\n Deprecated.  Use GetTurboGeometryProperties.\r\n This query is used to retrieve the Blade Design data entity\r\n for the specified container.\r\n </summary>";
+            }
+            if (paramName == "Container")
+            {
+                return "Reference to a TurboSystem container.";
+            }
+            if (paramName == "DataEntity")
+            {
+                return "A reference to the requested data entity.";
+            }
+            return null;
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        private List<string> _arguments_
+        {
+            get
+            {
+                if (_argumentsList_ == null)
+                {
+                    _argumentsList_ = new List<string>();
+                }
+                return _argumentsList_;
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+#region using
+
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.Locale;
+using Melmedex.Core.ProgressMonitoring;
+using Melmedex.ProjectSchematic.Queries;
+using Melmedex.ProjectSchematic.View;
+using Melmedex.TurboSystem.TSBase.Commands;
+using Melmedex.UI;
+using Melmedex.UI.Attributes;
+using Melmedex.UI.Interfaces;
+using Melmedex.UI.Views;
+using Melmedex.Utilities;
+
+using GuiOperationContext = Melmedex.UI.GuiOperationContext;
+using GuiInformationContext = Melmedex.UI.GuiInformationContext;
+
+#endregion
+
+namespace Melmedex.TurboSystem.Gui.Gui
+{
+    /// <summary>
+    /// Throughflow entry without BladeGen for CPD and RTD designs; shares priority 2.5 with the TS
+    /// Setup throughflow entry.
+    /// </summary>
+    [GuiOperation("Throughflow", ImageName = "vistatf", AllowNestedOperations = true)]
+    [ContextMenuEntry(MenuLocationString = "Create New", Priority = 2.5F)]
+    [Visibility(AttributeOptions.Gui | AttributeOptions.NewProject | AttributeOptions.OpenProject)]
+    [ApplicableView("ProjectSchematic")]
+    public class VistaToolsToNewThroughflow : VistaToolsToNewThroughflowBase
+    {
+        /// <summary>
+        /// False selects the non-BladeGen path in the create command.
+        /// </summary>
+        internal override bool useBladegen => false;
+    }
+}
