@@ -75,7 +75,7 @@ namespace Melmedex.Rom.Commands
     // Gets a list of all the solver files of the given solver system
     private IEnumerable<string> GetSolverFiles(IFullContext context)
     {
-      var fileReferences = GetSolverFilesForResumeQuery.InvokeAndWait(context, SolverSystemId);
+      var fileReferences = GetSolverFilesForResumeInvoker.InvokeAndWait(context, SolverSystemId);
       return fileReferences.Select(fileReference => (string)GetFileEntityPropertiesQuery.InvokeAndWait(context, fileReference)["LocalLocation"]);
     }
 

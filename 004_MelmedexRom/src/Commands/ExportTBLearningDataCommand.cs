@@ -3,7 +3,6 @@ using Melmedex.Core.FileManagement.Queries;
 using Melmedex.Core.Locale;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Rom.Utilities;
-using Melviren.Rom.Interop;
 using System.IO.Compression;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,3 @@
-using Melviren.Rom.Interop;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Commands.System;
 using Melmedex.Core.DataSpecs;
@@ -49,7 +48,7 @@ namespace Melmedex.Rom.Commands
             //all rom files go the figment directory
             List<string> solverFiles, romFiles;
             string solverFilesDestination = Path.Combine(GetUserFilesDirectoryQuery.InvokeAndWait(context), "ROM", SolverSystemId);
-            string RomFilesDestination = Melviren.Rom.Utilities.Files.GetSystemFullPath(context, SolverSystemId);
+            string RomFilesDestination = Melmedex.Rom.Utilities.Files.GetSystemFullPath(context, SolverSystemId);
             ExtractArchive(ArchivePath, solverFilesDestination, RomFilesDestination, out solverFiles, out romFiles);
 
             //register all the rom files for this call step

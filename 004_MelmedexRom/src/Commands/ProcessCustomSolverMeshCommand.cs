@@ -2,7 +2,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.Data;
 using Melmedex.Core.Logging;
 
-using Melmedex.Rom.MeshSchema;
 using Melmedex.Rom.Utilities;
 
 

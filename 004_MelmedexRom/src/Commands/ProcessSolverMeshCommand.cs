@@ -4,7 +4,6 @@ namespace Melmedex.Rom.Commands
     using Melmedex.Core.Commands;
     using Melmedex.Core.Locale;
     using Melmedex.Rom.DataObjects;
-    using Melmedex.Rom.SolverSystem;
     
     /// <summary>
     /// Apply necessary post-processing to the mesh files created by the solvers.

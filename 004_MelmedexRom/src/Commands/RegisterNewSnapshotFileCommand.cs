@@ -3,7 +3,6 @@ namespace Melmedex.Rom.Commands
     using Melmedex.Core.Commands;
     using Melmedex.Core.Locale;
     using Melmedex.Rom.DataObjects;
-    using Melmedex.Rom.SolverSystem;
     
     /// <summary>
     /// Register a snapshot file of a ROM solver system.

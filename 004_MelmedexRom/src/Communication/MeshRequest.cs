@@ -1,14 +1,12 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.Container;
 using Melmedex.Rom.DataObjects;
-using Melmedex.Rom.ProgramData;
 using Melmedex.Utilities;
 using Newtonsoft.Json.Linq;
 using CE = Melmedex.Core.Exceptions;
 using CT = Melmedex.Core.Types;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataObjects;
-using Melmedex.Rom.DataSpecs;
 
 namespace Melmedex.Rom.Communication
 {

@@ -4,12 +4,10 @@ using Melmedex.Core.DataSpecs;
 
 using Melmedex.Rom.Interop.Common;
 using Melmedex.Rom.Interop.Configuration;
-using Melmedex.Rom.Plugin;
 
 using Newtonsoft.Json;
 using System.Linq;
 using System;
-using Melmedex.Rom.Interop.Database;
 
 namespace Melmedex.Rom.Data
 {

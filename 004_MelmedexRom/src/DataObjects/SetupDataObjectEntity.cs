@@ -16,7 +16,7 @@ namespace Melmedex.Rom.DataObjects
         /// <summary>
         /// The type of this entity
         /// </summary>
-        public const string TypeString = "SetupDataObject";
+        public const string TypeString = "ROMSetup";
 
         /// <summary>
         /// Gets the reference used for this reader

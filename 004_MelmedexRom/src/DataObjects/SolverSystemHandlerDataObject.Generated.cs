@@ -7,7 +7,7 @@ namespace Melmedex.Rom.DataObjects
 	[System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]												
 	public class SolverSystemHandlerDataObjectEntityReader                    
 	{            
-		public const string TypeString = "SolverSystemHandlerDataObject";                     
+		public const string TypeString = "SolverSystemHandler";                     
 		protected readonly DataReference _entity;                                       
 		private readonly IReadDataModel _project;
 		public SolverSystemHandlerDataObjectEntityReader(DataReference entityReference, IReadDataModel project)

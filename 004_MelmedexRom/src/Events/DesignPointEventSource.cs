@@ -7,7 +7,6 @@ namespace Melmedex.Rom.Events
     using Melmedex.Core.DataModel;
     using Melmedex.Core.Events;
     using Melmedex.ParameterManager.Queries;
-    using Melmedex.Rom.Scripting;
     using Melmedex.Rom.Utilities;
 
     /// <summary>

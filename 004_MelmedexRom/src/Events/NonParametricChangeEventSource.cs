@@ -6,8 +6,6 @@ namespace Melmedex.Rom.Events
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.Events;
-    using Melmedex.Rom.DataModel;
-    using Melmedex.Rom.Factory;
 
     /// <summary>
     /// Singleton observer for non-parametric design point outdating raised by the parameter

@@ -5,7 +5,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Locale;
 using Melmedex.Rom.DataObjects;
-using Melmedex.Rom.Interop;
 
 namespace Melmedex.Rom.Queries
 {

@@ -45,7 +45,7 @@ namespace Melmedex.Rom.Queries
         /// <param name="DesignPoint">The design point for which a snapshot can be generated.</param>
         // Argument description
         [Parameter]
-        public DataModel.DataReference DesignPoint;
+        public Core.DataModel.DataReference DesignPoint;
 
         // Argument description
         [Parameter(IsReturnValue = true)]

@@ -88,6 +88,7 @@ namespace Melmedex.Rom.Utilities
                     // Can race with Dispose, which sets _process to null.
                     _process?.Kill();
                     break;
+                case CommandCancellationStatus.Cancelling:
                 case CommandCancellationStatus.NotApplicable:
                     break;
                 default:

@@ -5,7 +5,7 @@ using System.Linq;
 
 using Melmedex.Core.Commands;
 using Melmedex.Core.Locale;
-using Melmedex.Core.Session;
+using Melmedex.Core;
 using Melmedex.Core.Messaging;
 
 using Melmedex.Utilities.FormatWriter;
@@ -23,6 +23,7 @@ using Melmedex.Rom.DataObjects;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Melmedex.Rom.Interop.Configuration;
+using SupportEntityType = Melmedex.Rom.Interop.Configuration.SupportEntityType;
 
 namespace Melmedex.Rom.Utilities
 {

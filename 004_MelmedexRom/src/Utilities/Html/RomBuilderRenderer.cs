@@ -33,7 +33,7 @@ namespace Melmedex.Rom.Utilities.Html
         readonly private static EnumJRenderer<RomBuilderType> _romBuilderTypeRenderer =
             new EnumJRenderer<RomBuilderType>(
                 label: Message.Format("Type"),
-                valueAlternatives: new Dictionary<RomBuilderType, string>
+                subLabels: new Dictionary<RomBuilderType, string>
                 {
                     { RomBuilderType.Unknown, Message.Format("Unknown ROM builder type") },
                     { RomBuilderType.SVD_Surrogate, Message.Format("SVD surrogate") },
