@@ -1,0 +1,83 @@
+// The start: does the host's part and no more. It creates the host stand-in's application, loads every
+// add-in class found in the add-in assemblies beside it, then runs the journal named on the command line.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using IronPython.Hosting;
+using IronPython.Runtime;
+using Melmedex.Core.Addins;
+using Melmedex.Framework;
+
+namespace Melmedex.Host
+{
+    public static class Program
+    {
+        /// <summary>The add-in assemblies the host loads, in load order.</summary>
+        public static readonly string[] AddinAssemblies =
+        {
+            "Melmedex.EngineeringData.Commands", "Melmedex.Polyflow", "Melmedex.Rom", "Melmedex.TurboSystem.TSBase", "Melmedex.TurboSystem.Gui",
+        };
+
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("usage: Melmedex.Host.exe JOURNAL.py [PROJECT_DIRECTORY]");
+                return 2;
+            }
+            var app = new HostApplication(args.Length > 1 ? args[1] : Path.Combine(Path.GetTempPath(), "melmedex-" + Guid.NewGuid().ToString("N")));
+            foreach (var name in AddinAssemblies) LoadAddins(app, Assembly.Load(name));
+            try
+            {
+                RunJournal(app, File.ReadAllText(args[0]), args[0]);
+                return 0;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("Journal failed: " + e.Message);
+                return 1;
+            }
+        }
+
+        /// <summary>Loads each add-in class of the assembly.</summary>
+        public static void LoadAddins(HostApplication app, Assembly assembly)
+        {
+            foreach (var type in assembly.GetTypes().Where(t => typeof(AddinBase).IsAssignableFrom(t) && !t.IsAbstract))
+                app.LoadAddin(type);
+        }
+
+        /// <summary>Runs a journal: every registered command and query is a function taking keyword arguments.</summary>
+        public static void RunJournal(HostApplication app, string journal, string path = "<journal>")
+        {
+            var engine = Python.CreateEngine();
+            var scope = engine.CreateScope();
+            scope.SetVariable("_host", new JournalHost(app));
+            engine.Execute("def _command(name):\n    def call(**arguments):\n        return _host.Invoke(name, arguments)\n    call.__name__ = name\n    return call\n", scope);
+            foreach (var name in app.CommandManager.CommandNames.Where(n => !n.Contains(".")))
+                scope.SetVariable(name, engine.Execute("_command('" + name + "')", scope));
+            engine.CreateScriptSourceFromString(journal, path, Microsoft.Scripting.SourceCodeKind.File).Execute(scope);
+        }
+    }
+
+    /// <summary>The journal's way into the host: calls by name with the keyword arguments.</summary>
+    public class JournalHost
+    {
+        private readonly HostApplication _app;
+
+        public JournalHost(HostApplication app) { _app = app; }
+
+        public object Invoke(string name, IDictionary<object, object> arguments)
+        {
+            var result = _app.Invoke(name, arguments.ToDictionary(p => (string)p.Key, p => p.Value));
+            if (result is Dictionary<string, object> several)
+            {
+                var dictionary = new PythonDictionary();
+                foreach (var pair in several) dictionary[pair.Key] = pair.Value;
+                return dictionary;
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,122 @@
+// Host stand-in: the application: it owns the project, the registries and the root context, loads add-ins, and saves and opens projects.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Melmedex.Core.Addins;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.Events;
+using Melmedex.Core.FileManagement;
+using Melmedex.Core.Persistence;
+using Melmedex.ProjectSchematic;
+using Melmedex.UI;
+using Melmedex.UI.Interfaces;
+
+namespace Melmedex.Framework
+{
+    public partial class HostApplication
+    {
+        public static HostApplication Current { get; private set; }
+
+        public HostApplication(string projectDirectory)
+        {
+            Current = this;
+            EventManager = new EventManager();
+            EventManager.FrameworkInstance = EventManager;
+            RootContext = new ExecutionContext(() => Project, EventManager);
+            CommandManager = new CommandManager(RootContext);
+            RootContext.CommandManager = CommandManager;
+            CurrentContext.Root = RootContext;
+            NewProject(projectDirectory);
+            CommandManager.RegisterAllFromAssembly(typeof(HostApplication).Assembly);
+        }
+
+        public Project Project { get; private set; }
+        public EventManager EventManager { get; private set; }
+        public ExecutionContext RootContext { get; private set; }
+        public CommandManager CommandManager { get; private set; }
+        public TemplateRepository TemplateRepository { get; } = new TemplateRepository();
+        public FileTypeRepository FileTypeRepository { get; } = new FileTypeRepository();
+        public MigrationManager MigrationManager { get; } = new MigrationManager();
+        public List<AddinBase> Addins { get; } = new List<AddinBase>();
+        public GuiDefineContext GuiContext { get; } = new GuiDefineContext();
+
+        public void NewProject(string projectDirectory)
+        {
+            Directory.CreateDirectory(projectDirectory);
+            Project = new Project(projectDirectory);
+            ProjectHolder.Current = Project;
+        }
+
+        /// <summary>Loads an add-in the way the host does: a new instance, Load, then the GUI side's Load.</summary>
+        public AddinBase LoadAddin(Type addinType)
+        {
+            var addin = (AddinBase)Activator.CreateInstance(addinType, true);
+            addin.Load(new AddinLoadContext(CommandManager, TemplateRepository, FileTypeRepository, MigrationManager));
+            if (addin is IDefineGui gui) gui.Load(GuiContext);
+            Addins.Add(addin);
+            return addin;
+        }
+
+        /// <summary>Invokes a command or query by name; gives back its return value(s).</summary>
+        public object Invoke(string name, IDictionary<string, object> arguments)
+        {
+            return RootContext.Invoke(name, arguments);
+        }
+
+        private PersistableAddinBase AddinOfContainerType(string containerType)
+        {
+            int colon = containerType == null ? -1 : containerType.IndexOf(':');
+            if (colon < 0) return null;
+            string addinName = containerType.Substring(0, colon);
+            return Addins.OfType<PersistableAddinBase>().FirstOrDefault(a => a.GetType().FullName == addinName);
+        }
+
+        /// <summary>Saves the project's containers and the add-ins' own data to one file.</summary>
+        public void Save(string path)
+        {
+            var context = new PersistenceContext(RootContext, path);
+            var root = new StorageObject("Project", null);
+            root.WriteStringCollection("applied-migrations", MigrationManager.HandlerNames);
+            var containers = root.Add("Containers", null);
+            foreach (var reference in Project.GetContainers().Where(r => !Project.IsSessionContainer(r)))
+            {
+                var storage = containers.Add("Container", reference.Name);
+                storage.WriteString("container-type", Project.GetContainerType(reference));
+                storage.WriteString("display-name", Project.GetContainerDisplayName(reference) ?? reference.Name);
+                var container = Project.GetContainerObjects(reference).OfType<DataObjectContainer>().FirstOrDefault();
+                if (container != null) container.Save(storage, context);
+            }
+            foreach (var addin in Addins.OfType<PersistableAddinBase>())
+                addin.Save(root.Add("Addin", addin.GetType().FullName), context, PersistenceScope.Project);
+            new XDocument(root.ToXml()).Save(path);
+        }
+
+        /// <summary>Opens a saved project: runs the migration handlers it has not had, then lets each add-in make and load its containers.</summary>
+        public void Open(string path)
+        {
+            var root = StorageObject.FromXml(XDocument.Load(path).Root);
+            NewProject(Path.GetDirectoryName(Path.GetFullPath(path)));
+            var context = new PersistenceContext(RootContext, path);
+            MigrationManager.Migrate(root, new XmlStorageVisitorContext(context));
+            foreach (var storage in root.Objects.Where(o => o.Name == "Containers").SelectMany(c => c.Objects).Where(o => o.Name == "Container"))
+            {
+                string type = storage.TryReadString("container-type");
+                var addin = AddinOfContainerType(type);
+                var container = addin == null ? new DataObjectContainer(type) : addin.CreateContainer(type);
+                var reference = Project.RestoreContainer(container, storage.SubName, storage.TryReadString("display-name"), addin == null ? (object)type : container);
+                if (container is DataObjectContainer dataContainer) dataContainer.Load(storage, context);
+                if (addin != null) addin.OnContainerLoad(container, reference, context);
+            }
+            foreach (var addin in Addins.OfType<PersistableAddinBase>())
+            {
+                var storage = root.Objects.FirstOrDefault(o => o.Name == "Addin" && o.SubName == addin.GetType().FullName);
+                if (storage != null) addin.Load(storage, context, PersistenceScope.Project);
+                addin.Migrate(context, PersistenceScope.Project);
+            }
+        }
+    }
+}
