@@ -315,7 +315,7 @@ namespace Melmedex.TurboSystem.CPDCore
                     {
                         _geom.Shr[3].Y = _geom.Shr[4].Y;
                         _geom.Shr[3].X = _geom.Shr[4].X;
-                        _geom.Shr[0].X = _geom.Shr[4].X - (float)Math.Sqrt(Math.Pow(_geom.RadShrSL, 2) - Math.Pow((_geom.Shr[0].Y - _geom.Shr[0].Y), 2));
+                        _geom.Shr[0].X = _geom.Shr[4].X - (float)Math.Sqrt(Math.Pow(_geom.RadShrSL, 2) - Math.Pow((_geom.Shr[0].Y - _geom.Shr[4].Y), 2));
                     }                    
 
                     //Compute remaining shroud coordinates in the inlet
@@ -343,7 +343,7 @@ namespace Melmedex.TurboSystem.CPDCore
                     {
                         _geom.Hub[3].Y = _geom.Hub[4].Y;
                         _geom.Hub[3].X = _geom.Hub[4].X;
-                        _geom.Hub[0].X = _geom.Hub[4].X - (float)Math.Sqrt(Math.Pow(_geom.RadHubSL, 2) - Math.Pow((_geom.Hub[0].Y - _geom.Hub[0].Y), 2));
+                        _geom.Hub[0].X = _geom.Hub[4].X - (float)Math.Sqrt(Math.Pow(_geom.RadHubSL, 2) - Math.Pow((_geom.Hub[0].Y - _geom.Hub[4].Y), 2));
                     }
 
                     _geom.Hub[2].Y = 0.5f * _geom.D1Hub;          //SL Leading edge control point
