@@ -191,10 +191,10 @@ namespace Melmedex.Core.Commands.CodeGenerator {
       writer.WriteLine("      " + GeneratedName(details) + " wrapper = new " + GeneratedName(details) + "();");
       setParams(writer, "wrapper", details);
       if (returnVal != null) {
-        writer.WriteLine("      context.InvokeAsync(Name, wrapper._args);");
+        writer.WriteLine("      context.InvokeAsync(" + GeneratedName(details) + ".Name, wrapper._args);");
         writer.WriteLine("      return returnValue;");
       } else {
-        writer.WriteLine("      return context.InvokeAsync(Name, wrapper._args);");
+        writer.WriteLine("      return context.InvokeAsync(" + GeneratedName(details) + ".Name, wrapper._args);");
       }
       writer.WriteLine("    }");
     }
@@ -232,7 +232,7 @@ namespace Melmedex.Core.Commands.CodeGenerator {
       writer.WriteLine("    public static " + returnType + " InvokeAndWait(" + body.ToString() + ") {");
       writer.WriteLine("      " + GeneratedName(details) + " wrapper = new " + GeneratedName(details) + "();");
       setParams(writer, "wrapper", details);
-      writer.WriteLine("      context.InvokeAsync(Name, wrapper._args).Wait();");
+      writer.WriteLine("      context.InvokeAsync(" + GeneratedName(details) + ".Name, wrapper._args).Wait();");
       if (returnVal != null) {
         writer.WriteLine("      return returnValue.Get();");
       }
