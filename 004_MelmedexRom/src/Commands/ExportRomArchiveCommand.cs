@@ -15,8 +15,6 @@ using Melmedex.Core.FileManagement;
 using Melmedex.Core.FileManagement.Queries;
 using Melmedex.Core.Commands;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.ProjectSchematic;
-using Melmedex.Core.ProjectSchematic.Queries;
 
 using Melmedex.Rom.Queries;
 using Melmedex.Rom.DataObjects;

@@ -1,5 +1,4 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Commands.System;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.FileManagement.Queries;
 using Melmedex.Core.Locale;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Units;
-using Melmedex.Core.Logging;
 using Melmedex.Utilities;
 
 using Melmedex.Rom.DataObjects;

@@ -1,6 +1,4 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Data;
-using Melmedex.Core.Logging;
 
 using Melmedex.Rom.Utilities;
 

@@ -1,12 +1,8 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Container;
 using Melmedex.Rom.DataObjects;
 using Melmedex.Utilities;
 using Newtonsoft.Json.Linq;
-using CE = Melmedex.Core.Exceptions;
-using CT = Melmedex.Core.Types;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.DataObjects;
 
 namespace Melmedex.Rom.Communication
 {

@@ -66,7 +66,7 @@ namespace Melmedex.Rom.Data
         /// <summary>
         /// The ROM project that the handler manages.
         /// </summary>
-        private readonly Project _project = new Project();
+        private readonly Interop.Project.Project _project = new Interop.Project.Project();
 
         /// <summary>
         /// The map from Workbench parameters to Rom parameters.
@@ -146,7 +146,7 @@ namespace Melmedex.Rom.Data
                 // Each file is disassociated from the container before it is unregistered, and the
                 // same order is used for the ROM files below.
                 DisassociateFileWithContainerCommand.InvokeAndWait(context, this.ProjectFile, this.FileContainer);
-                UnregisterFileCommand.InvokeAndWait(context, this.ProjectFile, outputOption: true, warnOption: true);
+                UnregisterFileCommand.InvokeAndWait(context, this.ProjectFile, true, true);
                 // ProjectFile is set to null here so that IsReadyForConsumption turns false and a
                 // later SetRomFiles passes its emptiness check.
                 this.ProjectFile = null;
@@ -155,7 +155,7 @@ namespace Melmedex.Rom.Data
             foreach (DataReference romFile in this.RomFiles)
             {
                 DisassociateFileWithContainerCommand.InvokeAndWait(context, romFile, this.FileContainer);
-                UnregisterFileCommand.InvokeAndWait(context, romFile, outputOption: true, warnOption: true);
+                UnregisterFileCommand.InvokeAndWait(context, romFile, true, true);
             }
 
             // The set is replaced with an empty one rather than modified, so the loop above never

@@ -1,5 +1,3 @@
-using Melmedex.Core.Data;
-using Melmedex.Core.Data.Interop;
 namespace Melmedex.Rom.DataObjects
 {
     [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]

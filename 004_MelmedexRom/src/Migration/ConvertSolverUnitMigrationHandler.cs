@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Diagnostics.CodeAnalysis;
 
-using Melmedex.Core.DataModel.Entities;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;

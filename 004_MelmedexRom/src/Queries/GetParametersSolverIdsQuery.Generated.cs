@@ -11,15 +11,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.ProjectSchematic;
-using Melmedex.Core.ProjectSchematic.Commands;
-using Melmedex.Core.ProjectSchematic.Interop;
-using Melmedex.Core.ProjectSchematic.ServiceTypes;
-using Melmedex.Core.ProjectSchematic.Services.Commands;
-using Melmedex.Core.ProjectSchematic.Services.Constraints;
-using Melmedex.Core.ProjectSchematic.Services.General;
-using Melmedex.Core.ProjectSchematic.Services.Indexing;
-using Melmedex.Core.Utilities.Services;
 using Melmedex.ParameterManager;
 using ProgressMonitoring = Melmedex.Core.ProgressMonitoring;
 

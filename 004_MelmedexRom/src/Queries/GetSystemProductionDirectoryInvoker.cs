@@ -4,8 +4,6 @@ namespace Melmedex.Rom.Queries
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
     using DM = Melmedex.Core.DataModel;
-    using Melmedex.Core.Serialization;
-    using MDT = Melmedex.Core.DataSpecs.MetaDataTypes;
     /// <summary>
     /// Auto-generated/maintained invoker class for query:
     /// <code>GetSystemProductionDirectory</code>

@@ -1,6 +1,5 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Util;
 using Melmedex.Rom.DataObjects;
 using Melmedex.Rom.Interop.Snapshot;
 using System;

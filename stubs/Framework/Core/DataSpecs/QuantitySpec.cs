@@ -1,0 +1,9 @@
+// Host stand-in: the value spec of a quantity parameter, with its bounds.
+namespace Melmedex.Core.DataSpecs
+{
+    public partial class QuantitySpec
+    {
+        public object Min { get; set; }
+        public object Max { get; set; }
+    }
+}

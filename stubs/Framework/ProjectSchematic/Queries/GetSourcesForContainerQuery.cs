@@ -1,0 +1,24 @@
+// Host stand-in: the query giving the containers a container takes data from, by transfer type (the stand-in schematic has no connections).
+using System.Collections.Generic;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.DataSpecs;
+
+namespace Melmedex.ProjectSchematic.Queries
+{
+    [Query("GetSourcesForContainer", Exposure = ExposureLevel.Public)]
+    public partial class GetSourcesForContainerQuery : IQuery
+    {
+        [Parameter] public DataContainerReference Container;
+        [Parameter(IsReturnValue = true)] public Output<Dictionary<string, List<DataContainerReference>>> Sources;
+
+        public void Execute(IQueryContext context) { Sources.Set(new Dictionary<string, List<DataContainerReference>>()); }
+
+        public static Dictionary<string, List<DataContainerReference>> InvokeAndWait(IQueryContext context, DataContainerReference Container)
+        {
+            var query = new GetSourcesForContainerQuery { Container = Container };
+            context.InvokeAsync(query).Wait();
+            return query.Sources.Get();
+        }
+    }
+}
