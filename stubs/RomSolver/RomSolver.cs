@@ -1,0 +1,155 @@
+// Stand-in for a solver add-in using the ROM add-in. Its system "RomSolver" has one component whose container
+// holds a ROM setup (a 2x1x1 block of two hexahedra; result "Temperature" with component "T" on the nodes) and
+// two parameters: input P1 "Length" and output P2 "MaxTemperature". Solving a design point gives
+// T(node) = 300 K + P1[m] * 1000 * x[m], and P2 = max T; the mesh and snapshot go where the ROM add-in asks.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Melmedex.Core.Addins;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.FileManagement.Commands;
+using Melmedex.Core.Units;
+using Melmedex.ParameterManager.Data;
+using Melmedex.ParameterManager.Queries;
+using Melmedex.Rom;
+using Melmedex.Rom.Commands;
+using Melmedex.Rom.Data;
+using Melmedex.Rom.DataObjects;
+using Melmedex.Rom.Queries;
+using Melmedex.Rom.Interop.Mesh;
+using Melmedex.Rom.Interop.Snapshot;
+
+namespace Melmedex.RomSolver
+{
+    public class Addin : AddinBase
+    {
+        public const string Solver = "StandInSolver";
+        public const string ContainerType = "Melmedex.RomSolver.Addin:Setup";
+
+        public override void Load(AddinLoadContext context)
+        {
+            context.CommandManager.RegisterAllFromAssembly(typeof(Addin).Assembly);
+            context.TemplateRepository.AddComponentTemplate("RomSolverSetup").SetCreatingCommand(typeof(CreateRomSolverContainerCommand));
+            context.TemplateRepository.AddSystemTemplate("RomSolver").SetComponentTemplateNames("RomSolverSetup").SetComponentNames("Setup");
+            Templates.SetGetSolverFilesQuery(Solver, typeof(GetRomSolverFilesQuery));
+            Templates.SetGetParametersSolverIdsQuery(Solver, typeof(GetRomSolverParameterIdsQuery));
+        }
+
+        /// <summary>Node coordinates of the block, 1-based ids, x fastest.</summary>
+        public static readonly double[][] Nodes = Enumerable.Range(0, 12).Select(i => new double[] { i % 3, (i / 3) % 2, i / 6 }).ToArray();
+
+        public static SetupDataObject GetSetup(IQueryContext context, DataContainerReference container)
+        {
+            return ((DataObjectContainer)context.Project.GetContainerObject(container, container.Name)).GetDataObjectsByType<SetupDataObject>().First();
+        }
+    }
+
+    [Command("CreateRomSolverContainer")]
+    public class CreateRomSolverContainerCommand : ICommand
+    {
+        [Parameter(IsOptional = true)] public string Name;
+        [Parameter(IsReturnValue = true)] public Output<DataContainerReference> Container;
+
+        public void Execute(IFullContext context)
+        {
+            var container = new DataObjectContainer(Addin.ContainerType);
+            var reference = context.Project.AddContainer(container, Name ?? "RomSolver", null);
+            var setup = new SetupDataObject("Setup", container, Addin.Solver);
+            var region = new Region("block", "Block");
+            region.Supports.Add(new Support("nodes", 12, Rom.Data.SupportEntityType.Node));
+            setup.Setup.Regions.Add(region);
+            var result = new Result("temperature", ResultType.Field, "Temperature") { QuantityName = "Temperature", Unit = "K" };
+            result.Components.Add(new Component("T", "T"));
+            result.SupportIds.Add("nodes");
+            setup.Setup.Results.Add(result);
+            setup.Setup.MeshUnit = "m";
+            setup.Setup.NodeCount = 12;
+            setup.Setup.NodeDimension = 3;
+            setup.Setup.StdElementCount = 2;
+            setup.Setup.StdElementConnectivityTableSize = 16;
+
+            var parameters = ParameterEntity.Parameters(context.Project);
+            var dp = context.Project.Bind<DesignPointEntity>(GetBaseDesignPointQuery.InvokeAndWait(context));
+            var length = new ParameterEntity(null, parameters) { DisplayText = "Length", Usage = ParameterUsage.Input, OwnerContainer = reference };
+            var maxTemperature = new ParameterEntity(null, parameters) { DisplayText = "MaxTemperature", Usage = ParameterUsage.Output, OwnerContainer = reference };
+            dp.Values[length.Name] = "100 [mm]";
+            Container.Set(reference);
+        }
+    }
+
+    /// <summary>The ROM setup of a system's container.</summary>
+    [Query("GetRomSolverSetup")]
+    public class GetRomSolverSetupQuery : IQuery
+    {
+        [Parameter] public DataContainerReference Container;
+        [Parameter(IsReturnValue = true)] public Output<DataReference> Setup;
+
+        public void Execute(IQueryContext context) { Setup.Set(Addin.GetSetup(context, Container).GetDataReference()); }
+    }
+
+    /// <summary>Solves a design point of a system registered with ROM: sets the output, and answers the ROM add-in's mesh and snapshot requests.</summary>
+    [Command("RunRomSolver")]
+    public class RunRomSolverCommand : ICommand
+    {
+        [Parameter] public string SolverSystemId;
+        [Parameter] public DataReference DesignPoint;
+
+        public void Execute(IFullContext context)
+        {
+            var length = context.Project.Bind<ParameterEntity>(GetParameterQuery.InvokeAndWait(context, "Length"));
+            double lengthSI = new Quantity(context.Project.Bind<DesignPointEntity>(DesignPoint).Values[length.Name]).GetConvertedValue("m");
+            var temperatures = Addin.Nodes.Select(n => 300.0 + lengthSI * 1000.0 * n[0]).ToList();
+            var output = GetParameterQuery.InvokeAndWait(context, "MaxTemperature");
+            Melmedex.ParameterManager.Commands.SetParametersInDesignPointCommand.InvokeAndWait(context, DesignPoint,
+                new Dictionary<DataReference, string> { { output, new Quantity(temperatures.Max(), "K").ToString() } });
+
+            var meshRequest = GetMeshProductionRequestInvoker.InvokeAndWait(context, SolverSystemId);
+            if (meshRequest != null)
+            {
+                var mesh = new RomMesh { Unit = "m" };
+                for (int i = 0; i < 12; i++) mesh.Nodes[i + 1] = Addin.Nodes[i];
+                mesh.Elements[1] = new[] { 1, 2, 5, 4, 7, 8, 11, 10 };
+                mesh.Elements[2] = new[] { 2, 3, 6, 5, 8, 9, 12, 11 };
+                mesh.Supports.Add(new MeshSupport { SolverId = "nodes", Type = Rom.Interop.Configuration.SupportEntityType.Node, EntityIds = Enumerable.Range(1, 12).ToList() });
+                mesh.Save(meshRequest.GetOutputFileFullPath(context));
+                SignalMeshRequestFulfilledInvoker.InvokeAndWait(context, meshRequest);
+            }
+            var snapshotRequest = GetSnapshotProductionRequestInvoker.InvokeAndWait(context, SolverSystemId, DesignPoint);
+            if (snapshotRequest != null)
+            {
+                var snapshot = new Snapshot();
+                var data = snapshot.AddComponentData("T", "nodes");
+                for (int i = 0; i < 12; i++) data.AddValue((uint)(i + 1), temperatures[i]);
+                snapshot.Configuration.SupportCfgs[0].EntityCount = 12;
+                snapshot.Save(snapshotRequest.GetOutputFileFullPath(context));
+                SignalSnapshotRequestFulfilledInvoker.InvokeAndWait(context, snapshotRequest);
+            }
+        }
+    }
+
+    /// <summary>The solver files a ROM archive carries: the files registered with the system's container.</summary>
+    [Query("GetRomSolverFiles")]
+    public class GetRomSolverFilesQuery : GetSolverFilesForRomExportQueryBase
+    {
+        public override void DoExecute(IQueryContext context)
+        {
+            var files = context.Project.GetAllDataReferences(context.Project.GetStaticContainer("Files"))
+                .Where(f => context.Project.Bind<Melmedex.Core.FileManagement.FileReference>(f).FileName.StartsWith("solver"));
+            FileReferences.Set(new DataReferenceSet(files));
+        }
+    }
+
+    /// <summary>The ids the ROM project knows the system's parameters by: their display texts.</summary>
+    [Query("GetRomSolverParameterIds")]
+    public class GetRomSolverParameterIdsQuery : GetParametersSolverIdsQueryBase
+    {
+        public override void DoExecute(IQueryContext context)
+        {
+            ParametersSolverIds.Set(GetAllParametersQuery.InvokeAndWait(context)
+                .ToDictionary(p => p, p => context.Project.Bind<ParameterEntity>(p).DisplayText));
+        }
+    }
+}
