@@ -41,6 +41,7 @@ namespace Melmedex.Core.Commands
             if (attribute == null) return;
             string name = string.IsNullOrEmpty(attribute.Name) ? type.Name : attribute.Name;
             var names = new List<string> { name };
+            foreach (var suffix in new[] { "Command", "Query" }) if (string.IsNullOrEmpty(attribute.Name) && name.EndsWith(suffix) && name.Length > suffix.Length) names.Add(name.Substring(0, name.Length - suffix.Length));
             if (!string.IsNullOrEmpty(attribute.Namespace)) names.Add(attribute.Namespace + "." + name);
             if (!string.IsNullOrEmpty(attribute.DeprecatedAlias)) names.Add(attribute.DeprecatedAlias);
             foreach (var n in names)
