@@ -56,7 +56,7 @@ namespace Melmedex.Host
             scope.SetVariable("_host", new JournalHost(app));
             engine.Execute("def _command(name):\n    def call(**arguments):\n        return _host.Invoke(name, arguments)\n    call.__name__ = name\n    return call\n", scope);
             foreach (var name in app.CommandManager.CommandNames.Where(n => !n.Contains(".")))
-                scope.SetVariable(name, engine.Execute("_command('" + name + "')", scope));
+                scope.SetVariable(name, engine.Execute<object>("_command('" + name + "')", scope));
             engine.CreateScriptSourceFromString(journal, path, Microsoft.Scripting.SourceCodeKind.File).Execute(scope);
         }
     }
