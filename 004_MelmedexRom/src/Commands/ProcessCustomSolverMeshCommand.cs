@@ -1,8 +1,5 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Data;
-using Melmedex.Core.Logging;
 
-using Melmedex.Rom.MeshSchema;
 using Melmedex.Rom.Utilities;
 
 
