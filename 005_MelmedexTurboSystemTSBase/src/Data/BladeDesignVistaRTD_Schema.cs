@@ -15,38 +15,8 @@ using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {
-    [DataEntity("VistaRTDBladeDesign", MemberApplicabilityHandler = typeof(VistaRTDMemberApplicabilityHandler), Exposure = default(ExposureLevel), JournalVariableName = "vistaRTDProperties", ContainerTypes = "Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaRTD")]
-    public class VistaRTDBladeDesign : VistaToolsDataObject, IVistaRTDBladeDesign, IVistaToolsExport, IVistaToolsBGDImport
+    public partial class VistaRTDBladeDesign : VistaToolsDataObject, IVistaRTDBladeDesign, IVistaToolsExport, IVistaToolsBGDImport
     {
-        // Basic properties
-        public bool SIunits { get; set; }
-        public Quantity StagTemp { get; set; }
-        public Quantity StagPressure { get; set; }
-        public Quantity MassFlow { get; set; }
-        public float ExpRatio { get; set; }
-        public Quantity Omega { get; set; }
-        public float SpeedRatio { get; set; }
-
-        // Efficiency models
-        public VistaRTDOptionTypes.EtaType EtaOption { get; set; }
-        public float EtaUser { get; set; }
-        public Quantity CpUser { get; set; }
-        public Quantity RUser { get; set; }
-        public VistaRTDOptionTypes.GasPropType GasProps { get; set; }
-        public bool ZeroBetaInlet { get; set; }
-        public Quantity Beta2User { get; set; }
-        public VistaRTDOptionTypes.InletAngleType InletOption { get; set; }
-        public Quantity Alpha3User { get; set; }
-        public VistaRTDOptionTypes.ExitAngleType ExitOption { get; set; }
-
-        // Impeller dimensions
-        public Quantity ImpellerThickness { get; set; }
-        public int ImpellerNumber { get; set; }
-        public float ShroudRatio { get; set; }
-        public float HubRatio { get; set; }
-        public VistaCommonTypes.ImpellerLengthType ImpellerLengthOption { get; set; }
-        public float ImpellerLengthUser { get; set; }
-
         public string tgCCL()
         {
             return "";

@@ -17,12 +17,7 @@ using System.Collections.Generic;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {
-    [DataEntity("TurboSetupProperties",
-                    ContainerTypes = "Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup",
-                    JournalVariableName = "turboSetupProperties",
-                    Exposure = ExposureLevel.ApiExposed,
-                    MemberApplicabilityHandler = typeof(TurboSetupMemberApplicabilityHandler))]
-    public class TurboSetup : VistaToolsDataObject
+    public partial class TurboSetup : VistaToolsDataObject
     {
 
         #region Internal
@@ -96,25 +91,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
         #endregion
 
-        #region Data
-        private DataReference _baseSpeedParam = null;
-        private DataReference _baseDutyPoint = null;
-        /// <summary>
-        /// Keyed by geometry; the nested lists index the operating point, and the inner dictionary
-        /// maps parameters to values.
-        /// </summary>
-        private Dictionary<DataReference, List<List<Dictionary<DataReference, Quantity>>>> _results;//for geo,pt,params
-
-        private DataReference _speedParam = null;
-        private DataReference _massParam = null;
-        private DataReference _maxIterParam = null;
-        private List<List<DataReference>> _operatingPts;
-
-
-        #endregion
         #region Public
-        public ImpellerType TipConfig { get; set; }
-        public bool UseTipClearance { get; set; }
 
         /// <summary>
         /// True only when tip clearance is enabled and the impeller is unshrouded.

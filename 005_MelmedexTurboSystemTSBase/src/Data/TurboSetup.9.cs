@@ -21,8 +21,7 @@ using Melmedex.VistaTF.DataModel.Data.Setup;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {
-    [DataEntity("TurboSetupProperties", MemberApplicabilityHandler = typeof(TurboSetupMemberApplicabilityHandler), Exposure = default(ExposureLevel), JournalVariableName = "turboSetupProperties", ContainerTypes = "Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup")]
-    public class TurboSetup : VistaToolsDataObject
+    public partial class TurboSetup : VistaToolsDataObject
     {
         /// <summary>
         /// Returns the whole solver input text for one rotating row: material library, expressions,

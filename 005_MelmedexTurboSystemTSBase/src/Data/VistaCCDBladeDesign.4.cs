@@ -14,27 +14,8 @@ using Melmedex.Core.Collection;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {
-    /// <summary>
-    /// This class understands the data associated with Vista CCD project
-    /// </summary>
-    [DataEntity("VistaCCDBladeDesign",
-                MemberApplicabilityHandler = typeof(VistaCCDMemberApplicabilityHandler),
-                Exposure = ExposureLevel.Default,
-                JournalVariableName = "vistaCCDProperties",
-                ContainerTypes = "Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaCCD")]
-    public class VistaCCDBladeDesign : VistaToolsDataObject, IVistaCCDBladeDesign, IVistaToolsExport, IVistaToolsBGDImport
+    public partial class VistaCCDBladeDesign : VistaToolsDataObject, IVistaCCDBladeDesign, IVistaToolsExport, IVistaToolsBGDImport
     {
-        /// <summary>
-        ///  The type of impeller
-        /// </summary>
-        public ImpellerType Impeller { get; set; }
-
-        /// <summary>
-        /// Unlike the neighbouring Quantity fields, this one has no explicit null initialiser, but
-        /// C# still starts it as null. Readers must handle a null pressure until a value has been
-        /// set or loaded.
-        /// </summary>
-        private Quantity _p5rms;
         /// <summary>
         ///  The exit static pressure
         /// </summary>
@@ -45,7 +26,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _p5rms = value; }
         }
 
-        private Quantity _t05rms = null;
         /// <summary>
         /// The exit total temperature
         /// </summary>
@@ -56,7 +36,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _t05rms = value; }
         }
 
-        private Quantity _h05 = null;
         /// <summary>
         /// The exit total enthalpy
         /// </summary>
@@ -67,7 +46,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _h05 = value; }
         }
 
-        private Quantity _s5 = null;
         /// <summary>
         ///  The exit specific entropy
         /// </summary>
@@ -78,7 +56,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _s5 = value; }
         }
 
-        private Quantity _u5 = null;
         /// <summary>
         ///  The blade tip speed
         /// </summary>
@@ -90,11 +67,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// A float field, so it starts at 0 rather than null. A zero here cannot be told apart from
-        /// a result that was never computed.
-        /// </summary>
-        private float _machU5;
-        /// <summary>
         /// The tip U Mach number
         /// </summary>
         [Spec(Label = "Blade tip Mach number", Group = "Impeller exit", Access = SpecAccess.ReadWrite, Usage = SpecUsage.Advanced, IsPersistent = true)]
@@ -104,7 +76,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _machU5 = value; }
         }
 
-        private float _m5rms;
         /// <summary>
         /// The RMS Mach number
         /// </summary>
@@ -115,7 +86,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _m5rms = value; }
         }
 
-        private Quantity _w5rms;
         /// <summary>
         /// RMS relative velocity
         /// </summary>
@@ -126,7 +96,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _w5rms = value; }
         }
 
-        private Quantity _v5rms;
         /// <summary>
         /// RMS absolute velocity
         /// </summary>
@@ -137,7 +106,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _v5rms = value; }
         }
 
-        private Quantity _alpha5rms = null;
         /// <summary>
         /// The RMS absolute flow angle
         /// </summary>
@@ -148,7 +116,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _alpha5rms = value; }
         }
 
-        private Quantity _beta5rms;
         /// <summary>
         /// The RMS relative flow angle
         /// </summary>
@@ -160,11 +127,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// Plain float with no QuantityName, so the value is dimensionless and is saved and shown
-        /// without unit conversion.
-        /// </summary>
-        private float _relVelRatioMod;
-        /// <summary>
         /// The modified relative velocity ratio
         /// </summary>
         [Spec(Label = "Modified relative velocity ratio", Group = "Impeller exit", Access = SpecAccess.ReadWrite, Usage = SpecUsage.Advanced, IsPersistent = true)]
@@ -175,11 +137,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// Like the other float results, it starts at 0 and is persisted as a bare number with no
-        /// unit attached.
-        /// </summary>
-        private float _ns;
-        /// <summary>
         /// The non dimensional specific speed
         /// </summary>
         [Spec(Label = "Specific speed", Group = "Overall performance", Access = SpecAccess.ReadWrite, Usage = SpecUsage.Advanced, IsPersistent = true)]
@@ -189,7 +146,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _ns = value; }
         }
 
-        private float _szrFlowCoeff;
         /// <summary>
         /// The impeller flow coefficient
         /// </summary>
@@ -200,7 +156,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _szrFlowCoeff = value; }
         }
 
-        private float _loading;
         /// <summary>
         /// The Loading factor
         /// </summary>
@@ -214,7 +169,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _loading = value; }
         }
 
-        private float _chkRatio;
         /// <summary>
         /// The choking ratio
         /// </summary>
@@ -225,7 +179,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _chkRatio = value; }
         }
 
-        private float _anChkRatio;
         /// <summary>
         /// The annulus choking ratio
         /// </summary>
@@ -237,11 +190,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// Power carries a unit through QuantityName, unlike the ratio and Reynolds number fields,
-        /// which are saved as unitless floats.
-        /// </summary>
-        private Quantity _power;
-        /// <summary>
         /// The power
         /// </summary>
         [Spec(Label = "Power", Group = "Overall performance", Access = SpecAccess.ReadWrite, Usage = SpecUsage.Advanced, IsPersistent = true, QuantityName = "Power")]
@@ -251,7 +199,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _power = value; }
         }
 
-        private float _reb5;
         /// <summary>
         /// The tip width Reynolds number
         /// </summary>
@@ -262,7 +209,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _reb5 = value; }
         }
 
-        private float _red5;
         /// <summary>
         /// The tip diameter Reynolds number
         /// </summary>
@@ -274,11 +220,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// The leading edge coordinates start as null and are marked Expert, so they stay hidden at
-        /// default exposure. Callers must allow for null until a design has been loaded.
-        /// </summary>
-        private Quantity _hubLE_X = null;
-        /// <summary>
         /// The X Coordinate of the hub leading edge
         /// </summary>
         [Spec(Access = SpecAccess.ReadWrite, Usage = SpecUsage.Input, QuantityName = "Length", IsPersistent = true, Exposure = ExposureLevel.Expert)]
@@ -288,7 +229,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubLE_X = value; }
         }
 
-        private Quantity _hubLE_Y = null;
         /// <summary>
         /// The y Coordinate of the hub leading edge
         /// </summary>
@@ -299,7 +239,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubLE_Y = value; }
         }
 
-        private Quantity _shrLE_X = null;
         /// <summary>
         /// The X Coordinate of the shroud leading edge
         /// </summary>
@@ -310,7 +249,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _shrLE_X = value; }
         }
 
-        private Quantity _shrLE_Y = null;
         /// <summary>
         /// The y Coordinate of the shroud leading edge
         /// </summary>
@@ -322,11 +260,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// The splitter leading edge values share the null default. A design without splitter data
-        /// leaves all four of them null.
-        /// </summary>
-        private Quantity _splitterHubLE_X = null;
-        /// <summary>
         /// The X Coordinate of the splitter hub leading edge
         /// </summary>
         [Spec(Access = SpecAccess.ReadWrite, Usage = SpecUsage.Input, QuantityName = "Length", IsPersistent = true, Exposure = ExposureLevel.Expert)]
@@ -336,7 +269,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _splitterHubLE_X = value; }
         }
 
-        private Quantity _splitterHubLE_Y = null;
         /// <summary>
         /// The y Coordinate of the splitter hub leading edge
         /// </summary>
@@ -347,7 +279,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _splitterHubLE_Y = value; }
         }
 
-        private Quantity _splitterShrLE_X = null;
         /// <summary>
         /// The X Coordinate of the splitter shroud leading edge
         /// </summary>
@@ -358,7 +289,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _splitterShrLE_X = value; }
         }
 
-        private Quantity _splitterShrLE_Y = null;
         /// <summary>
         /// The y Coordinate of the splitter shroud leading edge
         /// </summary>
@@ -370,12 +300,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// Every control point list starts as null, not empty. Each X list is paired with the Y
-        /// list of the same name, and a point is read from the same index in both, so the two lists
-        /// must be kept the same length.
-        /// </summary>
-        private List<Quantity> _hubInCtrlX;
-        /// <summary>
         /// List of X-Coordinates of all the control points from the input to the fillet end 
         /// if there would be no fillet
         /// </summary>
@@ -386,7 +310,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubInCtrlX = value; }
         }
 
-        private List<Quantity> _hubInCtrlY;
         /// <summary>
         /// List of Y-Coordinates of all the control points from the input to the fillet end 
         /// if there would be no fillet
@@ -399,11 +322,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// These heightline points are separate from the In and Out lists on either side. Together
-        /// the three groups make up the hub contour in order: In, then this list, then Out.
-        /// </summary>
-        private List<Quantity> _hubCtrlX;
-        /// <summary>
         /// List of X-Coordinates of all the control points on the heightline
         /// </summary>
         [Spec(Access = SpecAccess.ReadWrite, Usage = SpecUsage.Input, IsPersistent = true, Exposure = ExposureLevel.Expert)]
@@ -413,7 +331,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubCtrlX = value; }
         }
 
-        private List<Quantity> _hubCtrlY;
         /// <summary>
         /// List of Y-Coordinates of all the control points on the heightline
         /// </summary>
@@ -424,7 +341,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubCtrlY = value; }
         }
 
-        private List<Quantity> _hubOutCtrlX;
         /// <summary>
         /// List of X-Coordinates of all the control points after the heightline
         /// </summary>
@@ -435,7 +351,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubOutCtrlX = value; }
         }
 
-        private List<Quantity> _hubOutCtrlY;
         /// <summary>
         /// List of Y-Coordinates of all the control points after the heightline
         /// </summary>
@@ -446,7 +361,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubOutCtrlY = value; }
         }
 
-        private List<Quantity> _shrInCtrlX;
         /// <summary>
         /// List of X-coordinates of all the control points from the input to the fillet end 
         /// if there would be no fillet
@@ -458,7 +372,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _shrInCtrlX = value; }
         }
 
-        private List<Quantity> _shrInCtrlY;
         /// <summary>
         /// List of Y-coordinates of all the control points from the input to the fillet end 
         /// if there would be no fillet
@@ -471,11 +384,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// The shroud lists mirror the hub lists one for one: In, heightline, then Out, each with
-        /// an X and a Y list of matching length.
-        /// </summary>
-        private List<Quantity> _shrCtrlX;
-        /// <summary>
         /// List of X-coordinates of all the control points on the heightline
         /// </summary>
         [Spec(Access = SpecAccess.ReadWrite, Usage = SpecUsage.Input, IsPersistent = true, Exposure = ExposureLevel.Expert)]
@@ -485,7 +393,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _shrCtrlX = value; }
         }
 
-        private List<Quantity> _shrCtrlY;
         /// <summary>
         /// List of Y-coordinates of all the control points on the heightline
         /// </summary>
@@ -496,7 +403,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _shrCtrlY = value; }
         }
 
-        private List<Quantity> _shrOutCtrlX;
         /// <summary>
         /// List of X-coordinates of all the control points after the heightline
         /// </summary>
@@ -507,7 +413,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _shrOutCtrlX = value; }
         }
 
-        private List<Quantity> _shrOutCtrlY;
         /// <summary>
         /// List of Y-coordinates of all the control points after the heightline
         /// </summary>
@@ -519,11 +424,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// The B-spline lists hold the control points of a fit to the heightline. They are stored
-        /// separately from HubCtrlX and HubCtrlY, so changing one set does not update the other.
-        /// </summary>
-        private List<Quantity> _hubCtrlBsplineX;
-        /// <summary>
         /// List of X-Coordinates of all the control points of the B-spline fit to the heightline
         /// </summary>
         [Spec(Access = SpecAccess.ReadWrite, Usage = SpecUsage.Input, IsPersistent = true, Exposure = ExposureLevel.Expert)]
@@ -533,7 +433,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubCtrlBsplineX = value; }
         }
 
-        private List<Quantity> _hubCtrlBsplineY;
         /// <summary>
         /// List of Y-Coordinates of all the control points of the B-spline fit to the heightline
         /// </summary>
@@ -544,7 +443,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubCtrlBsplineY = value; }
         }
 
-        private List<Quantity> _shrCtrlBsplineX;
         /// <summary>
         /// List of X-Coordinates of all the control points of the B-spline fit to the heightline
         /// </summary>
@@ -555,7 +453,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _shrCtrlBsplineX = value; }
         }
 
-        private List<Quantity> _shrCtrlBsplineY;
         /// <summary>
         /// List of Y-Coordinates of all the control points of the B-spline fit to the heightline
         /// </summary>
@@ -567,11 +464,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         }
 
         /// <summary>
-        /// The theta and beta control lists hold bare floats with no unit, unlike the Quantity
-        /// lists above. Any unit handling for these is left to the code that reads them.
-        /// </summary>
-        private List<float> _hubThetaCtrlX;
-        /// <summary>
         /// List of X-coordinates of the theta control points of the hub
         /// </summary>
         [Spec(Access = SpecAccess.ReadWrite, Usage = SpecUsage.Input, IsPersistent = true, Exposure = ExposureLevel.Expert)]
@@ -581,7 +473,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubThetaCtrlX = value; }
         }
 
-        private List<float> _hubThetaCtrlY;
         /// <summary>
         /// List of Y-coordinates of the theta control points of the hub
         /// </summary>
@@ -592,7 +483,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _hubThetaCtrlY = value; }
         }
 
-        private List<float> _shrBetaCtrlX;
         /// <summary>
         /// List of X-coordinates of the beta control points of the shroud
         /// </summary>
@@ -603,7 +493,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _shrBetaCtrlX = value; }
         }
 
-        private List<float> _shrBetaCtrlY;
         /// <summary>
         /// List of Y-coordinates of the beta control points of the shroud
         /// </summary>
@@ -614,11 +503,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             set { _shrBetaCtrlY = value; }
         }
 
-        /// <summary>
-        /// A float, so it defaults to 0 rather than null. It is saved together with the shroud beta
-        /// control points.
-        /// </summary>
-        private float _shrThetaLE;
         /// <summary>
         /// The theta coordinate of the shroud leading edge
         /// </summary>

@@ -14,85 +14,8 @@ using Melmedex.CFX.Foundation.Events;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {
-    /// <summary>
-    /// Registers this type as a data entity under the "VistaCPDBladeDesign" name. Only members
-    /// marked with the Spec attribute are exposed as specs and grouped in the property panels. The
-    /// applicability handler decides per member whether it applies.
-    /// </summary>
-    [DataEntity("VistaCPDBladeDesign",
-     MemberApplicabilityHandler = typeof(VistaCPDMemberApplicabilityHandler),
-     Exposure = ExposureLevel.Configuration,
-     JournalVariableName = "vistaCPDProperties",
-     ContainerTypes = "Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaCPD")]
-    public class VistaCPDBladeDesign : VistaToolsDataObject, IVistaToolsExport, IVistaToolsBGDImport
+    public partial class VistaCPDBladeDesign : VistaToolsDataObject, IVistaToolsExport, IVistaToolsBGDImport
     {       
-        /// <summary>
-        /// Backing fields hold the values exactly as set. No property checks ranges, units or
-        /// nulls. Values are only stored and shown here, and any checking must happen where they
-        /// are computed or imported.
-        /// </summary>
-        private float _mechEff;
-        private float _pumpEff;
-        private Quantity _theta2;
-        private Quantity _hubThetaLE;
-        private Quantity _shrThetaLE;
-        private Quantity _rake;
-        /// <summary>
-        /// Beta control points are kept as parallel lists. The X list holds plain floats in percent
-        /// of M-prime, and the Y list holds Quantity angles, so entry i of each list makes up one
-        /// point. Nothing here keeps the two lists the same length.
-        /// </summary>
-        private List<float> _hubBetaCtrlX;
-        private List<Quantity> _hubBetaCtrlY;
-        private List<float> _shrBetaCtrlX;
-        private List<Quantity> _shrBetaCtrlY;
-        // Overall Performance
-        private float _omegaS;
-        private float _ns;
-        private float _nq;
-        private float _nss;
-        private Quantity _powShaft;
-        private float _headCoeff;
-        private float _flowCoeff;
-        private float _ks;
-        private Quantity _npshr;
-        private float _diffRatio;
-        // Annulus geometry
-        private List<Quantity> _hubCtrlX;
-        private List<Quantity> _hubCtrlY;
-        private List<Quantity> _shrCtrlX;
-        private List<Quantity> _shrCtrlY;
-        private Quantity _hubLE_X;
-        private Quantity _hubLE_Y;
-        private Quantity _shrLE_X;
-        private Quantity _shrLE_Y;
-        // Volute results
-        private Quantity _b3;
-        private Quantity _r3;
-        private Quantity _tongueClear;
-        private Quantity _tongueThk;
-        /// <summary>
-        /// Volute section results are one list per property. Each index is presumably the same
-        /// cross-section across all of them, but no count or ordering is enforced on assignment.
-        /// </summary>
-        private List<Quantity> _volA;
-        private List<Quantity> _volR;
-        private List<Quantity> _volRouter;
-        private List<Quantity> _rmajor;
-        private List<Quantity> _rminor;
-        private List<Quantity> _volHeight;
-        private List<Quantity> _volWidth;
-        private Quantity _areaDiff;
-        private Quantity _lengthDiff;
-        private Quantity _thetaDiff;
-        private Quantity _diamDiff;
-        private Quantity _heightDiff;
-
-        /// <summary>
-        /// Head has no Spec attribute, so unlike the members below it is not persisted or shown in
-        /// the panels through the spec mechanism.
-        /// </summary>
-        public Quantity Head { get; set; }  // Not a spec because it has being removed for this version of VistaCPD
      
         [Spec(Label = "Mechanical efficiency",
              Group = "Impeller results",
