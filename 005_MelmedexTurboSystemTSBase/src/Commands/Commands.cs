@@ -9,7 +9,6 @@ using Melmedex.Core.Locale;
 using Melmedex.Core.Telemetry;
 using Melmedex.Core.Units;
 using Melmedex.Core.Utility;
-using Melmedex.CCLAPI;
 using Melmedex.ProjectSchematic.Data;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Utilities;
@@ -120,7 +119,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
             // session.
             if (turboMesh.UseInitCCL)
             {
-                EditMeshCommand.InvokeAndWait(Container, false, false);
+                EditMeshCommand.InvokeAndWait(context, Container, false, false);
                 turboMesh.Refresh(context);
                 context.InvokeMethodAndWait(Container, "Exit", new ArgumentDictionary());
             }

@@ -29,6 +29,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     /// <param name="Container">Container representing the BladeDesign cell.</param>
     /// <param name="bgContainer">Container representing the BladeGen cell.</param>
 	[Command(
+		Name="CreateBladeDesignFromVistaTools",
 		Exposure=ExposureLevel.Enterprise,
         Namespace="Turbo"
 	)]

@@ -15,7 +15,6 @@ using Melmedex.Core.WorkBench.UI.Commands.TaskManager.XMI;
 using Melmedex.ParameterManager.Commands;
 using Melmedex.ProjectSchematic.DataModel;
 using Melmedex.ProjectSchematic.DataModel.Relationships;
-using Melmedex.TurboSystem.TSBase.System;
 using Melmedex.UI.BaseClasses;
 using Melmedex.UI.Toolkit.Controls;
 

@@ -1,5 +1,5 @@
 using Melmedex.Core.Locale;
-using Melmedex.TurboSystem.TSBase.Data.TurboGeometry;
+using static Melmedex.TurboSystem.TSBase.Data.TurboGeometry;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Preference;

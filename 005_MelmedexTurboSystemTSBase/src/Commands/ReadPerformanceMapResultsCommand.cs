@@ -19,9 +19,9 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     /// This command class reads the results parameters from the Turbo Fluid Flow systems referenced by the Turbo Setup and populates the corresponding Turbo Setup results properties.
     /// </para>
     /// </summary>
-    [Command(Namespace = "Turbo")]
+    [Command("ReadPerformanceMapResults", Namespace = "Turbo")]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup", "ReadPerformanceMapResults")]
-    public partial class ReadPerformanceMapResultsCommand
+    public partial class ReadPerformanceMapResultsCommand : ICommand
     {
         /// <summary>
         /// Container representing the Turbo Setup cell.

@@ -46,7 +46,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
             {
                 // With an initial script configured, the mesh editor is opened first and waited
                 // on, so Update runs against the open editor.
-                EditMeshCommand.InvokeAndWait(this.Container, false, false);
+                EditMeshCommand.InvokeAndWait(context, this.Container, false, false);
                 turboMesh.Update(context);
                 // Exit is invoked only after Update returns; if Update throws, this line is
                 // skipped and the editor stays open.

@@ -7,7 +7,7 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
 using Melmedex.TurboSystem.TurboSetupGUI.GUIData;
-using Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

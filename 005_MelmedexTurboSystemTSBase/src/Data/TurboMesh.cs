@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Ans.CCL;
+using Melviren.CCL;
 using Melmedex.Addins.Infrastructure;
 using Melmedex.Addins.Infrastructure.DesignPoints;
 using Melmedex.CFX.Foundation;

@@ -6,7 +6,7 @@ using Melmedex.Core.Units;
 using Melmedex.CFX.Foundation.Utils;
 using Melmedex.TurboSystem.TSBase.Queries;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using Melmedex.ParameterManager.Queries;
 using Melmedex.ParameterManager.Commands;
 

@@ -9,7 +9,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
     using Melmedex.Core.Units;
     using Melmedex.Core.Utilities;
     using Melmedex.Core.Utilities.MelvirenEnv;
-    using Melmedex.CCLAPI;
     using Melmedex.TurboSystem.AFDCore;
     using Melmedex.TurboSystem.AFDCore.MelvirenCFX;
     using Melmedex.TurboSystem.AFDCore.IPG;

@@ -7,7 +7,7 @@ using Melmedex.Core.Units;
 using Melmedex.ProjectSchematic;
 using Melmedex.TurboSystem.TurboSetupGUI;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
 using Melmedex.VistaTF.DataModel.Data.Setup;
 using Melmedex.Utilities;
 using Melmedex.CFX.Foundation.Data;

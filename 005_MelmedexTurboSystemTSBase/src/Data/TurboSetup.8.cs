@@ -13,7 +13,7 @@ using Melmedex.Core.Locale;
 using Melmedex.Core.Units;
 using Melmedex.Core.Units.Parameters;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes;
 using Melmedex.VistaTF.DataModel.Data.Setup;
 using Melmedex.Core.DataModel.DataViews;
 using Melmedex.TurboSystem.VistaCommonTools.SetupViews;

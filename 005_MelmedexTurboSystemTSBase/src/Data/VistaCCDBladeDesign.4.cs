@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.TurboSystem.CCDInterface;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Graphics;

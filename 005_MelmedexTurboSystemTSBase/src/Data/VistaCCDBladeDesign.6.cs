@@ -15,7 +15,7 @@ using Melmedex.TurboSystem.CCDBase;
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.Core.Commands.PropertyProviders;
 using Melmedex.TurboSystem.VistaCommonTools.Base;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using Melmedex.Core.Util;
 using Melmedex.Core.Services;
 using Melmedex.Core.Locale;

@@ -4,7 +4,7 @@ using Melmedex.Core.Materials;
 using Melmedex.Core.Units;
 using Melmedex.Core.Utilities.Logging;
 using Melmedex.TurboSystem.CCDInterface;
-using Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

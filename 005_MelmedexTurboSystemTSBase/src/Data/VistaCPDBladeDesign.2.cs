@@ -2,7 +2,7 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Units;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using Melmedex.Core.DataModel;
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.Core.Units;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Messaging;
 using Melmedex.Core.Commands;

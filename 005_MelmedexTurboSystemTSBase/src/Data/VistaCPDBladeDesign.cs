@@ -11,7 +11,7 @@ using Melmedex.Utilities;
 
 using Melmedex.TurboSystem.TurboSetupGUI;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes;
 
 
 namespace Melmedex.TurboSystem.TSBase.Data

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Core.DataModel;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

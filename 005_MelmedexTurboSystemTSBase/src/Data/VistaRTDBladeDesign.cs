@@ -6,9 +6,9 @@ using Melmedex.Core.Units;
 using Melmedex.TurboSystem.RTDCore;
 using Melmedex.TurboSystem.RTDGUI;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using Melmedex.TurboSystem.VistaCommonTools.VistaRTDHubX;
-using Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes;
 using Melmedex.TurboSystem.VistaCommonTools.VistaRTDShroudX;
 using System.Collections.Generic;
 

@@ -13,7 +13,7 @@ using Melmedex.ProjectSchematic;
 using Melmedex.Utilities;
 using Melmedex.CFX.Foundation;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.TSBase.Data.VistaCCDBladeDesign;
+using static Melmedex.TurboSystem.TSBase.Data.VistaCCDBladeDesign;
 using Melmedex.CFX.Foundation.Utils;
 
 namespace Melmedex.TurboSystem.TSBase.Migration

@@ -11,7 +11,7 @@ using Melmedex.Core.Persistence.Queries;
 using Melmedex.ParameterManager.Commands;
 using Melmedex.ParameterManager.Queries;
 using Melmedex.TurboSystem.TSBase.Data;
-using Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes;
 using Melmedex.UI.Toolkit.Base;
 
 namespace Melmedex.TurboSystem.TSBase.Migration

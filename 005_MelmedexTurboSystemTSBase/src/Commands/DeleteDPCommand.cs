@@ -1,0 +1,23 @@
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+
+namespace Melmedex.TurboSystem.TSBase.Commands
+{
+    /// <summary>
+    /// Deletes a design point through the Parameter Manager.
+    /// </summary>
+    [Command("DeleteDP", Namespace = "Turbo")]
+    public partial class DeleteDPCommand : ICommand
+    {
+        /// <summary>
+        /// The design point to delete.
+        /// </summary>
+        [Parameter]
+        public DataReference DesignPoint;
+
+        public void Execute(IFullContext context)
+        {
+            Melmedex.ParameterManager.Commands.DeleteDesignPointCommand.InvokeAndWait(context, DesignPoint);
+        }
+    }
+}
