@@ -46,12 +46,16 @@ namespace Melmedex.TurboSystem.TSBase.Commands
                 throw ex;
             }
 
-            IVistaToolsExport export = EditCommandHelper.First<IVistaToolsExport>(context, Container);
-            string caseFile;
-            using (context.ContainerReadLock(Container))
+            // Only the compressor design writes a Turbo Setup case; other designs give an empty setup.
+            VistaToolsDataObject design = EditCommandHelper.First<VistaToolsDataObject>(context, Container);
+            string caseFile = null;
+            if (design is VistaCCDBladeDesign)
             {
-                caseFile = Path.Combine(context.Project.FileManager.GetActiveAddinDirectoryPath(((SourceDataObject)export).GetSystemID(context), "TS"), "TurboSetup.tst");
-                export.writeTurboSetupCase(caseFile);
+                using (context.ContainerReadLock(Container))
+                {
+                    caseFile = Path.Combine(context.Project.FileManager.GetActiveAddinDirectoryPath(design.GetSystemID(context), "TS"), "TurboSetup.tst");
+                    ((VistaCCDBladeDesign)design).writeTurboSetupCase(caseFile);
+                }
             }
 
             // The new Setup cell is found as the container the template adds.
@@ -70,7 +74,8 @@ namespace Melmedex.TurboSystem.TSBase.Commands
             if (setupContainer == null)
                 throw new ApplicationException("Error creating Turbo Setup system. No cell was created from the TurboSetup template");
 
-            EditCommandHelper.First<TurboSetup>(context, setupContainer).ReadCase(context, caseFile);
+            if (caseFile != null)
+                EditCommandHelper.First<TurboSetup>(context, setupContainer).ReadCase(context, caseFile);
             SetupContainer.Set(setupContainer);
         }
     }

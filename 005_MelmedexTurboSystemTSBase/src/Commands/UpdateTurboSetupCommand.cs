@@ -168,14 +168,6 @@ namespace Melmedex.TurboSystem.TSBase.Commands
         }
         #endregion
 
-        Melmedex.Core.Commands.CommandExecutionMode Melmedex.Core.Commands.ICommand.ExecutionMode
-        {
-            get
-            {
-                return CommandExecutionMode.Sync;
-            }
-        }
-
         #region arguments accessors
 
         [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]

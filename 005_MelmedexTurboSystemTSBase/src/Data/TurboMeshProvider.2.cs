@@ -47,8 +47,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
         string tgCCL();
         string cfxCCL();
         Dictionary<string, object> TFInputData();
-
-        void writeTurboSetupCase(string filename);
     }
 
     public interface IVistaToolsBGDImport

@@ -11,6 +11,7 @@ using Melmedex.TurboSystem.AFDGUI;
 using Melmedex.TurboSystem.TSBase;
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.Utilities;
+using Melmedex.VistaTF.DataModel.Data.Setup;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -3049,6 +3050,26 @@ namespace Melmedex.TurboSystem.TSBase.Data
 
             sw.Flush();
             file.Close();
+        }
+
+        /// <summary>
+        /// Throughflow inputs of the fan: air at the design inlet state, mass flow, speed and the
+        /// IGV exit (vortex) angle as inlet swirl; the rotor tip diameter is the reference.
+        /// </summary>
+        public Dictionary<string, object> TFInputData()
+        {
+            return new Dictionary<string, object>
+            {
+                { "RotationalDirection", RotationType.Negative },
+                { "RotationalSpeed", _omega },
+                { "FlowOption", FlowType.MassFlow },
+                { "FluidOption", FluidType.Ideal_Gas },
+                { "MassFlow", _massFlow },
+                { "InletPt", _stagPressure },
+                { "InletTt", _stagTemp },
+                { "InletSwirlAngle", _alpha1 },
+                { "RefDiameter", _diameter }
+            };
         }
 
         // Used by derived classes to get the tg commandline

@@ -51,7 +51,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
         /// The Refresh action
         /// </summary>
         ///<param name="context">IFullContext</param>
-        public abstract void Refresh(IFullContext context);
+        public virtual void Refresh(IFullContext context) { }
 
         /// <summary>
         /// The Window title of the editor

@@ -4,7 +4,7 @@
 // are declared here with equal values.
 namespace Melmedex.TurboSystem.VistaCommonTools
 {
-    public static class VistaCPDOptionTypes
+    public static partial class VistaCPDOptionTypes
     {
         /// <summary>How the impeller tip diameter D2 is found.</summary>
         public enum TipDiamType
