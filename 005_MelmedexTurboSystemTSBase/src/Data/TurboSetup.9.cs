@@ -11,9 +11,9 @@ using Melmedex.Core.Locale;
 using Melmedex.Core.Units;
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.TurboSystem.VistaCommonTools.ConsistencyManager;
-using Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
-using Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes;
-using Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes;
+using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using Melmedex.VistaTF.DataModel.Data;
 using Melmedex.VistaTF.DataModel.Data.AileronWave;
 using Melmedex.VistaTF.DataModel.Data.Global;
@@ -21,8 +21,7 @@ using Melmedex.VistaTF.DataModel.Data.Setup;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {
-    [DataEntity("TurboSetupProperties", MemberApplicabilityHandler = typeof(TurboSetupMemberApplicabilityHandler), Exposure = default(ExposureLevel), JournalVariableName = "turboSetupProperties", ContainerTypes = "Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup")]
-    public class TurboSetup : VistaToolsDataObject
+    public partial class TurboSetup : VistaToolsDataObject
     {
         /// <summary>
         /// Returns the whole solver input text for one rotating row: material library, expressions,
