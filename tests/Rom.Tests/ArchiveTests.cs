@@ -12,17 +12,18 @@ namespace Rom.Tests
 {
     public class ArchiveTests
     {
-        /// <summary>Writes a ROM project over the parameter Length (50..150 mm) with samples at 50 and 150 mm, and registers it.</summary>
+        /// <summary>Writes a ROM project over the parameter Length (0.05..0.15 m, values in SI) with samples at 0.05 and 0.15 m
+        /// where T(node) = 300 + 1000 * Length * (column of the node), and registers it.</summary>
         public static DataReference WriteRomProject(RomHost host, string id)
         {
             var project = new Project();
-            project.Configuration.ParametricSpaceCfg.Add(new ParameterCfg { SolverId = "Length", WorkbenchId = "wb-length", MinValue = 50, MaxValue = 150, DefaultValue = 100, Unit = "mm" });
-            foreach (double length in new[] { 50.0, 150.0 })
+            project.Configuration.ParametricSpaceCfg.Add(new ParameterCfg { SolverId = "Length", WorkbenchId = "wb-length", MinValue = 0.05, MaxValue = 0.15, DefaultValue = 0.1, Unit = "m" });
+            foreach (double length in new[] { 0.05, 0.15 })
             {
                 var sample = new ProjectSample();
                 sample.Point["wb-length"] = length;
                 var data = sample.Snapshot.AddComponentData("T", "nodes");
-                for (uint node = 1; node <= 12; node++) data.AddValue(node, 300 + length * ((node - 1) % 3));
+                for (uint node = 1; node <= 12; node++) data.AddValue(node, 300 + 1000 * length * ((node - 1) % 3));
                 project.Samples.Add(sample);
             }
             var path = Path.Combine((string)host.Invoke("GetSystemProductionDirectoryQuery", "SolverSystemId", id), "model.romprj");
