@@ -37,6 +37,12 @@ namespace Melmedex.Core.Commands
                 foreach (var item in elements) list.Add(Convert(item, elementType));
                 return list;
             }
+            if (target.IsGenericType && target.GetGenericTypeDefinition() == typeof(Dictionary<,>) && value is IDictionary map)
+            {
+                var dictionary = (IDictionary)Activator.CreateInstance(target);
+                foreach (DictionaryEntry entry in map) dictionary[Convert(entry.Key, target.GetGenericArguments()[0])] = Convert(entry.Value, target.GetGenericArguments()[1]);
+                return dictionary;
+            }
             if (value is string text)
             {
                 var parse = target.GetMethod("Parse", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(string) }, null);

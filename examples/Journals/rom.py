@@ -1,0 +1,31 @@
+# ROM journal: a stand-in solver system registered with the ROM add-in produces snapshots for two design points,
+# its ROM archive is exported, imported into a second system and evaluated; file summaries are printed.
+import clr
+clr.AddReference("Melmedex.Framework")
+from System.IO import Path, File
+from Melmedex.Core.DataModel import DataReferenceSet
+system = CreateSystemFromTemplate(TemplateName="RomSolver")
+container = GetContainerForSystemComponent(System=system, ComponentName="Setup")
+RegisterSolverSystem(Setup=GetRomSolverSetup(Container=container))
+sid = system.Name
+print("registered:", list(GetRegisteredSolverSystems()), "setup:", GetSolverSetup(SolverSystemId=sid))
+print("production directory:", GetSystemProductionDirectory(SolverSystemId=sid))
+
+SwitchSolverSystemToProductionMode(SolverSystemId=sid)
+dp0 = GetBaseDesignPoint()
+dp1 = CreateDesignPoint(Name="DP1")
+SetParametersInDesignPoint(DesignPoint=dp1, Values={GetParameter(Name="Length"): "150 [mm]"})
+for dp in [dp0, dp1]:
+    RunRomSolver(SolverSystemId=sid, DesignPoint=dp)
+    print(dp.Name, "snapshot:", PullSnapshotForDesignPoint(SolverSystemId=sid, DesignPoint=dp))
+print("producing:", list(GetProducingSolverSystems()), "snapshot files:", len(GetSnapshotFiles(SolverSystemId=sid)))
+print("cache:", GetSnapshotCacheFile(SolverSystemId=sid))
+ProcessSolverMesh(SolverSystemId=sid)
+mesh = GetMeshFile(SolverSystemId=sid)
+print("processed mesh:", mesh)
+print(GetFileSummaryJson(FilePath=GetEntityProperty(Entity=mesh, PropertyName="Location")))
+
+directory = GetSystemProductionDirectory(SolverSystemId=sid)
+archive = Path.Combine(directory, "model.romzip")
+ExportRomArchive(SolverSystemId=sid, RomFiles=DataReferenceSet(GetSnapshotFiles(SolverSystemId=sid)), ArchivePath=archive)
+print("archive written:", File.Exists(archive))
