@@ -27,5 +27,16 @@ print(GetFileSummaryJson(FilePath=GetEntityProperty(Entity=mesh, PropertyName="L
 
 directory = GetSystemProductionDirectory(SolverSystemId=sid)
 archive = Path.Combine(directory, "model.romzip")
-ExportRomArchive(SolverSystemId=sid, RomFiles=DataReferenceSet(GetSnapshotFiles(SolverSystemId=sid)), ArchivePath=archive)
+romProject = BuildRomProject(SolverSystemId=sid)
+ExportRomArchive(SolverSystemId=sid, RomFiles=DataReferenceSet([romProject]), ArchivePath=archive, IncludeApiBinaries=True)
 print("archive written:", File.Exists(archive))
+
+# A second system consumes the archive: its ROM project evaluates the design points in the sampled domain.
+consumer = CreateSystemFromTemplate(TemplateName="RomSolver")
+RegisterSolverSystem(Setup=GetRomSolverSetup(Container=GetContainerForSystemComponent(System=consumer, ComponentName="Setup")))
+print("solver files:", list(ImportRomArchive(SolverSystemId=consumer.Name, ArchivePath=archive)))
+SwitchSolverSystemToConsumptionMode(SolverSystemId=consumer.Name)
+print("consuming:", list(GetConsumingSolverSystems()))
+SetParametersInDesignPoint(DesignPoint=dp0, Values={GetParameter(Name="Length"): "125 [mm]"})
+snapshot = CreateEvaluationSnapshot(SolverSystemId=consumer.Name, DesignPoint=dp0)
+print("evaluated snapshot:", GetFileSummaryJson(FilePath=snapshot).replace("\n", " "))

@@ -124,9 +124,51 @@ namespace Melmedex.RomSolver
                 var data = snapshot.AddComponentData("T", "nodes");
                 for (int i = 0; i < 12; i++) data.AddValue((uint)(i + 1), temperatures[i]);
                 snapshot.Configuration.SupportCfgs[0].EntityCount = 12;
+                snapshot.Configuration.SupportCfgs[0].EntitiesType = Rom.Interop.Configuration.SupportEntityType.Node;
                 snapshot.Save(snapshotRequest.GetOutputFileFullPath(context));
                 SignalSnapshotRequestFulfilledInvoker.InvokeAndWait(context, snapshotRequest);
             }
+        }
+    }
+
+    /// <summary>
+    /// Stands in for the ROM builder: makes a ROM project from a producing system's snapshot cache (the parametric
+    /// space spans the inputs' cached values, in SI; each cached snapshot is a sample), saves it in the system's
+    /// production folder and registers it.
+    /// </summary>
+    [Command("BuildRomProject")]
+    public class BuildRomProjectCommand : ICommand
+    {
+        [Parameter] public string SolverSystemId;
+        [Parameter(IsReturnValue = true)] public Output<DataReference> ProjectFile;
+
+        public void Execute(IFullContext context)
+        {
+            var directory = GetSystemProductionDirectoryInvoker.InvokeAndWait(context, SolverSystemId);
+            var cache = new SnapshotCache();
+            cache.Resume((string)context.Project.GetProperty(GetSnapshotCacheFileInvoker.InvokeAndWait(context, SolverSystemId), "Location"));
+            var project = new Melmedex.Rom.Interop.Project.Project();
+            foreach (var id in cache.Entries.SelectMany(e => e.InputPoint.Values.Keys).Distinct())
+            {
+                var values = cache.Entries.Select(e => e.InputPoint.GetValue(id)).ToList();
+                var parameter = DataReference.Parse(id);
+                var unit = new Quantity(context.Project.Bind<DesignPointEntity>(GetBaseDesignPointQuery.InvokeAndWait(context)).Values[parameter.Name]).Unit;
+                project.Configuration.ParametricSpaceCfg.Add(new Melmedex.Rom.Interop.Configuration.ParameterCfg
+                {
+                    SolverId = context.Project.Bind<ParameterEntity>(parameter).DisplayText, WorkbenchId = id, MinValue = values.Min(), MaxValue = values.Max(),
+                    DefaultValue = (values.Min() + values.Max()) / 2, Unit = UnitsManager.ToComputationalUnitForUnitSystem(unit, "SI", true),
+                });
+            }
+            foreach (var entry in cache.Entries)
+            {
+                var sample = new Melmedex.Rom.Interop.Project.ProjectSample();
+                sample.Snapshot.Resume(Path.Combine(directory, entry.SnapshotFile));
+                foreach (var value in entry.InputPoint.Values) sample.Point[value.Key] = value.Value;
+                project.Samples.Add(sample);
+            }
+            var path = Path.Combine(directory, "model." + Melmedex.Rom.Interop.Common.Constants.ProjectFileExtension);
+            project.Save(path);
+            ProjectFile.Set(RegisterFileCommand.InvokeAndWait(context, path));
         }
     }
 
