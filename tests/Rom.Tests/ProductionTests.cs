@@ -32,10 +32,20 @@ namespace Rom.Tests
             Assert.Equal(0.1, entry.InputPoint.Values.Values.Single(), 9);
             Assert.Equal(500.0, entry.OutputPoint.Values.Values.Single(), 9);
 
-            // A solved design point is not asked again; removing its snapshot empties the cache.
+            // Snapshots made elsewhere join the cache: imported with their parameter values, or registered as files.
+            File.WriteAllText(Path.Combine(directory, "imported.romsnp"), "{}");
+            host.Invoke("ImportSnapshotCommand", "SolverSystemId", id, "SnapshotName", "imported.romsnp",
+                "ScalarValues", new Dictionary<object, double> { { "Length", 0.2 }, { "MaxTemperature", 700.0 } });
+            File.WriteAllText(Path.Combine(directory, "extra.romsnp"), "{}");
+            host.Invoke("RegisterNewSnapshotFileCommand", "SolverSystemId", id, "SnapshotName", "extra.romsnp");
+            Assert.Equal(3, ((List<DataReference>)host.Invoke("GetSnapshotFilesQuery", "SolverSystemId", id)).Count);
+            cache.Resume((string)host.App.Project.GetProperty(cacheFile, "Location"));
+            Assert.Equal(700.0, cache.Entries.Single(e => e.SnapshotFile == "imported.romsnp").OutputPoint.Values.Values.Single());
+
+            // A solved design point is not asked again; removing its snapshot takes it out of the cache.
             Assert.Null(host.Invoke("GetSnapshotProductionRequestQuery", "SolverSystemId", id, "DesignPoint", host.BaseDesignPoint));
             host.Invoke("RemoveSnapshotsCommand", "SolverSystemId", id, "Snapshots", snapshots);
-            Assert.Empty((List<DataReference>)host.Invoke("GetSnapshotFilesQuery", "SolverSystemId", id));
+            Assert.Equal(2, ((List<DataReference>)host.Invoke("GetSnapshotFilesQuery", "SolverSystemId", id)).Count);
             Assert.Null(host.Invoke("PullSnapshotForDesignPointQuery", "SolverSystemId", id, "DesignPoint", host.BaseDesignPoint));
         }
     }
