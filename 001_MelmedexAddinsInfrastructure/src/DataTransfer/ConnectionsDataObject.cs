@@ -1,3 +1,5 @@
+using System;
+using System.CodeDom.Compiler;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
@@ -22,5 +24,106 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
 
         [Spec( Usage = SpecUsage.ReadOnly )]
         public List<DataContainerReference> InputConnectionsToRemove;
+    }
+
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class ConnectionsDataObjectEntityReader
+    {
+        public const string TypeString = "ConnectionsDataObject";
+
+        public ConnectionsDataObjectEntityReader(DataReference entityReference, IReadDataModel project)
+        {
+            if (entityReference.Type != TypeString)
+                throw new ArgumentException("entityReference", $"Expected entity of type ConnectionsDataObject, got {entityReference.DataIdentifier}");
+            this._entity = entityReference;
+            this._project = project;
+        }
+
+        public DataReference InputConnections
+        {
+            get
+            {
+                return (DataReference)this._project.GetProperty(this._entity, "InputConnections");
+            }
+        }
+
+        public List<DataContainerReference> InputConnectionsToRemove
+        {
+            get
+            {
+                return (List<DataContainerReference>)this._project.GetProperty(this._entity, "InputConnectionsToRemove");
+            }
+        }
+
+        public static DataReference GetInputConnections(DataReference entity, IReadDataModel project)
+        {
+            return new ConnectionsDataObjectEntityReader(entity, project).InputConnections;
+        }
+
+        public static void SetInputConnections(DataReference entity, DataReference InputConnections, Project project)
+        {
+            new ConnectionsDataObjectEntityWriter(entity, project).InputConnections = InputConnections;
+        }
+
+        public static List<DataContainerReference> GetInputConnectionsToRemove(DataReference entity, IReadDataModel project)
+        {
+            return new ConnectionsDataObjectEntityReader(entity, project).InputConnectionsToRemove;
+        }
+
+        public static void SetInputConnectionsToRemove(DataReference entity, List<DataContainerReference> InputConnectionsToRemove, Project project)
+        {
+            new ConnectionsDataObjectEntityWriter(entity, project).InputConnectionsToRemove = InputConnectionsToRemove;
+        }
+
+        protected readonly DataReference _entity;
+
+        private readonly IReadDataModel _project;
+    }
+
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class ConnectionsDataObjectEntityWriter : ConnectionsDataObjectEntityReader
+    {
+        public ConnectionsDataObjectEntityWriter(DataReference entityReference, Project project) : base(entityReference, project)
+        {
+            this._project = project;
+        }
+
+        public new DataReference InputConnections
+        {
+            get
+            {
+                return base.InputConnections;
+            }
+            set
+            {
+                this._project.SetProperties(this._entity, new Dictionary<string, object>
+                {
+                    {
+                        "InputConnections",
+                        value
+                    }
+                });
+            }
+        }
+
+        public new List<DataContainerReference> InputConnectionsToRemove
+        {
+            get
+            {
+                return base.InputConnectionsToRemove;
+            }
+            set
+            {
+                this._project.SetProperties(this._entity, new Dictionary<string, object>
+                {
+                    {
+                        "InputConnectionsToRemove",
+                        value
+                    }
+                });
+            }
+        }
+
+        private readonly Project _project;
     }
 }
