@@ -4,7 +4,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Global;
 using Melmedex.ParameterManager;
 using Melmedex.Rsm.Client;
-using Melmedex.Rsm.Interop;
 using System;
 using System.Collections.Generic;
 namespace Melmedex.Addins.Infrastructure.DataTransfer

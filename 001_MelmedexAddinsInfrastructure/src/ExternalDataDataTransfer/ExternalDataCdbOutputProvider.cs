@@ -9,7 +9,6 @@ using Melmedex.Core.FileManagement.Commands;
 using Melmedex.Core;
 using Melmedex.Core.Commands;
 using Melmedex.Addins.Infrastructure.DataTransfer;
-using Melmedex.Addins.Infrastructure.DataModel;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Utilities.IO;
 

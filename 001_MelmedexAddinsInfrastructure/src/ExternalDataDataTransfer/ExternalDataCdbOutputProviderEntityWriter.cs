@@ -6,7 +6,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Extensibility.Persistence;
 using Melmedex.Core.DataTransfer;
 
-using Melmedex.Addins.Infrastructure.ExternalDataDataModel;
 
 using ExternalDataCopy;
 

@@ -4,7 +4,6 @@ using Melmedex.Addins.Infrastructure.DataTransfer;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Addins.Infrastructure.Exceptions;
 using Melmedex.Core.Units.DataSpecs;
-using Melmedex.Addins.Infrastructure.DataModel;
 using Melmedex.Core;
 using Melmedex.Utilities.Collections;
 using Melmedex.Addins.Infrastructure.Interfaces;

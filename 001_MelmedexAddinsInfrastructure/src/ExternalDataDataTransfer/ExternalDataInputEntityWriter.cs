@@ -5,7 +5,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Extensibility.Persistence;
 
-using Melmedex.Addins.Infrastructure.ExternalDataDataModel;
 using Melmedex.Core.DataModel.Variables;
 using Melmedex.Utilities;
 using Melmedex.ParameterManager;

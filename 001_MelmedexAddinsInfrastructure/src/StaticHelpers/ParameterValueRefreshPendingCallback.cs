@@ -3,7 +3,6 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Addins.Infrastructure.Misc;
 using Melmedex.Addins.Infrastructure.Providers.Objects;
 using Melmedex.Addins.Infrastructure.Solving.Sec.Communication;
 

@@ -4,8 +4,6 @@ using Melmedex.ProjectSchematic;
 using Melmedex.ProjectSchematic.View;
 
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
-using Melmedex.Addins.Infrastructure.Solving.VisualBasicApplicationHooks;
-using Melmedex.Addins.Infrastructure.UI;
 
 namespace Melmedex.Addins.Infrastructure.Solving.Gui
 {

@@ -4,7 +4,6 @@ using Melmedex.Core.ProgressMonitoring;
 
 using Melmedex.Addins.Infrastructure.Solving.Updating;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
-using Melmedex.Addins.Infrastructure.UI;
 using Melmedex.UI;
 
 namespace Melmedex.Addins.Infrastructure.Solving.Gui

@@ -1,6 +1,5 @@
 #region
 
-using Melmedex.Addins.Infrastructure.Misc;
 
 #endregion
 

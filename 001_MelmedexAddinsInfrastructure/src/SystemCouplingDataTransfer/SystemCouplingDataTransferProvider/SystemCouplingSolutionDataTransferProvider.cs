@@ -1,7 +1,5 @@
 using Melmedex.Addins.Infrastructure.DataTransfer;
-using Melmedex.Addins.Infrastructure.Enumerations;
 using Melmedex.Addins.Infrastructure.Interfaces;
-using Melmedex.Addins.Infrastructure.Tasks;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;

@@ -1,4 +1,3 @@
-using Melmedex.Addins.Infrastructure.Misc;
 
 namespace Melmedex.Addins.Infrastructure.Solving.Sec.Communication
 {
