@@ -1,6 +1,5 @@
 namespace Melmedex.Addins.Infrastructure.Solving.Data
 {
-    using Melmedex.Addins.Infrastructure.Providers.Entity;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.DataObjects;
     using Melmedex.Core.DataSpecs;
