@@ -1,0 +1,8 @@
+// Host stand-in: members part 001 calls.
+namespace Melmedex.Core.DataModel
+{
+    public partial class DataEntityAttribute
+    {
+        public bool IsDesignPointInvariant { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+// Host stand-in: the result of an update of a component: running (in the background) or completed.
+namespace Melmedex.ProjectSchematic
+{
+    public partial class UpdateState
+    {
+        public enum StateCode
+        {
+            Completed,
+            Running,
+            Failed
+        }
+
+        public StateCode State { get; set; }
+    }
+}
