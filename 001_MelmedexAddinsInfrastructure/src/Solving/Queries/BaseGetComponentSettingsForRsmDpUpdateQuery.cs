@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Locale;

@@ -4,5 +4,6 @@ namespace Melmedex.Core.DataModel
     public partial class DataEntityAttribute
     {
         public bool IsDesignPointInvariant { get; set; }
+        public bool ReuseJournalVariables { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Melmedex.Core.DataSpecs
     {
         public string[] Options { get; set; }
         public string[] OptionLabels { get; set; }
+        public System.Type SpecType { get; set; }
     }
 }
