@@ -1,3 +1,4 @@
+using System.Linq;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
@@ -19,7 +20,7 @@ namespace Melmedex.Addins.Infrastructure.Applicability
             }
 
             TypeSpec typeSpec = DataModelHelper.GetTypeSpec(context, entity);
-            return new DataEntitySpec(typeSpec.Members);
+            return new DataEntitySpec(typeSpec.Members.Select(member => member.Clone()));
         }
     }
 }

@@ -14,7 +14,6 @@ using Melmedex.Core.Extensibility.ServiceRegistration;
 using Melmedex.Core.DataTransfer;
 
 using Melmedex.ProjectSchematic.Graphics;
-using ExternalDataCopy;
 using Melmedex.Core.Extensibility.Persistence.Codecs;
 using Melmedex.Core.Extensibility.Persistence.DataAccessObjects;
 

@@ -7,7 +7,6 @@ using Melmedex.Core.Extensibility.Persistence;
 using Melmedex.Core.DataTransfer;
 
 
-using ExternalDataCopy;
 
 
 namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer

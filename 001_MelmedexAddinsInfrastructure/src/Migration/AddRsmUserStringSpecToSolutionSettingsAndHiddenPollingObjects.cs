@@ -34,10 +34,10 @@ namespace Melmedex.Addins.Infrastructure.Migration
     /// <param name="targetContainerType">Type of the target container.</param>
     /// <param name="targetFrameworkVersion">The target framework version.</param>
     /// <param name="targetPersistableModelVersion">The target persistable model version.</param>
-    public static Core.Persistence.Migration.MigrationHandlerBase NewInstance<TAddinType>(string targetContainerType, Version targetFrameworkVersion, Version targetPersistableModelVersion) where TAddinType : Core.Addins.PersistableAddinBase
+    public static MigrationHandlerBase NewInstance<TAddinType>(string targetContainerType, Version targetFrameworkVersion, Version targetPersistableModelVersion) where TAddinType : Core.Addins.PersistableAddinBase
     {
       return new AddRsmUserStringSpecToSolutionSettingsAndHiddenPollingObjects(
-      Utilities.Owned.By<TAddinType>(typeof(AddRsmUserStringSpecToSolutionSettingsAndHiddenPollingObjects).Name), PersistenceScope.Shared, targetContainerType, targetFrameworkVersion, targetPersistableModelVersion);
+      Melmedex.Utilities.Owned.By<TAddinType>(typeof(AddRsmUserStringSpecToSolutionSettingsAndHiddenPollingObjects).Name), PersistenceScope.Shared, targetContainerType, targetFrameworkVersion, targetPersistableModelVersion);
     }
 
     /// <inheritdoc/>

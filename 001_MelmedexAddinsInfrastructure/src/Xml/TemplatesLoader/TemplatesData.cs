@@ -10,7 +10,7 @@ using System.Xml.Schema;
 using Melmedex.Core.Components.Validation;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.ProjectSystem.Components;
+using Melmedex.ProjectSchematic;
 using Melmedex.Core.Units.Commands;
 using Melmedex.Addins.Infrastructure.Utilities;
 using Melmedex.Addins.Infrastructure.Xml.TemplatesLoader.Detail;

@@ -16,6 +16,7 @@ namespace Melmedex.Core.DataSpecs
         public SpecUsage Usage { get; set; }
         public bool IsLeafType { get { return DataType == null || DataType.IsPrimitive || DataType == typeof(string) || DataType.IsEnum; } }
         public List<SpecExtensionAttribute> ExtensionAttributes { get; } = new List<SpecExtensionAttribute>();
+        public DataSpec Clone() { return (DataSpec)MemberwiseClone(); }
         public IEnumerable<T> GetExtensionAttributes<T>() where T : SpecExtensionAttribute { return ExtensionAttributes.OfType<T>(); }
     }
 }

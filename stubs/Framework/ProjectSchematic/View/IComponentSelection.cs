@@ -1,0 +1,8 @@
+// Host stand-in: a component selected in the project schematic.
+namespace Melmedex.ProjectSchematic.View
+{
+    public interface IComponentSelection
+    {
+        bool IsSharingSlave();
+    }
+}

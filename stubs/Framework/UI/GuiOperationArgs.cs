@@ -1,0 +1,7 @@
+// Host stand-in: arguments a GUI operation is invoked with.
+namespace Melmedex.UI
+{
+    public class GuiOperationArgs
+    {
+    }
+}
