@@ -1,5 +1,4 @@
 using System.CodeDom.Compiler;
-using Melmedex.Core.TypeGenerator;
 
 namespace Melmedex.Addins.Infrastructure.DataObjectBaseClasses
 {

@@ -1,7 +1,6 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Global;
 using Melmedex.ParameterManager;
 using Melmedex.Rsm.Client;
 using System;

@@ -6,7 +6,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Events;
-using Melmedex.Core.Projects;
 using Melmedex.Addins.Infrastructure.Interfaces;
 
 namespace Melmedex.Addins.Infrastructure.DataTransfer

@@ -6,13 +6,10 @@ using System.Linq;
 using Melmedex.Core;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Commands;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Events;
-using Melmedex.Core.Logging;
-using Melmedex.Core.Utils;
 
 using Melmedex.Addins.Infrastructure.Interfaces;
 

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Melmedex.Core.Logging;
 using System.IO;
 
 namespace Melmedex.Addins.Infrastructure.DataTransfer

@@ -5,7 +5,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.FileManagement.Queries;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Extensibility;
 
 namespace Melmedex.Addins.Infrastructure.DesignPoints
 {

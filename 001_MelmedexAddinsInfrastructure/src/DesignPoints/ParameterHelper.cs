@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Melmedex.ParameterManager.Commands;
 using Melmedex.ParameterManager.Queries;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;

@@ -3,14 +3,12 @@ using System;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.DataModel.Queries;
 using Melmedex.Core.FileManagement.Queries;
 using Melmedex.Core.FileManagement.Commands;
 using Melmedex.Core;
 using Melmedex.Core.Commands;
 using Melmedex.Addins.Infrastructure.DataTransfer;
 using Melmedex.Addins.Infrastructure.Interfaces;
-using Melmedex.Utilities.IO;
 
 namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
 {

@@ -3,8 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Extensibility.Persistence;
-using Melmedex.Core.DataTransfer;
 
 
 

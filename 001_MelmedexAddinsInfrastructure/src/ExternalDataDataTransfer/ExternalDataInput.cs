@@ -3,7 +3,6 @@ using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Addins.Infrastructure.DataTransfer;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Addins.Infrastructure.Exceptions;
-using Melmedex.Core.Units.DataSpecs;
 using Melmedex.Core;
 using Melmedex.Utilities.Collections;
 using Melmedex.Addins.Infrastructure.Interfaces;

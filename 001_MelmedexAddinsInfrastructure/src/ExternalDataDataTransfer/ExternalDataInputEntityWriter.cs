@@ -3,19 +3,11 @@ using System.Diagnostics.CodeAnalysis;
 
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Extensibility.Persistence;
 
-using Melmedex.Core.DataModel.Variables;
 using Melmedex.Utilities;
 using Melmedex.ParameterManager;
-using Melmedex.Core.Utilities;
-using Melmedex.Core.Extensibility.ServiceRegistration;
 
-using Melmedex.Core.DataTransfer;
 
-using Melmedex.ProjectSchematic.Graphics;
-using Melmedex.Core.Extensibility.Persistence.Codecs;
-using Melmedex.Core.Extensibility.Persistence.DataAccessObjects;
 
 
 namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer

@@ -1,7 +1,6 @@
 namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
 {
     using Melmedex.Core.DataModel;
-    using Melmedex.Core.DataModel.Events;
     using Melmedex.Core.DataModel.ProjectSystem;
     using System.CodeDom.Compiler;
     

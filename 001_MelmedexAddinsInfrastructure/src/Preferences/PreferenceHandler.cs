@@ -5,7 +5,6 @@ using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Logging;
 using Melmedex.Core.Preference.Queries;
 using Melmedex.Utilities;
 

@@ -2,11 +2,8 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.ComponentModel;
 using Melmedex.Core.DataModel.DataTypes;
-using Melmedex.Core.Scripting;
 
-using Melmedex.Core.PropertyManagement.Commands;
 
 using Melmedex.ProjectSchematic.Commands;
 

@@ -3,9 +3,7 @@ using System.ComponentModel;
 
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.ComponentModel;
 
-using Melmedex.Core.PropertyManagement.Commands;
 
 using Melmedex.ProjectSchematic.Commands;
 

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.ComponentModel;
 
-using Melmedex.Core.PropertyManagement.Commands;
 
 using Melmedex.ProjectSchematic.Commands;
 

@@ -2,9 +2,7 @@ using Melmedex.Core.Commands;
 
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.ComponentModel;
 
-using Melmedex.Core.PropertyManagement.Commands;
 
 using Melmedex.ProjectSchematic.Commands;
 

@@ -1,8 +1,6 @@
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.ComponentModel;
 
-using Melmedex.Core.PropertyManagement.Commands;
 
 using Melmedex.ProjectSchematic.Commands;
 

@@ -1,4 +1,3 @@
-using Melmedex.Core.ComponentModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Commands;
 using Melmedex.ProjectSchematic.Queries;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Melmedex.Core.ComponentModel;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Commands;
 using Melmedex.ProjectSchematic.Queries;

@@ -1,6 +1,5 @@
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.ComponentModel;
 using Melmedex.Core.Commands;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.ProjectSchematic;

@@ -1,5 +1,4 @@
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.ComponentModel;
 using Melmedex.Core.Commands;
 using Melmedex.ProjectSchematic.Queries;
 using System.Collections.Generic;

@@ -15,7 +15,6 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.DataObjects;
-    using Melmedex.Core.DataModel.Methods;
     using Melmedex.Core.DataSpecs;
     using Melmedex.JobManager.Data;
     using Melmedex.ProjectSchematic;

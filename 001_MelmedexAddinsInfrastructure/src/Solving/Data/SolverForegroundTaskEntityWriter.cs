@@ -1,5 +1,3 @@
-using Melmedex.Core.Data.UI;
-using Melmedex.Core.Data.UI.Layouts;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Utilities;

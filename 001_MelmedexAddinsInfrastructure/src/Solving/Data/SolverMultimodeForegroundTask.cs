@@ -7,8 +7,6 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
     using Melmedex.Addins.Infrastructure.Solving.Interfaces;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.DataObjects;
-    using Melmedex.Core.DataModel.Methods;
-    using Melmedex.Core.DataModel.Serializers;
     using Melmedex.Core.DataSpecs;
     using Melmedex.ProjectSchematic;
 

@@ -1,11 +1,9 @@
-using Melmedex.Core.DataModel.DataExchange.Persistence;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Addins.Infrastructure.DataObjectBaseClasses;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using System;
 
-using Melmedex.Core.Utilities;
 using Melmedex.Core.DataModel;
 
 namespace Melmedex.Addins.Infrastructure.Solving.Data

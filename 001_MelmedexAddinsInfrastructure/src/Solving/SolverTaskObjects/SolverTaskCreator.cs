@@ -14,7 +14,6 @@ using Melmedex.Addins.Infrastructure.Solving.Updating.InformationProviders;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Core.Commands;
-using Melmedex.Core.DataModel.Queries;
 using Melmedex.Core.Locale;
 using Melmedex.JobManager.Data;
 using Melmedex.ParameterManager.Changes;
@@ -22,11 +21,7 @@ using Melmedex.ParameterManager.Entities.ParameterModel;
 using Melmedex.ParameterManager.Queries.ParameterModel;
 using Melmedex.ProjectSchematic.Data;
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.ProjectSchematic.Queries.LinkSolveData;
 using Melmedex.ProjectSchematic.Update;
-using Melmedex.ProjectSchematic.Update.Requests;
-using Melmedex.ProjectSchematic.Update.Requests.Cad;
-using Melmedex.ProjectSchematic.Update.XmlWrappers;
 
 namespace Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects
 {

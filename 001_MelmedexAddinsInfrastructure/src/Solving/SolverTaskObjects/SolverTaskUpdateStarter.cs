@@ -9,7 +9,6 @@ using Melmedex.Addins.Infrastructure.Solving.Sec.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Core.Commands;
-using Melmedex.Core.DataModel.Queries;
 using Melmedex.Core.Locale;
 using Melmedex.JobManager.Data;
 using Melmedex.ProjectSchematic;

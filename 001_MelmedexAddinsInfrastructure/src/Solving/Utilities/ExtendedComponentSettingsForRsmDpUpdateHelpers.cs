@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Melmedex.ProjectSchematic.Customization.Applicability;
 using Melmedex.Utilities;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;

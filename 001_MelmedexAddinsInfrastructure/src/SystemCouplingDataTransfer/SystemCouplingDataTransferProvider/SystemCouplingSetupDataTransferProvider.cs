@@ -3,7 +3,6 @@ using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.IoC;
 using Melmedex.Core;
 using Melmedex.Core.DataSpecs;
 

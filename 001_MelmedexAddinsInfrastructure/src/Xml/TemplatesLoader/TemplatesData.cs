@@ -7,17 +7,13 @@ using System.IO;
 using System.Globalization;
 using System.Reflection;
 using System.Xml.Schema;
-using Melmedex.Core.Components.Validation;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.ProjectSchematic;
-using Melmedex.Core.Units.Commands;
 using Melmedex.Addins.Infrastructure.Utilities;
 using Melmedex.Addins.Infrastructure.Xml.TemplatesLoader.Detail;
 using Melmedex.Addins.Infrastructure.Xml.TemplatesLoader.Exceptions;
 using Melmedex.Utilities;
-using Melmedex.UI.Toolkit.Interfaces;
-using Melmedex.Utilities.ControlConfiguration;
 
 namespace Melmedex.Addins.Infrastructure.Xml.TemplatesLoader
 {

@@ -1,13 +1,9 @@
 using System.Text;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Core;
-using Melmedex.Core.DataModel.DataMethods;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.SystemCoupling.DataModel.Enums;
 using System.Collections.Generic;
 using Melmedex.Core;
-using Melmedex.Core.Collections;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using System;
 using Melmedex.Addins.Infrastructure.StaticHelpers;

@@ -1,8 +1,5 @@
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Core;
-using Melmedex.Core.DataModel.DataMethods;
 using Melmedex.Core.DataSpecs;
-using Melmedex.SystemCoupling.DataModel.Exceptions;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core;
 using Melmedex.Core.Commands;

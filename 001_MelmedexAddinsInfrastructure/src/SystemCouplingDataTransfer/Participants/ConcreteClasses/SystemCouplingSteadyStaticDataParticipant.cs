@@ -1,8 +1,5 @@
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Core;
-using Melmedex.Core.DataModel.DataMethods;
 using Melmedex.Core.DataSpecs;
-using Melmedex.SystemCoupling.DataModel.Exceptions;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core;
 using Melmedex.Core.Commands;
@@ -10,7 +7,6 @@ using Melmedex.Units.Commands;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using System.Collections.Generic;
 using Melmedex.Addins.Infrastructure.SystemCouplingDataTransfer.Participants.BaseClasses;
-using Melmedex.SystemCoupling.DataModel.DataModelObjects.StandardParticipant.Internal;
 
 namespace Melmedex.Addins.Infrastructure.SystemCouplingDataTransfer.Participants.ConcreteClasses
 {

@@ -4,11 +4,8 @@ using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Addins.Infrastructure.SystemCouplingDataTransfer.Participants.BaseClasses;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Core;
-using Melmedex.Core.DataModel.DataMethods;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.SystemCoupling.DataModel.Enums;
 using Melmedex.Units.Commands;
 
 

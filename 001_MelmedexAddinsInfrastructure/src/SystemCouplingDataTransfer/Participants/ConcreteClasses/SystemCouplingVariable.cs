@@ -1,9 +1,6 @@
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Core;
-using Melmedex.Core.DataModel.DataMethods;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.SystemCoupling.DataModel.Enums;
 using Melmedex.Core;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Addins.Infrastructure.SystemCouplingDataTransfer.Participants.BaseClasses;
