@@ -1,0 +1,9 @@
+// Host stand-in: members part 001 calls.
+namespace Melmedex.Core.DataModel
+{
+    public partial class DataEntityAttribute
+    {
+        public bool IsDesignPointInvariant { get; set; }
+        public bool ReuseJournalVariables { get; set; }
+    }
+}
