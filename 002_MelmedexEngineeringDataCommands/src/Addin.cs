@@ -41,7 +41,7 @@ using Melmedex.EngineeringData.Core;
 using System.Collections;
 using Melviren.ComponentSystem;
 using Melmedex.Utilities.Collections;
-using Melmedex.EngineeringData.Core.Util;
+using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.Graphics.Core.MarkupLanguage;
 using Melviren.Graphics.Util;
 using Melviren.Graphics.ViewGen;
@@ -60,6 +60,22 @@ namespace Melmedex.EngineeringData.Commands
 
         public const string ExternalModelOutputProvider = "ExternalModelOutputProvider";
         public const string AIMEngineeringDataMaterialOutputProvider = "AIMEngineeringDataMaterialOutputProvider";
+
+        /// <summary>
+        /// Command names and toolbox ids used in command attributes.
+        /// </summary>
+        public static class Names
+        {
+            public const string AddinToolboxId = "Melmedex.EngineeringData.Commands.Addin:Engineering Data";
+            public const string MixtureNodeName = "Mixture";
+            public const string DeleteMixture = "DeleteMixture";
+            public const string GetMixturesName = "GetMixtures";
+
+            public static class ToolBox
+            {
+                public const string LibraryToolboxId = "ignore:Engineering Data Favorite Library";
+            }
+        }
         #endregion
 
         #region protected Fields

@@ -592,7 +592,7 @@ namespace Melmedex.EngineeringData.Commands
             string behavior, 
             Dictionary<string, string> customData)
         {
-            EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, throwEDContainerNotFoundException: false);
+            EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, checkHiddenContainer: false);
             if (edContainer == null)
             {
                 return null;
@@ -611,7 +611,7 @@ namespace Melmedex.EngineeringData.Commands
             Dictionary<string, string> qualifierColl,
             Dictionary<string, string> customData)
         {
-            EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, throwEDContainerNotFoundException: false);
+            EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, checkHiddenContainer: false);
             if (edContainer == null)
             {
                 return null;

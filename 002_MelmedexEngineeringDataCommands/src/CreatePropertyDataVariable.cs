@@ -6,7 +6,7 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.Core.Util;
+using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 

@@ -10,7 +10,6 @@ namespace Melmedex.EngineeringData.Commands
     using Melmedex.Core.DataModel.DataObjects;
     using Melmedex.Core.DataSpecs;
     using Melmedex.Core.ProgressMonitoring;
-    using Melmedex.EngineeringData.Commands.Locking;
     using Melmedex.EngineeringData.Core;
     using Melmedex.EngineeringData.DataModel;
     using Melmedex.EngineeringData.Material;

@@ -2,7 +2,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataEntities.Meta;
 using Melmedex.Core.DataSpecs;
-using Melmedex.EngineeringData.Addin.Commands;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Graphing;

@@ -5,7 +5,7 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.EngineeringData.Commands.Addin;
+using static Melmedex.EngineeringData.Commands.Addin;
 using Melmedex.EngineeringData.DataObjectExtender;
 using Melmedex.EngineeringData.UtilsHelper;
 using Melmedex.EngineeringData.Validation.Interface;

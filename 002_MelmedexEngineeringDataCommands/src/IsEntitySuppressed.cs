@@ -6,11 +6,23 @@ using Melmedex.Core.UnitSystem;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.Nucleus;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.EngineeringData.Commands.IO;
 using Melmedex.EngineeringData.Utilities.DistributedHostUtils;
 using Melmedex.EngineeringData.Utilities.Launchers;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.Utilities;
+using System;
+using System.Linq;
+using System.CodeDom.Compiler;
+using Core = Melmedex.Core;
+using DM = Melmedex.Core.DataModel;
+using Prj = Melmedex.Core.DataModel.ProjectSystem;
+using EDAutomation = Melmedex.Core.Commands;
+using EDCore = Melmedex.EngineeringData.Core;
+using EDState = Melmedex.EngineeringData.State;
+using EDData = Melmedex.EngineeringData.DataModel;
+using EDLib = Melmedex.EngineeringData.Library;
+using EDProj = Melmedex.EngineeringData.ProjectSchematic;
+using EDStorage = Melmedex.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {
@@ -61,5 +73,91 @@ namespace Melmedex.EngineeringData.Commands
                 }
             }
         }
+    }
+}
+
+namespace Melmedex.EngineeringData.Commands
+{
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class IsEntitySuppressedInvoker
+    {
+        /// <summary>
+        /// Invokes the "IsEntitySuppressed" command asynchronously.
+        /// </summary>
+        /// <param name="context">The command's execution context.</param>
+        /// <param name="Entity">The entity to evaluate.</param>
+        /// <returns>An output from the command.</returns>
+        public static EDAutomation.Output<System.Boolean> InvokeAsync(EDAutomation.IQueryContext context, Core.DataModel.DataReference Entity)
+        {
+            IsEntitySuppressedInvoker invoker = new IsEntitySuppressedInvoker();
+            invoker.SetEntity(Entity);
+            EDAutomation.Output<System.Boolean> _Suppressed_output = new EDAutomation.Output<System.Boolean>();
+            invoker.SetSuppressed(_Suppressed_output);
+            context.InvokeAsync(Name, invoker._args);
+            return _Suppressed_output;
+        }
+
+        /// <summary>
+        /// Invokes the "IsEntitySuppressed" command and waits until it completes.
+        /// </summary>
+        /// <param name="context">The command's execution context.</param>
+        /// <param name="Entity">The entity to evaluate.</param>
+        /// <returns>The value of the command output.</returns>
+        public static System.Boolean InvokeAndWait(EDAutomation.IQueryContext context, Core.DataModel.DataReference Entity)
+        {
+            IsEntitySuppressedInvoker invoker = new IsEntitySuppressedInvoker();
+            invoker.SetEntity(Entity);
+            EDAutomation.Output<System.Boolean> _Suppressed_output = new EDAutomation.Output<System.Boolean>();
+            invoker.SetSuppressed(_Suppressed_output);
+            context.InvokeAsync(Name, invoker._args).Wait();
+            return _Suppressed_output.Get();
+        }
+
+        public static IsEntitySuppressedInvoker Create()
+        {
+            return new IsEntitySuppressedInvoker();
+        }
+
+        public IsEntitySuppressedInvoker SetEntity(Core.DataModel.DataReference Entity)
+        {
+            _args["Entity"] = Entity;
+            return this;
+        }
+
+        public IsEntitySuppressedInvoker SetSuppressed(EDAutomation.Output<System.Boolean> Suppressed)
+        {
+            _args["Suppressed"] = Suppressed;
+            return this;
+        }
+
+        public void InvokeAndWait(EDAutomation.IQueryContext context)
+        {
+            context.InvokeAsync(IsEntitySuppressedInvoker.Name, _args).Wait();
+        }
+
+        public EDAutomation.CommandAsyncResult InvokeAsync(EDAutomation.IQueryContext context)
+        {
+            return context.InvokeAsync(Name, _args);
+        }
+
+        public static String Name = "IsEntitySuppressed";
+        private EDAutomation.ArgumentDictionary _args = new EDAutomation.ArgumentDictionary();
+    }
+    [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+    public class IsEntitySuppressedEntityReader
+    {
+        public const String TypeString = "IsEntitySuppressed";
+
+        public IsEntitySuppressedEntityReader(Core.DataModel.DataReference entityReference, Core.DataModel.ProjectSystem.IReadDataModel project)
+        {
+            if (entityReference.Type != TypeString)
+                throw new System.ArgumentException("entityReference", "Expected entity of type IsEntitySuppressed, got " + entityReference.DataIdentifier);
+
+            _entity = entityReference;
+            _project = project;
+        }
+
+        protected readonly Core.DataModel.DataReference _entity;
+        private readonly Core.DataModel.ProjectSystem.IReadDataModel _project;
     }
 }

@@ -3,7 +3,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Application;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.Journaling;
-using Melmedex.EngineeringData.Commands.IO;
 
 namespace Melmedex.EngineeringData.Commands
 {

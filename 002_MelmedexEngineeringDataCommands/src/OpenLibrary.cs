@@ -17,7 +17,6 @@ using Melmedex.Core.Storage;
 
 using System.Collections; //IEnumerator
 using EngDataFormat = Melmedex.EngineeringData.DataModel.EngDataFormat;
-using CmdSetUtil = Melmedex.EngineeringData.Commands.CmdSettingsUtil;
 using Melmedex.Core.Commands.Protected;
 using Memento = System.Collections.Generic.Dictionary<string, object>;
 using Melmedex.Core.Undo;

@@ -18,8 +18,6 @@ using Melmedex.EngineeringData.MaterialQuery;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.Commands.Properties;
-using Qualifier = Melmedex.EngineeringData.Commands.Properties.Qualifier;
 using NotifyProviderExtensions = Melmedex.EngineeringData.Core.NotifyProviderExtensions;
 using Melmedex.EngineeringData.ParameterObjectMap;
 using System.ComponentModel;

@@ -19,7 +19,7 @@ using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.Units;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.EngineeringData.Core.Util;
+using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.EngineeringData.DataProvider;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities;
@@ -109,7 +109,7 @@ namespace Melmedex.EngineeringData.Commands
             {
                 if(!File.Exists(resourceFilePath))
                     return;
-                using (LockHelper.ContainerReadLockAndGC(context, Container))
+                using (LockingHelper.ContainerReadLockAndGC(context, Container))
                 {
                     // The migration handler is attached only while the file is read. An exception
                     // in DoReadMaterials leaves it attached.
@@ -282,7 +282,7 @@ namespace Melmedex.EngineeringData.Commands
                 connectionDataObj.MaterialFiles.Remove(resourceFileDataRef);
             }
 
-            using (LockHelper.ContainerWriteLockAndGC(context, Container))
+            using (LockingHelper.ContainerWriteLockAndGC(context, Container))
             {
                 //Add the external material to the dictionary
                 connectionDataObj.MaterialFiles.Add(resourceFileDataRef, resourceFilePath);
@@ -365,7 +365,7 @@ namespace Melmedex.EngineeringData.Commands
                 double defaultValue = fieldVarNewMat.DefaultDataValue;
                 string unit = fieldVariableDataObject.Unit;
                 string quantityType = fieldVariableDataObject.QuantityType;
-                string unitSystem = context.GetDisplayUnitSystem();
+                string unitSystem = Util.GetDisplayUnitSystem(context);
                 // When a display unit system is set and the quantity name is valid, the default is
                 // written in that system's unit for the quantity. Otherwise the unit of the field
                 // variable data object is used.
@@ -424,7 +424,7 @@ namespace Melmedex.EngineeringData.Commands
             // Get the EDContainer
             using (LockHelper.ContainerWriteLock(context, Container))
             {
-                EDContainer edContainer = context.GetEDContainer(Container);
+                EDContainer edContainer = Util.GetEDContainer(context, Container, false);
 
                 // Get the transfer map
                 ReadOnlyCollection<TransferMapDataManager> transferMaps = edContainer.GetDataObjectsByType<TransferMapDataManager>();
@@ -441,7 +441,7 @@ namespace Melmedex.EngineeringData.Commands
                 }
 
                 // Get the connections data object of the engineering data resource
-                ContainerConnectionsDataObject connectionDataObj = context.GetContainerConnectionsDataObject(edContainer);
+                ContainerConnectionsDataObject connectionDataObj = Util.GetContainerConnectionsDataObject(context, edContainer);
 
                 string uniqueId;
                 // The query runs with locks suspended, because it may need locks of its own while

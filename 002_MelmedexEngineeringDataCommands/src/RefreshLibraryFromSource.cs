@@ -20,7 +20,6 @@ using Melmedex.EngineeringData.Core.Graphics;
 using Melmedex.EngineeringData.Exceptions;
 using Melmedex.EngineeringData.TableHandling;
 using Melmedex.EngineeringData.DataProvider;
-using Melmedex.EngineeringData.Commands.Descriptors;
 using Melmedex.Core.Core.Schematic;
 using Melmedex.EngineeringData.Validation;
 using Melmedex.EngineeringData.Dictionary;

@@ -379,7 +379,7 @@ namespace Melmedex.EngineeringData.Commands
 		/// <param name="container">Reference to the container of interest.</param>
 		/// <param name="checkHiddenContainer">Bool to also check the hidden containers for chart data and curve fit containers.</param>
 		/// <returns>The EDContainer object if it is the container of interest.</returns>
-		public static EDContainer GetEDContainer(IQueryContext context, DataContainerReference container, bool checkHiddenContainer)
+		public static EDContainer GetEDContainer(IQueryContext context, DataContainerReference container, bool checkHiddenContainer = false)
 		{
 			string containerType = context.Project.GetContainerType(container);
 			if (containerType == "Melmedex.EngineeringData.Commands.Addin:Engineering Data")
@@ -1847,7 +1847,7 @@ namespace Melmedex.EngineeringData.Commands
 				{
 					active.Qualification = newMethod;
 					DataReference drPropData = EngineeringData.DataModel.Addin.GetPropertyDataDataReference((Melmedex.EngineeringData.Core.IVariableTable)propData);
-					using (Melmedex.EngineeringData.Utilities.Locking.LockHelper.SuspendContainerLockAndGC(context,drPropData.Container))
+					using (LockingHelper.SuspendContainerLockAndGC(context,drPropData.Container))
 					{
 						// A table is suppressed when its own "Table" value differs from the new
 						// method, and unsuppressed when it matches.
@@ -1855,6 +1855,24 @@ namespace Melmedex.EngineeringData.Commands
 					}
 				}
 			}
+		}
+
+		/// <summary>Strips a trailing numbering part written in the append format (e.g. " #"); the removed number goes to numbering.</summary>
+		public static string GetTrimmedString(string name, string appendFormat, out string numbering)
+		{
+			return Melmedex.EngineeringData.Core.Util.GetTrimmedString(name, appendFormat, out numbering);
+		}
+
+		/// <summary>Resolves a path relative to the given folder below the install root.</summary>
+		public static string CheckRelativeFilePath(string path, string relativeDir)
+		{
+			return Melmedex.EngineeringData.Core.Util.CheckRelativeFilePath(path, relativeDir);
+		}
+
+		/// <summary>Near-equality of two doubles.</summary>
+		public static bool DBL_Equal(double a, double b)
+		{
+			return a == b || System.Math.Abs(a - b) <= 1e-12 * System.Math.Max(System.Math.Abs(a), System.Math.Abs(b));
 		}
     }
 }

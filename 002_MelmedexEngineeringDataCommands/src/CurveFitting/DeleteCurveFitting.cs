@@ -5,7 +5,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.EngineeringData.Commands.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.Utilities;
 using Melmedex.EngineeringData.Core.Resources;

@@ -6,7 +6,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.EngineeringData.Commands.Material;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities.Locking;

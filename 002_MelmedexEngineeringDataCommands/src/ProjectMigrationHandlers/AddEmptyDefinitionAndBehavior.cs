@@ -8,7 +8,7 @@ using Melmedex.Core.Scripting;
 using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.Commands;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.Core.Util;
+using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.EngineeringData.Material;
 using Melmedex.Utilities;
 using Melmedex.Core.Commands;

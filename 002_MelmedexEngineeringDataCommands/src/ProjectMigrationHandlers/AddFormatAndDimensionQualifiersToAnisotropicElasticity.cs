@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
-using Melviren.EngineeringData.Commands;
 using Melmedex.Core.Persistence;
 using Melmedex.Utilities;
 using Melmedex.Core.Persistence.Migration;

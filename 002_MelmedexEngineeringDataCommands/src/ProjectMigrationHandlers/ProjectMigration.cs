@@ -11,7 +11,7 @@ using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Core.Scripting;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.Core.Util;
+using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.Core.DataModel;
 
 namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
