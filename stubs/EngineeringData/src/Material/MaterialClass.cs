@@ -1,0 +1,177 @@
+// Engineering Data stand-in: materials and material collections.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Melmedex.EngineeringData.Core;
+using Melviren.TabularData;
+
+namespace Melmedex.EngineeringData.Material
+{
+    public interface IMaterial
+    {
+        uint ID { get; }
+        string Name { get; set; }
+        string DisplayName { get; set; }
+        string NameInSource { get; set; }
+        string Description { get; set; }
+        string Source { get; set; }
+        string DataTransferID { get; set; }
+        IMaterialPropertyColl MaterialProperties { get; }
+        IMaterialProperty GetPropertyByType(string typeName);
+        string UniqueSource(object context);
+        void UniqueSource(object context, string source);
+        string UniqueSourceForResume(object context, string source);
+        void AddLookUpData(string containerId, string fileId, string materialId);
+        bool EqualsTo(IMaterial other);
+        void Clone(IMaterial source);
+        IMaterial Clone();
+        IDisposable SuspendModificationEvents();
+        void ResetPreviousTransferIds();
+    }
+
+    public class MaterialClass : EDObject, IMaterial
+    {
+        readonly List<string> _previousTransferIds = new List<string>();
+        string _displayName = string.Empty;
+
+        public MaterialClass() { }
+
+        public override string Name { get => _displayName; set => _displayName = value ?? string.Empty; }
+        public string DisplayName { get => _displayName; set => _displayName = value ?? string.Empty; }
+        public string NameInSource { get; set; } = string.Empty;
+        public string Description { get; set; } = string.Empty;
+        public string Source { get; set; } = string.Empty;
+        public string DataTransferID { get; set; } = Guid.NewGuid().ToString();
+        public bool WatchChildren { get; set; } = true;
+        public HashSet<string> LookUpData { get; } = new HashSet<string>();
+        public IMaterialPropertyColl MaterialProperties => Props;
+        internal MaterialPropertyCollClass Props { get; private set; } = new MaterialPropertyCollClass();
+
+        public IMaterialProperty GetPropertyByType(string typeName) => Props.GetByType(typeName);
+
+        public MaterialPropertyClass AddProperty(string typeName)
+        {
+            var p = new MaterialPropertyClass(typeName) { Owner = this };
+            Props.Add(p);
+            return p;
+        }
+
+        /// <summary>Source string plus the name in that source; identifies where the material came from.</summary>
+        public string UniqueSource(object context) => string.IsNullOrEmpty(Source) ? string.Empty : Source + "|" + (string.IsNullOrEmpty(NameInSource) ? DisplayName : NameInSource);
+        public void UniqueSource(object context, string source)
+        {
+            if (source != null && source.Contains("|")) { int i = source.LastIndexOf('|'); Source = source.Substring(0, i); NameInSource = source.Substring(i + 1); }
+            else { Source = source ?? string.Empty; if (string.IsNullOrEmpty(NameInSource)) NameInSource = DisplayName; }
+        }
+        public string UniqueSourceForResume(object context, string source) => string.IsNullOrEmpty(source) ? UniqueSource(context) : source;
+
+        public void AddLookUpData(string containerId, string fileId, string materialId) { LookUpData.Add(containerId + ":" + fileId + ":" + materialId); }
+
+        public void AddPreviousTransferId(string id) { if (!string.IsNullOrEmpty(id) && !_previousTransferIds.Contains(id)) _previousTransferIds.Add(id); }
+        public int GetPreviousTransferIDsCount() => _previousTransferIds.Count;
+        public string GetPreviousTransferID(int i) => _previousTransferIds[i];
+        public void ResetPreviousTransferIds() { _previousTransferIds.Clear(); }
+
+        /// <summary>Same name and the same properties with the same table values.</summary>
+        public bool EqualsTo(IMaterial other)
+        {
+            if (other == null || other.DisplayName != DisplayName || other.MaterialProperties.Count != Props.Count) return false;
+            foreach (IMaterialProperty p in Props)
+            {
+                IMaterialProperty o = other.GetPropertyByType(p.TypeName);
+                if (o == null || o.MaterialPropertyDatas.Count != p.MaterialPropertyDatas.Count) return false;
+                foreach (IMaterialPropertyData d in p.MaterialPropertyDatas)
+                {
+                    IMaterialPropertyData od = o.GetMaterialPropertyDataByQualifier(d.TypeName, d.QualifierColl);
+                    if (od == null || od.RowsCount != d.RowsCount) return false;
+                    foreach (IDataVariable v in d.Variables)
+                    {
+                        IDataVariable ov = od.GetVariableByType(v.TypeName);
+                        if (ov == null || ov.DatumColl.Count != v.DatumColl.Count) return false;
+                        for (int i = 0; i < v.DatumColl.Count; i++)
+                            if (!Util.DBL_Equal(v.DatumColl.Get(i)?.Value ?? 0, ov.DatumColl.Get(i)?.Value ?? 0)) return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        public void Clone(IMaterial s)
+        {
+            DisplayName = s.DisplayName; NameInSource = s.NameInSource; Description = s.Description; Source = s.Source;
+            Props = new MaterialPropertyCollClass();
+            foreach (IMaterialProperty p in s.MaterialProperties) { var c = (MaterialPropertyClass)p.Clone(); c.Owner = this; Props.Add(c); }
+        }
+
+        public IMaterial Clone() { var m = new MaterialClass(); m.Clone(this); m.DataTransferID = DataTransferID; return m; }
+
+        /// <summary>Copies in the properties of another material that this one lacks.</summary>
+        public void MergeWithoutDelete(IMaterial other)
+        {
+            foreach (IMaterialProperty p in other.MaterialProperties)
+                if (GetPropertyByType(p.TypeName) == null) { var c = (MaterialPropertyClass)p.Clone(); c.Owner = this; Props.Add(c); }
+        }
+
+        public IDisposable SuspendModificationEvents() => new Scope();
+        public IDisposable BeginBatchUpdate() => new Scope();
+        public EnumState GetLastState() => EnumState.Valid;
+
+        /// <summary>The qualifiers a new table of the property gets: the property's own plus definition and behavior.</summary>
+        public static IQualifierColl QualifierConsolidation(IMaterialProperty property, string definition, string behavior, IQualifierColl qualifiers)
+        {
+            var c = (QualifierCollClass)QualifierCollHelper.CreateQualifierColl(qualifiers);
+            if (!string.IsNullOrEmpty(definition)) c.Add(QualifierCollHelper.DefinitionName, definition);
+            else if (property != null && !c.ContainsKey(QualifierCollHelper.DefinitionName) && !string.IsNullOrEmpty(property.DefinitionMethod)) c.Add(QualifierCollHelper.DefinitionName, property.DefinitionMethod);
+            if (!string.IsNullOrEmpty(behavior)) c.Add(QualifierCollHelper.BehaviorName, behavior);
+            else if (property != null && !c.ContainsKey(QualifierCollHelper.BehaviorName) && !string.IsNullOrEmpty(property.Behavior)) c.Add(QualifierCollHelper.BehaviorName, property.Behavior);
+            return c;
+        }
+
+        /// <summary>Copies the metadata (glossary) of the master property to the material's property of that type.</summary>
+        public static void SetExtraMetaData(IMaterial material, IMaterialProperty master)
+        {
+            IMaterialProperty p = material?.GetPropertyByType(master.TypeName);
+            if (p != null && string.IsNullOrEmpty(p.Glossary)) p.Glossary = master.Glossary;
+        }
+
+        sealed class Scope : IDisposable { public void Dispose() { } }
+    }
+
+    public interface IMaterialColl : IEnumerable<IMaterial>
+    {
+        int Count { get; }
+        IMaterial Get(int index);
+        IMaterial GetByName(string name);
+        IMaterial AddNew();
+        void Add(IMaterial material);
+        void Remove(IMaterial material);
+        string GetUniqueName(string name);
+        void SetDefault(IMaterial material);
+    }
+
+    public class MaterialCollClass : IMaterialColl
+    {
+        readonly List<IMaterial> _items = new List<IMaterial>();
+        public int Count => _items.Count;
+        public IMaterial Default { get; private set; }
+        public IMaterial Get(int index) => index >= 0 && index < _items.Count ? _items[index] : null;
+        public IMaterial GetByName(string name) => _items.FirstOrDefault(m => m.DisplayName == name);
+        public IMaterial AddNew() { var m = new MaterialClass(); _items.Add(m); return m; }
+        public void Add(IMaterial material) { if (material != null && !_items.Contains(material)) _items.Add(material); }
+        public void Remove(IMaterial material) { _items.Remove(material); }
+        public void SetDefault(IMaterial material) { Default = material; }
+
+        /// <summary>The name itself when free, else the name followed by " 2", " 3", ...</summary>
+        public string GetUniqueName(string name)
+        {
+            if (GetByName(name) == null) return name;
+            string baseName = Util.GetTrimmedString(name, " #", out _);
+            for (int i = 2; ; i++) if (GetByName(baseName + " " + i) == null) return baseName + " " + i;
+        }
+
+        public IDisposable BeginBatchUpdate() => new MaterialClass().BeginBatchUpdate();
+        public IEnumerator<IMaterial> GetEnumerator() => _items.ToList().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
