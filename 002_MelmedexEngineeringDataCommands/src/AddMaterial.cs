@@ -3,7 +3,6 @@ using Melmedex.Core.DataModel;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using Core = Melmedex.Core;
 using DM = Melmedex.Core.DataModel;
 using Prj = Melmedex.Core.DataModel.ProjectSystem;
 using EDAutomation = Melmedex.Core.Commands;
@@ -11,11 +10,10 @@ using EDCore = Melmedex.EngineeringData.Core;
 using EDState = Melmedex.EngineeringData.State;
 using EDData = Melmedex.EngineeringData.DataModel;
 using EDLib = Melmedex.EngineeringData.Library;
-using EDProj = Melmedex.EngineeringData.ProjectSchematic;
-using EDStorage = Melmedex.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     /// <summary>
     /// Operation adds a material to a mixture.
     /// </summary>
@@ -340,6 +338,7 @@ namespace Melmedex.EngineeringData.Commands
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class AddMaterialInvoker
     {

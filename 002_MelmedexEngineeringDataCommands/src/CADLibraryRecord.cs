@@ -7,7 +7,6 @@ using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.Core.FileManagement;
-using Melmedex.Core.ProjectUtilities;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -1,10 +1,8 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Events;
-using Melmedex.Core.Statistics;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.Core.Log;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -6,8 +6,6 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.Commands;
-using Melmedex.ProjectSchematic.DataModel;
-using Melmedex.ProjectSchematic.Schematic;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,23 +1,16 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using Melviren.Utilities;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Data.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.DataSpecs.Attributes;
-using Melmedex.Core.DataSpecs.Presentation.Widgets;
-using Melmedex.Core.DataStates;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.Graphics;
 using Melviren.TabularData;
 using Melmedex.EngineeringData.UtilsHelper;
-using Melviren.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -1,7 +1,6 @@
 namespace Melmedex.EngineeringData.Commands
 {
     using Melmedex.Core.DataModel;
-    using Melmedex.Core.DataModel.InstanceCreation.Builders;
     using Melmedex.Core.DataModel.ProjectSystem;
     using Melmedex.EngineeringData.DataModel;
     using Melmedex.EngineeringData.State;

@@ -7,8 +7,6 @@ namespace Melmedex.EngineeringData.Commands
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.Units;
-    using Melmedex.Core.UnitsConversionEngine;
-    using Melmedex.Core.UnitsConversionEngine.Parsing;
     using Melmedex.Core.DataModel.ProjectSystem;
 
 

@@ -1,22 +1,16 @@
 using System;
 using System.CodeDom.Compiler;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.DataSpecs;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel;
 using System.Globalization;
 using Melmedex.EngineeringData;
 using Melmedex.EngineeringData.Material;
-using Melmedex.Core.Commands.Standard;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melviren.ComponentSystem;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.Core.Commands.Custom;
-using Melmedex.ProjectReporting.Commands;
-using Melmedex.ProjectReporting.Data;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -2,11 +2,10 @@
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     using System;
     using System.CodeDom.Compiler;
     using System.Collections.Generic;
-    using Melmedex.ACT.Automation;
-    using Melmedex.Core.Automation;
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.ProjectSystem;

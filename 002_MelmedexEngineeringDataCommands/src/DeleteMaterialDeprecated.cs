@@ -4,8 +4,6 @@ namespace Melmedex.EngineeringData.Commands
 {
     using System.CodeDom.Compiler;
     using System.Collections.Generic;
-    using Melmedex.ACT.Automation;
-    using Melmedex.Core.Automation;
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataSpecs;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Attributes;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Util;
 
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;

@@ -2,8 +2,6 @@ namespace Melmedex.EngineeringData.Commands
 {
     using System;
     using System.Collections.Generic;
-    using Melviren.ComponentSystem;
-    using Melviren.EngineeringData.UtilsHelper;
     using Melviren.TabularData;
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
@@ -15,9 +13,7 @@ namespace Melmedex.EngineeringData.Commands
     using Melmedex.EngineeringData.Material;
     using Melmedex.EngineeringData.Utilities;
     using Melmedex.EngineeringData.Utilities.Locking;
-    using Melmedex.ParameterManager.Queries;
     using IEngineeringData = Melmedex.EngineeringData.Core;
-    using Melmedex.Core.Locking;
 
     /// <summary>
     /// Deletes the material property data a property.

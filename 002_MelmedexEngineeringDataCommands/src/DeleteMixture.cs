@@ -4,9 +4,6 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Project;
-using Melmedex.Core.CoreServices;
-using Melmedex.Core.Utilities;
 
 using Melmedex.EngineeringData.Validation;
 
@@ -15,12 +12,9 @@ using Melmedex.EngineeringData.State;
 using static Melmedex.EngineeringData.Commands.Addin;
 using Melmedex.EngineeringData.UtilsHelper;
 
-using Melmedex.EngineeringData.DataObjectExtender;
 using Melmedex.EngineeringData.Mixture;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.Core.Undo;
 using System.CodeDom.Compiler;
-using Core = Melmedex.Core;
 using DM = Melmedex.Core.DataModel;
 using Prj = Melmedex.Core.DataModel.ProjectSystem;
 using EDAutomation = Melmedex.Core.Commands;
@@ -28,12 +22,11 @@ using EDCore = Melmedex.EngineeringData.Core;
 using EDState = Melmedex.EngineeringData.State;
 using EDData = Melmedex.EngineeringData.DataModel;
 using EDLib = Melmedex.EngineeringData.Library;
-using EDProj = Melmedex.EngineeringData.ProjectSchematic;
-using EDStorage = Melmedex.ComponentSystem;
 
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     /// <summary>
     /// <para>Deletes the material.</para>
     /// </summary>
@@ -116,6 +109,7 @@ namespace Melmedex.EngineeringData.Commands
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class DeleteMixtureInvoker
     {

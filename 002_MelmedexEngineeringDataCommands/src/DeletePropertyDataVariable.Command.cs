@@ -4,7 +4,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Utility;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Core;

@@ -1,4 +1,3 @@
-using Melmedex.Core.Util;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 

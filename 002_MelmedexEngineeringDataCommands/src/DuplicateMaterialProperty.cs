@@ -6,7 +6,6 @@ using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.Core.Units;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.EngineeringData.DataModel.DataOperators;
 using Melmedex.EngineeringData.Library;
 using Melmedex.EngineeringData.Material;
 using System;

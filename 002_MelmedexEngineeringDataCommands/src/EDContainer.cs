@@ -17,11 +17,9 @@ using Melmedex.Core.FileManagement.Commands;
 using Melmedex.Core.FileManagement.Queries;
 using Melmedex.Core.Persistence;
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.UI.Services;
 using Melmedex.Utilities;
 
 using Melmedex.EngineeringData.Commands;
-using Melmedex.EngineeringData.ContainerService;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;

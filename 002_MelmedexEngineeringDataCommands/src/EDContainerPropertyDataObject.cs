@@ -3,7 +3,6 @@ using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Units;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.EngineeringData.Utilities.Application;
 
 namespace Melmedex.EngineeringData.Commands
 {

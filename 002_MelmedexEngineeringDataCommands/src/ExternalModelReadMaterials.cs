@@ -7,8 +7,6 @@ using Melmedex.Utilities;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.Journal;
-using Melmedex.Core.Preference.Queries;
 using Melmedex.EngineeringData.Commands.Attributes;
 using Melmedex.EngineeringData.DataProvider;
 using Melmedex.EngineeringData.DataModel;

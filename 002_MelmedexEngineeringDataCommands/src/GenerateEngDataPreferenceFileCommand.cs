@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Preference;
 
 namespace Melmedex.EngineeringData.Commands
 {

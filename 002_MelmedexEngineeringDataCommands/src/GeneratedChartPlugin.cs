@@ -1,5 +1,4 @@
-using Ans.ComponentSystem;
-using Ans.TabularData;
+using Melviren.TabularData;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Units;

@@ -1,14 +1,9 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.DataEntities.Meta;
 using Melmedex.Core.DataSpecs;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.EngineeringData.Graphing;
 using Melmedex.EngineeringData.Material;
-using Melmedex.EngineeringData.MaterialLib;
-using Melmedex.EngineeringData.MatMath;
-using Melmedex.Graphics.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,6 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities;
 
-using DataModelObject = Melmedex.Core.DataModel.DataModelObject;
 using DataReference = Melmedex.Core.DataModel.DataReference;
 using System.CodeDom.Compiler;
 using Melmedex.EngineeringData.State;
@@ -18,6 +17,7 @@ using Melmedex.Core.ProgressMonitoring;
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     /// <summary>
     /// 
     /// Query to return the DataReference to the CurveFit used by some PropertyData. 

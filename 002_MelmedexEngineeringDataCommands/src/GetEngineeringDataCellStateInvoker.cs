@@ -2,7 +2,6 @@ namespace Melmedex.EngineeringData.Commands {
   using Melmedex.Core.Exceptions;
   using System.ServiceModel;
   using System.Security.Policy;
-  using Core = Melmedex.Core.DataModel.TypeMachine;
   
         [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration","0.0")]
         public class GetEngineeringDataCellStateInvoker

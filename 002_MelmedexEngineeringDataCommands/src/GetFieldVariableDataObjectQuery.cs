@@ -2,13 +2,9 @@ using System.Linq;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.DataService;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.State;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.EngineeringData.Library.Service;
-using Melmedex.Core.DataModel.DataObjectsService;
-using Melmedex.EngineeringData.DataService;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -1,10 +1,7 @@
 using System;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.Journal;
-using Melmedex.Core.ParameterSystem;
 using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.Core.Graphics.Reporting;
 using Melmedex.Utilities;
 using Melmedex.Core.DataModel.ProjectSystem;
 

@@ -7,9 +7,7 @@ namespace Melmedex.EngineeringData.Commands
     using Melmedex.Core.DataModel.DataObjects;
     using Melmedex.Core.DataModel.ProjectSystem;
     using Melmedex.Core.DataSpecs;
-    using Melmedex.EngineeringData.DataProvider.Material;
     using Melmedex.EngineeringData.DataModel;
-    using Melmedex.EngineeringData.DataModel.Query;
     using Melmedex.EngineeringData.Material;
     using Melmedex.EngineeringData.Utilities.Locking;
 

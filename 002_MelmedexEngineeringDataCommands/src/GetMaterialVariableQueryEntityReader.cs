@@ -3,7 +3,6 @@ namespace Melmedex.EngineeringData.Commands {
   using System;
   using System.ServiceModel;
   using System.Security.Policy;
-  using Core = Melmedex.Core.DataModel.TypeMachine;
   
         [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration","0.0")]
         public class GetMaterialVariableQueryEntityReader

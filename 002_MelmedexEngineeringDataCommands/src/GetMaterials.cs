@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Core;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
@@ -12,7 +11,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Material;
-using Melmedex.Core.DataModel.Diagnostic;
 using System.Globalization;
 
 namespace Melmedex.EngineeringData.Commands

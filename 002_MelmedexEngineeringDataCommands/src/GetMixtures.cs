@@ -6,9 +6,7 @@ using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using static Melmedex.EngineeringData.Commands.Addin;
-using Melmedex.EngineeringData.DataObjectExtender;
 using Melmedex.EngineeringData.UtilsHelper;
-using Melmedex.EngineeringData.Validation.Interface;
 using Melmedex.EngineeringData.Utilities.Locking;
 
 namespace Melmedex.EngineeringData.Commands

@@ -4,8 +4,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Units;
 using Melmedex.EngineeringData.Core;
-using Melmedex.Graphics.Commands;
-using Melmedex.Graphics.Data;
 
 namespace Melmedex.EngineeringData.Commands
 {

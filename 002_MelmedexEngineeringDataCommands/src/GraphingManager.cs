@@ -9,20 +9,15 @@ using Melmedex.Core;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.Attributes;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Units;
 using Melmedex.Core.Events;
 
 using Melviren.TabularData;
-using Melmedex.Graphics;
-using Melmedex.Graphics.Data;
-using Melmedex.Graphics.Commands;
 using Melmedex.UI;
 
 using Melmedex.EngineeringData.Utilities;
-using Melmedex.EngineeringData.Utilities.Exceptions;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.Commands.Attributes;

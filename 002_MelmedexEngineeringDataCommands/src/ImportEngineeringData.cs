@@ -1,10 +1,8 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Extensibility;
 using Melmedex.Utilities;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.LogManagement;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.Core;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Xml;
-using Melviren.ComponentSystem;
 
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
@@ -12,7 +11,6 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.Units;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;

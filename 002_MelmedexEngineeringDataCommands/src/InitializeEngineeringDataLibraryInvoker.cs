@@ -1,7 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
 
-using Core = Melmedex.Core;
 using DM = Melmedex.Core.DataModel;
 using Prj = Melmedex.Core.DataModel.ProjectSystem;
 using EDAutomation = Melmedex.Core.Commands;
@@ -9,11 +8,10 @@ using EDCore = Melmedex.EngineeringData.Core;
 using EDState = Melmedex.EngineeringData.State;
 using EDData = Melmedex.EngineeringData.DataModel;
 using EDLib = Melmedex.EngineeringData.Library;
-using EDProj = Melmedex.EngineeringData.ProjectSchematic;
-using EDStorage = Melmedex.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class InitializeEngineeringDataLibraryInvoker
     {

@@ -1,19 +1,11 @@
-using Melmedex.Ide.Framework.Localization;
-using Melmedex.Core.Application;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Util;
-using Melmedex.Core.UnitSystem;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Nucleus;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.EngineeringData.Utilities.DistributedHostUtils;
-using Melmedex.EngineeringData.Utilities.Launchers;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.Utilities;
 using System;
 using System.Linq;
 using System.CodeDom.Compiler;
-using Core = Melmedex.Core;
 using DM = Melmedex.Core.DataModel;
 using Prj = Melmedex.Core.DataModel.ProjectSystem;
 using EDAutomation = Melmedex.Core.Commands;
@@ -21,11 +13,10 @@ using EDCore = Melmedex.EngineeringData.Core;
 using EDState = Melmedex.EngineeringData.State;
 using EDData = Melmedex.EngineeringData.DataModel;
 using EDLib = Melmedex.EngineeringData.Library;
-using EDProj = Melmedex.EngineeringData.ProjectSchematic;
-using EDStorage = Melmedex.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     /// <summary>
     /// Checks if an entity is suppressed.
     /// <para>
@@ -78,6 +69,7 @@ namespace Melmedex.EngineeringData.Commands
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class IsEntitySuppressedInvoker
     {

@@ -10,7 +10,6 @@ using Melmedex.Core.ProgressMonitoring;
 
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
-using Melmedex.EngineeringData.DataProvider.Interfaces;
 using Melmedex.EngineeringData.Utilities;
 
 namespace Melmedex.EngineeringData.Commands

@@ -1,8 +1,6 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Application;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Journaling;
 
 namespace Melmedex.EngineeringData.Commands
 {

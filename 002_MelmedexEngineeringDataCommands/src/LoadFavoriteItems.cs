@@ -1,7 +1,6 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.EngineeringData.Utilities.Project;
 
 namespace Melmedex.EngineeringData.Commands
 {

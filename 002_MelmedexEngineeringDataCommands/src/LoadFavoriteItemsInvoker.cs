@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.CodeDom.Compiler;
 
-using Core = Melmedex.Core;
 using DM = Melmedex.Core.DataModel;
 using Prj = Melmedex.Core.DataModel.ProjectSystem;
 using EDAutomation = Melmedex.Core.Commands;
@@ -10,11 +9,10 @@ using EDCore = Melmedex.EngineeringData.Core;
 using EDState = Melmedex.EngineeringData.State;
 using EDData = Melmedex.EngineeringData.DataModel;
 using EDLib = Melmedex.EngineeringData.Library;
-using EDProj = Melmedex.EngineeringData.ProjectSchematic;
-using EDStorage = Melmedex.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class LoadFavoriteItemsInvoker
     {

@@ -3,12 +3,9 @@ namespace Melmedex.EngineeringData.Commands
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using Melmedex.Addins.EngineeringData;
     using Melmedex.Core;
     using Melmedex.Core.Commands;
-    using Melmedex.Core.Commands.Standard;
     using Melmedex.Core.DataModel;
-    using Melmedex.Core.DataModel.Persistence;
     using Melmedex.Core.DataModel.ProjectSystem;
     using Melmedex.Core.DataSpecs;
     using Melmedex.Core.Events;
@@ -16,16 +13,10 @@ namespace Melmedex.EngineeringData.Commands
     using Melmedex.EngineeringData.Core;
     using Melmedex.EngineeringData.DataModel;
     using Melmedex.EngineeringData.DataProvider;
-    using Melmedex.EngineeringData.MetaData;
     using Melmedex.EngineeringData.Mixture;
-    using Melmedex.EngineeringData.Reader;
     using Melmedex.EngineeringData.State;
-    using Melmedex.EngineeringData.StateManager;
     using Melmedex.EngineeringData.Utilities;
     using Melmedex.EngineeringData.Utilities.Locking;
-    using Melmedex.EngineeringData.Writer;
-    using Melmedex.Units.Queries;
-    using Melmedex.Units.DataModel;
     
     
     

@@ -1,8 +1,6 @@
 using System;
-using Melmedex.Ioc;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Locale;
-using Melmedex.Core.Graphics;
 using Melmedex.EngineeringData.UtilsHelper;
 
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Locale;
@@ -15,9 +14,6 @@ using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.WBDBMigrate.Addin;
-using Melmedex.WBDBMigrate.DataModel;
-using Melmedex.WBDBMigrate.Parameters;
 #endregion
 
 namespace Melmedex.EngineeringData.Commands

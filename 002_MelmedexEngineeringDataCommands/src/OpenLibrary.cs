@@ -2,32 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.DataModel.Protected;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.ObjectModel;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ComponentSystem;
-using Melmedex.Core.DataModel.Chemistry;
 using Melmedex.Utilities;
 using Melmedex.EngineeringData;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Commands.Attributes;
-using Melmedex.Core.Storage;
 
 using System.Collections; //IEnumerator
-using EngDataFormat = Melmedex.EngineeringData.DataModel.EngDataFormat;
-using Melmedex.Core.Commands.Protected;
 using Memento = System.Collections.Generic.Dictionary<string, object>;
-using Melmedex.Core.Undo;
-using Melmedex.Core.DataModel.Undo;
-using StorageIdConstants = Melmedex.EngineeringData.DataModel.StorageIdConstants;
-using Melmedex.CodeDom;
-using Melmedex.EngineeringData.Library.Protected;
 using Melmedex.Core.Events;
-using Melmedex.Core.ProgressMonitoring.Protected;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.Internal.Concurrency;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -4,33 +4,21 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Xml;
-using Melviren.ComponentSystem;
 using Melviren.TabularData;
-using Melviren.Utilities.Basics;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.Environment.Analyses;
-using Melmedex.Core.Graphics;
-using Melmedex.Core.Host;
 using Melmedex.Core.Persistence;
 using Melmedex.EngineeringData.Commands.ProjectMigrationHandlers;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
-using Melmedex.EngineeringData.DataResponder;
-using Melmedex.EngineeringData.MatMLReaderWriter.Formats;
 using Melmedex.EngineeringData.Mixture;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.Utilities.Collections;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.Material;
-using Melmedex.Units.DataModel.Dimensional;
-using Melmedex.Units.DataModel.Measure;
-using Melmedex.Units.DataModel.Unit;
-using Melmedex.Ui;
 using Melmedex.EngineeringData.Validation;
-using Melmedex.EngineeringData.Utilities.Reporting;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -1,8 +1,6 @@
 using Melmedex.Core;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
-using Melmedex.Core.Preference;
-using Melmedex.Core.Serialization.InMemory;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -1,7 +1,6 @@
 namespace Melmedex.EngineeringData.Commands
 {
     using Melmedex.EngineeringData.Material;
-    using Melmedex.Core.Extensions;
     using Melmedex.EngineeringData.Core;
 
     public static class PropertyDataRules

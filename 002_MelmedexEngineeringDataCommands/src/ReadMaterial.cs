@@ -1,25 +1,17 @@
 using System;
 using System.Linq;
 
-using Melmedex.Common.Graphics;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Common.Graphics.Types;
-using Melviren.ComponentSystem;
 using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.Commands.Attributes;
-using Melmedex.EngineeringData.CoreEngine;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
-using Melmedex.EngineeringData.DataResponder;
 using Melmedex.EngineeringData.Material;
-using Melmedex.EngineeringData.MaterialQuery;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Core;
-using NotifyProviderExtensions = Melmedex.EngineeringData.Core.NotifyProviderExtensions;
-using Melmedex.EngineeringData.ParameterObjectMap;
 using System.ComponentModel;
 
 namespace Melmedex.EngineeringData.Commands

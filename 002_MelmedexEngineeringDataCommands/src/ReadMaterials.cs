@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Melviren.ComponentSystem;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;

@@ -4,11 +4,9 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Melviren.ComponentSystem;
 using Melmedex.Addins.Infrastructure.DataTransfer;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Addins.Infrastructure.Utilities;
-using Melmedex.Common.Interop.FEConsumer;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
@@ -33,7 +31,6 @@ using Melmedex.Core.FileManagement;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
-using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.Locale;
 
 namespace Melmedex.EngineeringData.Commands

@@ -4,30 +4,17 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Units;
-using Melmedex.Core.Units.Commands;
 using Melmedex.EngineeringData;
 using Melmedex.EngineeringData.Commands;
 using Melmedex.EngineeringData.State;
-using Melmedex.EngineeringData.Units;
-using Melmedex.EngineeringData.Contexts;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.EngineeringData.Interop;
 using Melmedex.EngineeringData.Library;
 using Melmedex.EngineeringData.Material;
-using Melmedex.EngineeringData.Graphics;
-using Melmedex.EngineeringData.Core.Graphics;
-using Melmedex.EngineeringData.Exceptions;
-using Melmedex.EngineeringData.TableHandling;
 using Melmedex.EngineeringData.DataProvider;
-using Melmedex.Core.Core.Schematic;
 using Melmedex.EngineeringData.Validation;
-using Melmedex.EngineeringData.Dictionary;
-using Melmedex.EngineeringData.DataModel.DataEvent;
 using Melmedex.Core.Events;
-using Melmedex.Core.DataModel.ExternalData;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.EngineeringData.DataResponder;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.SchemaInformation;
 using Melmedex.EngineeringData.State;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Mixture;

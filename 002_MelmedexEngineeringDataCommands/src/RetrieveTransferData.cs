@@ -5,6 +5,7 @@ using Melmedex.Core.DataModel;
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     /// <summary>
     /// Commands to retrieve transfer data 
     /// </summary>

@@ -5,7 +5,6 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.DataProvider;
-using Melmedex.EngineeringData.DataModel.DataEvent;
 using Melmedex.Core.Events;
 using Melmedex.EngineeringData.Utilities.Locking;
 

@@ -3,12 +3,10 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Commands;
 using Melmedex.EngineeringData.Utilities;
-using Melmedex.EngineeringData.Favorite;
 using Melmedex.EngineeringData.Material;
 using Melmedex.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData;
-using Melmedex.EngineeringData.Model;
 using Melmedex.Core.Events;
 using DataTransferID = System.String;
 

@@ -1,6 +1,5 @@
 using System.CodeDom.Compiler;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.Transactions;
 using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.EngineeringData.Commands

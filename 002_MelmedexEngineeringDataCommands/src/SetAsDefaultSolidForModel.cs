@@ -9,13 +9,9 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.Events;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.MetaData;
-using Melmedex.Core.Data;
 
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.History;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.EngineeringData.Locking;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Library;
 using Melmedex.EngineeringData.Validation;

@@ -1,4 +1,3 @@
-using Melmedex.Core.Graphics;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Commands;

@@ -1,6 +1,4 @@
 using System;
-using Melviren.Utilities;
-using Melmedex.Core.Application;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;

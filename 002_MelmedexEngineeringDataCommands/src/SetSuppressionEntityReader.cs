@@ -1,7 +1,6 @@
 using System;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Graphics; 
 
 namespace Melmedex.EngineeringData.Commands {
     [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]

@@ -1,5 +1,3 @@
-using Melviren.Utilities;
-using Melmedex.Core.Application;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;

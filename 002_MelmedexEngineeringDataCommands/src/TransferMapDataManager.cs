@@ -3,7 +3,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Properties.Standard;
 using System.Collections.Generic;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;

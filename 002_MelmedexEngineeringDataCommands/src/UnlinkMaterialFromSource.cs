@@ -1,19 +1,13 @@
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Properties.Standard;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 
 using Melmedex.Core;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.Utilities;
-using Melmedex.Core.Util;
-using Melmedex.Core.Compression;
-using Melmedex.Core.Commands.DesignerIntegration;
 using Melmedex.Utilities;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;

@@ -3,16 +3,11 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Properties.Standard;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 
 using Melmedex.Core;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.Utilities;
-using Melmedex.Core.Util;
-using Melmedex.Core.Compression;
-using Melmedex.Core.Commands.DesignerIntegration;
 using Melmedex.Utilities;
 using Melmedex.EngineeringData.Library;
 using Melmedex.EngineeringData.Utilities.Locking;

@@ -11,7 +11,6 @@ using Microsoft.Win32;
 using Melmedex.EngineeringData.Utilities.Locking;
 using System.Linq;
 using System.CodeDom.Compiler;
-using Core = Melmedex.Core;
 using DM = Melmedex.Core.DataModel;
 using Prj = Melmedex.Core.DataModel.ProjectSystem;
 using EDAutomation = Melmedex.Core.Commands;
@@ -19,11 +18,10 @@ using EDCore = Melmedex.EngineeringData.Core;
 using EDState = Melmedex.EngineeringData.State;
 using EDData = Melmedex.EngineeringData.DataModel;
 using EDLib = Melmedex.EngineeringData.Library;
-using EDProj = Melmedex.EngineeringData.ProjectSchematic;
-using EDStorage = Melmedex.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     /// <summary>
     /// <para>Validates a material property data and provides a message in case of invalid data.</para>
     /// </summary>
@@ -100,6 +98,7 @@ namespace Melmedex.EngineeringData.Commands
 
 namespace Melmedex.EngineeringData.Commands
 {
+    using Core = Melmedex.Core;
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class ValidateMaterialPropertyDataInvoker
     {

@@ -7,14 +7,9 @@ namespace Melmedex.EngineeringData.Commands
     using Core;
     using Melmedex.Core.DataModel.DataObjects;
     using Melmedex.Core.DataModel;
-    using Melmedex.Core.DataModel.ModuleSystem;
     using Validation;
     using Melmedex.Core.Commands;
-    using Melmedex.Core.Extensions;
     using Melmedex.Core;
-    using Melviren.ComponentSystem;
-    using Melviren.Utilities;
-    using Melmedex.Core.Utilities;
     using Melmedex.EngineeringData;
     using Melmedex.EngineeringData.Material;
     using Melmedex.EngineeringData.State;

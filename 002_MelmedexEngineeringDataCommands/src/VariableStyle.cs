@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Melmedex.Graphics.Data.RenderStyle;
-using Melmedex.Graphics.Data.VariableBase;
 using Melmedex.Utilities;
 
 namespace Melmedex.EngineeringData.Commands

@@ -1,16 +1,12 @@
+using Melviren.TabularData;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Ans.ComponentSystem;
-using Ans.TabularData;
-using Melmedex.Core.Collections;
 using Melmedex.Core.Commands;
-using Melmedex.Core.ContainerContract;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Events;
-using Melmedex.Core.Utils;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
@@ -18,8 +14,6 @@ using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.UtilsHelper;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.Units.DataModel;
-using Melmedex.Units.Queries;
 
 namespace Melmedex.EngineeringData.Commands
 {

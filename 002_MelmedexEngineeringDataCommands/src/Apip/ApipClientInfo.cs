@@ -1,6 +1,5 @@
 namespace Melmedex.EngineeringData.Commands.Apip
 {
-    using Melmedex.Apip.Client;
     using Melmedex.EngineeringData.DataModel;
     using EngineeringData.Utilities;
 

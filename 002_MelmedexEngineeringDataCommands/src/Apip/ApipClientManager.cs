@@ -1,6 +1,5 @@
 namespace Melmedex.EngineeringData.Commands.Apip
 {
-    using Melmedex.Apip.Client;
     using Melmedex.Utilities;
     using System;
     using System.IO;

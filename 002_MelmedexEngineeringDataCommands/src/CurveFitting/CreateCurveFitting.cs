@@ -4,7 +4,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.Library;
-using Melmedex.EngineeringData.UnitConversion;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.Utilities;
 

@@ -1,13 +1,7 @@
+using Melviren.TabularData;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using Ans.ComponentSystem;
-using Ans.Core.Typed;
-using Ans.Core.UnitsSupport;
-using Ans.TabularData;
-using Ans.TabularData.DataModel;
-using Melmedex.Common.Interop.AnsMath;
-using Melmedex.Core.Application;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
@@ -17,14 +11,10 @@ using Melmedex.Core.Events;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Messaging;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.EngineeringData.ContainerService;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.Core.ExpressionSupport;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.Units.DataModel;
-using Melmedex.Units.Queries;
 
 namespace Melmedex.EngineeringData.Commands.CurveFitting
 {

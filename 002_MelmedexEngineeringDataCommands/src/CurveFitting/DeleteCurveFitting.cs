@@ -7,7 +7,6 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.Utilities;
-using Melmedex.EngineeringData.Core.Resources;
 
 namespace Melmedex.EngineeringData.Commands.CurveFitting
 {

@@ -10,7 +10,6 @@ using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.Utilities;
-using Melmedex.EngineeringData.Core.Resources;
 
 namespace Melmedex.EngineeringData.Commands.CurveFitting
 {

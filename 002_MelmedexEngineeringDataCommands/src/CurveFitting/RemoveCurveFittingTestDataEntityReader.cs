@@ -4,7 +4,6 @@ namespace Melmedex.EngineeringData.Commands.CurveFitting
     using System.CodeDom.Compiler;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.ProjectSystem;
-    using Melmedex.Core.DataModel.Types;
 
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class RemoveCurveFittingTestDataEntityReader

@@ -3,7 +3,6 @@ namespace Melmedex.EngineeringData.Commands.CurveFitting
     using System.CodeDom.Compiler;
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
-    using Melmedex.Core.DataModel.Types;
 
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class SolveCurveFittingInvoker

@@ -3,8 +3,6 @@ using Melmedex.Core.Addins;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.EngineeringData.Commands.ProjectMigrationHandlers;
-using Melviren.EngineeringData.Utilities;
-using Melviren.Utilities;
 using System;
 
 namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers

@@ -6,13 +6,11 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.Events;
-    using Melmedex.Core.InversionOfControl;
     using Melmedex.Core.Locale;
     using Melmedex.Core.Messaging;
     using Melmedex.Core.Persistence;
     using Melmedex.Core.Persistence.Migration;
     using Melmedex.EngineeringData.Core;
-    using Melmedex.EngineeringData.Property;
     using Melmedex.EngineeringData.Utilities;
     using Melmedex.Utilities;
 

@@ -4,14 +4,12 @@ using Melmedex.Core.Persistence;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.Observers;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Locale;
 using System.Text;
 using System.Collections.Generic;
-using Melmedex.Utilities.Extensions;
 
 namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
 {

@@ -19,7 +19,6 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
     using Melmedex.Utilities;
     using EngineeringData.DataModel;
 
-    using Message = Melmedex.Core.Locale.Message;
     using QualifierClass = Melmedex.EngineeringData.Core.QualifierClass;
 
     /// <summary>

@@ -4,15 +4,10 @@ using System.Reflection;
 using System.Collections;
 using IronPython.Runtime;
 
-using Melviren.Utilities;
 using Melmedex.Core.Units;
-using Melviren.Units;
-using Melviren.Schematic;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Commands.Core;
-using Melmedex.Core.Diagnostics;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
@@ -21,29 +16,14 @@ using Melmedex.Core.Commands;
 using Melmedex.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.EngineeringData.UIUtilities.Core;
-using Melmedex.EngineeringData.UIUtilities.ProjectObjectMapping;
-using Melmedex.EngineeringData.UIUtilities.Properties;
-using Melmedex.EngineeringData.DataModel.PersistenceHelpers;
-using melvirenKnownTypes = Melviren.UI.Toolkit.Wb1.KnownTypes;
-using Melmedex.EngineeringData.Validation.Rules;
 using Melviren.TabularData;
 using Melmedex.EngineeringData;
 using Melmedex.EngineeringData.Commands.ProjectMigrationHandlers;
-using Melviren.EngineeringData.Core;
-using Melviren.EngineeringData.UtilsHelper.Core;
 using Melmedex.Core.Events;
 using Melmedex.Core.Messaging;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.Core.StateCacheManagement;
-using Melmedex.Core.Data.Events;
-using Melmedex.Core.Events.dto;
-using Melviren.ProjectSchematic;
 using Melmedex.Core;
 using Melmedex.EngineeringData.Utilities;
-using Melviren.EngineeringData.DataModel;
-using Melviren.EngineeringData.DataModel.Core;
-using melvirenDataModel = Melviren.EngineeringData.DataModel;
 
 
 namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.Collections;
 using System.Text;
 using Melmedex.Utilities;
-using Melmedex.Core.Commands.Core;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Core.Scripting;

@@ -1,4 +1,4 @@
-using Ans.TabularData;
+using Melviren.TabularData;
 using Melmedex.EngineeringData.Core;
 using System.Collections.Generic;
 using System.Text;

@@ -8,7 +8,6 @@ using Melmedex.Utilities;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Core.Scripting;
 using IronPython.Runtime;
-using Melmedex.Core.Commands.Core;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;

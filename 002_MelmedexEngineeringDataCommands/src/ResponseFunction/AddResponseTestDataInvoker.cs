@@ -1,9 +1,6 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.ChangeManagement;
-using Melmedex.Core.Extensions.CodeGenerationHelpers;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.ChangeManagement.Commands;
 using System.CodeDom.Compiler;
 namespace Melmedex.EngineeringData.Commands.ResponseFunction
 {

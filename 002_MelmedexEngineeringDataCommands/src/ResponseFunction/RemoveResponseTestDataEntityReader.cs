@@ -2,8 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.DataDescription;
-using Melmedex.Core.DataModel.DataTypeInfo;
 namespace Melmedex.EngineeringData.Commands.ResponseFunction
 {
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]

@@ -6,7 +6,6 @@ using Melmedex.EngineeringData.Utilities;
 using System.Collections;
 using System.Collections.Generic;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Commands.Core;
 using Melmedex.Utilities;
 using System.Linq;
 

@@ -1,6 +1,5 @@
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Commands.Core;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Core.Scripting;
 using System;

@@ -1,5 +1,4 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Commands.Core;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Core.Scripting;

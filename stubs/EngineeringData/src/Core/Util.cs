@@ -142,12 +142,6 @@ namespace Melmedex.EngineeringData.Core
         public static void Assert(bool condition, string message = null) { if (!condition) System.Diagnostics.Trace.WriteLine("Assert: " + message); }
     }
 
-    public enum EngineeringDataType
-    {
-        Material, Materials, Mixture, Mixtures, Load, BeamSection,
-        EngineeringDataTypeMaterial, EngineeringDataTypeLoad, EngineeringDataTypeBeamSection, MaterialType_General, Solid
-    }
-
     public enum EnumState { Noset, Invalidset, Valid }
 
     /// <summary>Glossary of metadata texts by key, filled from the metadata files.</summary>

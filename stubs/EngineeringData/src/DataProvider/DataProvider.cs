@@ -8,6 +8,7 @@ using System.Xml;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.MatMLReaderWriter;
+using Melmedex.EngineeringData.Utilities;
 
 namespace Melmedex.EngineeringData.DataProvider
 {

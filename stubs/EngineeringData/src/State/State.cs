@@ -7,18 +7,16 @@ using Melmedex.EngineeringData.Validation;
 
 namespace Melmedex.EngineeringData.State
 {
-    public enum StateValue { Valid, Invalid, NotDefined }
-
     public interface IState
     {
-        StateValue State { get; }
+        EnumState State { get; }
         string Message { get; }
     }
 
     public class StateClass : IState
     {
-        public StateClass(StateValue state, string message) { State = state; Message = message; }
-        public StateValue State { get; }
+        public StateClass(EnumState state, string message) { State = state; Message = message; }
+        public EnumState State { get; }
         public string Message { get; }
     }
 
@@ -65,7 +63,7 @@ namespace Melmedex.EngineeringData.State
             return true;
         }
 
-        public static IState GetState(IMaterial material) => GetValidation(material, out string m, out _) ? new StateClass(StateValue.Valid, string.Empty) : new StateClass(StateValue.Invalid, m);
+        public static IState GetState(IMaterial material) => GetValidation(material, out string m, out _) ? new StateClass(EnumState.Valid, string.Empty) : new StateClass(EnumState.Invalidset, m);
 
         public static void RemoveCachedState(object entity) { }
         public static void RemoveCachedState(object context, object container) { }

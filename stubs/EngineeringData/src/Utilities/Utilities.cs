@@ -9,6 +9,12 @@ using Melmedex.EngineeringData.UtilsHelper;
 
 namespace Melmedex.EngineeringData.Utilities
 {
+    public enum EngineeringDataType
+    {
+        Material, Materials, Mixture, Mixtures, Load, BeamSection,
+        EngineeringDataTypeMaterial, EngineeringDataTypeLoad, EngineeringDataTypeBeamSection, MaterialType_General, Solid
+    }
+
     public static class VersionUtils
     {
         public static Version CurrentVersion { get; } = new Version(20, 2, 0, 0);

@@ -162,7 +162,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
                 .Select(c => c.GetDataObject(reference)).FirstOrDefault(o => o != null);
         }
 
-        public T TryBind<T>(DataReference reference) where T : class { return TryBind(reference) as T; }
+        public T TryBind<T>(DataReference reference) where T : class { var bound = TryBind(reference); return bound as T ?? (bound as DataObject)?.GetAdaptedObject() as T; }
 
         public object Bind(DataReference reference)
         {
@@ -173,7 +173,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
 
         public T Bind<T>(DataReference reference) where T : class
         {
-            var bound = Bind(reference) as T;
+            var bound = TryBind<T>(reference) ?? Bind(reference) as T;
             if (bound == null) throw new InvalidCastException(string.Format("{0} is no {1}.", reference, typeof(T).Name));
             return bound;
         }

@@ -61,7 +61,7 @@ namespace Melmedex.Core.Persistence
         /// <summary>Runs each handler not yet applied to the stored project over all its objects, and records it as applied.</summary>
         public void Migrate(StorageObject root, XmlStorageVisitorContext context)
         {
-            var applied = new HashSet<string>(root.TryReadStringCollection("applied-migrations") ?? new List<string>());
+            var applied = new HashSet<string>((IEnumerable<string>)root.TryReadStringCollection("applied-migrations").ResultObject ?? new List<string>());
             foreach (var handler in _handlers)
             {
                 if (applied.Contains(handler.FullyQualifiedHandlerName)) continue;

@@ -13,9 +13,9 @@ namespace Melmedex.Core.Persistence
     {
         string Name { get; }
         string SubName { get; }
-        string TryReadString(string key);
+        Melmedex.Utilities.MethodResult<string> TryReadString(string key);
         string ReadString(string key);
-        IList<string> TryReadStringCollection(string key);
+        Melmedex.Utilities.MethodResult<System.Collections.ObjectModel.ReadOnlyCollection<string>> TryReadStringCollection(string key);
         IEnumerable<IStorageObjectReader> Objects { get; }
     }
 
@@ -23,9 +23,9 @@ namespace Melmedex.Core.Persistence
     {
         string Name { get; }
         string SubName { get; }
-        string TryReadString(string key);
+        Melmedex.Utilities.MethodResult<string> TryReadString(string key);
         string ReadString(string key);
-        IList<string> TryReadStringCollection(string key);
+        Melmedex.Utilities.MethodResult<System.Collections.ObjectModel.ReadOnlyCollection<string>> TryReadStringCollection(string key);
         void WriteString(string key, string value);
         void WriteStringCollection(string key, IEnumerable<string> values);
         void DeleteValue(string key);
@@ -45,19 +45,19 @@ namespace Melmedex.Core.Persistence
         public string SubName { get; private set; }
         public List<StorageObject> Children { get { return _children; } }
 
-        public string TryReadString(string key) { string v; return _values.TryGetValue(key, out v) ? v : null; }
+        public Melmedex.Utilities.MethodResult<string> TryReadString(string key) { string v; bool ok = _values.TryGetValue(key, out v); return new Melmedex.Utilities.MethodResult<string>(ok, v); }
 
         public string ReadString(string key)
         {
-            var value = TryReadString(key);
+            string value = TryReadString(key);
             if (value == null) throw new KeyNotFoundException(string.Format("'{0}' has no value '{1}'.", Name, key));
             return value;
         }
 
-        public IList<string> TryReadStringCollection(string key)
+        public Melmedex.Utilities.MethodResult<System.Collections.ObjectModel.ReadOnlyCollection<string>> TryReadStringCollection(string key)
         {
-            var value = TryReadString(key);
-            return value == null ? null : value.Split('\n').Where(v => v.Length > 0).Select(v => v.Replace("\\n", "\n")).ToList();
+            string value = TryReadString(key);
+            return new Melmedex.Utilities.MethodResult<System.Collections.ObjectModel.ReadOnlyCollection<string>>(value != null, value == null ? null : value.Split('\n').Where(v => v.Length > 0).Select(v => v.Replace("\\n", "\n")).ToList().AsReadOnly());
         }
 
         public void WriteString(string key, string value) { _values[key] = value; }

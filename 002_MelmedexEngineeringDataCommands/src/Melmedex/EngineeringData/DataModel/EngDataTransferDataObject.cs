@@ -5,7 +5,6 @@ using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.DataEntityWriter;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.FileManagement.Commands;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Ans.TabularData;
+using Melviren.TabularData;
 using Melmedex.Core.Commands;
 using Melmedex.EngineeringData.Commands;
 using Melmedex.EngineeringData.Core;

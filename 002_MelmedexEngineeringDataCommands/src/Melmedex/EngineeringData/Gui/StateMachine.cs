@@ -2,7 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.DataEntityWriter;
 using Melmedex.Core.DataModel.ProjectSystem;
 namespace Melmedex.EngineeringData.Gui
 {

@@ -1,0 +1,65 @@
+// Engineering Data data-model stand-in: lookups from objects of the material tree to their data objects, and the
+// parent relations between data objects.
+using System.Collections.Generic;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.EngineeringData.Core;
+using Melmedex.EngineeringData.Material;
+
+namespace Melmedex.EngineeringData.DataModel
+{
+    public static class Addin
+    {
+        static readonly Dictionary<uint, DataObject> ById = new Dictionary<uint, DataObject>();
+        static readonly Dictionary<DataReference, DataReference> Parents = new Dictionary<DataReference, DataReference>();
+        static readonly Dictionary<string, DataReference> FieldVariables = new Dictionary<string, DataReference>();
+
+        internal static void Register(uint id, DataObject dataObject) { lock (ById) ById[id] = dataObject; }
+
+        static DataReference Get(uint id)
+        {
+            lock (ById) return ById.TryGetValue(id, out var o) && o.Container != null && o.Container.GetDataObject(o.GetDataReference()) == o ? o.GetDataReference() : null;
+        }
+
+        public static DataReference GetMaterialDataReference(uint id) => Get(id);
+        public static DataReference GetMaterialDataReference(IMaterial material) => material == null ? null : Get(material.ID);
+        public static DataReference GetPropertyDataReference(uint id) => Get(id);
+        public static DataReference GetPropertyDataReference(IMaterialProperty property) => property == null ? null : Get(property.ID);
+        public static DataReference GetPropertyDataDataReference(uint id) => Get(id);
+        public static DataReference GetPropertyDataDataReference(IVariableTable table) => table == null ? null : Get(table.ID);
+        public static DataReference GetVariableDataReference(uint id) => Get(id);
+        public static DataReference GetVariableDataReference(IDataVariable variable) => variable == null ? null : Get(variable.ID);
+
+        /// <summary>Registers a data object (again), e.g. after an undo restored it.</summary>
+        public static void AddDataReference(DataObject dataObject)
+        {
+            if (dataObject?.GetAdaptedObject() is EDObject o) Register(o.ID, dataObject);
+        }
+
+        public static void AddParentRelation(DataReference child, DataReference parent) { if (child != null) lock (Parents) Parents[child] = parent; }
+        public static DataReference GetParentRelation(DataReference child) { lock (Parents) return child != null && Parents.TryGetValue(child, out var p) ? p : null; }
+
+        public static void AddFieldVariableDataReference(DataReference material, FieldVariableDataObject fieldVariable, DataObjectContainer container)
+        {
+            fieldVariable.Material = material;
+            FieldVariables[material + "|" + fieldVariable.Name] = fieldVariable.GetDataReference();
+        }
+
+        public static DataReference GetFieldVariableDataObject(DataReference material, string name) => FieldVariables.TryGetValue(material + "|" + name, out var r) ? r : null;
+        public static void RemoveFieldVariable(DataReference material, string name) { FieldVariables.Remove(material + "|" + name); }
+    }
+
+    /// <summary>Names the data model uses for geometry sources.</summary>
+    public static class DataModel
+    {
+        public const string GeometryRootEntity = "GeometryRoot";
+        public const string GeometryImportMaterialPropertiesAttribute = "ImportMaterialProperties";
+        public static class SourceKeys { public const string EngineeringData = "EngineeringData"; }
+    }
+
+    /// <summary>Container type names of other add-ins the Engineering Data add-in reacts to.</summary>
+    public static class ContainerType
+    {
+        public const string Geometry = "Geometry";
+    }
+}

@@ -1,0 +1,145 @@
+// Engineering Data data-model stand-in: data objects adapting the material tree (material, property, table, variable,
+// mixture), addressed by the id of the object they adapt, with parent relations between them.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataSpecs;
+using Melmedex.EngineeringData.Core;
+using Melmedex.EngineeringData.Material;
+using Melmedex.EngineeringData.Mixture;
+
+namespace Melmedex.EngineeringData.DataModel
+{
+    /// <summary>Base of the data objects that adapt an object of the material tree.</summary>
+    public abstract class AdapterDataObject<T> : DataObject where T : class
+    {
+        protected AdapterDataObject() { }
+        protected AdapterDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        protected AdapterDataObject(T adapted, uint id, DataObjectContainer container) : base(id.ToString(), container)
+        {
+            AdaptedObject = adapted;
+            Addin.Register(id, this);
+        }
+
+        public T AdaptedObject { get; protected set; }
+        public override object GetAdaptedObject() { return AdaptedObject; }
+
+        protected void Reassign(T adapted, uint id) { AdaptedObject = adapted; Addin.Register(id, this); }
+
+        public virtual void RefreshPropertyValues() { }
+        public void SignalAdaptedObjectModification() { }
+        public void SignalPropertyChanges(params string[] names) { }
+        public void PrepareForDeletion(DataObjectContainer container) { }
+        public void DeleteUnrestoredAdapter() { if (Container != null && AdaptedObject == null) Container.DeleteDataObject(this); }
+    }
+
+    [DataEntity("Material")]
+    public class MaterialDataObject : AdapterDataObject<IMaterial>
+    {
+        public MaterialDataObject() { }
+        public MaterialDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public MaterialDataObject(IMaterial material, DataObjectContainer container) : base(material, material.ID, container) { }
+        public void ReassignMaterial(IMaterial material) { Reassign(material, material.ID); }
+        public void ReassignMixture(IMixture mixture) { }
+
+        [Spec] public string DisplayName { get => AdaptedObject?.DisplayName; set { if (AdaptedObject != null) AdaptedObject.DisplayName = value; } }
+        [Spec] public string Description { get => AdaptedObject?.Description; set { if (AdaptedObject != null) AdaptedObject.Description = value; } }
+        [Spec] public string Source { get => AdaptedObject?.Source; set { if (AdaptedObject != null) AdaptedObject.Source = value; } }
+        [Spec] public bool Suppressed { get; set; }
+        [Spec] public DataReference SourceFileReference { get; set; }
+        [Spec] public DataReferenceSet MaterialProperties => new DataReferenceSet(AdaptedObject?.MaterialProperties.Select(p => Addin.GetPropertyDataReference(p.ID)).Where(r => r != null));
+    }
+
+    [DataEntity("MaterialProperty")]
+    public class MaterialPropertyDataObject : AdapterDataObject<IMaterialProperty>
+    {
+        public MaterialPropertyDataObject() { }
+        public MaterialPropertyDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public MaterialPropertyDataObject(IMaterialProperty property, DataObjectContainer container) : base(property, property.ID, container) { }
+        public void ReassignProperty(IMaterialProperty property) { Reassign(property, property.ID); }
+
+        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
+        [Spec] public string Definition { get => AdaptedObject?.DefinitionMethod; set { if (AdaptedObject != null) AdaptedObject.DefinitionMethod = value; } }
+        [Spec] public string Behavior { get => AdaptedObject?.Behavior; set { if (AdaptedObject != null) AdaptedObject.Behavior = value; } }
+        [Spec] public DataReferenceSet PropertyDatas => new DataReferenceSet(AdaptedObject?.MaterialPropertyDatas.Select(d => Addin.GetPropertyDataDataReference(d.ID)).Where(r => r != null));
+    }
+
+    [DataEntity("MaterialPropertyData")]
+    public class MaterialPropertyDataDataObject : AdapterDataObject<IMaterialPropertyData>
+    {
+        public MaterialPropertyDataDataObject() { }
+        public MaterialPropertyDataDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public MaterialPropertyDataDataObject(IMaterialPropertyData data, DataObjectContainer container) : base(data, data.ID, container) { }
+        public void ReassignVariableTable(IVariableTable table) { Reassign(table as IMaterialPropertyData, table.ID); }
+
+        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
+        [Spec] public string Definition => AdaptedObject?.DefinitionMethod;
+        [Spec] public string Behavior => AdaptedObject?.Behavior;
+        [Spec] public int RowsCount => AdaptedObject?.RowsCount ?? 0;
+    }
+
+    /// <summary>A table seen as a generic variable table (used by charts).</summary>
+    [DataEntity("VariableTable")]
+    public class VariableTableDataObject : AdapterDataObject<IVariableTable>
+    {
+        public VariableTableDataObject() { }
+        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container) { }
+        [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
+        [Spec] public string Definition => AdaptedObject?.DefinitionMethod;
+        [Spec] public string Behavior => AdaptedObject?.Behavior;
+    }
+
+    [DataEntity("MaterialVariable")]
+    public class MaterialVariableDataObject : AdapterDataObject<IMaterialVariable>
+    {
+        public MaterialVariableDataObject() { }
+        public MaterialVariableDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public MaterialVariableDataObject(IMaterialVariable variable, DataObjectContainer container) : base(variable, variable.ID, container) { }
+        public MaterialVariableDataObject(IDataVariable variable, DataObjectContainer container) : this(variable as IMaterialVariable, container) { }
+        public void ReassignVariable(IDataVariable variable) { Reassign(variable as IMaterialVariable, variable.ID); }
+
+        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec] public string QuantityType => AdaptedObject?.QuantityType;
+        [Spec] public string Unit => AdaptedObject?.DefaultUnits;
+    }
+
+    [DataEntity("Mixture")]
+    public class MixtureDataObject : AdapterDataObject<IMixture>
+    {
+        public MixtureDataObject() { }
+        public MixtureDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public MixtureDataObject(IMixture mixture, DataObjectContainer container) : base(mixture, mixture.ID, container) { }
+        public void ReassignMixture(IMixture mixture) { Reassign(mixture, mixture.ID); }
+        public void ReassignMaterial(IMaterial material) { }
+
+        [Spec] public string DisplayName { get => AdaptedObject?.DisplayName; set { if (AdaptedObject != null) AdaptedObject.DisplayName = value; } }
+        [Spec] public string NameInSource { get => AdaptedObject?.NameInSource; set { if (AdaptedObject != null) AdaptedObject.NameInSource = value; } }
+        [Spec] public DataReferenceSet MaterialList => new DataReferenceSet(AdaptedObject?.MaterialList.Select(m => Addin.GetMaterialDataReference(m)).Where(r => r != null));
+    }
+
+    /// <summary>A field variable (e.g. Temperature) of a material, by name.</summary>
+    [DataEntity("FieldVariableDataObject")]
+    public class FieldVariableDataObject : DataObject
+    {
+        public FieldVariableDataObject() { }
+        public FieldVariableDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        [Spec] public DataReference Material { get; set; }
+        [Spec] public string QuantityType { get; set; }
+        [Spec] public string Unit { get; set; }
+    }
+
+    /// <summary>Connections of a container to its upstream sources and the material files read from them.</summary>
+    [DataEntity("ContainerConnections")]
+    public class ContainerConnectionsDataObject : DataObject
+    {
+        public ContainerConnectionsDataObject() { }
+        public ContainerConnectionsDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public Dictionary<DataReference, string> Connections { get; } = new Dictionary<DataReference, string>();
+        public Dictionary<DataReference, string> MaterialFiles { get; } = new Dictionary<DataReference, string>();
+        public void AddConnection(DataReference source, string key) { Connections[source] = key; }
+    }
+}

@@ -1,0 +1,7 @@
+// Host stand-in: members part 002 calls.
+using System;
+
+namespace Melmedex.Core.Commands
+{
+    public partial interface IQueryContext : IReadLockContainer, Melmedex.Core.IExecutionContext { }
+}

@@ -1,0 +1,8 @@
+// Host stand-in: marks a command that runs outside the project (not journaled).
+using System;
+
+namespace Melmedex.Core.Commands
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class SessionCommandAttribute : Attribute { }
+}

@@ -1,0 +1,14 @@
+// Host stand-in: the state of a schematic component with its tip text.
+using System;
+
+namespace Melmedex.ProjectSchematic.Queries
+{
+    [Serializable]
+    public class ComponentState
+    {
+        public ComponentState(State state, string helpId) { State = state; HelpId = helpId; }
+        public State State { get; private set; }
+        public string HelpId { get; private set; }
+        public override string ToString() { return State.ToString(); }
+    }
+}

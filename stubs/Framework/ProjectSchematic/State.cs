@@ -1,0 +1,12 @@
+// Host stand-in: the states of a schematic component.
+using System;
+
+namespace Melmedex.ProjectSchematic
+{
+    public enum State
+    {
+        Unknown, NotDefined, Defined, ValueManual, UpToDate, Up2Date, NeedsUpdate, NeedToUpdate, NotUpToDate, NeedRefresh, NeedsRefresh, NeedsRefreshed, NeedsRefreshing,
+        RefreshRequired, AttentionRequired, CannotUpdate, ConvertImport, Error, FatalError, Interrupted, Modified, NotApplicable, NotSolved, Pending, Planning,
+        ProjectInit, ProvidingInputParameters, Solved, Stale, Submitted, Unattempted, UpdateFailed, Updated
+    }
+}
