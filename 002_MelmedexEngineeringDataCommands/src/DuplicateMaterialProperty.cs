@@ -10,6 +10,7 @@ using Melmedex.EngineeringData.Library;
 using Melmedex.EngineeringData.Material;
 using System;
 using Melmedex.EngineeringData.Mixture;
+using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.EngineeringData.Commands
 {

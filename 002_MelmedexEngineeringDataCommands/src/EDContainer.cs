@@ -239,7 +239,7 @@ namespace Melmedex.EngineeringData.Commands
                 // directly, not this property.
                 if (_library == null)
                 {
-                    _library = new Library();
+                    _library = new Melmedex.EngineeringData.Library.Library();
                 }
                 return _library;
             }
@@ -1254,7 +1254,7 @@ namespace Melmedex.EngineeringData.Commands
         /// <summary>
         /// This is the root class of the library, instantiated containers.
         /// </summary>
-        protected Library _library;
+        protected Melmedex.EngineeringData.Library.Library _library;
 
         #endregion
 

@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.Events;
 
 #endregion
 

@@ -4,6 +4,7 @@ namespace Melmedex.EngineeringData.Commands
     using System.Collections.Generic;
 
     using Melmedex.Core.Commands;
+    using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.ProjectSystem;
 
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]

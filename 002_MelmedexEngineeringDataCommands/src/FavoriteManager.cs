@@ -12,6 +12,7 @@ using Melmedex.EngineeringData.DataProvider;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.EngineeringData.Library;
 
 namespace Melmedex.EngineeringData.Commands
 {

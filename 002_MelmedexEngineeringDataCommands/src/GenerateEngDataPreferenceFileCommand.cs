@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Melmedex.Core.Commands;
+using Melmedex.Core.Preference;
 
 namespace Melmedex.EngineeringData.Commands
 {

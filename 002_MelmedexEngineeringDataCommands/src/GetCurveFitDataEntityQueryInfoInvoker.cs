@@ -3,6 +3,7 @@ namespace Melmedex.EngineeringData.Commands
     using System.CodeDom.Compiler;
 
     using Melmedex.Core.Commands;
+    using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.ProjectSystem;
 
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]

@@ -191,8 +191,8 @@ namespace Melmedex.EngineeringData.Commands
 
         struct AttributeValues
         {
-            public IImportGraphDataAttribute Attribute;
-            public IList<IImportGraphDataAttribute> InnerAttributes;
+            public ImportGraphDataAttribute Attribute;
+            public IList<ImportGraphDataAttribute> InnerAttributes;
         }
 
         private IEnumerable<GraphDataMetaData> CreateGraphDataMetaData(Type graphDataType)

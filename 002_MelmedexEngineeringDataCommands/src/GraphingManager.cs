@@ -1,3 +1,4 @@
+using Melmedex.Graphics.Data;
 using System;
 using System.IO;
 using System.Collections.Generic;

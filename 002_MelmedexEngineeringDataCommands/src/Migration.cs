@@ -14,6 +14,9 @@ using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.WBDBMigrate.Addin;
+using Melmedex.WBDBMigrate.DataModel;
+using Melmedex.WBDBMigrate.Parameters;
 #endregion
 
 namespace Melmedex.EngineeringData.Commands

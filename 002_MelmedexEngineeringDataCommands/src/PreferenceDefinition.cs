@@ -1,6 +1,7 @@
 using Melmedex.Core;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
+using Melmedex.Core.Preference;
 
 namespace Melmedex.EngineeringData.Commands
 {

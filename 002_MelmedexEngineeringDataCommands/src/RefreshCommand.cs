@@ -417,7 +417,7 @@ namespace Melmedex.EngineeringData.Commands
         public void Execute(IFullContext context)
         {
             // Upstream containers are collected before the write lock is taken on this container.
-            SourceContainerDictionary upstreamContainers = context.GetModifiedUpstreamContainers(Container);
+            SourceContainerDictionary upstreamContainers = ProjectSchematicHelper.GetModifiedUpstreamContainers(context, Container);
             // Get the EDContainer
             using (LockHelper.ContainerWriteLock(context, Container))
             {

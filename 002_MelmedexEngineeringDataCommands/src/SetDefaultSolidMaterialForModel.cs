@@ -3,6 +3,7 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Events;
 using System;
+using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.EngineeringData.Commands
 {

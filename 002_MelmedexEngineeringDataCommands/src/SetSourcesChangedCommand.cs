@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Utilities;
 using Melmedex.Addins.Infrastructure.DataTransfer;
+using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.EngineeringData.Commands
 {
@@ -17,7 +18,7 @@ namespace Melmedex.EngineeringData.Commands
     public class SetSourcesChangedCommand
     {
         [Parameter(IsOptional = true)]
-        public ProjectSystem.DataContainerReference Container;
+        public DataContainerReference Container;
 
         [Parameter(IsOptional = true)]
         public SourceContainerDictionary SourceContainers;

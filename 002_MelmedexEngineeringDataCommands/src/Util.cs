@@ -6,6 +6,7 @@ using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.DataModel;
+using Melmedex.Core.Events;
 
 namespace Melmedex.EngineeringData.Commands
 {

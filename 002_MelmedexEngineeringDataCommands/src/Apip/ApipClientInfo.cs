@@ -1,5 +1,6 @@
 namespace Melmedex.EngineeringData.Commands.Apip
 {
+    using Melmedex.Apip.Client;
     using Melmedex.EngineeringData.DataModel;
     using EngineeringData.Utilities;
 

@@ -1,5 +1,6 @@
 namespace Melmedex.EngineeringData.Commands.Apip
 {
+    using Melmedex.Apip.Client;
     using System;
     using System.IO;
 

@@ -8,7 +8,7 @@ namespace Melmedex.EngineeringData.Commands.Deportment
     using Melmedex.EngineeringData.Material;
     using Melmedex.EngineeringData.UtilsHelper;
     using System.Xml;
-    using Melmedex.EngineeringData.Utilities.FilterInformation;
+    using static Melmedex.EngineeringData.Utilities.FilterInformation;
     using System.IO;
 
     /// <summary>

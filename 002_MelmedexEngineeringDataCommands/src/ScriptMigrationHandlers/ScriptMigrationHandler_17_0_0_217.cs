@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using Melmedex.Core.DataModel;
 using Melmedex.Utilities;
 using System.Linq;
+using Melmedex.Core.Persistence;
 
 namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
 {

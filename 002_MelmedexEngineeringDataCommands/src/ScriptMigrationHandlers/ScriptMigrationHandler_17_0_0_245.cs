@@ -5,6 +5,7 @@ using Melmedex.Core.Scripting;
 using System;
 using System.Collections;
 using System.Linq;
+using Melmedex.Core.Persistence;
 
 namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
 {

@@ -28,7 +28,7 @@ namespace Melmedex.EngineeringData.DataModel
 
         protected void Reassign(T adapted, uint id) { AdaptedObject = adapted; Addin.Register(id, this); }
 
-        public virtual void RefreshPropertyValues() { }
+        public new void RefreshPropertyValues() { base.RefreshPropertyValues(); }
         public void SignalAdaptedObjectModification() { }
         public void SignalPropertyChanges(params string[] names) { }
         public void PrepareForDeletion(DataObjectContainer container) { }

@@ -119,18 +119,9 @@ namespace Melmedex.EngineeringData.Core
 
     public interface ISortedVariableTable
     {
-        Dictionary<string, Quantity> UniqueSet { get; }
+        Dictionary<string, Melmedex.Core.Units.Quantity> UniqueSet { get; }
         IDatum GetDatum(int row, string variableType, string unitSystem);
         IEnumerable<int> OrderBy { get; }
-    }
-
-    /// <summary>A value with its unit, as used by source keys.</summary>
-    public class Quantity
-    {
-        public Quantity(double value, string unit) { Value = value; Unit = unit; }
-        public double Value { get; }
-        public string Unit { get; }
-        public bool HasUnit => !string.IsNullOrEmpty(Unit);
     }
 
     public interface IVariableTable

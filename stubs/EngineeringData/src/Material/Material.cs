@@ -185,9 +185,9 @@ namespace Melmedex.EngineeringData.Material
                 _t = t;
                 IDataVariable key = t.GetVariableByType(var);
                 _order = Enumerable.Range(0, t.RowsCount).OrderBy(r => key?.GetDatum((uint)r, false)?.Value ?? 0).ToList();
-                if (key != null && key.DatumColl.Count > 0) UniqueSet[var] = new Quantity(key.GetDatum((uint)_order[0], false).Value, key.GetDatum((uint)_order[0], false).Unit);
+                if (key != null && key.DatumColl.Count > 0) UniqueSet[var] = new Melmedex.Core.Units.Quantity(key.GetDatum((uint)_order[0], false).Value, key.GetDatum((uint)_order[0], false).Unit);
             }
-            public Dictionary<string, Quantity> UniqueSet { get; } = new Dictionary<string, Quantity>();
+            public Dictionary<string, Melmedex.Core.Units.Quantity> UniqueSet { get; } = new Dictionary<string, Melmedex.Core.Units.Quantity>();
             public IEnumerable<int> OrderBy => _order;
             public IDatum GetDatum(int row, string variableType, string unitSystem)
             {

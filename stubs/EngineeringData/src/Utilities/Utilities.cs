@@ -122,3 +122,14 @@ namespace Melmedex.EngineeringData.Utilities.Locking
         public static IDisposable MultiContainerReadLock(object context, System.Collections.IEnumerable containers) => new Lock();
     }
 }
+
+namespace Melmedex.EngineeringData.Utilities
+{
+    /// <summary>Where a material read from an external model came from: container, file and material ids.</summary>
+    public class LookUpId
+    {
+        public string ContainerId { get; set; }
+        public string FileId { get; set; }
+        public string MatId { get; set; }
+    }
+}

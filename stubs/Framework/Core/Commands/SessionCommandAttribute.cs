@@ -4,5 +4,10 @@ using System;
 namespace Melmedex.Core.Commands
 {
     [AttributeUsage(AttributeTargets.Class)]
-    public class SessionCommandAttribute : Attribute { }
+    public class SessionCommandAttribute : Attribute
+    {
+        public string CommandName { get; set; }
+        public string Namespace { get; set; }
+        public Melmedex.Core.DataSpecs.ExposureLevel Exposure { get; set; }
+    }
 }

@@ -1,0 +1,13 @@
+// Host stand-in: a category of preferences.
+using System;
+
+namespace Melmedex.Core.Preference
+{
+    public class PreferenceCategoryEntity
+    {
+        public PreferenceCategoryEntity(string name, string label, PreferenceCategoryEntity parent) { Name = name; Label = label; Parent = parent; }
+        public string Name { get; private set; }
+        public string Label { get; private set; }
+        public PreferenceCategoryEntity Parent { get; private set; }
+    }
+}

@@ -1,0 +1,18 @@
+// Host stand-in: an x-y chart: its axes and curves.
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataSpecs;
+
+namespace Melmedex.Graphics.Data
+{
+    [DataEntity("ChartXY")]
+    public class ChartXY : DataObject
+    {
+        public ChartXY() { }
+        public ChartXY(string name, DataObjectContainer container) : base(name, container) { }
+        [Spec] public string Title { get; set; }
+        [Spec] public DataReference XAxis { get; set; }
+        [Spec] public DataReference YAxis { get; set; }
+        [Spec] public DataReferenceSet Variables { get; set; } = new DataReferenceSet();
+    }
+}

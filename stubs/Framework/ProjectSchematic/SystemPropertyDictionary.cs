@@ -1,0 +1,13 @@
+// Host stand-in: the properties of a system by name.
+using System;
+using System.Collections.Generic;
+
+namespace Melmedex.ProjectSchematic
+{
+    [Serializable]
+    public class SystemPropertyDictionary : Dictionary<string, object>
+    {
+        public SystemPropertyDictionary() { }
+        protected SystemPropertyDictionary(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
+    }
+}
