@@ -9,13 +9,10 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Events;
 using Melmedex.Core.Locale;
-using Melmedex.Core.MarkupLanguage;
 using Melmedex.Core.Messaging;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Preference;
 using Melmedex.Core.Units;
-using Melmedex.Addins.Infrastructure.Data;
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.EngineeringData.Commands.Apip;
 using Melmedex.EngineeringData.Commands.ProjectMigrationHandlers;
@@ -27,26 +24,14 @@ using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.UtilsHelper;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.ParameterManager;
-using Melmedex.ParameterManager.Interop.Commands;
-using Melmedex.ParameterManager.Interop.DataModel;
-using Melmedex.ParameterManager.Interop.Queries;
-using Udm;
-using Melviren.ComponentSystem.UnitsConnector;
 using Melmedex.ProjectSchematic;
-using Melmedex.Simulation.Core.Interop.Queries;
 using IronPython.Modules;
 using System.Collections.ObjectModel;
 using Melmedex.EngineeringData.Core;
 using System.Collections;
-using Melviren.ComponentSystem;
 using Melmedex.Utilities.Collections;
-using Melmedex.EngineeringData.Core.Util;
-using Melmedex.Graphics.Core.MarkupLanguage;
-using Melviren.Graphics.Util;
-using Melviren.Graphics.ViewGen;
+using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
-using Melmedex.WBDBMigrate;
 
 
 namespace Melmedex.EngineeringData.Commands
@@ -60,6 +45,22 @@ namespace Melmedex.EngineeringData.Commands
 
         public const string ExternalModelOutputProvider = "ExternalModelOutputProvider";
         public const string AIMEngineeringDataMaterialOutputProvider = "AIMEngineeringDataMaterialOutputProvider";
+
+        /// <summary>
+        /// Command names and toolbox ids used in command attributes.
+        /// </summary>
+        public static class Names
+        {
+            public const string AddinToolboxId = "Melmedex.EngineeringData.Commands.Addin:Engineering Data";
+            public const string MixtureNodeName = "Mixture";
+            public const string DeleteMixture = "DeleteMixture";
+            public const string GetMixturesName = "GetMixtures";
+
+            public static class ToolBox
+            {
+                public const string LibraryToolboxId = "ignore:Engineering Data Favorite Library";
+            }
+        }
         #endregion
 
         #region protected Fields

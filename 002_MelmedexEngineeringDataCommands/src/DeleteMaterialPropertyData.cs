@@ -2,23 +2,18 @@ namespace Melmedex.EngineeringData.Commands
 {
     using System;
     using System.Collections.Generic;
-    using Melviren.ComponentSystem;
-    using Melviren.EngineeringData.UtilsHelper;
     using Melviren.TabularData;
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.DataObjects;
     using Melmedex.Core.DataSpecs;
     using Melmedex.Core.ProgressMonitoring;
-    using Melmedex.EngineeringData.Commands.Locking;
     using Melmedex.EngineeringData.Core;
     using Melmedex.EngineeringData.DataModel;
     using Melmedex.EngineeringData.Material;
     using Melmedex.EngineeringData.Utilities;
     using Melmedex.EngineeringData.Utilities.Locking;
-    using Melmedex.ParameterManager.Queries;
     using IEngineeringData = Melmedex.EngineeringData.Core;
-    using Melmedex.Core.Locking;
 
     /// <summary>
     /// Deletes the material property data a property.

@@ -2,28 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using Melmedex.Core.Annotations;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Preference;
-using Melmedex.Core.Preference.Queries;
-using Melmedex.Core.UtilityClasses;
-using Melmedex.EngineeringData.Connector.Native;
 using Melmedex.EngineeringData.Core;
-using Melmedex.EngineeringData.CoreInterfaces;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
-using Melmedex.EngineeringData.Isolation;
-using Melmedex.EngineeringData.LibraryCommands;
 using Melmedex.EngineeringData.Material;
-using Melmedex.EngineeringData.MatML;
-using Melmedex.EngineeringData.MatMLImportExport;
-using Melmedex.EngineeringData.Otpm.DataProvider;
-using Melmedex.EngineeringData.PropertiesReaderWriter;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.EngineeringData.Library;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -5,10 +5,8 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.EngineeringData.Commands.Addin;
-using Melmedex.EngineeringData.DataObjectExtender;
+using static Melmedex.EngineeringData.Commands.Addin;
 using Melmedex.EngineeringData.UtilsHelper;
-using Melmedex.EngineeringData.Validation.Interface;
 using Melmedex.EngineeringData.Utilities.Locking;
 
 namespace Melmedex.EngineeringData.Commands

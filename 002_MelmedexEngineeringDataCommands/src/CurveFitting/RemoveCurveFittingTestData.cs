@@ -6,12 +6,10 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.EngineeringData.Commands.Material;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.Utilities;
-using Melmedex.EngineeringData.Core.Resources;
 
 namespace Melmedex.EngineeringData.Commands.CurveFitting
 {

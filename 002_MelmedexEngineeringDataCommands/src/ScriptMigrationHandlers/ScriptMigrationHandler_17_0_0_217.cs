@@ -6,9 +6,9 @@ using Melmedex.EngineeringData.Utilities;
 using System.Collections;
 using System.Collections.Generic;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Commands.Core;
 using Melmedex.Utilities;
 using System.Linq;
+using Melmedex.Core.Persistence;
 
 namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
 {

@@ -1,20 +1,10 @@
-// Host stand-in: the state of a component in the project schematic.
+// Host stand-in: the states of a component in the project schematic.
 namespace Melmedex.ProjectSchematic
 {
     public enum State
     {
-        Unknown,
-        NotDefined,
-        Unfulfilled,
-        AttentionRequired,
-        RefreshRequired,
-        NeedsUpdate,
-        Pending,
-        Interrupted,
-        UpdateFailed,
-        CannotUpdate,
-        Modified,
-        Error,
-        UpToDate
+        Unknown, NotDefined, Defined, ValueManual, UpToDate, Up2Date, NeedsUpdate, NeedToUpdate, NotUpToDate, NeedRefresh, NeedsRefresh, NeedsRefreshed, NeedsRefreshing,
+        RefreshRequired, AttentionRequired, CannotUpdate, ConvertImport, Error, FatalError, Interrupted, Modified, NotApplicable, NotSolved, Pending, Planning,
+        ProjectInit, ProvidingInputParameters, Solved, Stale, Submitted, Unattempted, UpdateFailed, Updated, Unfulfilled
     }
 }
