@@ -1,11 +1,11 @@
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Commands.Core;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Core.Scripting;
 using System;
 using System.Collections;
 using System.Linq;
+using Melmedex.Core.Persistence;
 
 namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
 {

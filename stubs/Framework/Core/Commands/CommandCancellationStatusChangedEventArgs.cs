@@ -1,4 +1,4 @@
-// Host stand-in: the arguments of a context's cancellation-status change.
+// Host stand-in: the arguments of a context's cancellation-status change (the user asks a running command to stop).
 using System;
 
 namespace Melmedex.Core.Commands

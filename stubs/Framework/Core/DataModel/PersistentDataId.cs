@@ -1,6 +1,9 @@
 // Host stand-in: the identifier of a data object that stays the same across saves (the stand-in uses the reference's text).
+using System;
+
 namespace Melmedex.Core.DataModel
 {
+    [Serializable]
     public partial class PersistentDataId
     {
         public PersistentDataId(string id) { Id = id; }

@@ -1,4 +1,6 @@
-// Host stand-in: localized message text (the stand-in formats the text as given).
+// Host stand-in: localized message text; the stand-in keeps messages in English and formats them as given.
+using System.Reflection;
+
 namespace Melmedex.Core.Locale
 {
     public static partial class Message
@@ -7,5 +9,7 @@ namespace Melmedex.Core.Locale
         {
             return args == null || args.Length == 0 ? format : string.Format(format, args);
         }
+
+        public static string FormatWithContext(Assembly context, string message, params object[] args) { return Format(message, args); }
     }
 }
