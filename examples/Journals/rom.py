@@ -2,6 +2,7 @@
 # its ROM archive is exported, imported into a second system and evaluated; file summaries are printed.
 import clr
 clr.AddReference("Melmedex.Framework")
+import System
 from System.IO import Path, File
 from Melmedex.Core.DataModel import DataReferenceSet
 system = CreateSystemFromTemplate(TemplateName="RomSolver")
@@ -23,9 +24,13 @@ print("cache:", GetSnapshotCacheFile(SolverSystemId=sid))
 ProcessSolverMesh(SolverSystemId=sid)
 mesh = GetMeshFile(SolverSystemId=sid)
 print("processed mesh:", mesh)
-print(GetFileSummaryJson(FilePath=GetEntityProperty(Entity=mesh, PropertyName="Location")))
+print("mesh summary:", GetFileSummaryJson(FilePath=GetEntityProperty(Entity=mesh, PropertyName="Location")).replace("\n", " ")[:160])
 
 directory = GetSystemProductionDirectory(SolverSystemId=sid)
+learning = Path.Combine(directory, "learning")
+ExportTBLearningData(DestinationFolder=learning)
+print("learning data:", [Path.GetFileName(f) for f in System.IO.Directory.GetFiles(Path.Combine(learning, sid + "-Temperature"))])
+print("HTML summary of the mesh:", len(GetFileSummaryHTML(FilePath=Path.Combine(directory, "mesh.rommsh"))), "characters")
 archive = Path.Combine(directory, "model.romzip")
 romProject = BuildRomProject(SolverSystemId=sid)
 ExportRomArchive(SolverSystemId=sid, RomFiles=DataReferenceSet([romProject]), ArchivePath=archive, IncludeApiBinaries=True)
@@ -39,4 +44,8 @@ SwitchSolverSystemToConsumptionMode(SolverSystemId=consumer.Name)
 print("consuming:", list(GetConsumingSolverSystems()))
 SetParametersInDesignPoint(DesignPoint=dp0, Values={GetParameter(Name="Length"): "125 [mm]"})
 snapshot = CreateEvaluationSnapshot(SolverSystemId=consumer.Name, DesignPoint=dp0)
-print("evaluated snapshot:", GetFileSummaryJson(FilePath=snapshot).replace("\n", " "))
+clr.AddReference("Melmedex.Rom.Interop")
+from Melmedex.Rom.Interop.Snapshot import Snapshot
+evaluated = Snapshot()
+evaluated.Resume(snapshot)
+print("evaluated T at x = 0, 1, 2 for 125 mm:", list(evaluated.GetComponentData("T", "nodes").Values)[:3])

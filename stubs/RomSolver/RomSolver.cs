@@ -106,6 +106,11 @@ namespace Melmedex.RomSolver
             Melmedex.ParameterManager.Commands.SetParametersInDesignPointCommand.InvokeAndWait(context, DesignPoint,
                 new Dictionary<DataReference, string> { { output, new Quantity(temperatures.Max(), "K").ToString() } });
 
+            var input = Path.Combine(context.Project.FileManager.ProjectDirectory, SolverSystemId, "solver.inp");
+            Directory.CreateDirectory(Path.GetDirectoryName(input));
+            File.WriteAllText(input, "Length " + lengthSI + "\n");
+            RegisterFileCommand.InvokeAndWait(context, input);
+
             var meshRequest = GetMeshProductionRequestInvoker.InvokeAndWait(context, SolverSystemId);
             if (meshRequest != null)
             {
