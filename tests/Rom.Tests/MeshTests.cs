@@ -25,6 +25,10 @@ namespace Rom.Tests
             Assert.Equal(10, ((RomMesh)MeshFactory.LoadMesh(output)).Faces.Count);
             var e = Assert.ThrowsAny<Exception>(() => host.Invoke("ProcessCustomSolverMeshCommand", "InputMesh", Path.Combine(host.Directory, "none.rommsh"), "OutputMesh", output));
             Assert.Contains("Failed to process a mesh file", e.Message);
+
+            host.Invoke("ClearSolverMeshFile", "SolverSystemId", id);
+            Assert.Null(host.Invoke("GetMeshFileQuery", "SolverSystemId", id));
+            Assert.False(File.Exists(Path.Combine(directory, "full_mesh.rommsh")));
         }
     }
 }
