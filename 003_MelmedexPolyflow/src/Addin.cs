@@ -83,6 +83,18 @@ namespace Melmedex.Polyflow
         /// Get SolutionContainerType.
         /// </summary>
         public const string solutionContainerType = GetAddinType + ":PolyflowSolution";
+        /// <summary>
+        /// Separator between the add-in type and the container type.
+        /// </summary>
+        public const string DataObjectTypeSeparator = ":";
+        /// <summary>
+        /// Container type of the Setup cell, as the migration handlers name it.
+        /// </summary>
+        public const string ContainerNamePolyflowSetup = setupContainerType;
+        /// <summary>
+        /// Source data type whose mesh is read by conversion (convert.cons beside the mesh).
+        /// </summary>
+        public const string PolyflowMeshConvertObjectName = "SimulationGeneratedMesh";
 
         private Migration.AddinMigrator migrator = new Migration.AddinMigrator();
 

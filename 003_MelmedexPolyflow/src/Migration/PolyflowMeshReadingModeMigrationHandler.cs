@@ -39,9 +39,9 @@ namespace Melmedex.Polyflow.Migration
 
                 if (polyflowMesh != null)
                 {
-                    // Native is the default. It is overwritten just below only when a mesh-convert
+                    // Native (Direct) reading is the default. It is overwritten just below only when a mesh-convert
                     // source is connected.
-                    polyflowMesh.MeshReadingMode = PolyflowMesh.eMeshReading.Native;
+                    polyflowMesh.MeshReadingMode = PolyflowMesh.eMeshReading.Direct;
 
                     SourceContainerDictionary meshConvertContainerDict = Melmedex.ProjectSchematic.Queries.GetSourcesForContainerQuery.InvokeAndWait(context.CommandContext, container);
 
@@ -51,6 +51,10 @@ namespace Melmedex.Polyflow.Migration
                     {                        
                         polyflowMesh.MeshReadingMode = PolyflowMesh.eMeshReading.Convert;
                     }
+
+                    // The old reading mode follows the migrated one, so the mode is not seen as
+                    // changed on the next update.
+                    polyflowMesh.OldMeshReadingMode = polyflowMesh.MeshReadingMode;
                 }
             }
         }

@@ -31,8 +31,7 @@ namespace Melmedex.Polyflow.Migration
         /// <inheritdoc/>
         void IPostMigrationStep.Migrate(PersistenceContext context, PersistenceScope scope, PersistableAddinBase persistableAddin, ContainerKey containerKey)
         {           
-            // Every mesh gets its state set explicitly, so no mesh is left in whatever state it
-            // was saved with.
+            // A setup without a mesh object is skipped.
             foreach (DataContainerReference container in context.Project.GetContainersByType(Addin.ContainerNamePolyflowSetup))
             {
                 PolyflowMesh polyflowMesh = Utilities.GetPolyflowMshObject(container, context.CommandContext) as PolyflowMesh;                   
@@ -42,12 +41,14 @@ namespace Melmedex.Polyflow.Migration
                     SourceContainerDictionary meshConvertContainerDict = Melmedex.ProjectSchematic.Queries.GetSourcesForContainerQuery.InvokeAndWait(context.CommandContext, container);
 
                     // A setup fed by a mesh-convert source needs its mesh re-read, so its state
-                    // becomes NeedsUpdate. A setup with no such source is marked up to date.
+                    // becomes NeedsUpdate. A setup with no such source is marked up to date only
+                    // when its mesh file still matches the SHA-1 hash stored with it; on a
+                    // mismatch the state is left unchanged.
                     if (meshConvertContainerDict.Count > 0 &&  meshConvertContainerDict.ContainsKey(Addin.PolyflowMeshConvertObjectName))
                     {
                         polyflowMesh.State = State.NeedsUpdate;                        
                     }
-                    else
+                    else if (Utilities.compareFileAgainstSHA1HashCode(polyflowMesh.getMshFileName(context.CommandContext), polyflowMesh.OldMshHashCode))
                     {
                         polyflowMesh.State = State.UpToDate;
                     }
