@@ -9,7 +9,6 @@ namespace Melmedex.Polyflow
     using System.Threading;
     using Melmedex.Addins.Infrastructure.Interfaces;
     using Melmedex.Addins.Infrastructure.Solving.Data;
-    using Melmedex.Convert.Data;
     using Melmedex.Core.Events;
     using Melmedex.Core.Locale;
     using Melmedex.Core.Logging;

@@ -59,7 +59,7 @@ namespace Melmedex.Polyflow
             DataObjectContainer container,
             PolyflowPost polyflowPost,
             string outputsFolderPath)
-            : base(EntityName, container, DataObjectConstructorChooser.UseOnlyProtectedCtor)
+            : base(EntityName, container, DataObjectConstructorChooser.CreationConstructor)
         {
             // A callback context is kept because the watcher event fires on a thread-pool thread,
             // outside the caller's context.

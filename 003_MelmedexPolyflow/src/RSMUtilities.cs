@@ -27,14 +27,14 @@ namespace Melmedex.Polyflow
         internal static List<JobFileInfo> GetStandardInputFiles()
         {
             var assoc = new List<JobFileInfo>();
-            assoc.Add(new JobFileInfo("*", FileType.Output));
+            assoc.Add(new JobFileInfo("*", Melmedex.JobManager.Data.FileType.Output));
             return assoc;
         }
 
         internal static List<JobFileInfo> GetStandardOutputFiles()
         {
             var assoc = new List<JobFileInfo>();
-            assoc.Add(new JobFileInfo("*", FileType.Output));
+            assoc.Add(new JobFileInfo("*", Melmedex.JobManager.Data.FileType.Output));
             return assoc;
         }
     }

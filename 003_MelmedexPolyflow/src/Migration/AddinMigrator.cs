@@ -44,9 +44,9 @@ namespace Melmedex.Polyflow.Migration
             context.MigrationManager.RegisterMigrationHandler(solveSettingsHandler);
             this.MigrationHandlers.Add(solveSettingsHandler);
 
-            // expectSolveOperationToRequireUpdates is false, so exposing the execution mode does
+            // supportParallel is false, so exposing the execution mode does
             // not by itself mark the solve operation as needing an update.
-            context.MigrationManager.RegisterMigrationHandler(ReplacementExposeExecutionModeForSolutionSettingsEntity.NewInstance<Addin>("Melmedex.Polyflow.Addin:PolyflowSolution", new Version(14, 0, 1, 0), new Version(14, 0, 0, 0), expectSolveOperationToRequireUpdates: false));
+            context.MigrationManager.RegisterMigrationHandler(ReplacementExposeExecutionModeForSolutionSettingsEntity.NewInstance<Addin>("Melmedex.Polyflow.Addin:PolyflowSolution", new Version(14, 0, 1, 0), new Version(14, 0, 0, 0), supportParallel: false));
             // Recreates any missing ExternalDataOutput object and ExternalDataSetup transfer
             // provider in each PolyflowSolution container.
             PolyflowExternalDataMigrationHandler externalDataMigrationHandler = new PolyflowExternalDataMigrationHandler("Melmedex.Polyflow.Addin:PolyflowExternalDataMigrationHandler.14.0.0.0", PersistenceScope.Solution, "Melmedex.Polyflow.Addin:PolyflowSolution", new Version(14, 0, 86, 0), new Version(14, 0, 0, 0));
