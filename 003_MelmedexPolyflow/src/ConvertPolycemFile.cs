@@ -3,7 +3,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.Tools;
 using Melmedex.Utilities;
 using Melmedex.Core.DataModel.DataObjects;
-using Polyflow;
 using System.IO;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;

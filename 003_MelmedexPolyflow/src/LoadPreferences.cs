@@ -6,7 +6,6 @@ using Melmedex.Core.Units;
 using Melmedex.Core.DataModel.UI;
 using Melmedex.UI.Toolkit;
 using Melmedex.UI.ToolkitBase.SpreadSheet;
-using Melmedex.Polyflow.ExternalTools;
 using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.Polyflow

@@ -555,7 +555,7 @@ namespace Melmedex.Polyflow
             if (_lstCommunicator.isRunning())
                 return;
             _lstCommunicator.Start("polylst", GetToolDirectory(context, PFLApplicationsConstants.polylst),
-                                   new List<string> { "\"" + filePath + "\"" }, context);
+                                   new List<string> { filePath }, context);
             new ThreadWrapper(_lstCommunicator.JoinListingViewer).Start();
         }
 
