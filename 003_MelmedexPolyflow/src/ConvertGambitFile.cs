@@ -16,7 +16,7 @@ namespace Melmedex.Polyflow
     /// </summary>
     [Command("ConvertGambitFile", Namespace = "Polyflow", Exposure = ExposureLevel.Important)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "ConvertGambitFile")]
-    public class ConvertGambitFile : ICommand
+    public partial class ConvertGambitFile : ICommand
     {
         /// <summary>
         /// Runs the Gambit conversion end to end; any missing container, rc object or folder ends

@@ -16,7 +16,7 @@ namespace Melmedex.Polyflow
     /// </summary>
     [Command("ConvertPolycemFile", Namespace = "Polyflow", Exposure = ExposureLevel.Important)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "ConvertPolycemFile")]
-    public class ConvertPolycemFile : ICommand
+    public partial class ConvertPolycemFile : ICommand
     {
         /// <summary>
         /// Runs the Polycem conversion end to end; any missing container, rc object or folder

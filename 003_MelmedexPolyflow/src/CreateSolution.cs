@@ -14,7 +14,7 @@ namespace Melmedex.Polyflow
     /// Creates a Polyflow "Solution" Container
     /// </summary>
     [Command(Namespace = "Polyflow", Exposure = ExposureLevel.Protected)]
-    public class CreateSolution
+    public partial class CreateSolution
     {
         /// <summary>
         /// Name of the Container to create

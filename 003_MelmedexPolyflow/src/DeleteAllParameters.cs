@@ -13,7 +13,7 @@ namespace Melmedex.Polyflow
     /// </summary>
     [Command(Namespace="Polyflow", Exposure=ExposureLevel.Protected)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "DeleteAllParameters")]
-    public class DeleteAllParameters
+    public partial class DeleteAllParameters
     {
         /// <summary>
         /// Input : Polyflow setup container

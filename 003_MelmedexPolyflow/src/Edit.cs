@@ -20,7 +20,7 @@ namespace Melmedex.Polyflow {
     /// </summary>
     [Command("Edit", Namespace = "Polyflow", Exposure = ExposureLevel.Public)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "Edit")]
-    public class Edit : ICommand {
+    public partial class Edit : ICommand {
 
         /// <summary>
         ///  Command argument giving the Polyflow Setup Container

@@ -16,7 +16,7 @@ namespace Melmedex.Polyflow {
     /// </summary>
     [Command("EditSetup", Namespace = "Polyflow", Exposure = ExposureLevel.Beta)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "EditSetup")]
-    public class EditSetup : ICommand {
+    public partial class EditSetup : ICommand {
 
         /// <summary>
         ///  Command argument giving the Polyflow Setup Container

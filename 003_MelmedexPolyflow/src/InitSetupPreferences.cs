@@ -31,7 +31,7 @@ namespace Melmedex.Polyflow
 	 [Command("InitSetupPreferences", Exposure = ExposureLevel.Intermediate, Namespace = "Polyflow")]
 	 [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "InitSetupPreferences")]
 
-	 public class InitSetupPreferences : ICommand
+	 public partial class InitSetupPreferences : ICommand
 	{
 
 		#region InitSetupPreferences

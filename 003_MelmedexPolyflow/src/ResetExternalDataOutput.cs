@@ -27,7 +27,7 @@ namespace Melmedex.Polyflow
   /// </summary>
   [Command(Exposure = ExposureLevel.Private, Namespace = "Polyflow")]
   [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSolution", "ResetExternalDataOutput")]
-  public class ResetExternalDataOutput : Melmedex.Core.Commands.ICommand
+  public partial class ResetExternalDataOutput : Melmedex.Core.Commands.ICommand
   {
     /// <summary>Command argument giving the Polyflow Solution container</summary>
     [Parameter]

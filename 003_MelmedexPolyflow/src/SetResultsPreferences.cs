@@ -42,7 +42,7 @@ namespace Melmedex.Polyflow
     /// </example>
     [Command("SetResultsPreferences", Namespace = "Polyflow", Exposure = default(ExposureLevel))]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSolution", "SetResultsPreferences")]
-    public class SetResultsPreferences
+    public partial class SetResultsPreferences
     {
         /// <summary>Input : Polyflow solution container</summary>
         [Parameter]

@@ -22,7 +22,7 @@ namespace Melmedex.Polyflow
   /// </summary>
   [Command("StartStatisticsTool", Namespace = "Polyflow")]
   [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSolution", "StartStatisticsTool")]
-  public class StartStatisticsTool
+  public partial class StartStatisticsTool
   {
     [Parameter(Description = "Command argument giving the Polyflow Solution Container")]
     public DataContainerReference SolutionContainer;
