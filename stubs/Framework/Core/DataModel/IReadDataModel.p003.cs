@@ -1,0 +1,9 @@
+// Host stand-in: members part 003 calls.
+
+namespace Melmedex.Core.DataModel.ProjectSystem
+{
+    public partial interface IReadDataModel
+    {
+        string GetContainerType(DataContainerReference reference);
+    }
+}
