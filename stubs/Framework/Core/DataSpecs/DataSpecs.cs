@@ -178,7 +178,7 @@ namespace Melmedex.Core.DataSpecs
         Write = 1L << 24,
     }
 
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Enum)]
     public partial class SpecAttribute : Attribute
     {
         public SpecUsage Usage { get; set; }

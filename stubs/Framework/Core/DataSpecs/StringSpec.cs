@@ -1,0 +1,5 @@
+// Host stand-in: the spec of a text member.
+namespace Melmedex.Core.DataSpecs
+{
+    public class StringSpec : MemberSpec { }
+}
