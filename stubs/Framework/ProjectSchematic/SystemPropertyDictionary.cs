@@ -1,0 +1,7 @@
+// Host stand-in: the properties of a system, by name.
+using System.Collections.Generic;
+
+namespace Melmedex.ProjectSchematic
+{
+    public class SystemPropertyDictionary : Dictionary<string, object> { }
+}
