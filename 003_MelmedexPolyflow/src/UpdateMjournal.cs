@@ -2,6 +2,7 @@ using Melmedex.CoreServices.Interop.MelvirenContext;
 using Melmedex.CoreServices.Interop.DataModel.ProjectSystem;
 using Melmedex.Core.Console;
 using Melmedex.Core.Commands;
+using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.UI;
 using Melmedex.Core.Units;

@@ -3,6 +3,7 @@ namespace Melmedex.Polyflow
 	using System;
 
 	using Melmedex.Core.Commands;
+	using Melmedex.Core.DataSpecs;
 	using Melmedex.Core.DataModel.ProjectSystem;
 	using Melmedex.Core.ProgressMonitoring;
 	using Melmedex.ProjectSchematic;

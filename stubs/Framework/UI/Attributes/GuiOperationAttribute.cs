@@ -1,7 +1,7 @@
 // Host stand-in: marks a GUI operation with the name its menu entry shows.
 using System;
 
-namespace Melmedex.UI
+namespace Melmedex.UI.Attributes
 {
     [AttributeUsage(AttributeTargets.Class)]
     public class GuiOperationAttribute : Attribute

@@ -1,7 +1,7 @@
 // Host stand-in: places a GUI operation in the context menu of the component it acts on.
 using System;
 
-namespace Melmedex.UI
+namespace Melmedex.UI.Attributes
 {
     [AttributeUsage(AttributeTargets.Class)]
     public class ContextMenuEntryAttribute : Attribute

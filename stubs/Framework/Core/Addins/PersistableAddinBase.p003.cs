@@ -1,0 +1,17 @@
+// Host stand-in: members part 003 calls.
+using System;
+
+namespace Melmedex.Core.Addins
+{
+    public abstract partial class PersistableAddinBase
+    {
+        /// <summary>The add-in's version, saved with the project.</summary>
+        public virtual Version Version { get { return new Version(1, 0); } }
+
+        /// <summary>The version of the add-in that saved the project being opened.</summary>
+        public Version PersistedVersion { get; set; }
+
+        /// <summary>The folder name of the add-in's files under each system's folder.</summary>
+        public string AddinDirectoryName { get; set; }
+    }
+}
