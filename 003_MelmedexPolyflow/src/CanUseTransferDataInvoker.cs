@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.Concurrent;
-using Melmedex.Core.Serialization;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Math;
 
 namespace Melmedex.Polyflow
 {

@@ -6,7 +6,6 @@ using System.CodeDom.Compiler;
 using System;
 using Melmedex.Core.Commands;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.SimulationData;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.ProjectSchematic;

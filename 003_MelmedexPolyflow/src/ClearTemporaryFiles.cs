@@ -5,11 +5,7 @@ using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.Units;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.Applications;
-using Melmedex.Core.Applications.Metadata;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.KeyValue;
-using Melmedex.Core.DataModel.DataObjects.Metadata;
 namespace Melmedex.Polyflow
 {
     [CommandAttribute("ClearTemporaryFiles", Namespace = "Polyflow")]

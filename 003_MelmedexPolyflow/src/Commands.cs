@@ -4,17 +4,12 @@ using System.Collections.Generic;
 using System.CodeDom.Compiler;
 
 using Melmedex.Core;
-using Melmedex.Core.Base;
-using Melmedex.Core.Serialization;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.Util;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.Journaling;
 
-using DataModelContext = Melmedex.Core.Commands.DataModelContext;
 
 namespace Melmedex.Polyflow
 {

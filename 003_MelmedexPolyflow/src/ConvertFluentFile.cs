@@ -7,11 +7,7 @@ using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.Units;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.Applications.Metadata;
-using Melmedex.Core.DataModel.DataObjects.Metadata;
-using Melmedex.Core.Applications;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.KeyValue;
 
 namespace Melmedex.Polyflow
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Tools;
 using Melmedex.Utilities;
 using Melmedex.Core.DataModel.DataObjects;
 using System.IO;

@@ -1,7 +1,6 @@
 using Melmedex.Core;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Commands.Standard;
-using Melmedex.Core.CoreServices;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;

@@ -1,10 +1,7 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Global;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.Journaling.CommandAdapters;
-using Melmedex.Core.Journaling.CommandAdapters.Parameters;
 
 namespace Melmedex.Polyflow
 {

@@ -3,14 +3,12 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Diagnostics;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Utilities;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.ParameterManager.Queries;
 using Melmedex.ParameterManager.Commands;
-using Melmedex.Core.Debugging;
 using System;
 
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Diagnostics;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Utilities;
 using Melmedex.Core.DataModel.ProjectSystem;

@@ -7,10 +7,8 @@ using Melmedex.Utilities;
 using Melmedex.Core.Events;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Common;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Messaging;
-using Melmedex.Core.UserInterface;
 
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.Addins.Infrastructure.Events.UI;
@@ -19,15 +17,8 @@ using Melmedex.Addins.Infrastructure.Solving.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 
 using Melmedex.ProjectSchematic;
-using Melmedex.ProjectSchematic.Services;
 using Melmedex.ProjectSchematic.Commands;
-using Melmedex.ProjectSchematic.Commands.Events;
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.ProjectSchematic.Queries.Events;
-using Melmedex.ProjectSchematic.State.Events;
-using Melmedex.ProjectSchematic.UserInterface;
-using Melmedex.ProjectSchematic.UserInterface.Events;
-using Melmedex.ProjectSchematic.UserInterface.Queries;
 
 namespace Melmedex.Polyflow
 {

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using Melmedex.Core;
 using Melmedex.Core.Commands;
-using Melmedex.Core.DefinitionHelpers;
-using Melmedex.Core.Extension;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataContext;
 using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.Polyflow {

@@ -2,14 +2,11 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Linq;
-using Melmedex.Core.Forms;
 using Melmedex.Core.Commands;
 using Melmedex.ProjectSchematic;
 using Melmedex.Core.Units;
 
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.DataModel.Enums;
-using Melmedex.Core.DataModel.Behaviors;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel;
 using Melmedex.ParameterManager;

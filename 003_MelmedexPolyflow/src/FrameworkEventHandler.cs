@@ -3,23 +3,15 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Forms;
 
-using Melmedex.ProjectSchematic.UserInterface;
-using Melmedex.ProjectSchematic.UserInterface.Queries;
-using Melmedex.ProjectSchematic.UserInterface.Events;
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.Addins.Infrastructure.Events.UI;
-using Melmedex.ProjectSchematic.State.Events;
 using Melmedex.ProjectSchematic.Commands;
-using Melmedex.ProjectSchematic.Commands.Events;
-using Melmedex.ProjectSchematic.Services;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Core.Events;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Common;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Messaging;
-using Melmedex.Core.UserInterface;
 using Melmedex.Utilities;
 using Melmedex.Core;
 

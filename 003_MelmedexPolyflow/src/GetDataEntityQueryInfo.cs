@@ -1,7 +1,5 @@
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.UI;    
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Licensing;
 using Melmedex.Core.Commands;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.DataModel.ProjectSystem;

@@ -6,13 +6,10 @@ namespace Melmedex.Polyflow
 
 	using Melmedex.Core.Commands;
 	using Melmedex.Core.Units;
-	using Melmedex.Core.Numerics;
 	using Melmedex.Core.ProgressMonitoring;
-	using Melmedex.Core.SchdmRegistryHelpers;
 	using Melmedex.Core.DataModel;
 	using Melmedex.Core.DataModel.ProjectSystem;
 
-	using Melmedex.Core.Util;
 
 	/// <summary>
 	///  Query that returns the ExternalDataOutput object (as a data reference) stored in the Polyflow Solution container

@@ -1,7 +1,6 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Common.CoreServices.DataModel.DataReferenceFacilities;
 
 namespace Melmedex.Polyflow
 {

@@ -1,6 +1,5 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Common.CoreServices.DataModel.DataReferenceFacilities;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.ProgressMonitoring;
 

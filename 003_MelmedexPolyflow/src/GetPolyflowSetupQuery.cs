@@ -3,7 +3,6 @@ using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.Transactions;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Utilities;
 

@@ -4,7 +4,6 @@ using Melmedex.Core.Units;
 using Melmedex.Utilities;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Extensibility;
 
 
 namespace Melmedex.Polyflow

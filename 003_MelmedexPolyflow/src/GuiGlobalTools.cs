@@ -11,7 +11,6 @@ using Melmedex.UI;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.Core.Locale;
-using Melmedex.Core.Automation;
 using Melmedex.Core.DataModel;
 using Melmedex.Utilities;
 

@@ -1,18 +1,13 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Construction;
 #region Using directives
 
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 
-using Melmedex.Core.CodeGeneration;
 
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ProjectSystem.TopologyAPI;
-using Melmedex.Core.Internal.DataModel.ProjectSystem.TopologyAPI;
 
 
-using Melmedex.Core.Scripting;
 
 
 using CancelEventArgs = System.ComponentModel.CancelEventArgs;

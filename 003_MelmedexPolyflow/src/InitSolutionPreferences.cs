@@ -1,26 +1,18 @@
 #region Using directives
 
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Construction;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 
-using Melmedex.Core.CodeGeneration;
 
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ProjectSystem.TopologyAPI;
-using Melmedex.Core.Internal.DataModel.ProjectSystem.TopologyAPI;
 
 
 using System.Windows.Forms;
 
-using Melmedex.Core.MainWindowUI;
-using Melmedex.Core.UI;
 
-using Melmedex.Core.PropertyXml;
 using Melmedex.Core.Addins;
 
-using Melmedex.Core.Scripting;
 
 using Melmedex.UI.Toolkit;
 using UI = Melmedex.UI.Toolkit;

@@ -2,7 +2,6 @@ using System;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.FileManagement;
-using Melmedex.Core.Metadata.DataModel.ProjectSystem;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.Utilities;
@@ -10,7 +9,6 @@ using Melmedex.UI;
 using Melmedex.UI.Toolkit;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using System.IO;
-using CE = Melmedex.Core.Event;
 using Melmedex.Core.Locale;
 namespace Melmedex.Polyflow
 {

@@ -1,9 +1,6 @@
-using Melmedex.CoreServices.Interop.MelvirenContext;
-using Melmedex.Core.Console;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Units;
-using Melmedex.Core.DataModel.UI;
 using Melmedex.UI.Toolkit;
 using Melmedex.UI.ToolkitBase.SpreadSheet;
 using Melmedex.Core.DataSpecs;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Melmedex.UI.Toolkit;
 using Melmedex.Core.Locale;
-using CE = Melmedex.Core.Event;
 using EventArgs = Melmedex.UI.Toolkit.EventArgs;
 
 namespace Melmedex.Polyflow

@@ -5,12 +5,7 @@ using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Metadata.DataModel.ProjectSystem;
-using Melmedex.Core.Utilities;
-using IndeterminateStateCommandPriorityLevel = Melmedex.Core.Commands.CommandPriorityLevelEnum;
-using CommandPriorityLevel = Melmedex.Core.Utilities.CommandPriorityLevelEnum;
 using Exception = System.Exception;
-using CE = Melmedex.Core.Event;
 using EventArgs = Melmedex.UI.Toolkit.EventArgs;
 
 namespace Melmedex.Polyflow

@@ -2,21 +2,16 @@ using System;
 
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Metadata.DataModel.ProjectSystem;
 using Melmedex.UI;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.Utilities;
-using UGS = Melmedex.UI.Graphics.Selection;
 
-using Melmedex.Core.Utilities;
-using Melmedex.Core.Data.Interfaces;
 
 
 using Melmedex.UI.Toolkit;
 using Melmedex.UI.Toolkit.Drawing;
 using Melmedex.Core.Locale;
-using CE = Melmedex.Core.Event;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 
 namespace Melmedex.Polyflow

@@ -1,9 +1,7 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.View;
 using Melmedex.Core.FileManagement;
 using Melmedex.Core.Locale;
-using Melmedex.Core.Metadata.DataModel.ProjectSystem;
 using Melmedex.UI;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
@@ -11,10 +9,8 @@ using Melmedex.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.UI.Toolkit;
 using Melmedex.UI.Toolkit.Drawing;
-using UGS = Melmedex.UI.Graphics.Selection;
 
 using System.IO;
-using CE = Melmedex.Core.Event;
 
 namespace Melmedex.Polyflow
 {

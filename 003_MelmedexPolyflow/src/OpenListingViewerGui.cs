@@ -2,9 +2,7 @@ using System;
 
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.View;
 using Melmedex.Core.FileManagement;
-using Melmedex.Core.Metadata.DataModel.ProjectSystem;
 using Melmedex.UI;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
@@ -15,7 +13,6 @@ using Melmedex.UI.Toolkit.Drawing;
 
 using System.IO;
 using Melmedex.Core.Locale;
-using CE = Melmedex.Core.Event;
 
 namespace Melmedex.Polyflow
 {

@@ -9,8 +9,6 @@ namespace Melmedex.Polyflow
     using Melmedex.Core.Commands;
     using Melmedex.ProjectSchematic;
     using Melmedex.Core.FileManagement;
-    using Melmedex.Core.FileManagement.FileManagerImplentation;
-    using Melmedex.Core.FileManagement.Results.Queries;
 
     /// <summary>
     /// Base DataObject of the Polyflow add-in.

@@ -11,14 +11,8 @@ namespace Melmedex.Polyflow
     using Melmedex.Addins.Infrastructure.Solving.Data;
     using Melmedex.Core.Events;
     using Melmedex.Core.Locale;
-    using Melmedex.Core.Logging;
-    using Melmedex.Core.Numerical;
     using Melmedex.Core.ProgressMonitoring;
-    using Melmedex.Core.Services.CoreServices;
-    using Melmedex.Core.Utilities;
-    using Melmedex.Core.Version;
     using Melmedex.JobManager.Data;
-    using Melmedex.ProjectSchematic.Wbjn.Data;
     using Melmedex.UI.Toolkit.Base;
     using Melmedex.Utilities;
     #endregion

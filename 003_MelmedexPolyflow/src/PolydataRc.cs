@@ -17,11 +17,7 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.ProgressMonitoring.Events;
-using Melmedex.Core.ProgressMonitoring.ProgressViewer.QueryViewer;
-using Melmedex.Core.ProgressMonitoring.ProgressViewer.ProgressMonitor;
 using Melmedex.Utilities;
-using Melmedex.Core.Environment.Services;
 
 //Type-specific imports
 using Melmedex.Core.Locale;

@@ -2,10 +2,7 @@ namespace Melmedex.Polyflow
 {
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
-    using Melmedex.Core.DataModel.Information;
     using Melmedex.Core.DataModel.ProjectSystem;
-    using Melmedex.Core.DataModel.Schematic;
-    using Melmedex.Core.Meta;
     using System;
     using System.Collections.Generic;
     using System.CodeDom.Compiler;

@@ -5,11 +5,9 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Utilities;
 using Melmedex.Core.Units;
 using Melmedex.ProjectSchematic;
 using Melmedex.ProjectSchematic.Commands;
-using Melmedex.ProjectSchematic.PropertyGroup;
 using Melmedex.Utilities;
 
 namespace Melmedex.Polyflow

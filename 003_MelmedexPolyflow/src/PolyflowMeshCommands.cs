@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using Melmedex.Core.Commands;
-using Melmedex.Core.Jobs;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.ProjectSchematic;

@@ -1,6 +1,5 @@
 using Melmedex.Addins.Infrastructure.Entities;
 using Melmedex.Addins.Infrastructure.Entities.Commands;
-using Melmedex.Core.DataModel.FileManagement;
 using System.CodeDom.Compiler;
 
 namespace Melmedex.Polyflow

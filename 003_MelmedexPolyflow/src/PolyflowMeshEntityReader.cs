@@ -3,10 +3,7 @@ namespace Melmedex.Polyflow {
     using System;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.ProjectSystem;
-    using Melmedex.Core.Model;
-    using Melmedex.Core.Runtime;
     using Melmedex.Core.Units;
-    using Melmedex.Utility.ObjectModel;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Melmedex.Core.CodeGeneration", "0.0")]
     public class PolyflowMeshEntityReader {

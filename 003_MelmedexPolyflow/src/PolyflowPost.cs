@@ -8,7 +8,6 @@ using Melmedex.Core;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.Aggregate;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.FileManagement;
 using Melmedex.Core.FileManagement.Commands;

@@ -1,7 +1,6 @@
 using Melmedex.Addins.Infrastructure.Entities;
 using Melmedex.Addins.Infrastructure.Entities.Commands;
 using System.CodeDom.Compiler;
-using Melmedex.Core.DataModel.FileManagement;
 
 namespace Melmedex.Polyflow
 {

@@ -7,30 +7,14 @@ using Melmedex.Addins.Infrastructure.Threading.Base;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.Queries;
-using Melmedex.Core.DataModel.Repositories;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.FileManagement;
 using Melmedex.Core.FileManagement.Commands;
 using Melmedex.Core.FileManagement.Queries;
-using Melmedex.Core.IPlugin;
-using Melmedex.Core.ProjectSchematic.Commands;
-using Melmedex.Core.ProjectSchematic.Queries;
 using Melmedex.Core.Units;
-using Melmedex.Core.Utility;
-using Melmedex.Core.UI.Frame;
-using Melmedex.Core.UI.Tasks.Commands;
-using Melmedex.Core.UI.WorkspaceComponents.Commands;
 using Melmedex.Core.Locale;
 using Core = Melmedex.Core;
-using Melmedex.Core.DataManagement;
-using Melmedex.Common.SchematicManagement;
-using Melmedex.Common.SchematicAddins;
 using R18 = Melmedex.Addins.Infrastructure;
-using Melmedex.Common.PluginFramework;
-using Melmedex.Core.IPlugin.PropertyPageForms;
-using Melmedex.Core.JobManagement.Queries;
-using Melmedex.Core.UI.WinForms;
 
 namespace Melmedex.Polyflow
 {

@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using Melmedex.Addins.Infrastructure.Entities;
 using Melmedex.Addins.Infrastructure.Entities.Commands;
 using Melmedex.Addins.Infrastructure.Solving;
-using Melmedex.Core.DataModel.FileManagement;
 
 namespace Melmedex.Polyflow
 {

@@ -13,13 +13,10 @@ namespace Melmedex.Polyflow
     using Melmedex.Core.DataModel; 
     using Melmedex.Core.DataModel.DataObjects;
     using Melmedex.Core.DataModel.ProjectSystem;
-    using Melmedex.Core.DataModel.Queries;
     using Melmedex.Core.DataSpecs;
-    using Melmedex.Core.DataSpecs.Metadata;
     using Melmedex.Core.FileManagement;
     using Melmedex.Core.FileManagement.Commands;
     using Melmedex.Core.FileManagement.Queries;
-    using Melmedex.Core.IO;
     using Melmedex.Core.Locale;
     using Melmedex.Core.Units;
     using Melmedex.ProjectSchematic;

@@ -1,7 +1,6 @@
 using System.CodeDom.Compiler;
 using Melmedex.Addins.Infrastructure.Entities;
 using Melmedex.Addins.Infrastructure.Entities.Commands;
-using Melmedex.Core.DataModel.FileManagement;
 
 namespace Melmedex.Polyflow
 {

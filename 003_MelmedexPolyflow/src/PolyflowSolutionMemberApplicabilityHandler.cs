@@ -2,18 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Melmedex.Core.Util;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Cmd;
-using Melmedex.Core.Services.QueryService;
 using Melmedex.Core.Units;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ParameterManager;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Data;
-using Melmedex.Core.Exceptions;
-using Melmedex.Core.Reflection;
 
 using Melmedex.Utilities;
 using Melmedex.Utilities.Collections;

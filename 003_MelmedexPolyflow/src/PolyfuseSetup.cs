@@ -1,9 +1,7 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.Properties;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.General;
 using Melmedex.JobManager.Interface;
 using System;
 using System.IO;

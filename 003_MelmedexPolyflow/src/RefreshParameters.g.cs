@@ -2,7 +2,6 @@ namespace Melmedex.Polyflow
 {
     using Melmedex.Core.Commands;
     using Melmedex.Utilities;
-    using Melmedex.Core.Controls;
     using System;
     using System.Collections.Generic;
     using System.CodeDom.Compiler;

@@ -1,13 +1,11 @@
 namespace Melmedex.Polyflow
 {
     using Melmedex.Core.Commands;
-    using Melmedex.Core.Controls;
     using Melmedex.Core.DataModel.ProjectSystem;
     using Melmedex.Core.Events;
     using Melmedex.Core.Locale;
     using Melmedex.Core.Messaging;
     using Melmedex.Core.ProgressMonitoring;
-    using Melmedex.Core.UI;
     using Melmedex.Utilities;
     using System;
     using System.Collections.Generic;

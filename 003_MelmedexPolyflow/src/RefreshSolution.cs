@@ -1,18 +1,11 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.SchematicElementApi.ExternalDataInterface;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Polyflow;
 using Melmedex.UI.Toolkit.DataRepresentation.Plots;
 using Melmedex.Core.FileManagement.Commands;
-using Melmedex.Core.Hosting;
-using Melmedex.Core.Json;
-using Melmedex.Core.StateMeshes;
-using Melmedex.Core.StateMeshes.Commands;
-using Melmedex.Core.Utilities;
 using Melmedex.Utilities;
-using Path = Melmedex.Utilities.Path;
 using Melmedex.Addins.Infrastructure;
 using Melmedex.Addins.Infrastructure.Commands;
 using System;

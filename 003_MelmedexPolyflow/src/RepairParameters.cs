@@ -2,14 +2,11 @@ using System;
 using System.IO;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.UI;
-using Melmedex.UI.Annotations;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
-using Melmedex.UI.Service;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Core;
 using Melmedex.Core.Commands;
-using Melmedex.Core.DataModel.Schematic;
 
 namespace Melmedex.Polyflow
 {

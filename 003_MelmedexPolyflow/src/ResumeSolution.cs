@@ -2,7 +2,6 @@ using System;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Preference;
 using Melmedex.UI;
-using Melmedex.UI.Annotations;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.Core.Commands;

@@ -3,7 +3,6 @@ using System;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.ProjectEngine;
 using Melmedex.Core.Units;
 using Melmedex.ProjectSchematic;
 

@@ -1,9 +1,7 @@
 using System;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Logging.Internal;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.Actions;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.DataModel.ProjectSystem;
 

@@ -2,12 +2,8 @@ using System.Runtime.CompilerServices;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.WorkbenchInterop;
 using Melmedex.Core.Preferences;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.Utilities;
-using Melmedex.Parameters.ProjectSystem.DataObjects;
-using Microsoft.Win32;
 
 namespace Melmedex.Polyflow
 {

@@ -1,13 +1,9 @@
-using Melmedex.CoreServices.Interop.MelvirenContext;
-using Melmedex.Core.Console;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Units;
 using Melmedex.Utilities;
-using Melmedex.Core.DataModel.UI;
 using Melmedex.UI.Toolkit;
 using Melmedex.UI.ToolkitBase.SpreadSheet;
-using Melmedex.Core.Project.Services;
 
 namespace Melmedex.Polyflow
 {

@@ -5,8 +5,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Events;
-using Melmedex.ProjectSchematic.UserInterface;
-using Melmedex.ProjectSchematic.UserInterface.Events;
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.Addins.Infrastructure.Events.UI;
 

@@ -1,17 +1,11 @@
-using Melmedex.CoreServices.Interop.MelvirenContext;
-using Melmedex.CoreServices.Interop.DataModel.ProjectSystem;
-using Melmedex.Core.Console;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.UI;
 using Melmedex.Core.Units;
 using Melmedex.UI.Toolkit;
 using Melmedex.UI.ToolkitBase.SpreadSheet;
 using System.Windows.Forms;
 using Melmedex.Utilities;
-using Melmedex.Core.Licensing;
-using Melmedex.ACT.Core;
 using Melmedex.Core.ProgressMonitoring;
 
 namespace Melmedex.Polyflow

@@ -9,9 +9,6 @@ using System.Security.Cryptography;
 using Melmedex.Core;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Events;
-using Melmedex.Core.Events.StorageEvents;
-using Melmedex.Core.Events.AnalysesProgressEvents;
-using Melmedex.Core.Events.LifetimeEvents;
 using Melmedex.Core.Messaging;
 using Message = Melmedex.Core.Locale.Message;
 
@@ -24,10 +21,8 @@ using Melmedex.Core.FileManagement.Queries;
 
 using Melmedex.Core.Units;
 
-using Melmedex.PlatformServices.Data;
 
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.Services.Scripting;
 using Melmedex.Utilities;
 
 using Melmedex.ParameterManager;

@@ -4,7 +4,6 @@ namespace Melmedex.Polyflow.Migration
     using Melmedex.Addins.Infrastructure.Migration;
     using Melmedex.Core.Addins;
     using Melmedex.Core.Persistence;
-    using Melmedex.Core.Persistence.Migration;
     using Melmedex.JobManager.Data;
     using Melmedex.Polyflow.Data;
     using Melmedex.Utilities;

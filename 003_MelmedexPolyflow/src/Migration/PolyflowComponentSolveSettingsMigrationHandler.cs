@@ -11,7 +11,6 @@ namespace Melmedex.Polyflow.Migration
     using Melmedex.Core.Locale;
     using Melmedex.Core.Messaging;
     using Melmedex.Core.Persistence;
-    using Melmedex.Core.Persistence.Migration;
     using Melmedex.JobManager.Data;
     using Melmedex.Polyflow.Data;
     using Melmedex.Utilities;
