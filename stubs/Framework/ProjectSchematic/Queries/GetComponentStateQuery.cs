@@ -1,0 +1,43 @@
+// Host stand-in: a component's state, from its template's status query.
+using System;
+using System.Linq;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataSpecs;
+using Melmedex.ProjectSchematic.Data;
+
+namespace Melmedex.ProjectSchematic.Queries
+{
+    [Query("GetComponentState", Exposure = ExposureLevel.Public)]
+    public partial class GetComponentStateQuery : IQuery
+    {
+        [Parameter] public DataReference Component;
+        [Parameter(IsReturnValue = true)] public Output<ComponentState> State;
+
+        public void Execute(IQueryContext context)
+        {
+            var component = context.Project.Bind<ComponentEntity>(Component);
+            ComponentTemplateRecord template;
+            Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates.TryGetValue(component.TemplateName ?? "", out template);
+            if (template == null || template.StatusQuery == null || component.Container == null)
+            {
+                State.Set(new ComponentState(Melmedex.ProjectSchematic.State.Unknown, null));
+                return;
+            }
+            var query = Activator.CreateInstance(template.StatusQuery, true);
+            var parameters = CommandManager.GetParameters(template.StatusQuery).ToList();
+            var output = new Output<ComponentState>();
+            CommandManager.SetValue(parameters.First(p => p.Name == "Container"), query, component.Container);
+            CommandManager.SetValue(parameters.First(p => CommandManager.MemberType(p) == typeof(Output<ComponentState>)), query, output);
+            context.InvokeAsync(query).Wait();
+            State.Set(output.Get());
+        }
+
+        public static ComponentState InvokeAndWait(IQueryContext context, DataReference Component)
+        {
+            var query = new GetComponentStateQuery { Component = Component, State = new Output<ComponentState>() };
+            context.InvokeAsync(query).Wait();
+            return query.State.Get();
+        }
+    }
+}

@@ -1,0 +1,63 @@
+// Host stand-in: lookups over the schematic's systems and components shared by the schematic queries.
+using System.Collections.Generic;
+using System.Linq;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.ProjectSchematic.Commands;
+using Melmedex.ProjectSchematic.Data;
+
+namespace Melmedex.ProjectSchematic
+{
+    public static class Schematic
+    {
+        public static IEnumerable<ComponentEntity> Components(IQueryContext context)
+        {
+            var schematic = context.Project.GetContainerObject(context.Project.GetStaticContainer(CreateSchematicCommand.StaticID), CreateSchematicCommand.StaticID) as DataObjectContainer;
+            return schematic == null ? Enumerable.Empty<ComponentEntity>() : schematic.GetDataObjectsByType<ComponentEntity>();
+        }
+
+        public static ComponentEntity ComponentOf(IQueryContext context, DataContainerReference container)
+        {
+            return Components(context).FirstOrDefault(c => c.Container == container);
+        }
+
+        /// <summary>The containers feeding container: in its system, the earlier components whose template
+        /// outputs a type the container's template requires, by that type.</summary>
+        public static SourceContainerDictionary Sources(IQueryContext context, DataContainerReference container)
+        {
+            var sources = new SourceContainerDictionary();
+            var component = ComponentOf(context, container);
+            if (component == null) return sources;
+            var system = context.Project.Bind<SystemEntity>(component.System);
+            var templates = Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates;
+            var required = RequiredTypes(templates, component.TemplateName);
+            foreach (var upstreamRef in system.Components.TakeWhile(c => c != component.GetDataReference()))
+            {
+                var upstream = context.Project.Bind<ComponentEntity>(upstreamRef);
+                ComponentTemplateRecord template;
+                if (upstream.Container == null || !templates.TryGetValue(upstream.TemplateName, out template)) continue;
+                foreach (var type in (template.Get("OutputTypes") as string[]) ?? new string[0])
+                {
+                    if (required != null && !required.Contains(type)) continue;
+                    if (!sources.ContainsKey(type)) sources[type] = new List<DataContainerReference>();
+                    sources[type].Add(upstream.Container);
+                }
+            }
+            return sources;
+        }
+
+        static HashSet<string> RequiredTypes(Dictionary<string, ComponentTemplateRecord> templates, string templateName)
+        {
+            ComponentTemplateRecord template;
+            if (!templates.TryGetValue(templateName ?? "", out template) || template.RequiredInputTypeSets.Count == 0) return null;
+            var types = new HashSet<string>();
+            foreach (var set in template.RequiredInputTypeSets)
+            {
+                if (set is IEnumerable<RequiredInput>) types.UnionWith(((IEnumerable<RequiredInput>)set).Select(i => i.TransferType));
+                else if (set is IEnumerable<string>) types.UnionWith((IEnumerable<string>)set);
+            }
+            return types;
+        }
+    }
+}
