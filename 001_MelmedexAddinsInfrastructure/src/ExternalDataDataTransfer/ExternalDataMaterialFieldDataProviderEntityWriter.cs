@@ -3,12 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Extensibility.Persistence;
-using Melmedex.Core.DataTransfer;
 
-using Melmedex.Addins.Infrastructure.ExternalDataDataModel;
 
-using ExternalDataCopy;
 
 
 namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer

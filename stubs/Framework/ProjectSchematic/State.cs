@@ -1,12 +1,22 @@
-// Host stand-in: the states of schematic components and of the add-ins' data objects.
+// Host stand-in: the state of a component in the project schematic.
 namespace Melmedex.ProjectSchematic
 {
     public enum State
     {
-        Unknown, UpToDate, Up2Date, Pending, Unattempted, Modified, Defined, NotDefined, NotApplicable,
-        NeedsUpdate, NeedToUpdate, NotUpToDate, RefreshRequired, NeedsRefresh, NeedsRefreshed, NeedsRefreshing,
-        NeedRefresh, ProvidingInputParameters, Updated, UpdateFailed, CannotUpdate, Stale, Solved, NotSolved,
-        Interrupted, AttentionRequired, Error, FatalError,
-        COMPONENTUPTODATE, COMPONENTNEEDSUPDATE, COMPONENTFORCEUPDATE, COMPONENTFORCEUPDATE_UPSTREAM_NEEDED, COMPONENTREFRESH
+        Unknown,
+        NotDefined,
+        Unfulfilled,
+        AttentionRequired,
+        RefreshRequired,
+        NeedsUpdate,
+        Pending,
+        Interrupted,
+        UpdateFailed,
+        CannotUpdate,
+        Modified,
+        Error,
+        UpToDate,
+        // members part 003 uses
+        Up2Date, Unattempted, Defined, NotApplicable, NeedToUpdate, NotUpToDate, NeedsRefresh, NeedsRefreshed, NeedsRefreshing, NeedRefresh, ProvidingInputParameters, Updated, Stale, Solved, NotSolved, FatalError, COMPONENTUPTODATE, COMPONENTNEEDSUPDATE, COMPONENTFORCEUPDATE, COMPONENTFORCEUPDATE_UPSTREAM_NEEDED, COMPONENTREFRESH
     }
 }

@@ -1,7 +1,9 @@
-// Host stand-in: the properties of a system, by name.
+// Host stand-in: the properties of a system by name.
 using System.Collections.Generic;
 
 namespace Melmedex.ProjectSchematic
 {
-    public class SystemPropertyDictionary : Dictionary<string, object> { }
+    public partial class SystemPropertyDictionary : Dictionary<string, object>
+    {
+    }
 }

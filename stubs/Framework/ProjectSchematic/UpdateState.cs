@@ -1,9 +1,15 @@
-// Host stand-in: what a component's update command reports.
+// Host stand-in: the result of an update of a component: running (in the background) or completed.
 namespace Melmedex.ProjectSchematic
 {
-    public class UpdateState
+    public partial class UpdateState
     {
-        public enum StateCode { NoAction, Running, Completed }
+        public enum StateCode
+        {
+            Completed,
+            Running,
+            Failed,
+            NoAction
+        }
 
         public StateCode State { get; set; }
     }

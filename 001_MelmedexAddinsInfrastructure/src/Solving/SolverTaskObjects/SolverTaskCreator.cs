@@ -2,22 +2,18 @@ using System.Collections.Generic;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Addins.Infrastructure.Providers.Objects;
 using Melmedex.Addins.Infrastructure.Providers.Objects.Interfaces;
-using Melmedex.Addins.Infrastructure.Queries;
 using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Progress;
 using Melmedex.Addins.Infrastructure.Solving.Progress.Interfaces;
-using Melmedex.Addins.Infrastructure.Solving.Processors;
 using Melmedex.Addins.Infrastructure.Solving.Queries;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
 using Melmedex.Addins.Infrastructure.Solving.Sec;
 using Melmedex.Addins.Infrastructure.Solving.Sec.Interfaces;
-using Melmedex.Addins.Infrastructure.Solving.Sec.Queries;
 using Melmedex.Addins.Infrastructure.Solving.Updating.InformationProviders;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Core.Commands;
-using Melmedex.Core.DataModel.Queries;
 using Melmedex.Core.Locale;
 using Melmedex.JobManager.Data;
 using Melmedex.ParameterManager.Changes;
@@ -25,11 +21,7 @@ using Melmedex.ParameterManager.Entities.ParameterModel;
 using Melmedex.ParameterManager.Queries.ParameterModel;
 using Melmedex.ProjectSchematic.Data;
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.ProjectSchematic.Queries.LinkSolveData;
 using Melmedex.ProjectSchematic.Update;
-using Melmedex.ProjectSchematic.Update.Requests;
-using Melmedex.ProjectSchematic.Update.Requests.Cad;
-using Melmedex.ProjectSchematic.Update.XmlWrappers;
 
 namespace Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects
 {

@@ -11,7 +11,7 @@ namespace Melmedex.Core.Commands
         public void InvokeMethodAndWait(DataReference entity, string methodName, ArgumentDictionary arguments)
         {
             object target = Project.Bind(entity);
-            var method = target.GetType().GetCustomAttributes<DataEntityMethodAttribute>(true).FirstOrDefault(a => a.MethodName == methodName);
+            var method = target.GetType().GetCustomAttributes<DataEntityMethodAttribute>(true).FirstOrDefault(a => a.Name == methodName);
             if (method == null)
                 throw new InvalidOperationException(string.Format("{0} has no method {1}.", entity.Type, methodName));
             string name = CommandManager.CommandNames.FirstOrDefault(n => CommandManager.Find(n) == method.CommandType);

@@ -1,12 +1,12 @@
-// Host stand-in: helpers on command outputs.
+// Host stand-in: the static helper that fills an output slot.
 namespace Melmedex.Core.Commands
 {
-    public static class Output
+    public static partial class Output
     {
-        /// <summary>Sets the output when the caller asked for it (non-null).</summary>
+        /// <summary>Sets the output to the value when both are there.</summary>
         public static void SetIfNotNull<T>(Output<T> output, T value)
         {
-            if (output != null) output.Set(value);
+            if (output != null) output.SetIfNotNull(value);
         }
     }
 }

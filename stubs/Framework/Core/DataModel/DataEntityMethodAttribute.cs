@@ -1,17 +1,13 @@
-// Host stand-in: maps a method name of a data entity type to the command run when the method is invoked on an entity.
-using System;
-
+// Host stand-in: marks a data entity (or its method) with a method callers may invoke by name, and the command that runs it.
 namespace Melmedex.Core.DataModel
 {
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
-    public class DataEntityMethodAttribute : Attribute
+    [System.AttributeUsage(System.AttributeTargets.Class | System.AttributeTargets.Method, AllowMultiple = true, Inherited = true)]
+    public partial class DataEntityMethodAttribute : System.Attribute
     {
-        public DataEntityMethodAttribute(string methodName, Type commandType)
-        {
-            MethodName = methodName;
-            CommandType = commandType;
-        }
-        public string MethodName { get; private set; }
-        public Type CommandType { get; private set; }
+        public DataEntityMethodAttribute() { }
+        public DataEntityMethodAttribute(string name) { Name = name; }
+        public DataEntityMethodAttribute(string name, System.Type commandType) { Name = name; CommandType = commandType; }
+        public string Name { get; set; }
+        public System.Type CommandType { get; set; }
     }
 }

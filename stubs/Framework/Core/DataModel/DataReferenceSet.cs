@@ -1,12 +1,14 @@
-// Host stand-in: a read-only set of data references.
+// Host stand-in: an ordered set of data references, as a data object property holds it.
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace Melmedex.Core.DataModel
 {
-    public class DataReferenceSet : ReadOnlyCollection<DataReference>
+    public partial interface IDataReferenceSet : IEnumerable<DataReference> { }
+
+    public partial class DataReferenceSet : List<DataReference>, IDataReferenceSet
     {
-        public DataReferenceSet() : base(new List<DataReference>()) { }
-        public DataReferenceSet(IEnumerable<DataReference> references) : base(new List<DataReference>(references)) { }
+        public DataReferenceSet() { }
+        public DataReferenceSet(IEnumerable<DataReference> references) : base(references.Distinct()) { }
     }
 }

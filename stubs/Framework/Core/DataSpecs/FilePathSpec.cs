@@ -1,5 +1,5 @@
-// Host stand-in: the spec of a member holding a file path.
+// Host stand-in: the value spec of a parameter holding a file path.
 namespace Melmedex.Core.DataSpecs
 {
-    public class FilePathSpec : StringSpec { }
+    public partial class FilePathSpec { }
 }

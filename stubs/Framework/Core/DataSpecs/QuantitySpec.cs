@@ -1,8 +1,9 @@
-// Host stand-in: the spec of a member holding a quantity.
+// Host stand-in: the value spec of a quantity parameter, with its bounds.
 namespace Melmedex.Core.DataSpecs
 {
-    public class QuantitySpec : MemberSpec
+    public partial class QuantitySpec
     {
-        public string QuantityName { get; set; }
+        public object Min { get; set; }
+        public object Max { get; set; }
     }
 }

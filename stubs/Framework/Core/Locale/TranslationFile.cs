@@ -1,8 +1,8 @@
-// Host stand-in: loads an add-in's translation file; there are none here.
+// Host stand-in: loading of an add-in's translations (the stand-in has none).
 namespace Melmedex.Core.Locale
 {
-    public static class TranslationFile
+    public static partial class TranslationFile
     {
-        public static void LoadTranslation(string name) { }
+        public static void LoadTranslation(string path) { }
     }
 }

@@ -1,4 +1,4 @@
-// Host stand-in: the upstream containers feeding a container, by the data type they provide.
+// Host stand-in: the query giving the containers a container takes data from, by transfer type: in its system, the earlier components whose template outputs a type the container's template requires.
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;

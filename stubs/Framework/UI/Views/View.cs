@@ -1,29 +1,28 @@
-// Host stand-in: the schematic view and what is selected in it.
+// Host stand-in: a view of the user interface: what is selected in it and where containers are drawn.
 using System.Collections.Generic;
-using System.Linq;
-using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.UI.Views
 {
     public class View
     {
+        public string Name { get; set; }
+        public ViewModel Model { get; set; }
+        public Dictionary<DataContainerReference, List<Coordinate>> CoordinateMap { get; } = new Dictionary<DataContainerReference, List<Coordinate>>();
         public List<object> SelectedItems { get; } = new List<object>();
-
-        public View(params object[] selection) { SelectedItems.AddRange(selection); }
-
-        public Selection<T> GetSelection<T>() { return new Selection<T>(SelectedItems.OfType<T>().ToList()); }
-
+        public Selection<T> GetSelection<T>() { return new Selection<T>(SelectedItems); }
         /// <summary>The first selected container of the given container type, or null.</summary>
         public DataContainerReference GetSelectedContainerByEntityType(IReadDataModel project, string entityType)
         {
-            return SelectedItems.OfType<DataContainerReference>().FirstOrDefault(c => project.GetContainerType(c) == entityType);
+            foreach (var item in SelectedItems)
+                if (item is DataContainerReference c && project.GetContainerType(c) == entityType) return c;
+            return null;
         }
 
-        public class Selection<T>
+        public T GetSingleUISelection<T>() where T : class
         {
-            public Selection(List<T> items) { Items = items; }
-            public List<T> Items { get; private set; }
+            foreach (var item in SelectedItems) if (item is T t) return t;
+            return null;
         }
     }
 }

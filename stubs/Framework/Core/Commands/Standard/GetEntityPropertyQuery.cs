@@ -1,4 +1,4 @@
-// Host stand-in: reads a property of a data entity by name.
+// Host stand-in: the standard query reading a data object's property by name.
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 
@@ -15,7 +15,7 @@ namespace Melmedex.Core.Commands.Standard
 
         public static object InvokeAndWait(IQueryContext context, DataReference Entity, string PropertyName)
         {
-            var query = new GetEntityPropertyQuery { Entity = Entity, PropertyName = PropertyName, Value = new Output<object>() };
+            var query = new GetEntityPropertyQuery { Entity = Entity, PropertyName = PropertyName };
             context.InvokeAsync(query).Wait();
             return query.Value.Get();
         }
