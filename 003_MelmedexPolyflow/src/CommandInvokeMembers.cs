@@ -1,5 +1,10 @@
 namespace Melmedex.Polyflow
 {
+    using Melmedex.Core.Commands;
+    using Melmedex.Core.DataModel;
+    using Melmedex.Core.DataModel.ProjectSystem;
+    using Melmedex.ProjectSchematic.Queries;
+
     /// <summary>Static invoke members of the command, through its invoker.</summary>
     partial class InitSetupPreferences
     {
