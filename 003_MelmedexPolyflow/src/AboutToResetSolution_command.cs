@@ -3,7 +3,6 @@ using System;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.JobManager.Data;
-using Melmedex.JobManager.Kernel;
 using Melmedex.Addins.Infrastructure.ExternalDataDataTransfer;
 
 using Melmedex.Core.ProgressMonitoring;

@@ -11,8 +11,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Messaging;
 
 using Melmedex.Addins.Infrastructure.Events;
-using Melmedex.Addins.Infrastructure.Events.UI;
-using Melmedex.Addins.Infrastructure.ExtensionMethods;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 

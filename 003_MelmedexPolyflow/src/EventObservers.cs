@@ -12,7 +12,6 @@ using Melmedex.Core.Locale;
 using Melmedex.Core.Messaging;
 using Melmedex.ProjectSchematic;
 using Melmedex.Addins.Infrastructure.Events;
-using Melmedex.Addins.Infrastructure.Events.UI;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 

@@ -5,7 +5,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.ProjectSchematic.Commands;
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.Addins.Infrastructure.Commands;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.UI;
 using Melmedex.UI.Attributes;

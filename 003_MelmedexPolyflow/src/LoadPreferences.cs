@@ -2,7 +2,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Units;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.ToolkitBase.SpreadSheet;
 using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.Polyflow

@@ -13,7 +13,6 @@ namespace Melmedex.Polyflow
     using Melmedex.Core.Locale;
     using Melmedex.Core.ProgressMonitoring;
     using Melmedex.JobManager.Data;
-    using Melmedex.UI.Toolkit.Base;
     using Melmedex.Utilities;
     #endregion
     public class PolyflowACLEManager

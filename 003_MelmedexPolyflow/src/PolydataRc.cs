@@ -10,7 +10,6 @@ using System.Threading;
 using Melmedex.Addins.Infrastructure;
 using Melmedex.Addins.Infrastructure.Threading;
 using Melmedex.Addins.Infrastructure.Threading.Base;
-using Melmedex.Addins.Infrastructure.Solving.File;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;

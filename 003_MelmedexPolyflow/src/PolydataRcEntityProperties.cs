@@ -1,6 +1,4 @@
 using System.CodeDom.Compiler;
-using Melmedex.Addins.Infrastructure.Entities;
-using Melmedex.Addins.Infrastructure.Entities.Commands;
 using Melmedex.Addins.Infrastructure.Solving;
 
 namespace Melmedex.Polyflow

@@ -1,5 +1,3 @@
-using Melmedex.Addins.Infrastructure.Entities;
-using Melmedex.Addins.Infrastructure.Entities.Commands;
 using System.CodeDom.Compiler;
 
 namespace Melmedex.Polyflow

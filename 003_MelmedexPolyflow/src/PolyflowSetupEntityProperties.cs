@@ -1,6 +1,4 @@
 using System.CodeDom.Compiler;
-using Melmedex.Addins.Infrastructure.Entities;
-using Melmedex.Addins.Infrastructure.Entities.Commands;
 
 namespace Melmedex.Polyflow
 {

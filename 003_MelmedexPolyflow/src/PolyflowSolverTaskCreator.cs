@@ -5,7 +5,6 @@ using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
 using Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects;
-using Melmedex.Addins.Infrastructure.Solving.UpdateExecution.Computation;
 using Melmedex.Addins.Infrastructure.Solving.Updating.InformationProviders;
 using Melmedex.JobManager.Data;
 using Melmedex.ProjectSchematic.Update;

@@ -2,7 +2,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.JobManager.Interface;
 using System;
 using System.IO;
 using System.Collections.Generic;

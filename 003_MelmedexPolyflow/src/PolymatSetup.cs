@@ -9,7 +9,6 @@ using System.Linq;
 using System.Threading;
 using Melmedex.Addins.Infrastructure.Threading;
 using Melmedex.Addins.Infrastructure.Threading.Base;
-using Melmedex.JobManager.Interface;
 
 
 namespace Melmedex.Polyflow

@@ -6,7 +6,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Events;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Addins.Infrastructure.Events;
-using Melmedex.Addins.Infrastructure.Events.UI;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 
 namespace Melmedex.Polyflow

@@ -2,7 +2,6 @@ using Melmedex.Core.Locale;
 using Melmedex.JobManager;
 using Melmedex.JobManager.Data;
 using System.Collections.Generic;
-using Melmedex.Addins.Infrastructure.Settings;
 
 namespace Melmedex.Polyflow
 {
@@ -27,14 +26,14 @@ namespace Melmedex.Polyflow
         internal static List<JobFileInfo> GetStandardInputFiles()
         {
             var assoc = new List<JobFileInfo>();
-            assoc.Add(new JobFileInfo("*", Melmedex.JobManager.Data.FileType.Output));
+            assoc.Add(new JobFileInfo("*", Melmedex.JobManager.FileType.Output));
             return assoc;
         }
 
         internal static List<JobFileInfo> GetStandardOutputFiles()
         {
             var assoc = new List<JobFileInfo>();
-            assoc.Add(new JobFileInfo("*", Melmedex.JobManager.Data.FileType.Output));
+            assoc.Add(new JobFileInfo("*", Melmedex.JobManager.FileType.Output));
             return assoc;
         }
     }

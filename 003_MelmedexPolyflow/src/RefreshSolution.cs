@@ -3,11 +3,9 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Polyflow;
-using Melmedex.UI.Toolkit.DataRepresentation.Plots;
 using Melmedex.Core.FileManagement.Commands;
 using Melmedex.Utilities;
 using Melmedex.Addins.Infrastructure;
-using Melmedex.Addins.Infrastructure.Commands;
 using System;
 using System.IO;
 

@@ -4,7 +4,6 @@ using System.IO;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.JobManager.Data;
-using Melmedex.JobManager.Kernel;
 using Melmedex.Addins.Infrastructure.ExternalDataDataTransfer;
 
 using Melmedex.Core.ProgressMonitoring;

@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Preferences;
 using Melmedex.Core.ProgressMonitoring;
 
 namespace Melmedex.Polyflow

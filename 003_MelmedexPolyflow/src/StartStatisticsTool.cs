@@ -3,7 +3,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Units;
 using Melmedex.Utilities;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.ToolkitBase.SpreadSheet;
 
 namespace Melmedex.Polyflow
 {

@@ -6,7 +6,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Events;
 using Melmedex.Addins.Infrastructure.Events;
-using Melmedex.Addins.Infrastructure.Events.UI;
 
 namespace Melmedex.Polyflow
 {

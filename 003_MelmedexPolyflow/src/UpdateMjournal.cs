@@ -3,7 +3,6 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Units;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.ToolkitBase.SpreadSheet;
 using System.Windows.Forms;
 using Melmedex.Utilities;
 using Melmedex.Core.ProgressMonitoring;

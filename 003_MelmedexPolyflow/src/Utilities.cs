@@ -26,14 +26,10 @@ using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Utilities;
 
 using Melmedex.ParameterManager;
-using Melmedex.ParameterManager.DataObjects;
 using Melmedex.ParameterManager.Commands;
 using Melmedex.ParameterManager.Queries;
 
 using Melmedex.Addins.Infrastructure;
-using Melmedex.Addins.Infrastructure.Attributes;
-using Melmedex.Addins.Infrastructure.ExternalConnectionDataObjects;
-using Melmedex.Addins.Infrastructure.ExternalConnectionUtilities;
 using Melmedex.Addins.Infrastructure.ExternalDataDataTransfer;
 
 namespace Melmedex.Polyflow
