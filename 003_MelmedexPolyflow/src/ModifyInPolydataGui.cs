@@ -10,7 +10,6 @@ using Melmedex.Utilities;
 
 
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.Toolkit.Drawing;
 using Melmedex.Core.Locale;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 

@@ -7,7 +7,6 @@ using Melmedex.UI.Interfaces;
 using Melmedex.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.Toolkit.Drawing;
 
 using System.IO;
 using Melmedex.Core.Locale;
