@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Tools;
 using Melmedex.Utilities;
 using Melmedex.Core.DataModel.DataObjects;
-using Polyflow;
 using System.IO;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
@@ -17,7 +15,7 @@ namespace Melmedex.Polyflow
     /// </summary>
     [Command("ConvertGambitFile", Namespace = "Polyflow", Exposure = ExposureLevel.Important)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "ConvertGambitFile")]
-    public class ConvertGambitFile : ICommand
+    public partial class ConvertGambitFile : ICommand
     {
         /// <summary>
         /// Runs the Gambit conversion end to end; any missing container, rc object or folder ends

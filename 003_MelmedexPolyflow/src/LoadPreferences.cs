@@ -1,12 +1,7 @@
-using Melmedex.CoreServices.Interop.MelvirenContext;
-using Melmedex.Core.Console;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Units;
-using Melmedex.Core.DataModel.UI;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.ToolkitBase.SpreadSheet;
-using Melmedex.Polyflow.ExternalTools;
 using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.Polyflow

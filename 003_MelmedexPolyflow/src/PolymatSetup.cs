@@ -1,9 +1,7 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.Properties;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.General;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +9,6 @@ using System.Linq;
 using System.Threading;
 using Melmedex.Addins.Infrastructure.Threading;
 using Melmedex.Addins.Infrastructure.Threading.Base;
-using Melmedex.JobManager.Interface;
 
 
 namespace Melmedex.Polyflow

@@ -1,21 +1,12 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.SchematicElementApi.ExternalDataInterface;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Polyflow;
-using Melmedex.UI.Toolkit.DataRepresentation.Plots;
 using Melmedex.Core.FileManagement.Commands;
-using Melmedex.Core.Hosting;
-using Melmedex.Core.Json;
-using Melmedex.Core.StateMeshes;
-using Melmedex.Core.StateMeshes.Commands;
-using Melmedex.Core.Utilities;
 using Melmedex.Utilities;
-using Path = Melmedex.Utilities.Path;
 using Melmedex.Addins.Infrastructure;
-using Melmedex.Addins.Infrastructure.Commands;
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -27,7 +18,7 @@ namespace Melmedex.Polyflow
   /// </summary>
   [Command(Exposure = ExposureLevel.Private, Namespace = "Polyflow")]
   [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSolution", "ResetExternalDataOutput")]
-  public class ResetExternalDataOutput : Melmedex.Core.Commands.ICommand
+  public partial class ResetExternalDataOutput : Melmedex.Core.Commands.ICommand
   {
     /// <summary>Command argument giving the Polyflow Solution container</summary>
     [Parameter]

@@ -1,5 +1,4 @@
-// Host stand-in: the query giving the containers a container takes data from, by transfer type (the stand-in schematic has no connections).
-using System.Collections.Generic;
+// Host stand-in: the query giving the containers a container takes data from, by transfer type: in its system, the earlier components whose template outputs a type the container's template requires.
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
@@ -10,13 +9,13 @@ namespace Melmedex.ProjectSchematic.Queries
     public partial class GetSourcesForContainerQuery : IQuery
     {
         [Parameter] public DataContainerReference Container;
-        [Parameter(IsReturnValue = true)] public Output<Dictionary<string, List<DataContainerReference>>> Sources;
+        [Parameter(IsReturnValue = true)] public Output<SourceContainerDictionary> Sources;
 
-        public void Execute(IQueryContext context) { Sources.Set(new Dictionary<string, List<DataContainerReference>>()); }
+        public void Execute(IQueryContext context) { Sources.Set(Schematic.Sources(context, Container)); }
 
-        public static Dictionary<string, List<DataContainerReference>> InvokeAndWait(IQueryContext context, DataContainerReference Container)
+        public static SourceContainerDictionary InvokeAndWait(IQueryContext context, DataContainerReference Container)
         {
-            var query = new GetSourcesForContainerQuery { Container = Container };
+            var query = new GetSourcesForContainerQuery { Container = Container, Sources = new Output<SourceContainerDictionary>() };
             context.InvokeAsync(query).Wait();
             return query.Sources.Get();
         }
