@@ -1,10 +1,7 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.Global;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.Journaling.CommandAdapters;
-using Melmedex.Core.Journaling.CommandAdapters.Parameters;
 
 namespace Melmedex.Polyflow
 {
@@ -13,7 +10,7 @@ namespace Melmedex.Polyflow
     /// </summary>
     [Command(Namespace="Polyflow", Exposure=ExposureLevel.Protected)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "DeleteAllParameters")]
-    public class DeleteAllParameters
+    public partial class DeleteAllParameters
     {
         /// <summary>
         /// Input : Polyflow setup container

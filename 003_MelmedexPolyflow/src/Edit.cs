@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using Melmedex.Core;
 using Melmedex.Core.Commands;
-using Melmedex.Core.DefinitionHelpers;
-using Melmedex.Core.Extension;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataContext;
 using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.Polyflow {
@@ -20,7 +17,7 @@ namespace Melmedex.Polyflow {
     /// </summary>
     [Command("Edit", Namespace = "Polyflow", Exposure = ExposureLevel.Public)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "Edit")]
-    public class Edit : ICommand {
+    public partial class Edit : ICommand {
 
         /// <summary>
         ///  Command argument giving the Polyflow Setup Container

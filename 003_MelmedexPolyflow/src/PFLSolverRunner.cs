@@ -9,18 +9,10 @@ namespace Melmedex.Polyflow
     using System.Threading;
     using Melmedex.Addins.Infrastructure.Interfaces;
     using Melmedex.Addins.Infrastructure.Solving.Data;
-    using Melmedex.Convert.Data;
     using Melmedex.Core.Events;
     using Melmedex.Core.Locale;
-    using Melmedex.Core.Logging;
-    using Melmedex.Core.Numerical;
     using Melmedex.Core.ProgressMonitoring;
-    using Melmedex.Core.Services.CoreServices;
-    using Melmedex.Core.Utilities;
-    using Melmedex.Core.Version;
     using Melmedex.JobManager.Data;
-    using Melmedex.ProjectSchematic.Wbjn.Data;
-    using Melmedex.UI.Toolkit.Base;
     using Melmedex.Utilities;
     #endregion
     public class PolyflowACLEManager

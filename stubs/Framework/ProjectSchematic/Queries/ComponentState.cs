@@ -9,7 +9,7 @@ namespace Melmedex.ProjectSchematic.Queries
         public ComponentState(State state) { State = state; }
         public ComponentState(State state, string helpId) { State = state; HelpId = helpId; }
         public State State { get; set; }
-        public string HelpId { get; private set; }
+        public string HelpId { get; set; }
         public override string ToString() { return State.ToString(); }
     }
 }
