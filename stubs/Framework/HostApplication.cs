@@ -111,6 +111,7 @@ namespace Melmedex.Framework
                 if (container is DataObjectContainer dataContainer) dataContainer.Load(storage, context);
                 if (addin != null) addin.OnContainerLoad(container, reference, context);
             }
+            foreach (var dataObject in Project.GetContainers().SelectMany(Project.GetContainerObjects).OfType<DataObjectContainer>().SelectMany(c => c.GetAllDataObjects()).ToList()) dataObject.OnLoad(context);
             foreach (var addin in Addins.OfType<PersistableAddinBase>())
             {
                 var storage = root.Objects.FirstOrDefault(o => o.Name == "Addin" && o.SubName == addin.GetType().FullName);

@@ -151,7 +151,8 @@ namespace Melmedex.Core.DataModel.DataObjects
             {
                 var type = Type.GetType(objectStorage.ReadString("class-type"), false);
                 if (type == null) continue;
-                var dataObject = (DataObject)Activator.CreateInstance(type, true);
+                var dataObject = (DataObject)(type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true)
+                    : Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { objectStorage.ReadString("object-name"), null }, null));
                 dataObject.Name = objectStorage.ReadString("object-name");
                 dataObject.Container = this;
                 _objects.Add(dataObject);

@@ -133,6 +133,7 @@ namespace Melmedex.Core.Persistence
                 text = value is IFormattable f ? f.ToString(null, System.Globalization.CultureInfo.InvariantCulture) : value.ToString();
                 return true;
             }
+            if (TypeSpecText.Handles(type)) { text = TypeSpecText.Write(value); return true; }
             if (!type.IsSerializable) return false;
             using (var stream = new MemoryStream())
             {
@@ -144,6 +145,7 @@ namespace Melmedex.Core.Persistence
 
         public static object Read(string text, Type type)
         {
+            if (TypeSpecText.Handles(type)) return TypeSpecText.Read(text, type);
             if (text.StartsWith(SerializedPrefix) && type != typeof(string))
                 using (var stream = new MemoryStream(Convert.FromBase64String(text.Substring(SerializedPrefix.Length))))
                     return new BinaryFormatter().Deserialize(stream);
