@@ -47,6 +47,8 @@ namespace Melmedex.Rom.Interop.Common
             {
                 if (property.Value is JObject bulk && (property.Name == "data" || property.Name == "nodes" || property.Name == "edges" || property.Name == "faces" || property.Name == "elements"))
                     summary[property.Name + "Count"] = bulk.Count;
+                else if (property.Name == "supports" && property.Value is JArray supports)
+                    summary[property.Name] = new JArray(supports.Select(t => { var o = (JObject)t.DeepClone(); if (o["ids"] is JArray ids) { o.Remove("ids"); o["count"] = ids.Count; } return o; }));
                 else if (property.Name == "AllSnapshots")
                     summary[property.Name] = new JArray(((JArray)property.Value).Select(s => s["point"]));
                 else
