@@ -23,7 +23,7 @@ namespace Melmedex.Core.Persistence
     {
         string Name { get; }
         string SubName { get; }
-        string TryReadString(string key);
+        Melmedex.Utilities.MethodResult<string> TryReadString(string key);
         string ReadString(string key);
         IList<string> TryReadStringCollection(string key);
         void WriteString(string key, string value);

@@ -9,7 +9,7 @@ using Melmedex.Core.Units;
 namespace Melmedex.JobManager.Data
 {
     [DataEntity("ComponentSolveSettings", Usage = SpecUsage.Input)]
-    public class ComponentSolveSettingsEntity : DataObject
+    public class ComponentSolveSettingsEntity : SolveSettingsEntity
     {
         protected ComponentSolveSettingsEntity() { }
 

@@ -1,0 +1,12 @@
+// Host stand-in: what the persistence layer is doing with the project.
+namespace Melmedex.Core.Persistence
+{
+    public enum PersistenceActions
+    {
+        Saving,
+        Opening,
+        Archiving,
+        Copying,
+        Importing
+    }
+}

@@ -1,0 +1,12 @@
+// Host stand-in: the parameters published from an entity property; none are kept by the stand-in.
+using System.Collections.Generic;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+
+namespace Melmedex.ParameterManager.Queries
+{
+    public static partial class GetParametersForEntityPropertyQuery
+    {
+        public static List<DataReference> InvokeAndWait(IQueryContext context, DataReference entity, string propertyName) { return new List<DataReference>(); }
+    }
+}

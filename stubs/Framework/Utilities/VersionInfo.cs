@@ -1,0 +1,8 @@
+// Host stand-in: the version of the host.
+namespace Melmedex.Utilities
+{
+    public class VersionInfo
+    {
+        public string VersionString { get { return "190"; } }
+    }
+}
