@@ -39,7 +39,7 @@ namespace Melmedex.Addins.Infrastructure.Applicability
                 throw new ArgumentNullException("containerKey");
             }
 
-            return ((IExecutionContext)Commands.CurrentContext.AsQueryContext).Project.GetContainerObject(entity.Container, containerKey);
+            return ((IExecutionContext)Core.Commands.CurrentContext.AsQueryContext).Project.GetContainerObject(entity.Container, containerKey);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Melmedex.Addins.Infrastructure.Applicability
             {
                 return
                     SolverTask.GetSolverTaskDataObject(
-                        (DataObjectContainer)((IExecutionContext) Commands.CurrentContext.AsQueryContext).Project.GetContainerObject(entity.Container, containerKey), false);
+                        (DataObjectContainer)((IExecutionContext) Core.Commands.CurrentContext.AsQueryContext).Project.GetContainerObject(entity.Container, containerKey), false);
             }
             catch (ArgumentException)
             {
@@ -103,13 +103,13 @@ namespace Melmedex.Addins.Infrastructure.Applicability
             DataObjectContainer c = container as DataObjectContainer;
             if (null == c) throw new ArgumentException("container must be of type : " + typeof(DataObjectContainer));
 
-            SolveSettingsEntity solveSettings = BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Commands.CurrentContext.AsQueryContext, c);
+            SolveSettingsEntity solveSettings = BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Core.Commands.CurrentContext.AsQueryContext, c);
 
             // The mode is compared with the formatted message, so the stored value must carry the
             // same localized text or the check is false.
             return
                 (JobRunMode.RSM == solveSettings.UpdateOption &&
-                 BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Commands.CurrentContext.AsQueryContext,
+                 BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Core.Commands.CurrentContext.AsQueryContext,
                                                                                         c).ExecutionMode ==
                  Message.Format("Parallel"));
         }
@@ -124,11 +124,11 @@ namespace Melmedex.Addins.Infrastructure.Applicability
             DataObjectContainer c = container as DataObjectContainer;
             if (null == c) throw new ArgumentException("container must be of type : " + typeof(DataObjectContainer));
 
-            SolveSettingsEntity solveSettings = BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Commands.CurrentContext.AsQueryContext, c);
+            SolveSettingsEntity solveSettings = BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Core.Commands.CurrentContext.AsQueryContext, c);
 
             return
                 (JobRunMode.RSM == solveSettings.UpdateOption &&
-                 BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Commands.CurrentContext.AsQueryContext,
+                 BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Core.Commands.CurrentContext.AsQueryContext,
                                                                                         c).ExecutionMode == Message.Format("Serial"));
         }
 
@@ -138,7 +138,7 @@ namespace Melmedex.Addins.Infrastructure.Applicability
             DataObjectContainer c = container as DataObjectContainer;
             if (null == c) throw new ArgumentException("container must be of type : " + typeof(DataObjectContainer));
 
-            SolveSettingsEntity solveSettings = BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Commands.CurrentContext.AsQueryContext, c);
+            SolveSettingsEntity solveSettings = BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Core.Commands.CurrentContext.AsQueryContext, c);
 
             return (JobRunMode.RSM == solveSettings.UpdateOption);
         }
@@ -156,9 +156,9 @@ namespace Melmedex.Addins.Infrastructure.Applicability
 
             // The preference value is unboxed straight to bool, so it must exist and hold a bool
             // or the cast throws.
-            if ((bool)GetPreferenceValueQuery.InvokeAndWait(Commands.CurrentContext.AsQueryContext, "ShowBetaOptions")) return false;
+            if ((bool)GetPreferenceValueQuery.InvokeAndWait(Core.Commands.CurrentContext.AsQueryContext, "ShowBetaOptions")) return false;
 
-            SolveSettingsEntity solveSettings = BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Commands.CurrentContext.AsQueryContext, c);
+            SolveSettingsEntity solveSettings = BaseGetComponentSolveSettingsQuery.GetComponentSolveSettingsDataObject(Core.Commands.CurrentContext.AsQueryContext, c);
 
             return (JobRunMode.RSM == solveSettings.UpdateOption);
         }
@@ -195,8 +195,8 @@ namespace Melmedex.Addins.Infrastructure.Applicability
         /// </summary>
         public static bool NotAppropriateTimeToShowComponentParallelDesignPointOverrideSettings(object container)
         {
-            if(GetDesignPointUpdateMethod.IsForeground(Commands.CurrentContext.AsQueryContext)) return true;
-            if (DesignPointSolveSettingsEntity.GetNumberOfCores(Commands.CurrentContext.AsQueryContext) == 1) return true;
+            if(GetDesignPointUpdateMethod.IsForeground(Core.Commands.CurrentContext.AsQueryContext)) return true;
+            if (DesignPointSolveSettingsEntity.GetNumberOfCores(Core.Commands.CurrentContext.AsQueryContext) == 1) return true;
 
             return false;
 

@@ -3,8 +3,9 @@ namespace Melmedex.JobManager
 {
     public class JobStatusEventArgs : System.EventArgs
     {
-        public JobStatusEventArgs(JobToken jobToken, JobStatus status) { JobToken = jobToken; Status = status; }
+        public JobStatusEventArgs(JobToken jobToken, JobStatus status, params string[] specialTags) { JobToken = jobToken; JobStatus = status; SpecialTags = specialTags; }
         public JobToken JobToken { get; private set; }
-        public JobStatus Status { get; private set; }
+        public JobStatus JobStatus { get; private set; }
+        public System.Collections.Generic.IList<string> SpecialTags { get; private set; }
     }
 }

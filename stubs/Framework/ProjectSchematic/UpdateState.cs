@@ -11,5 +11,11 @@ namespace Melmedex.ProjectSchematic
         }
 
         public StateCode State { get; set; }
+
+        public Melmedex.Core.DataModel.DataReference BackgroundTask { get; set; }
+
+        public string RemoteTaskId { get; set; }
+
+        public System.Collections.Generic.Dictionary<string, string> AddinBackgroundTaskInfo { get; set; }
     }
 }

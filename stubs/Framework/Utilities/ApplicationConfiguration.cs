@@ -9,6 +9,7 @@ namespace Melmedex.Utilities
         public static ApplicationConfiguration DefaultConfiguration { get; } = new ApplicationConfiguration();
         public VersionInfo VersionInfo { get; } = new VersionInfo();
         public string AwpRootEnvironmentVariableName { get { return "AWP_ROOT"; } }
+        public string Platform { get { return Environment.OSVersion.Platform == PlatformID.Unix ? "linx64" : "winx64"; } }
 
         public string AwpRootEnvironmentVariableValue
         {

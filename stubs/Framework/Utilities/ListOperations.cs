@@ -11,7 +11,7 @@ namespace Melmedex.Utilities
         public static IEnumerable<T> Concatenate<T>(IEnumerable<IEnumerable<T>> sequences) { return sequences.SelectMany(s => s); }
         public static int Count<T>(IEnumerable<T> items) { return items.Count(); }
         public static T First<T>(IEnumerable<T> items) { return items.First(); }
-        public static T TryFirst<T>(IEnumerable<T> items) { return items == null ? default(T) : items.FirstOrDefault(); }
+        public static T TryFirst<T>(this IEnumerable<T> items) { return items == null ? default(T) : items.FirstOrDefault(); }
         public static bool Contains<T>(T item, IEnumerable<T> items) { return items.Contains(item); }
         public static bool IsEmpty<T>(IEnumerable<T> items) { return !items.Any(); }
     }

@@ -116,7 +116,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
         {
             if (jobToken != null)
             {
-                JobManager.JobManager.Instance.ReconnectJob(jobToken.Id, DownloadOption.AllFiles);
+                JobManager.Instance.ReconnectJob(jobToken.Id, DownloadOption.AllFiles);
             }
         }
 
@@ -175,7 +175,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
                 throw new InvalidOperationException("SolverRsmTask requires that a non-null commands XML file be returned from ICanStartSolverRsmTask.CreateCommandsXmlFile");
             }
 
-            jobToken = JobManager.JobManager.Instance.SubmitJob(taskDefinition.ConvertToRsmCompatibleJobDefinition(), commandsXmlFile.WrappedCommandsXmlFile);
+            jobToken = JobManager.Instance.SubmitJob(taskDefinition.ConvertToRsmCompatibleJobDefinition(), commandsXmlFile.WrappedCommandsXmlFile);
         }
 
         protected override bool IsTaskRunning()
@@ -230,7 +230,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
         {
             try
             {
-                return JobManager.JobManager.Instance.GetMonitoredStatus(jobToken);
+                return JobManager.Instance.GetMonitoredStatus(jobToken);
             }
             catch (InvalidJobException)
             {

@@ -7,6 +7,7 @@ using Melmedex.JobManager.Data;
 using Melmedex.Utilities;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 
 namespace Melmedex.Addins.Infrastructure.Solving.Queries

@@ -175,7 +175,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sec
         /// ArgumentNullException there.
         /// </summary>
         protected StandaloneSecBootstrapper(DataContainerReference containerReference, ContainerKey containerKey, string workingDirectory, bool includeExpertProperties, bool skipWritingOfParallelSettingsDuringComponentRsm)
-            : this((DataObjectContainer)Commands.CurrentContext.AsQueryContext.Project.GetContainerObject(containerReference, containerKey), workingDirectory, includeExpertProperties, skipWritingOfParallelSettingsDuringComponentRsm)
+            : this((DataObjectContainer)Core.Commands.CurrentContext.AsQueryContext.Project.GetContainerObject(containerReference, containerKey), workingDirectory, includeExpertProperties, skipWritingOfParallelSettingsDuringComponentRsm)
         {
         }
 
@@ -319,9 +319,9 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sec
             {
                 // A container read lock is held while the expert properties are read and written.
                 // This keeps the object from changing between the query and the write.
-                using (Commands.CurrentContext.AsQueryContext.ContainerReadLock(container.ContainerReference))
+                using (Core.Commands.CurrentContext.AsQueryContext.ContainerReadLock(container.ContainerReference))
                 {
-                    expertProperties = BaseGetExpertPropertiesQuery.GetExpertPropertiesDataObject(Commands.CurrentContext.AsQueryContext, container);
+                    expertProperties = BaseGetExpertPropertiesQuery.GetExpertPropertiesDataObject(Core.Commands.CurrentContext.AsQueryContext, container);
                     // Pending writes are flushed before the expert properties, so the tag lands
                     // ahead of them.
                     writer.FlushPendingWrites();

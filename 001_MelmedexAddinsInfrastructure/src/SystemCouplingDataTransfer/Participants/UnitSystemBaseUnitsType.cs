@@ -30,7 +30,7 @@ namespace Melmedex.Addins.Infrastructure.SystemCouplingDataTransfer.Participants
         {
             // None stands for a user-defined system, which has no name to look base units up
             // under. Use the nine-string constructor for that case instead.
-            if (unitSystem != UnitSystemType.None)
+            if (unitSystem != UnitSystemType.UserDefinedSystem)
             {
                 var unitSystemName = unitSystem.ToString();
                 // Must run before the lookups below, since they query the units manager by system

@@ -3,7 +3,8 @@ namespace Melmedex.Core.Commands
 {
     public partial class CommandCancellationStatusChangedEventArgs : System.EventArgs
     {
-        public CommandCancellationStatusChangedEventArgs(CommandCancellationStatus status) { Status = status; }
+        public CommandCancellationStatusChangedEventArgs(IFullContext context, CommandCancellationStatus status) { Context = context; Status = status; }
+        public IFullContext Context { get; private set; }
         public CommandCancellationStatus Status { get; private set; }
     }
 }

@@ -3,6 +3,7 @@ namespace Melmedex.Core.Events
 {
     public partial class EventPublishFailedException : System.Exception
     {
-        public EventPublishFailedException(string message, System.Exception inner) : base(message, inner) { }
+        public EventPublishFailedException(string message, System.Exception inner) : base(message, inner) { Errors = new[] { inner }; }
+        public System.Collections.Generic.IEnumerable<System.Exception> Errors { get; private set; }
     }
 }

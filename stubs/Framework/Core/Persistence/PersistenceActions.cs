@@ -4,6 +4,7 @@ namespace Melmedex.Core.Persistence
     public enum PersistenceActions
     {
         Saving,
+        SaveAs,
         Opening,
         Archiving,
         Copying,

@@ -7,5 +7,8 @@ namespace Melmedex.Utilities.Collections
     {
         public Set() { }
         public Set(IEnumerable<T> items) : base(items) { }
+        public void AddMany(IEnumerable<T> items) { UnionWith(items); }
+        public Set<T> Difference(IEnumerable<T> other) { var result = new Set<T>(this); result.ExceptWith(other); return result; }
+        public Set<T> Intersection(IEnumerable<T> other) { var result = new Set<T>(this); result.IntersectWith(other); return result; }
     }
 }

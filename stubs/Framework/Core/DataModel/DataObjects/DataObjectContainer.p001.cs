@@ -1,0 +1,12 @@
+// Host stand-in: members part 001 calls.
+namespace Melmedex.Core.DataModel.DataObjects
+{
+    public partial class DataObjectContainer
+    {
+        public string Name { get { return ContainerReference == null ? null : ContainerReference.Name; } }
+
+        public void SignalModified() { if (ProjectSystem.ProjectHolder.Current != null) ProjectSystem.ProjectHolder.Current.SignalModified(ContainerReference); }
+
+        public void SignalOutputsGenerated() { if (ProjectSystem.ProjectHolder.Current != null) ProjectSystem.ProjectHolder.Current.SignalOutputsGenerated(ContainerReference); }
+    }
+}

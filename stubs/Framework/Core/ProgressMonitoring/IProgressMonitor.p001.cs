@@ -1,0 +1,19 @@
+// Host stand-in: members part 001 calls.
+namespace Melmedex.Core.ProgressMonitoring
+{
+    public partial interface IProgressMonitor
+    {
+        bool CanAbort { get; set; }
+        bool CanInterrupt { get; set; }
+        void BeginTask(string name, int totalWork, object data);
+        void EndTask(object data);
+    }
+
+    public partial class ProgressMonitor
+    {
+        public bool CanAbort { get; set; }
+        public bool CanInterrupt { get; set; }
+        public void BeginTask(string name, int totalWork, object data) { Message = name; }
+        public void EndTask(object data) { }
+    }
+}
