@@ -70,8 +70,8 @@ namespace Melmedex.Addins.Infrastructure.DataObjectBaseClasses
                     // deleted.
                     if (transferFile.File != null)
                     {
-                        DisassociateFileWithContainerCommand.InvokeAndWait(transferFile.File, item.Container.ContainerReference);
-                        UnregisterFileCommand.InvokeAndWait(transferFile.File, DeleteIfNotUsed.No, true);
+                        DisassociateFileWithContainerCommand.InvokeAndWait(context, transferFile.File, item.Container.ContainerReference);
+                        UnregisterFileCommand.InvokeAndWait(context, transferFile.File, DeleteIfNotUsed.No, true);
                     }
                     using (context.ContainerWriteLock(item.Container.ContainerReference))
                     {

@@ -198,7 +198,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
             if (this.TransferFile != null)
             {
                 DisassociateFileWithContainerCommand.InvokeAndWait(CurrentContext.AsCommandContext, this.TransferFile, this.TransferFile.Container);
-                UnregisterFileCommand.InvokeAndWait(CurrentContext.AsCommandContext, this.TransferFile, deleteFromDisk: true, onlyIfFlaggedForDelete: true);
+                UnregisterFileCommand.InvokeAndWait(CurrentContext.AsCommandContext, this.TransferFile, true, true);
                 this.TransferFile = null;
             }
             if (this.inputFiles != null)
@@ -208,7 +208,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
                     if(input != null)
                     {
                         DisassociateFileWithContainerCommand.InvokeAndWait(CurrentContext.AsCommandContext, input, input.Container);
-                        UnregisterFileCommand.InvokeAndWait(CurrentContext.AsCommandContext, input, deleteFromDisk: false, onlyIfFlaggedForDelete: false);
+                        UnregisterFileCommand.InvokeAndWait(CurrentContext.AsCommandContext, input, false, false);
                     }
                 }
                 this.inputFiles.Clear();

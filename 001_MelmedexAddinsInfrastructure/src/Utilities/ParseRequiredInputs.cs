@@ -1,6 +1,7 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.ProjectSchematic;
 using Melmedex.ProjectSchematic.Queries;
 using System;
 using System.Collections.Generic;

@@ -4,9 +4,9 @@ using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.ProjectSchematic
 {
-    public partial class SourceContainerDictionary : Dictionary<string, List<DataContainerReference>>
+    public partial class SourceContainerDictionary : Melmedex.Utilities.Collections.ReadOnlyDictionary<string, List<DataContainerReference>>
     {
-        public SourceContainerDictionary() { }
+        public SourceContainerDictionary() : this(new Dictionary<string, List<DataContainerReference>>()) { }
         public SourceContainerDictionary(IDictionary<string, List<DataContainerReference>> sources) : base(sources) { }
     }
 }

@@ -98,11 +98,11 @@ namespace Melmedex.ProjectSchematic
 
     public partial class TemplateRepository
     {
-        public Dictionary<string, ComponentTemplateRecord> ComponentTemplates { get; } = new Dictionary<string, ComponentTemplateRecord>();
-        public Dictionary<string, SystemTemplateRecord> SystemTemplates { get; } = new Dictionary<string, SystemTemplateRecord>();
+        public TemplateCollection<ComponentTemplateRecord> ComponentTemplates { get; } = new TemplateCollection<ComponentTemplateRecord>();
+        public TemplateCollection<SystemTemplateRecord> SystemTemplates { get; } = new TemplateCollection<SystemTemplateRecord>();
 
-        public ComponentTemplateRecord AddComponentTemplate(string name) { return ComponentTemplates[name] = new ComponentTemplateRecord(name); }
-        public SystemTemplateRecord AddSystemTemplate(string name) { return SystemTemplates[name] = new SystemTemplateRecord(name); }
+        public ComponentTemplateRecord AddComponentTemplate(string name) { return ComponentTemplates.Put(new ComponentTemplateRecord(name)); }
+        public SystemTemplateRecord AddSystemTemplate(string name) { return SystemTemplates.Put(new SystemTemplateRecord(name)); }
         public void RemoveComponentTemplate(string name) { ComponentTemplates.Remove(name); }
         public void RemoveSystemTemplate(string name) { SystemTemplates.Remove(name); }
     }

@@ -13,6 +13,6 @@ namespace Melmedex.Utilities
         public static T First<T>(IEnumerable<T> items) { return items.First(); }
         public static T TryFirst<T>(this IEnumerable<T> items) { return items == null ? default(T) : items.FirstOrDefault(); }
         public static bool Contains<T>(T item, IEnumerable<T> items) { return items.Contains(item); }
-        public static bool IsEmpty<T>(IEnumerable<T> items) { return !items.Any(); }
+        public static bool IsEmpty<T>(this IEnumerable<T> items) { return !items.Any(); }
     }
 }

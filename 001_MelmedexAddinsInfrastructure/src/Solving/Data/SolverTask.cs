@@ -810,6 +810,11 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
 			container.DeleteDataObject(solverTask);
 		}
 
+		public static SolverTask GetSolverTaskDataObject(DataObjectContainer container)
+		{
+			return GetSolverTaskDataObject(container, false);
+		}
+
 		public static SolverTask GetSolverTaskDataObject(DataObjectContainer container, bool containerLocked)
 		{
 			return GetSingleDesignPointTaggedObjectForCurrentDesignPoint<SolverTask>(container, containerLocked);

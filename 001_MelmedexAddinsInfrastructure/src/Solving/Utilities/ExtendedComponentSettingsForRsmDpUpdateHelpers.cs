@@ -117,7 +117,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Utilities
             // The same property list drives both copying and hiding, so the members hidden here
             // are exactly the ones duplicated above.
             return ApplicabilityFilterFactory.CreateHideMembersWhenConditionsNotMetToShowComponentParallelOverrideSettings(
-                EntityName, AllPossiblyVisiblePropertyNames, hideAllContainers:true);
+                EntityName, AllPossiblyVisiblePropertyNames, allowSkippingOfNonexistentMembers:true);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Utilities
             {
                 sandbox.InitializeEntityState(entity, context);
             }
-            if (ApplicabilityFunctions.NotAppropriateTimeToShowComponentParallelDesignPointOverrideSettings())
+            if (ApplicabilityFunctions.NotAppropriateTimeToShowComponentParallelDesignPointOverrideSettings(null))
             {
                 foreach (string propertyMemberName in AllPossiblyVisiblePropertyNames)
                 {

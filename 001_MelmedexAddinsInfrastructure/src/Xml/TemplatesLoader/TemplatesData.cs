@@ -145,7 +145,7 @@ namespace Melmedex.Addins.Infrastructure.Xml.TemplatesLoader
                         systems.Resume(topLevelNode);
                         foreach (SystemClass sys in systems.AsList)
                         {
-                            Dictionary<string, List<ComponentInput>> transferInputs = sys.AdditionalInputs;
+                            IDictionary<string, List<ComponentInput>> transferInputs = sys.AdditionalInputs;
                             // Iterate through additional inputs to check if the any input is external
                             foreach (List<ComponentInput> componentInputs in transferInputs.Values)
                             {
@@ -187,7 +187,7 @@ namespace Melmedex.Addins.Infrastructure.Xml.TemplatesLoader
                                 cellTemplate.Resume(cellNode);
                                 cellTemplates.Add(cellTemplate);
 
-                                List<ComponentInput> inputTransferTypeList = cellTemplate.ComponentInputs;
+                                IEnumerable<ComponentInput> inputTransferTypeList = cellTemplate.ComponentInputs;
                                 foreach (ComponentInput componentInput in inputTransferTypeList)
                                 {
                                     if (componentInput.IsExternal && !externalTransferTypes.Contains(componentInput.TransferType))
@@ -275,7 +275,7 @@ namespace Melmedex.Addins.Infrastructure.Xml.TemplatesLoader
             List<IEnumerable<RequiredInput>> requiredInputsGroups = new List<IEnumerable<RequiredInput>>();
             // cellIndex must be the position of this cell in ActualCells, the same list
             // RegisterSystems walks. A mismatch attaches another cell's inputs to this record.
-            ComponentInputListList inputsListList = currentSystem.SystemTemplate.ActualCells[cellIndex].CellTemplate.InputTransferTypeComponentInputListList;
+            List<ComponentInputList> inputsListList = currentSystem.SystemTemplate.ActualCells[cellIndex].CellTemplate.InputTransferTypeComponentInputListList;
             // Each input list becomes its own group, and the record receives one group per list
             // plus one empty group per list that allows empty inputs.
             foreach (ComponentInputList inputList in inputsListList)

@@ -7,6 +7,8 @@ namespace Melmedex.Core.Commands
     {
         private sealed class Restore : IDisposable { public void Dispose() { Pop(); } }
 
+        public static void Push(IQueryContext context) { Push((ExecutionContext)context); }
+
         /// <summary>Makes the context current until the returned object is disposed.</summary>
         public static IDisposable Use(IQueryContext context)
         {

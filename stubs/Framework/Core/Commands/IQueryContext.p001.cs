@@ -1,7 +1,24 @@
 // Host stand-in: members part 001 calls.
+using System;
+using Melmedex.Core.DataModel.ProjectSystem;
+
 namespace Melmedex.Core.Commands
 {
-    public partial interface IQueryContext : IExecutionContext
+    public partial interface IQueryContext : Melmedex.Core.DataModel.IExecutionContext
     {
+        IDisposable SuspendContainerLock(DataContainerReference container);
+        void InvokeWithValidArgs(string name, params object[] arguments);
+        Melmedex.Core.Addins.AddinManager AddinManager { get; }
+    }
+
+    public partial interface IProtectedContext
+    {
+        void InvokeMethodAndWait(Melmedex.Core.DataModel.DataReference entity, string methodName, ArgumentDictionary arguments);
+    }
+
+    public partial interface IFullContext
+    {
+        event EventHandler<CommandCancellationStatusChangedEventArgs> CommandCancellationStatusChanged;
+        void InvokeOperationAsync(string name, Action operation);
     }
 }

@@ -5,5 +5,7 @@ namespace Melmedex.Core.DataModel
     {
         public bool IsDesignPointInvariant { get; set; }
         public bool ReuseJournalVariables { get; set; }
+
+        public static void RegisterDataEntitiesIfGlobal(System.Collections.Generic.IEnumerable<System.Type> types) { }
     }
 }

@@ -3,6 +3,7 @@ namespace Melmedex.Core.DataSpecs
 {
     public partial class EnumSpec<T> : DataSpec
     {
+        public EnumSpec() : base(null, typeof(T)) { }
         public EnumSpec(string name) : base(name, typeof(T)) { }
     }
 }

@@ -7,9 +7,9 @@ namespace Melmedex.Core.DataSpecs
 {
     public static class ScriptSyntaxHelper
     {
-        public static Dictionary<string, object> ConvertStringToDictionary(string text)
+        public static System.Collections.IDictionary ConvertStringToDictionary(string text)
         {
-            var result = new Dictionary<string, object>();
+            var result = new System.Collections.Specialized.OrderedDictionary();
             text = (text ?? "").Trim();
             if (text.StartsWith("{") && text.EndsWith("}")) text = text.Substring(1, text.Length - 2);
             foreach (var entry in Split(text, ','))

@@ -5,6 +5,10 @@ namespace Melmedex.Core.Persistence
 {
     public abstract partial class MigrationHandlerBase
     {
+        protected MigrationHandlerBase(string fullyQualifiedHandlerName, string description, PersistenceScope scope) : this(fullyQualifiedHandlerName, scope) { Description = description; }
+
+        public string Description { get; private set; }
+
         /// <summary>The framework version from which on the handler is needed.</summary>
         public Version TargetFrameworkVersion { get; set; }
 

@@ -3,7 +3,7 @@ namespace Melmedex.Core.Persistence
 {
     public partial class PersistenceActionsEventArgs : System.EventArgs
     {
-        public PersistenceActionsEventArgs(string action) { Action = action; }
-        public string Action { get; private set; }
+        public PersistenceActionsEventArgs(PersistenceActions action) { Action = action; }
+        public PersistenceActions Action { get; private set; }
     }
 }

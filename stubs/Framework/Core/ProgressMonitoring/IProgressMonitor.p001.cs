@@ -1,7 +1,7 @@
 // Host stand-in: members part 001 calls.
 namespace Melmedex.Core.ProgressMonitoring
 {
-    public partial interface IProgressMonitor
+    public partial interface IProgressMonitor : System.IDisposable
     {
         bool CanAbort { get; set; }
         bool CanInterrupt { get; set; }
@@ -15,5 +15,6 @@ namespace Melmedex.Core.ProgressMonitoring
         public bool CanInterrupt { get; set; }
         public void BeginTask(string name, int totalWork, object data) { Message = name; }
         public void EndTask(object data) { }
+        public void Dispose() { }
     }
 }

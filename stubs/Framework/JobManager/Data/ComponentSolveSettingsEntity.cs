@@ -17,9 +17,6 @@ namespace Melmedex.JobManager.Data
 
         public ComponentSolveSettingsEntity(string name, DataObjectContainer container, bool refreshRsmOptions, bool applyPreferences) : base(name, container) { }
 
-        [Spec(Default = JobRunMode.Foreground)]
-        public JobRunMode UpdateOption { get; set; } = JobRunMode.Foreground;
-
         [Spec(Default = "Serial")]
         public string ExecutionMode { get; set; } = "Serial";
 

@@ -7,5 +7,8 @@ namespace Melmedex.JobManager.Data
     {
         protected SolveSettingsEntity() { }
         public SolveSettingsEntity(string name, DataObjectContainer container) : base(name, container) { }
+
+        [Melmedex.Core.DataSpecs.Spec(Default = JobRunMode.Foreground)]
+        public JobRunMode UpdateOption { get; set; } = JobRunMode.Foreground;
     }
 }

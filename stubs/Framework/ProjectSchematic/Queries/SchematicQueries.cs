@@ -46,14 +46,14 @@ namespace Melmedex.ProjectSchematic.Queries
                 .Where(c => context.Project.Bind<ComponentEntity>(c).Container == Container).ToList());
         }
 
-        public static List<DataReference> InvokeAndWait(IQueryContext context, DataContainerReference Container, bool IncludeUserDataShares = false)
+        public static System.Collections.ObjectModel.ReadOnlyCollection<DataReference> InvokeAndWait(IQueryContext context, DataContainerReference Container, bool IncludeUserDataShares = false)
         {
             var query = new GetComponentsForContainerQuery { Container = Container, IncludeUserDataShares = IncludeUserDataShares };
             context.InvokeAsync(query).Wait();
-            return query.Components.Get();
+            return query.Components.Get().AsReadOnly();
         }
 
-        public static List<DataReference> InvokeAndWait(DataContainerReference Container, bool IncludeUserDataShares = false)
+        public static System.Collections.ObjectModel.ReadOnlyCollection<DataReference> InvokeAndWait(DataContainerReference Container, bool IncludeUserDataShares = false)
         {
             return InvokeAndWait(CurrentContext.AsQueryContext, Container, IncludeUserDataShares);
         }

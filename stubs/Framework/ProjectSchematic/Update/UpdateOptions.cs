@@ -21,6 +21,8 @@ namespace Melmedex.ProjectSchematic.Update
         public bool UseSshForLinux { get; set; }
         public string RsmComputeServerMachineName { get; set; }
         public string RsmQueueName { get; set; }
-        public bool ShouldForceForeground { get; set; }
+        public bool ForceForeground { get; set; }
+        /// <summary>Whether a solve meant for the queue must run in the foreground: without a remote solve manager, always when a queue is named.</summary>
+        public bool ShouldForceForeground(string queue) { return ForceForeground; }
     }
 }

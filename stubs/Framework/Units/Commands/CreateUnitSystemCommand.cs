@@ -5,6 +5,6 @@ namespace Melmedex.Units.Commands
 {
     public static partial class CreateUnitSystemCommand
     {
-        public static void InvokeAndWait(IFullContext context, string unitSystemName) { }
+        public static void InvokeAndWait(IProtectedContext context, string unitSystemName) { }
     }
 }

@@ -19,7 +19,11 @@ namespace Melmedex.Core.DataModel.ProjectSystem
 
         public void SignalModified(DataContainerReference container) { modificationTimes[container] = DateTime.UtcNow.Ticks; }
 
+        public void SignalModified(DataContainerReference container, SpecUsage changeType) { SignalModified(container); }
+
         public void SignalRefreshed(DataContainerReference container) { modificationTimes[container] = DateTime.UtcNow.Ticks; }
+
+        public void SignalRefreshed(DataContainerReference container, IEnumerable<DataContainerReference> refreshedContainers) { SignalRefreshed(container); }
 
         public void SignalOutputsGenerated(DataContainerReference container) { outputsGeneratedTimes[container] = DateTime.UtcNow.Ticks; }
 
@@ -40,10 +44,10 @@ namespace Melmedex.Core.DataModel.ProjectSystem
         public bool Implements<T>(DataReference reference) where T : class { return TryBind(reference) is T; }
 
         /// <summary>The values of the [Spec] members of a data object, by name.</summary>
-        public IDictionary<string, object> GetProperties(DataReference reference)
+        public Melmedex.Utilities.Collections.ReadOnlyDictionary<string, object> GetProperties(DataReference reference)
         {
             var dataObject = (DataObject)Bind(reference);
-            return dataObject.GetSpecMembers().ToDictionary(m => m.Name, m => dataObject.GetProperty(m.Name));
+            return new Melmedex.Utilities.Collections.ReadOnlyDictionary<string, object>(dataObject.GetSpecMembers().ToDictionary(m => m.Name, m => dataObject.GetProperty(m.Name)));
         }
 
         /// <summary>The spec of a data object's type, made from its [Spec] members.</summary>
