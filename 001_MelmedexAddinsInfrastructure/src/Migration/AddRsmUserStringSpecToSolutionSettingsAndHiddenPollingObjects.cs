@@ -62,7 +62,7 @@ namespace Melmedex.Addins.Infrastructure.Migration
         }
         // The type spec is stored as a script-syntax string, so it is parsed into a dictionary,
         // edited, and serialized back.
-        var typeSpec = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
+        System.Collections.IDictionary typeSpec = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
         // A type spec without a Members entry is left untouched and nothing is written back.
         if (typeSpec.Contains("Members"))
         {

@@ -94,7 +94,7 @@ namespace Melmedex.Addins.Infrastructure.Migration
                 {
                     throw new InvalidOperationException("Could not read the type-spec information");
                 }
-                var typeSpecDict = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
+                System.Collections.IDictionary typeSpecDict = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
                 // What happens when a property is missing from the type spec is decided by
                 // ChangePropertySpecValue.
                 typeSpecDict = AddinMigrationHandlerBase.ChangePropertySpecValue(typeSpecDict, "ExecutionMode", "Exposure", "AnyUser");

@@ -15,8 +15,6 @@ using Melmedex.Core.FileManagement;
 using Melmedex.Core.FileManagement.Queries;
 using Melmedex.Core.Commands;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.ProjectSchematic;
-using Melmedex.Core.ProjectSchematic.Queries;
 
 using Melmedex.Rom.Queries;
 using Melmedex.Rom.DataObjects;
@@ -75,7 +73,7 @@ namespace Melmedex.Rom.Commands
     // Gets a list of all the solver files of the given solver system
     private IEnumerable<string> GetSolverFiles(IFullContext context)
     {
-      var fileReferences = GetSolverFilesForResumeQuery.InvokeAndWait(context, SolverSystemId);
+      var fileReferences = GetSolverFilesForResumeInvoker.InvokeAndWait(context, SolverSystemId);
       return fileReferences.Select(fileReference => (string)GetFileEntityPropertiesQuery.InvokeAndWait(context, fileReference)["LocalLocation"]);
     }
 

@@ -1,12 +1,18 @@
-// Host stand-in: where the host is installed (the AWP_ROOT variable, else the host's own directory) and its version.
+// Host stand-in: the application's configuration: where it is installed (AWP_ROOT, MELMEDEX_INSTALL_ROOT, else the host's folder), its version and platform.
 using System;
 using System.IO;
 
 namespace Melmedex.Utilities
 {
-    public class ApplicationConfiguration
+    public partial class ApplicationConfiguration
     {
         public static ApplicationConfiguration DefaultConfiguration { get; } = new ApplicationConfiguration();
+
+        public bool IsRunningAsDpdbJob { get; set; }
+
+        public string WorkbenchInstallRootDirectoryPath { get; set; } =
+            Environment.GetEnvironmentVariable("MELMEDEX_INSTALL_ROOT") ?? Path.GetDirectoryName(typeof(ApplicationConfiguration).Assembly.Location);
+
         public VersionInfo VersionInfo { get; } = new VersionInfo();
         public string AwpRootEnvironmentVariableName { get { return "AWP_ROOT"; } }
         public string Platform { get { return Environment.OSVersion.Platform == PlatformID.Unix ? "linx64" : "winx64"; } }
@@ -16,7 +22,7 @@ namespace Melmedex.Utilities
             get
             {
                 string root = Environment.GetEnvironmentVariable(AwpRootEnvironmentVariableName);
-                return string.IsNullOrEmpty(root) ? AppDomain.CurrentDomain.BaseDirectory : root;
+                return string.IsNullOrEmpty(root) ? WorkbenchInstallRootDirectoryPath : root;
             }
         }
 

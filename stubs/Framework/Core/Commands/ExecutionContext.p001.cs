@@ -10,8 +10,6 @@ namespace Melmedex.Core.Commands
     {
         private sealed class NoSuspension : IDisposable { public void Dispose() { } }
 
-        public event EventHandler<CommandCancellationStatusChangedEventArgs> CommandCancellationStatusChanged;
-
         public Melmedex.Core.Addins.AddinManager AddinManager { get; } = new Melmedex.Core.Addins.AddinManager();
 
         public IDisposable SuspendContainerLock(DataContainerReference container) { return new NoSuspension(); }
@@ -37,12 +35,5 @@ namespace Melmedex.Core.Commands
         }
 
         public void InvokeOperationAsync(string name, Action operation) { operation(); }
-
-        public void RaiseCommandCancellationStatusChanged(CommandCancellationStatus status)
-        {
-            CancellationStatus = status;
-            var handler = CommandCancellationStatusChanged;
-            if (handler != null) handler(this, new CommandCancellationStatusChangedEventArgs(this, status));
-        }
     }
 }

@@ -18,7 +18,6 @@ namespace Melmedex.Core.Commands
 
     public partial interface IFullContext
     {
-        event EventHandler<CommandCancellationStatusChangedEventArgs> CommandCancellationStatusChanged;
         void InvokeOperationAsync(string name, Action operation);
     }
 }

@@ -1,70 +1,86 @@
-// Host stand-in: reads and writes the script form of a dictionary ({'Key': value, ...}), one level deep: nested dictionaries and lists stay as their text, quoted strings lose their quotes.
+// Host stand-in: conversion between stored script-syntax text and dictionaries or lists of strings:
+// {"Key": "text", "Sub": {...}, "List": [...]} gives Key -> text and nested parts as their own text.
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Text;
 
 namespace Melmedex.Core.DataSpecs
 {
-    public static class ScriptSyntaxHelper
+    public static partial class ScriptSyntaxHelper
     {
-        public static System.Collections.IDictionary ConvertStringToDictionary(string text)
+        public static OrderedDictionary ConvertStringToDictionary(string text)
         {
-            var result = new System.Collections.Specialized.OrderedDictionary();
-            text = (text ?? "").Trim();
-            if (text.StartsWith("{") && text.EndsWith("}")) text = text.Substring(1, text.Length - 2);
-            foreach (var entry in Split(text, ','))
+            var result = new OrderedDictionary();
+            foreach (var item in SplitTop(text, '{', '}'))
             {
-                var parts = Split(entry, ':');
-                if (parts.Count < 2) continue;
-                string key = Unquote(parts[0].Trim());
-                string value = string.Join(":", parts.Skip(1)).Trim();
-                result[key] = value.StartsWith("'") || value.StartsWith("\"") ? Unquote(value) : value;
+                int colon = FindTop(item, ':');
+                result.Add(Unquote(item.Substring(0, colon)), Unquote(item.Substring(colon + 1)));
             }
             return result;
         }
 
-        public static string ConvertDictionaryToString(System.Collections.IDictionary dictionary)
+        public static IList ConvertStringToList(string text)
         {
-            var entries = new List<string>();
-            foreach (System.Collections.DictionaryEntry entry in dictionary)
-            {
-                string value = entry.Value as string ?? System.Convert.ToString(entry.Value, System.Globalization.CultureInfo.InvariantCulture) ?? "None";
-                if (entry.Value is string && !(value.StartsWith("{") || value.StartsWith("["))) value = "'" + value.Replace("\\", "\\\\").Replace("'", "\\'") + "'";
-                entries.Add("'" + entry.Key + "': " + value);
-            }
-            return "{" + string.Join(", ", entries) + "}";
+            return SplitTop(text, '[', ']').Select(Unquote).ToList();
+        }
+
+        public static string ConvertDictionaryToString(OrderedDictionary dictionary)
+        {
+            return "{" + string.Join(", ", dictionary.Cast<DictionaryEntry>().Select(e => Quote(Convert.ToString(e.Key)) + ": " + Quote(e.Value))) + "}";
+        }
+
+        public static string ConvertListToString(IList list, bool multiline)
+        {
+            return "[" + string.Join(multiline ? ",\n" : ", ", list.Cast<object>().Select(Quote)) + "]";
+        }
+
+        private static string Quote(object value)
+        {
+            string text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) ?? "";
+            return text.StartsWith("{") || text.StartsWith("[") ? text : "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
 
         private static string Unquote(string text)
         {
-            if (text.Length >= 2 && (text[0] == '\'' || text[0] == '"') && text[text.Length - 1] == text[0])
-                return text.Substring(1, text.Length - 2).Replace("\\'", "'").Replace("\\\\", "\\");
-            return text;
+            text = text.Trim();
+            if (text.Length < 2 || text[0] != '"') return text;
+            var sb = new StringBuilder();
+            for (int i = 1; i < text.Length - 1; i++) sb.Append(text[i] == '\\' ? text[++i] : text[i]);
+            return sb.ToString();
         }
 
-        /// <summary>Splits at the separator where it stands outside quotes and brackets.</summary>
-        private static List<string> Split(string text, char separator)
+        /// <summary>The parts between the outer brackets, split at the commas outside quotes and nested brackets.</summary>
+        private static IEnumerable<string> SplitTop(string text, char open, char close)
         {
-            var parts = new List<string>();
-            var current = new StringBuilder();
+            text = (text ?? "").Trim();
+            if (text.Length < 2 || text[0] != open || text[text.Length - 1] != close) throw new FormatException("Not a script value: " + text);
+            var inner = text.Substring(1, text.Length - 2);
+            int start = 0, comma;
+            while ((comma = FindTop(inner.Substring(start), ',')) >= 0)
+            {
+                yield return inner.Substring(start, comma);
+                start += comma + 1;
+            }
+            if (inner.Substring(start).Trim().Length > 0) yield return inner.Substring(start);
+        }
+
+        private static int FindTop(string text, char wanted)
+        {
             int depth = 0;
-            char quote = '\0';
+            bool quoted = false;
             for (int i = 0; i < text.Length; i++)
             {
                 char c = text[i];
-                if (quote != '\0')
-                {
-                    if (c == '\\' && i + 1 < text.Length) { current.Append(c).Append(text[++i]); continue; }
-                    if (c == quote) quote = '\0';
-                }
-                else if (c == '\'' || c == '"') quote = c;
-                else if (c == '{' || c == '[' || c == '(') depth++;
-                else if (c == '}' || c == ']' || c == ')') depth--;
-                else if (c == separator && depth == 0) { parts.Add(current.ToString()); current.Clear(); continue; }
-                current.Append(c);
+                if (quoted) { if (c == '\\') i++; else if (c == '"') quoted = false; }
+                else if (c == '"') quoted = true;
+                else if (c == '{' || c == '[') depth++;
+                else if (c == '}' || c == ']') depth--;
+                else if (c == wanted && depth == 0) return i;
             }
-            if (current.ToString().Trim().Length > 0) parts.Add(current.ToString());
-            return parts;
+            return -1;
         }
     }
 }

@@ -48,15 +48,6 @@ namespace Melmedex.Core.FileManagement
 
         public void BackupAddinFiles(string systemDirectoryName, string addinName) { BackupDirectory_(Path.Combine(ProjectDirectory, "dp0", systemDirectoryName, addinName)); }
 
-        public bool MoveFileToBackup(string file)
-        {
-            if (!File.Exists(file)) return false;
-            string target = BackupPath(file);
-            if (File.Exists(target)) File.Delete(target);
-            File.Move(file, target);
-            return true;
-        }
-
         private void BackupDirectory_(string directory)
         {
             if (!Directory.Exists(directory)) return;

@@ -1,14 +1,13 @@
-// Host stand-in: translation of messages; the stand-in keeps them in English and formats them.
-using System.Globalization;
+// Host stand-in: localized message text; the stand-in keeps messages in English and formats them as given.
 using System.Reflection;
 
 namespace Melmedex.Core.Locale
 {
-    public static class Message
+    public static partial class Message
     {
-        public static string Format(string message, params object[] args)
+        public static string Format(string format, params object[] args)
         {
-            return args == null || args.Length == 0 ? message : string.Format(CultureInfo.CurrentCulture, message, args);
+            return args == null || args.Length == 0 ? format : string.Format(format, args);
         }
 
         public static string FormatWithContext(Assembly context, string message, params object[] args) { return Format(message, args); }

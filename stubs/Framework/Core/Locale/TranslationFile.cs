@@ -1,8 +1,8 @@
-// Host stand-in: loads the translations of a module; the stand-in keeps messages in English.
+// Host stand-in: loading of an add-in's translations (the stand-in has none).
 namespace Melmedex.Core.Locale
 {
-    public static class TranslationFile
+    public static partial class TranslationFile
     {
-        public static void LoadTranslation(string module) { }
+        public static void LoadTranslation(string path) { }
     }
 }

@@ -3,16 +3,12 @@ namespace Melmedex.Core.ProgressMonitoring
 {
     public partial interface IProgressMonitor : System.IDisposable
     {
-        bool CanAbort { get; set; }
-        bool CanInterrupt { get; set; }
         void BeginTask(string name, int totalWork, object data);
         void EndTask(object data);
     }
 
     public partial class ProgressMonitor
     {
-        public bool CanAbort { get; set; }
-        public bool CanInterrupt { get; set; }
         public void BeginTask(string name, int totalWork, object data) { Message = name; }
         public void EndTask(object data) { }
         public void Dispose() { }

@@ -65,8 +65,6 @@ namespace Melmedex.Core.DataModel.ProjectSystem
             return typeSpec;
         }
 
-        public string GetUniqueSystemDirectoryName(DataContainerReference container) { return container.Name; }
-
         /// <summary>The containers made by an add-in: those of the container types its name starts.</summary>
         public IEnumerable<DataContainerReference> GetContainersByAddin(string addinName)
         {

@@ -1,7 +1,8 @@
-// Host stand-in: a context that takes write locks on containers.
+// Host stand-in: the context face that takes a container's write lock.
 using System;
+using Melmedex.Core.DataModel.ProjectSystem;
 
-namespace Melmedex.Core.DataModel.ProjectSystem
+namespace Melmedex.Core.Commands
 {
     public partial interface IWriteLockContainer
     {
