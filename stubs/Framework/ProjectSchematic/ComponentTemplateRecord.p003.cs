@@ -14,8 +14,7 @@ namespace Melmedex.ProjectSchematic
             return this;
         }
 
-        public List<string> EquivalentInputs { get; } = new List<string>();
-        public ComponentTemplateRecord AddEquivalentInputs(List<string> types) { EquivalentInputs.AddRange(types); return this; }
+        public ComponentTemplateRecord AddEquivalentInputs(List<string> types) { EquivalentInputs = types; return this; }
 
         /// <summary>Transfer components: name to (display name, data types).</summary>
         public Dictionary<string, KeyValuePair<string, string[]>> TransferComponents { get; } = new Dictionary<string, KeyValuePair<string, string[]>>();

@@ -1,5 +1,5 @@
-// Host stand-in: the value spec of a parameter holding a file path.
+// Host stand-in: the spec of a member or parameter holding a file path.
 namespace Melmedex.Core.DataSpecs
 {
-    public partial class FilePathSpec { }
+    public partial class FilePathSpec : SpecAttribute { }
 }

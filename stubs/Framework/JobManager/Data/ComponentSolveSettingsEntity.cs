@@ -9,16 +9,13 @@ using Melmedex.Core.Units;
 namespace Melmedex.JobManager.Data
 {
     [DataEntity("ComponentSolveSettings", Usage = SpecUsage.Input)]
-    public class ComponentSolveSettingsEntity : DataObject
+    public class ComponentSolveSettingsEntity : SolveSettingsEntity
     {
         protected ComponentSolveSettingsEntity() { }
 
         public ComponentSolveSettingsEntity(string name, DataObjectContainer container) : this(name, container, false, true) { }
 
         public ComponentSolveSettingsEntity(string name, DataObjectContainer container, bool refreshRsmOptions, bool applyPreferences) : base(name, container) { }
-
-        [Spec(Default = JobRunMode.Foreground)]
-        public JobRunMode UpdateOption { get; set; } = JobRunMode.Foreground;
 
         [Spec(Default = "Serial")]
         public string ExecutionMode { get; set; } = "Serial";
