@@ -4,6 +4,7 @@ using System.IO;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
 using Melmedex.CFX.Foundation;
 using Melmedex.CFX.Foundation.Data;

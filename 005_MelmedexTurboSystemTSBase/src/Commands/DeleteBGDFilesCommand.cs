@@ -3,6 +3,7 @@ using System.IO;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.DataSpecs;
 using Melmedex.CFX.Foundation.Data;
 using Melmedex.TurboSystem.TSBase.Data;
 

@@ -1,0 +1,163 @@
+// Stand-in for the outside CFX Foundation library: the data objects of the add-in cells. A source
+// data object owns an editor (an application proxy or a form) and signals its state; transfer and
+// provider objects carry data to downstream cells.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Melmedex.CFX.Foundation.App;
+using Melmedex.CFX.Foundation.Utils;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.ProjectSchematic;
+
+[assembly: InternalsVisibleTo("Melmedex.TurboSystem.TSBase")]
+
+namespace Melmedex.CFX.Foundation.Data
+{
+    /// <summary>An object whose data another object can acquire (an editor session).</summary>
+    public interface IAcquirable { }
+
+    /// <summary>A mesh provider a downstream cell may read before it updates.</summary>
+    public interface IPreImportableMesh { }
+
+    /// <summary>The container of the add-in cells.</summary>
+    public class CFXDataObjectContainer : DataObjectContainer
+    {
+        public CFXDataObjectContainer() { }
+        public CFXDataObjectContainer(System.Reflection.Assembly assembly, string typeString) : base(assembly, typeString) { }
+    }
+
+    /// <summary>State of the cell a source object sits in.</summary>
+    public class CellState
+    {
+        public State State { get; set; }
+    }
+
+    public abstract class SourceDataObject : DataObject, ICustomDuplicate
+    {
+        protected ApplicationProxy _proxy;
+        protected EditorTitleInfo _editorTitle = new EditorTitleInfo();
+
+        protected SourceDataObject() { }
+        protected SourceDataObject(string name, DataObjectContainer container) : base(name, container) { State = State.Unattempted; }
+
+        public State State { get; set; }
+        public bool ForceRefresh { get; set; }
+        public virtual string ProxyName { get { return null; } }
+
+        public ApplicationProxy Proxy
+        {
+            get { return _proxy; }
+            set { _proxy = value; }
+        }
+
+        public virtual string GetAddinDirectory() { return "TS"; }
+        public virtual string HelpIDPrefix { get { return TypeString; } }
+
+        /// <summary>The system folder name of this cell: the container name without spaces.</summary>
+        public string GetSystemID(IQueryContext context)
+        {
+            string name = Container != null && Container.ContainerReference != null ? Container.ContainerReference.Name : Name;
+            return (name ?? "SYS").Replace(' ', '_');
+        }
+
+        public CellState GetCellState(IQueryContext context) { return new CellState { State = State }; }
+
+        public virtual bool EditorOpen() { return _proxy != null && _proxy.Running; }
+        public virtual void RaiseEditor() { if (_proxy != null) _proxy.BringEditorToFront(); }
+        public virtual void BringEditorToFront() { RaiseEditor(); }
+        public virtual void SetEditorCoordinates(string coords) { _editorTitle.Coordinates = coords; }
+        public virtual void SetEditorSystemName(string systemName) { _editorTitle.SystemName = systemName; }
+        public virtual void SetEditorTitle(string title) { }
+        public void RemoveEditorLifetimeObservers() { Events.EditorTitleObserver.Detach(this); }
+
+        /// <summary>Opens the application editor of this object (batch when not interactive) and
+        /// loads the object's data into it.</summary>
+        public void OpenEditor(IFullContext context, bool interactive)
+        {
+            if (_proxy == null)
+                _proxy = FoundationAddin.AppManager.GetProxy(ProxyName, interactive ? "" : "nogui", this, context);
+            LoadEditorData(context, interactive, interactive);
+        }
+
+        protected virtual void LoadEditorData(IFullContext context, bool interactive, bool dedicated) { }
+
+        /// <summary>Lets go of the editor: the proxy goes back to the application manager.</summary>
+        public void ReleaseEditor()
+        {
+            if (_proxy != null) FoundationAddin.AppManager.ReturnProxy(_proxy);
+            _proxy = null;
+        }
+
+        public virtual void ShutdownSourceDataObject()
+        {
+            if (_proxy != null) _proxy.Quit();
+            ReleaseEditor();
+        }
+
+        public virtual void SaveAllData(IFullContext context) { }
+        public virtual void RemoveOutputs(IFullContext context) { }
+        public virtual void ResetData(IFullContext context) { }
+        public virtual void ResetFinished(IFullContext context) { }
+        public virtual void PopulateProviders(IProtectedContext context) { }
+        public virtual void SetDataSources(IFullContext context, Dictionary<string, List<DataContainerReference>> sources) { }
+        public virtual void CopyRetainedData(IFullContext context, SourceDataObject src) { }
+        public virtual void SignalState(IFullContext context) { }
+        public virtual IEnumerable<string> DuplicateFileProperties { get { return new string[0]; } }
+        protected virtual bool CanSignalOutputsGeneratedAfterDuplicate(IFullContext context) { return true; }
+        protected virtual void processProjectSaved(IFullContext context) { }
+        internal virtual void PrepareForDeletion(IFullContext context) { }
+        internal virtual void SignalEditorChange(IFullContext context) { }
+
+        public virtual void CopyInternals(IFullContext context, ICustomDuplicate source, Dictionary<DataContainerReference, DataContainerReference> upstreamContainerMap, string systemID)
+        {
+            var src = source as DataObject;
+            if (src == null) return;
+            foreach (var member in GetSpecMembers())
+                SetProperty(member.Name, src.GetProperty(member.Name));
+        }
+
+        public virtual void PostDuplicate(IFullContext context, DataObjectContainer sourceContainer, Dictionary<DataContainerReference, DataContainerReference> upstreamContainerMap, string systemID) { }
+
+        /// <summary>Copies the cell's files in its folder to a backup beside them.</summary>
+        public void BackupFiles(IProtectedContext context) { }
+
+        public void DataSaved() { _editorTitle.HasBeenModified = false; }
+
+        public void IssueSignalModified(IProtectedContext context, bool propagate) { State = State.NeedsUpdate; }
+        public void IssueSignalRefreshed(IProtectedContext context, bool propagate) { State = State.NeedsUpdate; }
+        public void IssueSignalOutputsGenerated(IProtectedContext context, bool propagate) { State = State.UpToDate; }
+    }
+
+    /// <summary>A source object whose editor speaks the CUE protocol.</summary>
+    public abstract class CUESourceDataObject : SourceDataObject
+    {
+        protected CUESourceDataObject() { }
+        protected CUESourceDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public virtual void ForceProxyRelease() { ReleaseEditor(); }
+    }
+
+    /// <summary>Carries data (a transfer dictionary) from a source object to downstream cells.</summary>
+    public abstract class TransferDataObject : DataObject
+    {
+        protected TransferDataObject() { }
+        protected TransferDataObject(DataObjectContainer container) : base(container) { }
+        protected TransferDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public object TransferData { get; set; }
+
+        public DataReference RetrieveData(IFullContext context, Guid connectionKey) { return DoRetrieveData(context, connectionKey); }
+        protected virtual DataReference DoRetrieveData(IFullContext context, Guid connectionKey) { return GetDataReference(); }
+        public virtual void ReleaseData() { }
+    }
+
+    /// <summary>Provides a file or data reference to downstream cells.</summary>
+    public abstract class ProviderDataObject : TransferDataObject
+    {
+        protected ProviderDataObject() { }
+        protected ProviderDataObject(DataObjectContainer container) : base(container) { }
+        protected ProviderDataObject(string name, DataObjectContainer container) : base(name, container) { }
+    }
+}

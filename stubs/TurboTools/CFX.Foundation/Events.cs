@@ -1,0 +1,20 @@
+// Stand-in for the outside CFX Foundation library: editor and project events of the source objects.
+using System.Collections.Generic;
+using Melmedex.CFX.Foundation.Data;
+using Melmedex.Core.Commands;
+using Melmedex.Core.Events;
+
+namespace Melmedex.CFX.Foundation.Events
+{
+    public interface IEventForEditorHandler { void HandleEvent(IEvent eventInfo); }
+    public interface IProjectSavedEventHandler { void HandleEvent(IEvent eventInfo); }
+    public interface ISingleEntityModifiedEventHandler { void HandleEvent(IEvent eventInfo); }
+
+    /// <summary>Keeps the editor title of a source object while its editor is open.</summary>
+    public static class EditorTitleObserver
+    {
+        private static readonly HashSet<SourceDataObject> _attached = new HashSet<SourceDataObject>();
+        public static void Attach(IProtectedContext context, SourceDataObject data) { _attached.Add(data); }
+        public static void Detach(SourceDataObject data) { _attached.Remove(data); }
+    }
+}

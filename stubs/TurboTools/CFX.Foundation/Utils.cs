@@ -1,0 +1,69 @@
+// Stand-in for the outside CFX Foundation library: messages to the user, editor titles, file
+// names, duplication and the application information of the external programs.
+using System;
+using System.IO;
+using Melmedex.Core.Commands;
+using Melmedex.Core.Messaging;
+
+namespace Melmedex.CFX.Foundation.Utils
+{
+    /// <summary>An object that copies its internals when its cell is duplicated.</summary>
+    public interface ICustomDuplicate { }
+
+    /// <summary>Messages to the user; headless they go to the console.</summary>
+    public static class ErrorMessage
+    {
+        public static bool SupressErrorMessages { get; set; }
+
+        public static void showMessage(MessageType type, string source, string message) { showMessage(null, type, source, message); }
+
+        public static void showMessage(IQueryContext context, MessageType type, string source, string message, string details = "")
+        {
+            if (!SupressErrorMessages) Console.WriteLine("{0}: {1}: {2}", type, source, message);
+        }
+    }
+
+    /// <summary>The parts of an editor window title.</summary>
+    public class EditorTitleInfo
+    {
+        public string SystemName { get; set; }
+        public string Coordinates { get; set; }
+        public bool HasBeenModified { get; set; }
+        public void Reset() { SystemName = null; Coordinates = null; HasBeenModified = false; }
+    }
+
+    /// <summary>Whether BladeGen is installed: its executable is found.</summary>
+    public static class BGApp
+    {
+        public static bool Installed { get { return File.Exists(new CFXAppInfo(".", "bladegen").GetExecutablePath(Environment.OSVersion.Platform)); } }
+    }
+
+    /// <summary>Where an external program of the CFX family lives: under the directory named by its
+    /// root variable (or the CFX_PROGRAMS_DIR setting), in the product subdirectory's bin folder.</summary>
+    public abstract class AppInfoBase : App.ICUEAppRunInfo
+    {
+        protected readonly string WorkingDirectory, Program;
+        protected AppInfoBase(string workingDirectory, string program) { WorkingDirectory = workingDirectory; Program = program; }
+
+        public virtual string ProductSubdirectory() { return "CFX"; }
+        public virtual string RootVariable() { return "CFX_ROOT"; }
+        public virtual string LocalRootVariable() { return "CFX_LOCAL_ROOT"; }
+        public virtual string DebugVariable() { return "CFX_DEBUG"; }
+        public virtual string NoGuiModeVariable() { return "CFX_NOGUI"; }
+        protected virtual string OverrideExecutableVariable { get { return null; } }
+
+        public string GetExecutablePath(PlatformID platform)
+        {
+            string over = OverrideExecutableVariable == null ? null : Environment.GetEnvironmentVariable(OverrideExecutableVariable);
+            if (!string.IsNullOrEmpty(over)) return over;
+            string root = Environment.GetEnvironmentVariable(LocalRootVariable()) ?? Environment.GetEnvironmentVariable(RootVariable())
+                ?? Environment.GetEnvironmentVariable("CFX_PROGRAMS_DIR") ?? ".";
+            return Path.Combine(root, ProductSubdirectory(), "bin", Program);
+        }
+    }
+
+    public class CFXAppInfo : AppInfoBase
+    {
+        public CFXAppInfo(string workingDirectory, string program) : base(workingDirectory, program) { }
+    }
+}
