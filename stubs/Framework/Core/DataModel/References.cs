@@ -59,7 +59,7 @@ namespace Melmedex.Core.DataModel
         public string DeprecatedAlias { get; set; }
         public string JournalVariableName { get; set; }
         public Type MemberApplicabilityHandler { get; set; }
-        public string[] ContainerTypes { get; set; }
+        public string ContainerTypes { get; set; }
 
         /// <summary>The entity type name of a data object class: its [DataEntity] name, else the class name.</summary>
         public static string GetTypeName(Type type)
