@@ -1,10 +1,8 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Global;
 using Melmedex.ParameterManager;
 using Melmedex.Rsm.Client;
-using Melmedex.Rsm.Interop;
 using System;
 using System.Collections.Generic;
 namespace Melmedex.Addins.Infrastructure.DataTransfer

@@ -1,9 +1,30 @@
-// Host stand-in: the state of a schematic component (cell), as the parts read and set it.
+// Host stand-in: the state of a component in the project schematic.
 namespace Melmedex.ProjectSchematic
 {
     public enum State
     {
-        Unknown, UpToDate, Up2Date, Updated, Solved, Unattempted, NeedsUpdate, NeedToUpdate, RefreshRequired, NeedRefresh,
-        OutputsPending, Error, NotSolved, NotApplicable, Range
+        Unknown,
+        NotDefined,
+        Unfulfilled,
+        AttentionRequired,
+        RefreshRequired,
+        NeedsUpdate,
+        Pending,
+        Interrupted,
+        UpdateFailed,
+        CannotUpdate,
+        Modified,
+        Error,
+        UpToDate,
+        Up2Date,
+        Updated,
+        Solved,
+        Unattempted,
+        NeedToUpdate,
+        NeedRefresh,
+        OutputsPending,
+        NotSolved,
+        NotApplicable,
+        Range
     }
 }

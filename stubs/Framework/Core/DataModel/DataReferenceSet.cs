@@ -1,5 +1,4 @@
-// Host stand-in: an ordered set of data references.
-using System.Collections;
+// Host stand-in: an ordered set of data references, as a data object property holds it.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,13 +6,9 @@ namespace Melmedex.Core.DataModel
 {
     public partial interface IDataReferenceSet : IEnumerable<DataReference> { }
 
-    public partial class DataReferenceSet : IDataReferenceSet
+    public partial class DataReferenceSet : List<DataReference>, IDataReferenceSet
     {
-        private readonly List<DataReference> _references;
-        public DataReferenceSet() : this(Enumerable.Empty<DataReference>()) { }
-        public DataReferenceSet(IEnumerable<DataReference> references) { _references = references.Distinct().ToList(); }
-        public int Count { get { return _references.Count; } }
-        public IEnumerator<DataReference> GetEnumerator() { return _references.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        public DataReferenceSet() { }
+        public DataReferenceSet(IEnumerable<DataReference> references) : base(references.Distinct()) { }
     }
 }
