@@ -24,7 +24,7 @@ using Melmedex.Addins.Infrastructure;
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.Addins.Infrastructure.Utilities;
 using Melmedex.Addins.Infrastructure.DesignPoints;
-using Melmedex.Addins.Infrastructure.Xml.TemplatesLoader;
+using TemplatesLoader = Melmedex.Addins.Infrastructure.Xml.TemplatesLoader;
 
 
 using Melmedex.CFX.Foundation;

@@ -18,7 +18,6 @@ using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.TurboSystem.TSBase.Utils;
 using Melviren.CCL;
 using Melmedex.Core.Preference.Queries;
-using Container = Melmedex.ProjectSchematic.Container;
 
 namespace Melmedex.TurboSystem.TSBase.App
 {

@@ -35,7 +35,6 @@ using Melmedex.ProjectSchematic;
 using Melmedex.TurboSystem.CPDCore;
 using Melmedex.TurboSystem.TSBase.App;
 using Melmedex.TurboSystem.TSBase.Queries.Turbo;
-using Container = Melmedex.ProjectSchematic.Container;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

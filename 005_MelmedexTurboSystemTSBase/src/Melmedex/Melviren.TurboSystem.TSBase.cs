@@ -9,7 +9,6 @@ using Melmedex.Core.Exceptions;
 using DataModel = Melmedex.Core.DataModel;
 using ProgressMonitoring = Melmedex.Core.ProgressMonitoring;
 using Utilities = Melmedex.Utilities;
-using FileUtilities = Melmedex.Utilities.FileUtilities;
 
 
 namespace Melmedex {

@@ -4,7 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Melmedex.CFX.Foundation.Data;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Melmedex.Core.Commands;
+using Melmedex.CFX.Foundation.CUEProtocol;
+using Protocol = Melmedex.CFX.Foundation.CUEProtocol.CUEProtocol;
 
 namespace Melmedex.CFX.Foundation.App
 {
@@ -18,6 +23,7 @@ namespace Melmedex.CFX.Foundation.App
     /// <summary>How to run an application: its executable and arguments.</summary>
     public interface ICUEAppRunInfo
     {
+        string WorkingDirectory { get; }
         string GetExecutablePath(PlatformID platform);
     }
 
@@ -58,14 +64,116 @@ namespace Melmedex.CFX.Foundation.App
         private class Block : IDisposable { public void Dispose() { } }
     }
 
-    /// <summary>Messages of the CUE protocol: a four-letter code and its data.</summary>
-    public static class CUEProtocol
+    /// <summary>The command line of a program run.</summary>
+    public class CUEAppArgList
     {
-        public class Message
+        private readonly List<string> _args = new List<string>();
+        public void addArg(string arg) { _args.Add(arg); }
+        public override string ToString() { return string.Join(" ", _args); }
+    }
+
+    /// <summary>Runs a program to its end (a .exe through mono off Windows).</summary>
+    public class CUEAppRunner
+    {
+        private Process _process;
+
+        public void Start(CUEAppArgList args, ICUEAppRunInfo info)
         {
-            public string Code { get; set; }
-            public string Data { get; set; }
-            public Message(string code, string data) { Code = code; Data = data; }
+            _process = Process.Start(StartInfo(info.GetExecutablePath(Environment.OSVersion.Platform), args.ToString(), info.WorkingDirectory));
+        }
+
+        public int Join()
+        {
+            _process.WaitForExit();
+            return _process.ExitCode;
+        }
+
+        internal static ProcessStartInfo StartInfo(string exe, string args, string dir)
+        {
+            bool viaMono = Environment.OSVersion.Platform == PlatformID.Unix && exe.EndsWith(".exe", StringComparison.OrdinalIgnoreCase);
+            return new ProcessStartInfo(viaMono ? "mono" : exe, viaMono ? "\"" + exe + "\" " + args : args)
+            {
+                WorkingDirectory = string.IsNullOrEmpty(dir) ? Environment.CurrentDirectory : dir,
+                UseShellExecute = false
+            };
+        }
+    }
+
+    /// <summary>A proxy whose program is started with "-control-port N" and connects back to this
+    /// loopback port; commands go as CUE messages and each is answered by DONE or ERRR.</summary>
+    public abstract class CUEApplicationProxy : ApplicationProxy
+    {
+        public enum CommandResult { Sent, Done, Error, Timeout, NotRunning }
+
+        private Protocol _channel;
+        private readonly object _sync = new object();
+        private Protocol.Message _reply;
+
+        protected abstract ICUEAppRunInfo GetAppInfo(string workingDirectory);
+
+        public override void Start()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            ICUEAppRunInfo info = GetAppInfo(Environment.CurrentDirectory);
+            string mode = Mode == "nogui" ? " -batch" : "";
+            _process = Process.Start(CUEAppRunner.StartInfo(info.GetExecutablePath(Environment.OSVersion.Platform), "-control-port " + port + mode, info.WorkingDirectory));
+            var accept = listener.AcceptSocketAsync();
+            if (!accept.Wait(ApplicationResponseTimeout)) { listener.Stop(); Terminate(); throw new TimeoutException(Name + " did not connect."); }
+            listener.Stop();
+            _channel = new Protocol(accept.Result);
+            new Thread(ReadLoop) { IsBackground = true, Name = Name + " messages" }.Start();
+        }
+
+        private void ReadLoop()
+        {
+            Protocol.Message msg;
+            while ((msg = _channel.ReadMessage()) != null)
+            {
+                if (msg.Code == "DONE" || msg.Code == "ERRR")
+                    lock (_sync) { _reply = msg; Monitor.PulseAll(_sync); }
+                else
+                    ProcessMsg(msg);
+            }
+            lock (_sync) { _reply = new Protocol.Message("ERRR", "closed"); Monitor.PulseAll(_sync); }
+        }
+
+        /// <summary>Handles a message the program sends of its own accord; false when not handled.</summary>
+        protected virtual bool ProcessMsg(Protocol.Message msg)
+        {
+            DebugComms("{0}: unhandled message {1}", Name, msg.Code);
+            return false;
+        }
+
+        public CommandResult SendCmd(string code, string data)
+        {
+            if (_channel == null) return CommandResult.NotRunning;
+            lock (_sync)
+            {
+                _reply = null;
+                _channel.WriteMessage(new Protocol.Message(code, data));
+                while (_reply == null)
+                    if (!Monitor.Wait(_sync, ApplicationResponseTimeout)) return CommandResult.Timeout;
+                return _reply.Code == "DONE" ? CommandResult.Done : CommandResult.Error;
+            }
+        }
+
+        public CommandResult SendCCL(string ccl) { return SendCmd("CCL ", ccl); }
+        public CommandResult SendCCLNoACLE(string ccl) { return SendCmd("CCLN", ccl); }
+
+        /// <summary>Throws with the message when a command failed or timed out.</summary>
+        protected void HandleErrorCondition(CommandResult result, string message)
+        {
+            if (result == CommandResult.Error || result == CommandResult.Timeout || result == CommandResult.NotRunning)
+                throw new UserReadableFailureException(message);
+        }
+
+        public override void Quit()
+        {
+            if (_channel != null) { try { _channel.WriteMessage(new Protocol.Message("QUIT", "")); } catch (Exception) { } _channel.Close(); _channel = null; }
+            if (_process != null && !_process.WaitForExit(5000)) Terminate();
+            _process = null;
         }
     }
 }

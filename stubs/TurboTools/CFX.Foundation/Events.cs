@@ -18,3 +18,25 @@ namespace Melmedex.CFX.Foundation.Events
         public static void Detach(SourceDataObject data) { _attached.Remove(data); }
     }
 }
+
+namespace Melmedex.CFX.Foundation.Events
+{
+    /// <summary>Calls a handler when one entity is modified (published on the entity's topic).</summary>
+    public class SingleEntityModifiedObserver : IEventObserver
+    {
+        private readonly ISingleEntityModifiedEventHandler _handler;
+        public Melmedex.Core.DataModel.DataReference Entity { get; set; }
+
+        public SingleEntityModifiedObserver(ISingleEntityModifiedEventHandler handler) { _handler = handler; }
+
+        public void Receive(IEvent eventInfo) { _handler.HandleEvent(eventInfo); }
+    }
+
+    /// <summary>Calls a handler when the project is saved.</summary>
+    public class ProjectSavedObserver : IEventObserver
+    {
+        private readonly IProjectSavedEventHandler _handler;
+        public ProjectSavedObserver(IProjectSavedEventHandler handler) { _handler = handler; }
+        public void Receive(IEvent eventInfo) { _handler.HandleEvent(eventInfo); }
+    }
+}

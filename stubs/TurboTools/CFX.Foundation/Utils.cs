@@ -42,7 +42,8 @@ namespace Melmedex.CFX.Foundation.Utils
     /// root variable (or the CFX_PROGRAMS_DIR setting), in the product subdirectory's bin folder.</summary>
     public abstract class AppInfoBase : App.ICUEAppRunInfo
     {
-        protected readonly string WorkingDirectory, Program;
+        protected readonly string Program;
+        public string WorkingDirectory { get; private set; }
         protected AppInfoBase(string workingDirectory, string program) { WorkingDirectory = workingDirectory; Program = program; }
 
         public virtual string ProductSubdirectory() { return "CFX"; }

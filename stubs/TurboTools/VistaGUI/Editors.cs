@@ -29,7 +29,7 @@ namespace Melmedex.TurboSystem.CCMInterface
 namespace Melmedex.TurboSystem.RTDGUI
 {
     public interface IVistaRTDBladeDesign { }
-    public class GUI : VistaEditorForm { public GUI(object design, object context) : base(design, context) { } }
+    public class GUIForm : VistaEditorForm { public GUIForm(object design, object context) : base(design, context) { } }
 }
 
 namespace Melmedex.TurboSystem.CCDGUI
