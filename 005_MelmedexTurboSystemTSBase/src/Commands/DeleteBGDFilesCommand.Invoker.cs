@@ -8,13 +8,6 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 	using Melmedex.Core.Commands;
 	using Melmedex.Core.DataModel;
 	using Melmedex.Core.DataModel.ProjectSystem;
-	using Melmedex.Core.ExecContext;
-	using Melmedex.Core.Extension;
-	using Melmedex.Core.Math;
-	using Melmedex.Core.Math.Base;
-	using Melmedex.Core.Math.Enum;
-	using Melmedex.Core.Unit;
-	using Melmedex.Core.Wrappers;
 
 	using Melmedex.CFX.Foundation;
 

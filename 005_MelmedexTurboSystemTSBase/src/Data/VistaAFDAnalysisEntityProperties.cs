@@ -1,17 +1,9 @@
-using Melmedex.Core.AppProxy;
-using Melmedex.Core.ChangeTracking;
 using Melmedex.Core.Commands;
-using Melmedex.Core.ComponentSystem;
-using Melmedex.Core.DataModel.Conversions;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.Locale;
-using Melmedex.Core.Property;
-using Melmedex.Core.Queries.Navigation;
-using Melmedex.Core.Queries.Session;
 using Melmedex.CFX.Foundation.Data;
 using Melmedex.ProjectSchematic;
 
-using Melmedex.TurboSystem.TSBase.Queries.Turbo;
 using Melmedex.TurboSystem.VistaCommonTools;
 
 namespace Melmedex.TurboSystem.TSBase.Data

@@ -1,6 +1,5 @@
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Scripting;
 using System.Collections.Generic;
 using System.Linq;
 namespace Melmedex.TurboSystem.TSBase.Data

@@ -2,12 +2,8 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;
 using System.Collections.Generic;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Migration;
 using Melmedex.Core.DataModel;
 using Melmedex.CFX.Foundation.Data;
-using Melmedex.Core.DataLink;
-using Melmedex.ProjectSchematic.Interface;
-using Melmedex.Core.Common;
 using System.Linq;
 using System.Runtime.CompilerServices;
 

@@ -1,17 +1,9 @@
 using Melmedex.Core.Commands;
-using Melmedex.Core.DataModel.Conversions;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.PropertyDefinitions;
 using Melmedex.Core.Locale;
 
-using Melmedex.TurboSystem.CCDCore.CPA;
 using Melmedex.TurboSystem.CCMInterface;
-using Melmedex.TurboSystem.TSBase.Navigation;
-using Melmedex.TurboSystem.TSBase.Queries.Navigation.UI;
-using Melmedex.TurboSystem.TSBase.Queries.Turbo;
-using Melmedex.TurboSystem.TSBase.Tags;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.VistaTF.DataModel;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {
