@@ -17,11 +17,9 @@ using Melmedex.Core.FileManagement.Commands;
 using Melmedex.Core.FileManagement.Queries;
 using Melmedex.Core.Persistence;
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.UI.Services;
 using Melmedex.Utilities;
 
 using Melmedex.EngineeringData.Commands;
-using Melmedex.EngineeringData.ContainerService;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
@@ -241,7 +239,7 @@ namespace Melmedex.EngineeringData.Commands
                 // directly, not this property.
                 if (_library == null)
                 {
-                    _library = new Library();
+                    _library = new Melmedex.EngineeringData.Library.Library();
                 }
                 return _library;
             }
@@ -1256,7 +1254,7 @@ namespace Melmedex.EngineeringData.Commands
         /// <summary>
         /// This is the root class of the library, instantiated containers.
         /// </summary>
-        protected Library _library;
+        protected Melmedex.EngineeringData.Library.Library _library;
 
         #endregion
 

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using Melmedex.Core;
 using Melmedex.Core.Commands;
-using Melmedex.Core.DefinitionHelpers;
-using Melmedex.Core.Extension;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataContext;
 using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.Polyflow {
@@ -16,7 +13,7 @@ namespace Melmedex.Polyflow {
     /// </summary>
     [Command("EditSetup", Namespace = "Polyflow", Exposure = ExposureLevel.Beta)]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSetup", "EditSetup")]
-    public class EditSetup : ICommand {
+    public partial class EditSetup : ICommand {
 
         /// <summary>
         ///  Command argument giving the Polyflow Setup Container

@@ -10,14 +10,8 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Events;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Messaging;
-using Melmedex.Core.UserInterface;
 using Melmedex.ProjectSchematic;
-using Melmedex.ProjectSchematic.Services;
-using Melmedex.ProjectSchematic.UserInterface;
-using Melmedex.ProjectSchematic.UserInterface.Events;
-using Melmedex.ProjectSchematic.UserInterface.Queries;
 using Melmedex.Addins.Infrastructure.Events;
-using Melmedex.Addins.Infrastructure.Events.UI;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 

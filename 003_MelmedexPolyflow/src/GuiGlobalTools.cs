@@ -5,13 +5,11 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.ProjectSchematic.Commands;
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.Addins.Infrastructure.Commands;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.UI;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.Core.Locale;
-using Melmedex.Core.Automation;
 using Melmedex.Core.DataModel;
 using Melmedex.Utilities;
 

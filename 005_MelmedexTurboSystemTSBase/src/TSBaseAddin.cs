@@ -152,8 +152,7 @@ namespace Melmedex.TurboSystem.TSBase
       
       // The Manager is null when the legacy project migration add-in is absent; in that case old
       // project items are not imported by this add-in.
-      if (Melmedex.WBDBMigrate.Addin.Manager != null)
-        Melmedex.WBDBMigrate.Addin.Manager.RegisterCallback(WBProjectItemImport);
+      Melmedex.WBDBMigrate.Addin.Manager.RegisterCallback(WBProjectItemImport);
 
       TranslationFile.LoadTranslation(@"Addins/TurboSystem");
 

@@ -1,30 +1,11 @@
-// Host stand-in: the state of a component in the project schematic.
+// Host stand-in: the states of a component in the project schematic.
 namespace Melmedex.ProjectSchematic
 {
     public enum State
     {
-        Unknown,
-        NotDefined,
-        Unfulfilled,
-        AttentionRequired,
-        RefreshRequired,
-        NeedsUpdate,
-        Pending,
-        Interrupted,
-        UpdateFailed,
-        CannotUpdate,
-        Modified,
-        Error,
-        UpToDate,
-        Up2Date,
-        Updated,
-        Solved,
-        Unattempted,
-        NeedToUpdate,
-        NeedRefresh,
-        OutputsPending,
-        NotSolved,
-        NotApplicable,
-        Range
+        Unknown, NotDefined, Defined, ValueManual, UpToDate, Up2Date, NeedsUpdate, NeedToUpdate, NotUpToDate, NeedRefresh, NeedsRefresh, NeedsRefreshed, NeedsRefreshing,
+        RefreshRequired, AttentionRequired, CannotUpdate, ConvertImport, Error, FatalError, Interrupted, Modified, NotApplicable, NotSolved, Pending, Planning,
+        ProjectInit, ProvidingInputParameters, Solved, Stale, Submitted, Unattempted, UpdateFailed, Updated, Unfulfilled,
+        COMPONENTUPTODATE, COMPONENTNEEDSUPDATE, COMPONENTFORCEUPDATE, COMPONENTFORCEUPDATE_UPSTREAM_NEEDED, COMPONENTREFRESH, OutputsPending, Range
     }
 }

@@ -1,9 +1,11 @@
-// Host stand-in: the specification of a boolean preference or member.
+// Host stand-in: the spec of a boolean value with its default.
+using System;
+
 namespace Melmedex.Core.DataSpecs
 {
-    public partial class BooleanSpec : DataSpec
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+    public class BooleanSpec : SpecAttribute
     {
-        public BooleanSpec() : base(null, typeof(bool)) { }
-        public object Default { get; set; }
+        public bool Default { get; set; }
     }
 }

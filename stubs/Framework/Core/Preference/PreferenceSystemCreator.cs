@@ -1,46 +1,23 @@
-// Host stand-in: builds a preference system (categories of preferences with their specs) and
-// exports it as an XML file named after the system.
+// Host stand-in: builds a preference system: categories and preferences with defaults.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Xml.Linq;
 
 namespace Melmedex.Core.Preference
 {
-    public class PreferenceSystemCreator : IDisposable
+    public class PreferenceSystemCreator
     {
-        private readonly List<PreferenceCategory> _categories = new List<PreferenceCategory>();
-        public string Name { get; private set; }
-
-        public PreferenceSystemCreator(string name) { Name = name; }
-
-        public PreferenceCategory AddCategory(PreferenceCategory parent, string name, string label)
+        public List<PreferenceCategoryEntity> Categories { get; } = new List<PreferenceCategoryEntity>();
+        public Dictionary<string, object> Defaults { get; } = new Dictionary<string, object>();
+        public PreferenceCategoryEntity AddCategory(PreferenceCategoryEntity parent, string name, string label)
         {
-            var category = new PreferenceCategory(parent, name, label);
-            _categories.Add(category);
-            return category;
+            var c = new PreferenceCategoryEntity(name, label, parent);
+            Categories.Add(c);
+            return c;
         }
-
-        public void AddPreference(PreferenceCategory category, string name, string label, object spec)
+        public void AddPreference(PreferenceCategoryEntity category, string name, string label, Melmedex.Core.DataSpecs.SpecAttribute spec, string[] contextInfo)
         {
-            category.Preferences.Add(new KeyValuePair<string, object>(name, spec));
+            var b = spec as Melmedex.Core.DataSpecs.BooleanSpec;
+            Defaults[name] = b == null ? null : (object)b.Default;
         }
-
-        /// <summary>Writes the system to &lt;directory&gt;/&lt;Name&gt;.xml.</summary>
-        public void Export(string directory)
-        {
-            var root = new XElement("PreferenceSystem", new XAttribute("Name", Name));
-            foreach (var c in _categories)
-            {
-                var e = new XElement("Category", new XAttribute("Name", c.Name), new XAttribute("Label", c.Label ?? ""),
-                    new XAttribute("Parent", c.Parent == null ? "" : c.Parent.Name), new XAttribute("IsBranch", c.IsBranch));
-                foreach (var p in c.Preferences)
-                    e.Add(new XElement("Preference", new XAttribute("Name", p.Key), new XAttribute("Spec", p.Value == null ? "" : p.Value.GetType().Name)));
-                root.Add(e);
-            }
-            root.Save(Path.Combine(directory, Name + ".xml"));
-        }
-
-        public void Dispose() { }
     }
 }
