@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.VistaTF.DataModel.Data.Setup;
+using static Melmedex.VistaTF.DataModel.Data.Setup;
 using Melmedex.Core.Units;
 #endregion // using directives
 

@@ -8,7 +8,7 @@ using Melmedex.ProjectSchematic;
 using Melmedex.TurboSystem.TurboSetupGUI;
 using Melmedex.TurboSystem.VistaCommonTools;
 using static Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
-using Melmedex.VistaTF.DataModel.Data.Setup;
+using static Melmedex.VistaTF.DataModel.Data.Setup;
 using Melmedex.Utilities;
 using Melmedex.CFX.Foundation.Data;
 using Melmedex.CFX.Foundation.Events;

@@ -14,7 +14,7 @@ using Melmedex.Core.Units;
 using Melmedex.Core.Units.Parameters;
 using Melmedex.TurboSystem.VistaCommonTools;
 using static Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes;
-using Melmedex.VistaTF.DataModel.Data.Setup;
+using static Melmedex.VistaTF.DataModel.Data.Setup;
 using Melmedex.Core.DataModel.DataViews;
 using Melmedex.TurboSystem.VistaCommonTools.SetupViews;
 using Melmedex.Workbench.DataUtils.DataTypes;

@@ -17,7 +17,7 @@ using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using Melmedex.VistaTF.DataModel.Data;
 using Melmedex.VistaTF.DataModel.Data.AileronWave;
 using Melmedex.VistaTF.DataModel.Data.Global;
-using Melmedex.VistaTF.DataModel.Data.Setup;
+using static Melmedex.VistaTF.DataModel.Data.Setup;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

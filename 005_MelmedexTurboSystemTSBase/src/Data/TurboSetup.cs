@@ -19,7 +19,7 @@ using Melmedex.Core.DataModel.DataSpecs.Toolbar;
 using Melmedex.Core.DataModel.UI;
 using Melmedex.Core.DataSpecs;
 using Melmedex.TurboSystem.TSBase.Data;
-using Melmedex.VistaTF.DataModel.Data.Setup;
+using static Melmedex.VistaTF.DataModel.Data.Setup;
 using Melmedex.VistaTF.DataModel.DataAccess;
 using Melmedex.VistaTF.DataModel.DataExchange;
 using Melmedex.VistaTF.VistaQDrive.Fluids.REFPROP;

@@ -11,7 +11,7 @@ using Melmedex.TurboSystem.AFDGUI;
 using Melmedex.TurboSystem.TSBase;
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.Utilities;
-using Melmedex.VistaTF.DataModel.Data.Setup;
+using static Melmedex.VistaTF.DataModel.Data.Setup;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -8,7 +8,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
     using System.IO;
     using Melmedex.TurboSystem.CCDInterface;
     using Melmedex.TurboSystem.VistaCommonTools;
-    using Melmedex.VistaTF.DataModel.Data.Setup;
+    using static Melmedex.VistaTF.DataModel.Data.Setup;
     using Melmedex.CFX.Foundation.Utils;
     using Melmedex.Core.DataModel.Proxies;
     using Melmedex.Core;

@@ -11,7 +11,7 @@ using Melmedex.Core.Units;
 // TurboSystem namespaces
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.VistaTF.DataModel;
-using Melmedex.VistaTF.DataModel.Data.Setup;
+using static Melmedex.VistaTF.DataModel.Data.Setup;
 #endregion
 namespace Melmedex.TurboSystem.TSBase.Data
 {
