@@ -17,6 +17,13 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Geometry", "CreateNewBladeMesh")]
     public partial class CreateNewBladeMeshCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new CreateNewBladeMeshCommand(); cmd.Container = Container;
+            context.InvokeAsync(cmd).Wait();
+        }
+
         /// <summary>
         /// Container representing the Blade Design cell.
         /// </summary>

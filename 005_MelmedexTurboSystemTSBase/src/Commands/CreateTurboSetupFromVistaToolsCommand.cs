@@ -26,6 +26,21 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaRTD", "CreateTurboSetup")]
     public partial class CreateTurboSetupFromVistaToolsCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataContainerReference InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new CreateTurboSetupFromVistaToolsCommand(); cmd.Container = Container; cmd.SetupContainer = new Output<DataContainerReference>();
+            context.InvokeAsync(cmd).Wait();
+            return cmd.SetupContainer.Get();
+        }
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataContainerReference InvokeAndWait(IProtectedContext context, Melmedex.Core.ProgressMonitoring.IProgressMonitor progressMonitor, DataContainerReference Container)
+        {
+            var cmd = new CreateTurboSetupFromVistaToolsCommand(); cmd.Container = Container; cmd.SetupContainer = new Output<DataContainerReference>();
+            context.InvokeAsync(progressMonitor, cmd).Wait();
+            return cmd.SetupContainer.Get();
+        }
+
         /// <summary>
         /// Container representing the Vista blade design cell.
         /// </summary>

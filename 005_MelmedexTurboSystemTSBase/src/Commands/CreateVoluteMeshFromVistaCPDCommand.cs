@@ -17,6 +17,19 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaCPD", "CreateVoluteMesh")]
     public partial class CreateVoluteMeshFromVistaCPDCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new CreateVoluteMeshFromVistaCPDCommand(); cmd.Container = Container;
+            context.InvokeAsync(cmd).Wait();
+        }
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, Melmedex.Core.ProgressMonitoring.IProgressMonitor progressMonitor, DataContainerReference Container)
+        {
+            var cmd = new CreateVoluteMeshFromVistaCPDCommand(); cmd.Container = Container;
+            context.InvokeAsync(progressMonitor, cmd).Wait();
+        }
+
         /// <summary>
         /// Container representing the Vista CPD cell.
         /// </summary>

@@ -16,6 +16,13 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("DeleteBGDFilesCommand", Namespace = "CFX", Exposure = ExposureLevel.Developer)]
     public partial class DeleteBGDFilesCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container, List<string> Filenames)
+        {
+            var cmd = new DeleteBGDFilesCommand(); cmd.Container = Container; cmd.Filenames = Filenames;
+            context.InvokeAsync(cmd).Wait();
+        }
+
         /// <summary>
         /// Container representing the Blade Design cell.
         /// </summary>

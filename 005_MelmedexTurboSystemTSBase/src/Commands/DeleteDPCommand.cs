@@ -9,6 +9,13 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("DeleteDP", Namespace = "Turbo")]
     public partial class DeleteDPCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataReference DesignPoint)
+        {
+            var cmd = new DeleteDPCommand(); cmd.DesignPoint = DesignPoint;
+            context.InvokeAsync(cmd).Wait();
+        }
+
         /// <summary>
         /// The design point to delete.
         /// </summary>

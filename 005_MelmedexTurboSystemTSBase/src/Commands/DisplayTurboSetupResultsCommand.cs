@@ -13,6 +13,19 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("DisplayTurboSetupResults", Namespace = "Turbo")]
     public partial class DisplayTurboSetupResultsCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container, List<DataReference> TFFsystems)
+        {
+            var cmd = new DisplayTurboSetupResultsCommand(); cmd.Container = Container; cmd.TFFsystems = TFFsystems;
+            context.InvokeAsync(cmd).Wait();
+        }
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, Melmedex.Core.ProgressMonitoring.IProgressMonitor progressMonitor, DataContainerReference Container, List<DataReference> TFFsystems)
+        {
+            var cmd = new DisplayTurboSetupResultsCommand(); cmd.Container = Container; cmd.TFFsystems = TFFsystems;
+            context.InvokeAsync(progressMonitor, cmd).Wait();
+        }
+
         /// <summary>
         /// Container representing the Turbo Setup cell.
         /// </summary>

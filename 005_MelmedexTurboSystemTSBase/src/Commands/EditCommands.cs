@@ -13,6 +13,19 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("EditVistaToolsBladeDesign", Namespace = "Turbo")]
     public partial class EditVistaToolsBladeDesignCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new EditVistaToolsBladeDesignCommand(); cmd.Container = Container;
+            context.InvokeAsync(cmd).Wait();
+        }
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new EditVistaToolsBladeDesignCommand(); cmd.Container = Container;
+            return context.InvokeAsync(cmd);
+        }
+
         /// <summary>
         /// Container representing the Vista blade design cell.
         /// </summary>
@@ -31,6 +44,19 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("EditTurboSetup", Namespace = "Turbo")]
     public partial class EditTurboSetupCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new EditTurboSetupCommand(); cmd.Container = Container;
+            context.InvokeAsync(cmd).Wait();
+        }
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new EditTurboSetupCommand(); cmd.Container = Container;
+            return context.InvokeAsync(cmd);
+        }
+
         /// <summary>
         /// Container representing the Turbo Setup cell.
         /// </summary>
@@ -49,6 +75,19 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("EditPerformanceMap", Namespace = "Turbo")]
     public partial class EditPerformanceMapCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new EditPerformanceMapCommand(); cmd.Container = Container;
+            context.InvokeAsync(cmd).Wait();
+        }
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new EditPerformanceMapCommand(); cmd.Container = Container;
+            return context.InvokeAsync(cmd);
+        }
+
         /// <summary>
         /// Container representing the Performance Map cell.
         /// </summary>
@@ -67,6 +106,13 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("EditBladeDesign", Namespace = "Turbo")]
     public partial class EditBladeDesignCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var cmd = new EditBladeDesignCommand(); cmd.Container = Container;
+            context.InvokeAsync(cmd).Wait();
+        }
+
         /// <summary>
         /// Container representing the Blade Design cell.
         /// </summary>
@@ -86,6 +132,13 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("EditMesh", Namespace = "Turbo")]
     public partial class EditMeshCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container, bool Interactive, bool TopologySuspended)
+        {
+            var cmd = new EditMeshCommand(); cmd.Container = Container; cmd.Interactive = Interactive; cmd.TopologySuspended = TopologySuspended;
+            context.InvokeAsync(cmd).Wait();
+        }
+
         /// <summary>
         /// Container representing the Turbo Mesh cell.
         /// </summary>
@@ -122,6 +175,19 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [Command("ExitExternalApp", Namespace = "Turbo")]
     public partial class ExitExternalAppCommand : ICommand
     {
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container, bool ExitApp)
+        {
+            var cmd = new ExitExternalAppCommand(); cmd.Container = Container; cmd.ExitApp = ExitApp;
+            context.InvokeAsync(cmd).Wait();
+        }
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static CommandAsyncResult InvokeAsync(IProtectedContext context, DataContainerReference Container, bool ExitApp)
+        {
+            var cmd = new ExitExternalAppCommand(); cmd.Container = Container; cmd.ExitApp = ExitApp;
+            return context.InvokeAsync(cmd);
+        }
+
         /// <summary>
         /// Container whose editor closed.
         /// </summary>

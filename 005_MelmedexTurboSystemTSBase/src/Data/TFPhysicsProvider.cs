@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melmedex.CFX.Foundation.Data;
-using Melmedex.CCL.API.AnsToCCL.Core.CCLData;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;

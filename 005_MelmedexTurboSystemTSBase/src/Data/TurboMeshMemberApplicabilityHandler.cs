@@ -15,7 +15,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
             var applicableProps = new List<string>();
 
             Core.DataModel.DataReference dataRef = (Core.DataModel.DataReference)obj;
-            SourceContainerDictionary sourcesForContainer = Queries.GetSourcesForContainerQuery.InvokeAndWait(context, dataRef.Container);
+            SourceContainerDictionary sourcesForContainer = Melmedex.ProjectSchematic.Queries.GetSourcesForContainerQuery.InvokeAndWait(context, dataRef.Container);
             
             // These casts throw if a key is missing or holds another type, so callers must supply
             // all three entries.

@@ -4,6 +4,7 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
+using Message = Melmedex.Core.Locale.Message;
 using Melmedex.Core.Messaging;
 using Melmedex.Core.Units;
 using Melmedex.TurboSystem.AFDCore;

@@ -11,6 +11,7 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Preference.Queries;
 using Melmedex.Core.Units;
 using Melmedex.Core.Locale;
+using Message = Melmedex.Core.Locale.Message;
 using Melmedex.CFX.Foundation.Data;
 using Melmedex.CFX.Foundation.Events;
 using Melmedex.ProjectSchematic;

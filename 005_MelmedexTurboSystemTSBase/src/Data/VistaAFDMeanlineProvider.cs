@@ -2,8 +2,6 @@ using System;
 using Melmedex.CFX.Foundation.Data;
 using System.Collections.Generic;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataLink;
-using Melmedex.Core.Common;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;

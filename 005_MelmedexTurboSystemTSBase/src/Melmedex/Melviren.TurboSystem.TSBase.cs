@@ -5,7 +5,6 @@ using System.Linq;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Exceptions;
 using DataModel = Melmedex.Core.DataModel;
 using ProgressMonitoring = Melmedex.Core.ProgressMonitoring;
 using Utilities = Melmedex.Utilities;

@@ -1,8 +1,6 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.Schema;
-using Melmedex.Core.UI;
 using System.Linq;
 using Melmedex.Utilities;
 

@@ -6,7 +6,6 @@ using System.Threading;
 using Melmedex.Core.Commands;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Exceptions;
 
 using Melmedex.ParameterManager.Queries;
 using Melmedex.Core.Locale;

@@ -8,28 +8,14 @@ namespace Melmedex.TurboSystem.TSBase.Queries
 	using System.CodeDom.Compiler;
 
 	using Melmedex.Core;
-	using Melmedex.Core.Hosting;
 	using Melmedex.Core.Units;
-	using Melmedex.Core.Automation;
-	using Melmedex.Core.Automation.Journaling;
-	using Melmedex.Core.Hosting.Simulator;
-	using Melmedex.Core.Hosting.Simulator.Journal;
-	using Melmedex.Core.Hosting.Simulator.Script;
 
-	using Melmedex.Junction;
-	using Melmedex.Junction.Core;
-	using Melmedex.Junction.Automation;
-	using Melmedex.Junction.Automation.Journaling;
-	using Melmedex.Junction.Hosting.Simulator;
-	using Melmedex.Junction.Hosting.Simulator.Script;
-	using Melmedex.Junction.Hosting.Simulator.Journal;
 
 	using Melmedex.Utilities;
 	using Melmedex.Core.Commands;
 	using Melmedex.Core.DataSpecs;
 	using Melmedex.Core.DataModel;
 	using Melmedex.Core.DataModel.ProjectSystem;
-	using Melmedex.Core.Commands.Journaling;
     using Melmedex.Core.ProgressMonitoring;
 
 

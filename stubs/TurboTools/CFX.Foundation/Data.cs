@@ -146,7 +146,16 @@ namespace Melmedex.CFX.Foundation.Data
         protected TransferDataObject() { }
         protected TransferDataObject(DataObjectContainer container) : base(container) { }
         protected TransferDataObject(string name, DataObjectContainer container) : base(name, container) { }
+
+        /// <summary>A transfer object of the source object sourceRef, named after it.</summary>
+        protected TransferDataObject(DataReference sourceRef, DataObjectContainer container)
+            : base(sourceRef.Name + " Provider", container) { SourceReference = sourceRef; }
+
         public object TransferData { get; set; }
+        public DataReference SourceReference { get; set; }
+
+        /// <summary>The source data object this transfer object carries data of.</summary>
+        public DataObject DataSource { get { return SourceReference == null || Container == null ? null : Container.GetDataObject(SourceReference); } }
 
         public DataReference RetrieveData(IFullContext context, Guid connectionKey) { return DoRetrieveData(context, connectionKey); }
         protected virtual DataReference DoRetrieveData(IFullContext context, Guid connectionKey) { return GetDataReference(); }
@@ -159,5 +168,6 @@ namespace Melmedex.CFX.Foundation.Data
         protected ProviderDataObject() { }
         protected ProviderDataObject(DataObjectContainer container) : base(container) { }
         protected ProviderDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        protected ProviderDataObject(DataReference sourceRef, DataObjectContainer container) : base(sourceRef, container) { }
     }
 }

@@ -1,7 +1,7 @@
-// Stand-in for the outside RTDCore library: meridional curves (mdef), blade angle curves (adef)
-// and the resampling spline the blade-design cell uses to build its solid-model sections.
+// Stand-in for the outside RTDCore library: meridional curves (mdef) and the resampling spline the blade-design cell uses to build its solid-model sections.
 using System;
 using System.Drawing;
+using Melmedex.TurboSystem.VistaCommonTools;
 
 namespace Melmedex.TurboSystem.RTDCore
 {
@@ -63,23 +63,6 @@ namespace Melmedex.TurboSystem.RTDCore
             }
             return a;
         }
-    }
-
-    /// <summary>Blade angle and wrap at five meridional stations (fractions 0, .25, .5, .75, 1).</summary>
-    public class adef
-    {
-        public float[] Beta = new float[5];
-        public float[] Theta = new float[5];
-
-        private static float Interp(float[] v, float m)
-        {
-            float x = Math.Max(0f, Math.Min(1f, m)) * 4f;
-            int i = Math.Min(3, (int)x);
-            return v[i] + (v[i + 1] - v[i]) * (x - i);
-        }
-
-        public float[] GetBetasAtMps(float[] mps) { return Array.ConvertAll(mps, m => Interp(Beta, m)); }
-        public float[] GetThetasAtMps(float[] mps) { return Array.ConvertAll(mps, m => Interp(Theta, m)); }
     }
 
     /// <summary>Resamples a curve through the given points at n equally spaced X values.</summary>

@@ -4,6 +4,7 @@
 // triangles then give the rotor inlet and exit flow, the geometry and the loss split.
 using System;
 using System.Drawing;
+using Melmedex.TurboSystem.VistaCommonTools;
 
 namespace Melmedex.TurboSystem.RTDCore
 {

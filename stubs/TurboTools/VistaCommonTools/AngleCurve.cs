@@ -1,5 +1,7 @@
-// Stand-in for the outside VistaCommonTools library: a blade-angle definition curve through its
-// control points, with the scale factors applied to its abscissa and ordinate.
+// Stand-in for the outside VistaCommonTools library: a blade-angle definition curve, either through
+// control points with scale factors on abscissa and ordinate, or as blade angle and wrap at five
+// meridional stations (fractions 0, .25, .5, .75, 1) as the meanline cores fill it.
+using System;
 using System.Drawing;
 
 namespace Melmedex.TurboSystem.VistaCommonTools
@@ -9,6 +11,11 @@ namespace Melmedex.TurboSystem.VistaCommonTools
         public PointF[] Points { get; private set; }
         public float XScale { get; private set; }
         public float YScale { get; private set; }
+
+        public float[] Beta = new float[5];
+        public float[] Theta = new float[5];
+
+        public adef() { Points = new PointF[0]; XScale = 1f; YScale = 1f; }
 
         public adef(PointF[] points, float xScale, float yScale)
         {
@@ -28,5 +35,15 @@ namespace Melmedex.TurboSystem.VistaCommonTools
                 }
             return Points.Length > 0 ? YScale * Points[0].Y : 0f;
         }
+
+        private static float Interp(float[] v, float m)
+        {
+            float x = Math.Max(0f, Math.Min(1f, m)) * 4f;
+            int i = Math.Min(3, (int)x);
+            return v[i] + (v[i + 1] - v[i]) * (x - i);
+        }
+
+        public float[] GetBetasAtMps(float[] mps) { return Array.ConvertAll(mps, m => Interp(Beta, m)); }
+        public float[] GetThetasAtMps(float[] mps) { return Array.ConvertAll(mps, m => Interp(Theta, m)); }
     }
 }

@@ -22,11 +22,11 @@ namespace Melmedex.ParameterManager.Queries
             Result.Set(parameters.GetDataObjectsByType<DesignPointEntity>().Select(p => p.GetDataReference()).ToList());
         }
 
-        public static List<DataReference> InvokeAndWait(IQueryContext context)
+        public static DataReferenceSet InvokeAndWait(IQueryContext context)
         {
             var query = new GetAllDesignPointsQuery {  };
             context.InvokeAsync(query).Wait();
-            return query.Result.Get();
+            return new DataReferenceSet(query.Result.Get());
         }
     }
 }

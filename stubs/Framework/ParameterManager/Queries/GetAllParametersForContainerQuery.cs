@@ -22,11 +22,11 @@ namespace Melmedex.ParameterManager.Queries
             Result.Set(parameters.GetDataObjectsByType<ParameterEntity>().Where(p => p.OwnerContainer == Container).Select(p => p.GetDataReference()).ToList());
         }
 
-        public static List<DataReference> InvokeAndWait(IQueryContext context, DataContainerReference Container)
+        public static DataReferenceSet InvokeAndWait(IQueryContext context, DataContainerReference Container)
         {
             var query = new GetAllParametersForContainerQuery { Container = Container };
             context.InvokeAsync(query).Wait();
-            return query.Result.Get();
+            return new DataReferenceSet(query.Result.Get());
         }
     }
 }

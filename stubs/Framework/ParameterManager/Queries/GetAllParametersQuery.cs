@@ -22,11 +22,11 @@ namespace Melmedex.ParameterManager.Queries
             Result.Set(parameters.GetDataObjectsByType<ParameterEntity>().Select(p => p.GetDataReference()).ToList());
         }
 
-        public static List<DataReference> InvokeAndWait(IQueryContext context)
+        public static DataReferenceSet InvokeAndWait(IQueryContext context)
         {
             var query = new GetAllParametersQuery {  };
             context.InvokeAsync(query).Wait();
-            return query.Result.Get();
+            return new DataReferenceSet(query.Result.Get());
         }
     }
 }
