@@ -53,7 +53,7 @@ namespace Melmedex.Addins.Infrastructure.Migration
           throw new InvalidOperationException("Could not read the type-spec information");
         }
 
-        var typeSpec = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
+        System.Collections.IDictionary typeSpec = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
 
         // The base chain drops HiddenPollingSolutionSettings, leaving only SolutionSettings and
         // DataEntity.

@@ -1,4 +1,5 @@
 using Melmedex.Core;
+using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
 

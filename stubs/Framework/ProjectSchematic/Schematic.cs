@@ -26,9 +26,9 @@ namespace Melmedex.ProjectSchematic
         /// outputs a type the container's template requires, by that type.</summary>
         public static SourceContainerDictionary Sources(IQueryContext context, DataContainerReference container)
         {
-            var sources = new SourceContainerDictionary();
+            var sources = new Dictionary<string, List<DataContainerReference>>();
             var component = ComponentOf(context, container);
-            if (component == null) return sources;
+            if (component == null) return new SourceContainerDictionary(sources);
             var system = context.Project.Bind<SystemEntity>(component.System);
             var templates = Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates;
             var required = RequiredTypes(templates, component.TemplateName);
@@ -44,10 +44,10 @@ namespace Melmedex.ProjectSchematic
                     sources[type].Add(upstream.Container);
                 }
             }
-            return sources;
+            return new SourceContainerDictionary(sources);
         }
 
-        static HashSet<string> RequiredTypes(Dictionary<string, ComponentTemplateRecord> templates, string templateName)
+        static HashSet<string> RequiredTypes(TemplateCollection<ComponentTemplateRecord> templates, string templateName)
         {
             ComponentTemplateRecord template;
             if (!templates.TryGetValue(templateName ?? "", out template) || template.RequiredInputTypeSets.Count == 0) return null;

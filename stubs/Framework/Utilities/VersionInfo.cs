@@ -1,11 +1,9 @@
-// Host stand-in: the version of the running framework (the host stand-in's assembly version).
-using System;
-
+// Host stand-in: the version of the host.
 namespace Melmedex.Utilities
 {
-    public partial class VersionInfo
+    public class VersionInfo
     {
-        public Version FrameworkBuildVersion { get { return typeof(VersionInfo).Assembly.GetName().Version; } }
-        public string VersionString { get { return FrameworkBuildVersion.ToString(2); } }
+        public string VersionString { get { return "190"; } }
+        public System.Version FrameworkBuildVersion { get { return typeof(VersionInfo).Assembly.GetName().Version; } }
     }
 }

@@ -18,7 +18,7 @@ namespace Melmedex.CFX.Foundation
         public static DataReference GetSystemTemplateByName(IQueryContext context, string name)
         {
             var host = Melmedex.Framework.HostApplication.Current;
-            if (host == null || !host.TemplateRepository.SystemTemplates.ContainsKey(name)) return null;
+            if (host == null || !host.TemplateRepository.SystemTemplates.Contains(name)) return null;
             return new DataReference(new Melmedex.Core.DataModel.ProjectSystem.DataContainerReference("SystemTemplates"), "SystemTemplate", name);
         }
     }

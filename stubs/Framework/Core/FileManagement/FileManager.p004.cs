@@ -27,13 +27,14 @@ namespace Melmedex.Core.FileManagement
         }
 
         /// <summary>Moves a file aside into the project's backup folder (nothing when it does not exist).</summary>
-        public void MoveFileToBackup(string path)
+        public bool MoveFileToBackup(string path)
         {
-            if (!File.Exists(path)) return;
+            if (!File.Exists(path)) return false;
             var backup = Path.Combine(ProjectDirectory, "backup");
             Directory.CreateDirectory(backup);
             var target = Path.Combine(backup, Path.GetFileName(path) + "." + DateTime.Now.Ticks);
             File.Move(path, target);
+            return true;
         }
 
         public IEnumerable<string> GetFilePaths(IEnumerable<DataReference> files)
