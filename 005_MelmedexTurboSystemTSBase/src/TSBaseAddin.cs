@@ -24,7 +24,7 @@ using Melmedex.Addins.Infrastructure;
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.Addins.Infrastructure.Utilities;
 using Melmedex.Addins.Infrastructure.DesignPoints;
-using Melmedex.Addins.Infrastructure.Xml.TemplatesLoader;
+using TemplatesLoader = Melmedex.Addins.Infrastructure.Xml.TemplatesLoader;
 
 
 using Melmedex.CFX.Foundation;
@@ -152,8 +152,7 @@ namespace Melmedex.TurboSystem.TSBase
       
       // The Manager is null when the legacy project migration add-in is absent; in that case old
       // project items are not imported by this add-in.
-      if (Melmedex.WBDBMigrate.Addin.Manager != null)
-        Melmedex.WBDBMigrate.Addin.Manager.RegisterCallback(WBProjectItemImport);
+      Melmedex.WBDBMigrate.Addin.Manager.RegisterCallback(WBProjectItemImport);
 
       TranslationFile.LoadTranslation(@"Addins/TurboSystem");
 
