@@ -143,7 +143,8 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
             string relative = string.Empty;
             if (Melmedex.Addins.Infrastructure.Utilities.PathUtilities.IsDirectoryRooted(sourceDirectory.FullName, sourceRootDirectory.FullName))
             {
-                relative = RsmUtilities.GetFilePathRelativeToDirectory(sourceDirectory.FullName, sourceRootDirectory.FullName);
+                relative = Melmedex.Addins.Infrastructure.Utilities.PathUtilities.NormalizeWorkingDirectoryForCompare(sourceDirectory.FullName)
+                    .Substring(Melmedex.Addins.Infrastructure.Utilities.PathUtilities.NormalizeWorkingDirectoryForCompare(sourceRootDirectory.FullName).Length);
             }
 
             var destination = new DirectoryInfo(Path.Combine(destinationRootDirectory.FullName, relative));

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests reach the internal file-list and sandbox rules directly.
+[assembly: InternalsVisibleTo("Infrastructure.Tests")]
