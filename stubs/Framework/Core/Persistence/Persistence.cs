@@ -56,7 +56,7 @@ namespace Melmedex.Core.Persistence
 
         public IList<MigrationHandlerBase> Handlers { get { return _handlers; } }
 
-        public void RegisterMigrationHandler(MigrationHandlerBase handler) { _handlers.Add(handler); }
+        public void RegisterMigrationHandler(MigrationHandlerBase handler) { handler.MigrationManager = this; _handlers.Add(handler); }
 
         /// <summary>Runs each handler not yet applied to the stored project over all its objects, and records it as applied.</summary>
         public void Migrate(StorageObject root, XmlStorageVisitorContext context)

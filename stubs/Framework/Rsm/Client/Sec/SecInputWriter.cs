@@ -32,13 +32,16 @@ namespace Melmedex.Rsm.Client.Sec
             Append(entryType, name, string.Join("\t", keyValuePairList.Select(p => Quote(p.Key) + "=" + Quote(p.Value))));
         }
 
-        public virtual void WriteInputData(string name, string value) { WriteEntry("InputData", name, value); }
+        public virtual void WriteInputData(string name, string value) { Append("InputData", name, Quote(value)); }
 
-        public virtual void WriteInputData(string name, IEnumerable<string> valueList) { WriteEntry("InputData", name, valueList); }
+        public virtual void WriteInputData(string name, IEnumerable<string> valueList) { Append("InputData", name, string.Join("\t", valueList.Select(Quote))); }
 
-        public virtual void WriteInputData(string name, IEnumerable<KeyValuePair<string, string>> keyValuePairList) { WriteEntry("InputData", name, keyValuePairList); }
+        public virtual void WriteInputData(string name, IEnumerable<KeyValuePair<string, string>> keyValuePairList)
+        {
+            Append("InputData", name, string.Join("\t", keyValuePairList.Select(p => Quote(p.Key) + "=" + Quote(p.Value))));
+        }
 
-        public virtual void WriteModifier(string name, string value) { WriteEntry("Modifier", name, value); }
+        public virtual void WriteModifier(string name, string value) { Append("Modifier", name, Quote(value)); }
 
         public static void CleanInputFileFromDirectory(string directory)
         {

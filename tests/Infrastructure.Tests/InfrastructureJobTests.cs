@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Melmedex.Addins.Infrastructure.Applicability;
+using Melmedex.Addins.Infrastructure.Migration;
+using Melmedex.Addins.Infrastructure.Solving.Sec;
+using Melmedex.Addins.Infrastructure.Utilities;
+using Melmedex.Addins.Infrastructure.Xml.TemplatesLoader;
+using Melmedex.Core.Addins;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.DataSpecs;
+using Melmedex.Core.Persistence;
+using Melmedex.Framework;
+using Xunit;
+
+namespace Infrastructure.Tests
+{
+    [Command("CreateTestContainer")]
+    public class CreateTestContainer : ICommand
+    {
+        [Parameter] public string Name;
+        [Parameter(IsReturnValue = true)] public Output<DataContainerReference> CreatedContainer;
+
+        public void Execute(IFullContext context)
+        {
+            CreatedContainer.Set(context.Project.AddContainer(new DataObjectContainer("Infrastructure.Tests:Setup"), Name, "TestKey"));
+        }
+    }
+
+    [DataEntity("TestSettings")]
+    public class TestSettings : DataObject
+    {
+        public TestSettings(string name, DataObjectContainer container) : base(name, container) { }
+        [Spec(Exposure = ExposureLevel.Public)] public bool Advanced { get; set; }
+        [Spec(Exposure = ExposureLevel.Public)] public int Iterations { get; set; }
+        [Spec(Exposure = ExposureLevel.Public)] public string Note { get; set; }
+    }
+
+    /// <summary>Shows Iterations only when Advanced is on, and never shows Note.</summary>
+    public class TestEvaluator : ApplicabilityFilterEvaluator
+    {
+        protected override ContainerKey ContainerKey { get { return null; } }
+
+        protected override IEnumerable<ApplicabilityFilter> RegisterApplicabilityFilters()
+        {
+            yield return new ApplicabilityFilter("TestSettings",
+                advanced => !(bool)advanced,
+                (key, entity, state) => state["Advanced"],
+                ApplicabilityFunctions.MakeMemberExposureSystem,
+                new[] { "Iterations" });
+            yield return ApplicabilityFilterFactory.CreateHideAlwaysFilter("TestSettings", new[] { "Note", "Missing" }, true);
+        }
+    }
+
+    /// <summary>The host's sandbox of entities whose applicability is worked out.</summary>
+    public class TestSandbox : IApplicabilityEvaluatorSandbox
+    {
+        private readonly Dictionary<DataReference, DataEntitySpec> specs = new Dictionary<DataReference, DataEntitySpec>();
+        private readonly Dictionary<DataReference, IDictionary<string, object>> states = new Dictionary<DataReference, IDictionary<string, object>>();
+        private readonly DataReference[] entities;
+
+        public TestSandbox(params DataReference[] entities) { this.entities = entities; }
+        public IEnumerable<DataReference> GetEntities() { return entities; }
+        public bool HasEntitySpec(DataReference entity) { return specs.ContainsKey(entity); }
+        public DataEntitySpec GetEntitySpec(DataReference entity) { return specs[entity]; }
+        public void SetEntitySpec(DataReference entity, DataEntitySpec spec) { specs[entity] = spec; }
+        public bool HasEntityState(DataReference entity) { return states.ContainsKey(entity); }
+        public void InitializeEntityState(DataReference entity, IQueryContext context) { states[entity] = context.Project.GetProperties(entity).ToDictionary(p => p.Key, p => p.Value); }
+        public IDictionary<string, object> GetEntityState(DataReference entity) { return states[entity]; }
+    }
+
+    public class InfrastructureJobTests
+    {
+        private static HostApplication Start()
+        {
+            return new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        [Fact]
+        public void FunctionalOperationsAreLazyAndFold()
+        {
+            var items = new List<int> { 1, 2, 3 };
+            var evens = FunctionalOperations.Filter(i => i % 2 == 0, items);
+            var texts = FunctionalOperations.MapWithTypeChange(i => "#" + i, items);
+            items.Add(4);
+            Assert.Equal(new[] { 2, 4 }, evens);
+            Assert.Equal(new[] { "#1", "#2", "#3", "#4" }, texts);
+            Assert.Equal(new[] { 10, 20, 30, 40 }, FunctionalOperations.Map(i => i * 10, items));
+            Assert.Equal(1, FunctionalOperations.Reduce((a, b) => Math.Min(a, b), items, int.MaxValue));
+            var seen = new List<int>();
+            FunctionalOperations.Iterate(seen.Add, evens);
+            Assert.Equal(new[] { 2, 4 }, seen);
+        }
+
+        [Fact]
+        public void TemplateFileRegistersSystemAndComponentTemplatesThatCreateASystem()
+        {
+            var app = Start();
+            app.CommandManager.RegisterAllFromAssembly(typeof(CreateTestContainer).Assembly);
+            var context = new AddinLoadContext(app.CommandManager, app.TemplateRepository, app.FileTypeRepository, app.MigrationManager);
+
+            TemplatesProcessor.LoadAndRegisterTemplatesFromFileWithoutSchemaValidation(context, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "TestTemplates.xml"));
+
+            var system = Assert.Single(app.TemplateRepository.SystemTemplates);
+            Assert.Equal("TestSystem", system.Name);
+            Assert.Equal("Flow", system.Attributes["PhysicsTypeDisplayString"]);
+            Assert.Equal(new[] { "Setup" }, system.ComponentNames);
+            Assert.Contains(app.TemplateRepository.ComponentTemplates, c => c.Name == system.ComponentTemplateNames[0] && c.CreatingCommand == typeof(CreateTestContainer));
+
+            app.Invoke("CreateSystemFromTemplate", new Dictionary<string, object> { { "TemplateName", "TestSystem" } });
+            Assert.Single(app.Project.GetContainersByType("Infrastructure.Tests:Setup"));
+        }
+
+        [Fact]
+        public void ApplicabilityHidesMembersByTheEntityStateAndSkipsMissingOnes()
+        {
+            var app = Start();
+            var container = new DataObjectContainer("Infrastructure.Tests:Setup");
+            app.Project.AddContainer(container, "Setup", "TestKey");
+            var settings = new TestSettings("Settings", container) { Advanced = false };
+            var sandbox = new TestSandbox(settings.GetDataReference());
+
+            new TestEvaluator().UpdateApplicability(sandbox, app.RootContext);
+            var spec = sandbox.GetEntitySpec(settings.GetDataReference());
+            Assert.Equal(ExposureLevel.System, spec.GetMember("Iterations").Exposure);
+            Assert.Equal(ExposureLevel.System, spec.GetMember("Note").Exposure);
+            Assert.Equal(ExposureLevel.Public, spec.GetMember("Advanced").Exposure);
+
+            settings.Advanced = true;
+            var advancedSandbox = new TestSandbox(settings.GetDataReference());
+            new TestEvaluator().UpdateApplicability(advancedSandbox, app.RootContext);
+            Assert.Equal(ExposureLevel.Public, advancedSandbox.GetEntitySpec(settings.GetDataReference()).GetMember("Iterations").Exposure);
+        }
+
+        private static StorageObject StoredContainer(string containerType, string objectType, string memberData)
+        {
+            var root = new StorageObject("Containers", null);
+            var container = root.ReadSubObjectForWrites("Container", "Setup");
+            container.WriteString("container-type", containerType);
+            container.WriteString("outputs-generated-by-type", "{\"" + objectType + "\": \"12\", \"Other\": \"3\"}");
+            var stored = container.ReadSubObjectForWrites("Object", "Setup/" + objectType + ":Settings");
+            stored.WriteString("object-name", "Settings");
+            stored.WriteString("member-data", memberData);
+            return root;
+        }
+
+        [Fact]
+        public void MigrationRenamesStoredEntityTypesAndChangesPropertyValues()
+        {
+            var manager = new MigrationManager();
+            manager.RegisterMigrationHandler(new MigrationHandlerForEntityTypeRenameOfDynamicDataObject("Rename", PersistenceScope.Shared, new[] { "Solver" }, "OldSettings", "NewSettings"));
+            manager.RegisterMigrationHandler(new EntityPropertyValueMigrationHandler("Value", PersistenceScope.Shared, new[] { "Solver" }, "NewSettings", "Mode", "Serial", "Parallel"));
+
+            var root = StoredContainer("Solver", "OldSettings", "{\"Mode\": \"Serial\", \"Cores\": \"2\"}");
+            manager.Migrate(root, null);
+
+            var container = root.Objects.Single();
+            var stored = Assert.Single(container.Objects);
+            Assert.Equal("Setup/NewSettings:Settings", stored.SubName);
+            Assert.Equal("{\"Mode\": \"Parallel\", \"Cores\": \"2\"}", stored.ReadString("member-data"));
+            Assert.Contains("\"NewSettings\": \"12\"", container.ReadString("outputs-generated-by-type"));
+            Assert.Equal(new DataIdentifier("Setup", "NewSettings", "Settings"), manager.ChangedDataIdentifiers[new DataIdentifier("Setup", "OldSettings", "Settings")]);
+
+            var other = StoredContainer("Mesh", "OldSettings", "{\"Mode\": \"Serial\"}");
+            manager.Migrate(other, null);
+            Assert.Equal("Setup/OldSettings:Settings", other.Objects.Single().Objects.Single().SubName);
+        }
+
+        [Fact]
+        public void SecInputWriterWritesEntriesAndRefusesReservedAndRepeatedNames()
+        {
+            using (var stream = new MemoryStream())
+            {
+                var writer = new AddinSecInputWriter("unused", stream) { DisablePendingWrites = true };
+                writer.WriteInputData("MeshFile", "mesh.dat");
+                writer.WriteModifier("Verbose", "True");
+                writer.WriteNumberOfProcesses(4);
+                writer.FlushPendingWrites();
+
+                string text = Encoding.UTF8.GetString(stream.ToArray());
+                Assert.Contains("$begin 'InputData'\n'MeshFile'\t'mesh.dat'\n$end 'InputData'", text);
+                Assert.Contains("$begin 'Modifier'\n'Verbose'\t'True'\n$end 'Modifier'", text);
+                Assert.Contains("'NumberOfProcesses'\t'4'", text);
+                Assert.ThrowsAny<Exception>(() => writer.WriteInputData("MeshFile", "other.dat"));
+                Assert.ThrowsAny<Exception>(() => writer.WriteInputData("NumberOfProcesses", "8"));
+            }
+        }
+    }
+}
