@@ -34,7 +34,7 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
         public ConnectionsDataObjectEntityReader(DataReference entityReference, IReadDataModel project)
         {
             if (entityReference.Type != TypeString)
-                throw new ArgumentException("entityReference", $"Expected entity of type ConnectionsDataObject, got {entityReference.DataIdentifier}");
+                throw new ArgumentException($"Expected entity of type ConnectionsDataObject, got {entityReference.DataIdentifier}", "entityReference");
             this._entity = entityReference;
             this._project = project;
         }

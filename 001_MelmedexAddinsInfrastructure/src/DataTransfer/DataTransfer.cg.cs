@@ -19,7 +19,7 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
         public ContainerInputConnectionsEntityReader(DataReference entityReference, IReadDataModel project)
         {
             if (entityReference.Type != TypeString)
-                throw new ArgumentException("entityReference", "Expected entity of type ContainerInputConnections, got " + entityReference.DataIdentifier);
+                throw new ArgumentException("Expected entity of type ContainerInputConnections, got " + entityReference.DataIdentifier, "entityReference");
             _entity = entityReference;
             _project = project;
         }
@@ -67,7 +67,7 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
         public DataTransferProviderEntityReader(DataReference entityReference, IReadDataModel project)
         {
             if (entityReference.Type != TypeString)
-                throw new ArgumentException("entityReference", "Expected entity of type DataTransferProvider, got " + entityReference.DataIdentifier);
+                throw new ArgumentException("Expected entity of type DataTransferProvider, got " + entityReference.DataIdentifier, "entityReference");
             _entity = entityReference;
             _project = project;
         }
@@ -206,7 +206,7 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
         public DownstreamAwareDataTransferObjectEntityReader(DataReference entityReference, IReadDataModel project)
         {
             if (entityReference.Type != TypeString)
-                throw new ArgumentException("entityReference", "Expected entity of type DownstreamAwareDataTransferObject, got " + entityReference.DataIdentifier);
+                throw new ArgumentException("Expected entity of type DownstreamAwareDataTransferObject, got " + entityReference.DataIdentifier, "entityReference");
             _entity = entityReference;
             _project = project;
         }
@@ -271,7 +271,7 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
         public DownstreamAwareDataTransferProviderEntityReader(DataReference entityReference, IReadDataModel project)
         {
             if (entityReference.Type != TypeString)
-                throw new ArgumentException("entityReference", "Expected entity of type DownstreamAwareDataTransferProvider, got " + entityReference.DataIdentifier);
+                throw new ArgumentException("Expected entity of type DownstreamAwareDataTransferProvider, got " + entityReference.DataIdentifier, "entityReference");
             _entity = entityReference;
             _project = project;
         }
@@ -439,7 +439,7 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
         public OutputsGeneratedManagerEntityReader(DataReference entityReference, IReadDataModel project)
         {
             if (entityReference.Type != TypeString)
-                throw new ArgumentException("entityReference", "Expected entity of type OutputsGeneratedManager, got " + entityReference.DataIdentifier);
+                throw new ArgumentException("Expected entity of type OutputsGeneratedManager, got " + entityReference.DataIdentifier, "entityReference");
             _entity = entityReference;
             _project = project;
         }

@@ -8,14 +8,24 @@ namespace Melmedex.Addins.Infrastructure.Solving.Queries {
         
         public static string Name = "SolverBackgroundTaskGetStatus";
         
-        public static global::Melmedex.Core.Commands.CommandAsyncResult InvokeAsync(global::Melmedex.Core.Commands.IQueryContext context) {
+        public static global::Melmedex.Core.Commands.Output<bool> InvokeAsync(global::Melmedex.Core.Commands.IQueryContext context, global::Melmedex.Core.DataModel.DataReference Task, string AddinTaskInfoKey) {
             SolverBackgroundTaskGetStatusInvoker invoker = new SolverBackgroundTaskGetStatusInvoker();
-            return context.InvokeAsync(SolverBackgroundTaskGetStatusInvoker.Name, invoker._args);
+            var result = new global::Melmedex.Core.Commands.Output<bool>();
+            invoker._args["Task"] = Task;
+            invoker._args["AddinTaskInfoKey"] = AddinTaskInfoKey;
+            invoker._args["IsComplete"] = result;
+            context.InvokeAsync(SolverBackgroundTaskGetStatusInvoker.Name, invoker._args);
+            return result;
         }
         
-        public static void InvokeAndWait(global::Melmedex.Core.Commands.IQueryContext context) {
+        public static bool InvokeAndWait(global::Melmedex.Core.Commands.IQueryContext context, global::Melmedex.Core.DataModel.DataReference Task, string AddinTaskInfoKey) {
             SolverBackgroundTaskGetStatusInvoker invoker = new SolverBackgroundTaskGetStatusInvoker();
+            var result = new global::Melmedex.Core.Commands.Output<bool>();
+            invoker._args["Task"] = Task;
+            invoker._args["AddinTaskInfoKey"] = AddinTaskInfoKey;
+            invoker._args["IsComplete"] = result;
             context.InvokeAsync(SolverBackgroundTaskGetStatusInvoker.Name, invoker._args).Wait();
+            return result.Get();
         }
         
         public static SolverBackgroundTaskGetStatusInvoker Create() {
@@ -30,14 +40,24 @@ namespace Melmedex.Addins.Infrastructure.Solving.Queries {
         
         public static string Name = "SolverRsmTaskGetStatus";
         
-        public static global::Melmedex.Core.Commands.CommandAsyncResult InvokeAsync(global::Melmedex.Core.Commands.IQueryContext context) {
+        public static global::Melmedex.Core.Commands.Output<bool> InvokeAsync(global::Melmedex.Core.Commands.IQueryContext context, global::Melmedex.Core.DataModel.DataReference Task, string AddinTaskInfoKey) {
             SolverRsmTaskGetStatusInvoker invoker = new SolverRsmTaskGetStatusInvoker();
-            return context.InvokeAsync(SolverRsmTaskGetStatusInvoker.Name, invoker._args);
+            var result = new global::Melmedex.Core.Commands.Output<bool>();
+            invoker._args["Task"] = Task;
+            invoker._args["AddinTaskInfoKey"] = AddinTaskInfoKey;
+            invoker._args["IsComplete"] = result;
+            context.InvokeAsync(SolverRsmTaskGetStatusInvoker.Name, invoker._args);
+            return result;
         }
         
-        public static void InvokeAndWait(global::Melmedex.Core.Commands.IQueryContext context) {
+        public static bool InvokeAndWait(global::Melmedex.Core.Commands.IQueryContext context, global::Melmedex.Core.DataModel.DataReference Task, string AddinTaskInfoKey) {
             SolverRsmTaskGetStatusInvoker invoker = new SolverRsmTaskGetStatusInvoker();
+            var result = new global::Melmedex.Core.Commands.Output<bool>();
+            invoker._args["Task"] = Task;
+            invoker._args["AddinTaskInfoKey"] = AddinTaskInfoKey;
+            invoker._args["IsComplete"] = result;
             context.InvokeAsync(SolverRsmTaskGetStatusInvoker.Name, invoker._args).Wait();
+            return result.Get();
         }
         
         public static SolverRsmTaskGetStatusInvoker Create() {
