@@ -1,11 +1,10 @@
+using Melmedex.Graphics.Data;
 using System;
 using System.Collections.Generic;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Units;
 using Melmedex.EngineeringData.Core;
-using Melmedex.Graphics.Commands;
-using Melmedex.Graphics.Data;
 
 namespace Melmedex.EngineeringData.Commands
 {

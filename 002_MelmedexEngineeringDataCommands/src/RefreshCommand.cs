@@ -4,11 +4,9 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Melviren.ComponentSystem;
 using Melmedex.Addins.Infrastructure.DataTransfer;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Addins.Infrastructure.Utilities;
-using Melmedex.Common.Interop.FEConsumer;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
@@ -19,7 +17,7 @@ using Melmedex.Core.ProgressMonitoring;
 using Melmedex.Core.Units;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
-using Melmedex.EngineeringData.Core.Util;
+using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.EngineeringData.DataProvider;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities;
@@ -33,7 +31,6 @@ using Melmedex.Core.FileManagement;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
-using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.Locale;
 
 namespace Melmedex.EngineeringData.Commands
@@ -109,7 +106,7 @@ namespace Melmedex.EngineeringData.Commands
             {
                 if(!File.Exists(resourceFilePath))
                     return;
-                using (LockHelper.ContainerReadLockAndGC(context, Container))
+                using (LockingHelper.ContainerReadLockAndGC(context, Container))
                 {
                     // The migration handler is attached only while the file is read. An exception
                     // in DoReadMaterials leaves it attached.
@@ -282,7 +279,7 @@ namespace Melmedex.EngineeringData.Commands
                 connectionDataObj.MaterialFiles.Remove(resourceFileDataRef);
             }
 
-            using (LockHelper.ContainerWriteLockAndGC(context, Container))
+            using (LockingHelper.ContainerWriteLockAndGC(context, Container))
             {
                 //Add the external material to the dictionary
                 connectionDataObj.MaterialFiles.Add(resourceFileDataRef, resourceFilePath);
@@ -365,7 +362,7 @@ namespace Melmedex.EngineeringData.Commands
                 double defaultValue = fieldVarNewMat.DefaultDataValue;
                 string unit = fieldVariableDataObject.Unit;
                 string quantityType = fieldVariableDataObject.QuantityType;
-                string unitSystem = context.GetDisplayUnitSystem();
+                string unitSystem = Util.GetDisplayUnitSystem(context);
                 // When a display unit system is set and the quantity name is valid, the default is
                 // written in that system's unit for the quantity. Otherwise the unit of the field
                 // variable data object is used.
@@ -420,11 +417,11 @@ namespace Melmedex.EngineeringData.Commands
         public void Execute(IFullContext context)
         {
             // Upstream containers are collected before the write lock is taken on this container.
-            SourceContainerDictionary upstreamContainers = context.GetModifiedUpstreamContainers(Container);
+            SourceContainerDictionary upstreamContainers = ProjectSchematicHelper.GetModifiedUpstreamContainers(context, Container);
             // Get the EDContainer
             using (LockHelper.ContainerWriteLock(context, Container))
             {
-                EDContainer edContainer = context.GetEDContainer(Container);
+                EDContainer edContainer = Util.GetEDContainer(context, Container, false);
 
                 // Get the transfer map
                 ReadOnlyCollection<TransferMapDataManager> transferMaps = edContainer.GetDataObjectsByType<TransferMapDataManager>();
@@ -441,7 +438,7 @@ namespace Melmedex.EngineeringData.Commands
                 }
 
                 // Get the connections data object of the engineering data resource
-                ContainerConnectionsDataObject connectionDataObj = context.GetContainerConnectionsDataObject(edContainer);
+                ContainerConnectionsDataObject connectionDataObj = Util.GetContainerConnectionsDataObject(context, edContainer);
 
                 string uniqueId;
                 // The query runs with locks suspended, because it may need locks of its own while

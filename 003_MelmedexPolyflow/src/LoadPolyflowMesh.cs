@@ -3,17 +3,13 @@ using System;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.FileManagement;
-using Melmedex.Core.Metadata.DataModel.ProjectSystem;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.Utilities;
 using Melmedex.UI;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.Toolkit.Drawing;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Core.Locale;
-using CE = Melmedex.Core.Event;
-using UGS = Melmedex.UI.Graphics.Selection;
 
 namespace Melmedex.Polyflow
 {

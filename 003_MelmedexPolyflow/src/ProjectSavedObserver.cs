@@ -5,11 +5,7 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Events;
 using Melmedex.ProjectSchematic.Queries;
-using Melmedex.ProjectSchematic.UserInterface;
-using Melmedex.ProjectSchematic.UserInterface.Events;
-using Melmedex.ProjectSchematic.UserInterface.Queries;
 using Melmedex.Addins.Infrastructure.Events;
-using Melmedex.Addins.Infrastructure.Events.UI;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 
 namespace Melmedex.Polyflow

@@ -1,13 +1,8 @@
-using Melmedex.CoreServices.Interop.MelvirenContext;
-using Melmedex.Core.Console;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Units;
 using Melmedex.Utilities;
-using Melmedex.Core.DataModel.UI;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.ToolkitBase.SpreadSheet;
-using Melmedex.Core.Project.Services;
 
 namespace Melmedex.Polyflow
 {
@@ -22,7 +17,7 @@ namespace Melmedex.Polyflow
   /// </summary>
   [Command("StartStatisticsTool", Namespace = "Polyflow")]
   [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSolution", "StartStatisticsTool")]
-  public class StartStatisticsTool
+  public partial class StartStatisticsTool
   {
     [Parameter(Description = "Command argument giving the Polyflow Solution Container")]
     public DataContainerReference SolutionContainer;

@@ -12,10 +12,8 @@ namespace Melmedex.ProjectSchematic
         public T SetComponentTemplateNames(IEnumerable<string> value) { return SetComponentTemplateNames(value.ToArray()); }
         public T SetComponentNames(IEnumerable<string> value) { return SetComponentNames(value.ToArray()); }
         public T SetWillBePendingUponUpdateQueryName(Type value) { Values["WillBePendingUponUpdateQueryName"] = value; return (T)this; }
-        public T SetGetEnvironmentForRsmDpUpdateQueryName(Type value) { Values["GetEnvironmentForRsmDpUpdateQueryName"] = value; return (T)this; }
         public T SetEditorInitiatedRemoteUpdateInfoQueryName(Type value) { Values["EditorInitiatedRemoteUpdateInfoQueryName"] = value; return (T)this; }
         public T SetRemoteSolvePermissionsQueryName(Type value) { Values["RemoteSolvePermissionsQueryName"] = value; return (T)this; }
-        public T SetWillBeUpdatedViaRsmQueryName(Type value) { Values["WillBeUpdatedViaRsmQueryName"] = value; return (T)this; }
         public T SetGetRemoteUpdateMonitorFilesQueryName(Type value) { Values["GetRemoteUpdateMonitorFilesQueryName"] = value; return (T)this; }
     }
 }

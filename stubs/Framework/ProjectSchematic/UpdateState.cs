@@ -7,7 +7,8 @@ namespace Melmedex.ProjectSchematic
         {
             Completed,
             Running,
-            Failed
+            Failed,
+            NoAction
         }
 
         public StateCode State { get; set; }

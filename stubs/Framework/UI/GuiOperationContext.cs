@@ -10,5 +10,7 @@ namespace Melmedex.UI
         public Views.View View { get; private set; }
         public IFullContext CommandContext { get; private set; }
         public Project Project { get { return CommandContext.Project; } }
+        public IQueryContext QueryContext { get { return CommandContext; } }
+        public Workspaces.Workspace Workspace { get { return Workspaces.Workspace.Current; } }
     }
 }

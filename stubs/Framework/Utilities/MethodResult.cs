@@ -1,4 +1,4 @@
-// Host stand-in: the result of a call that may find nothing: whether it succeeded, and what it gives.
+// Host stand-in: the result of a Try... call (success flag and value); converts to its value.
 namespace Melmedex.Utilities
 {
     public class MethodResult<T>
@@ -6,5 +6,6 @@ namespace Melmedex.Utilities
         public MethodResult(bool success, T resultObject) { Success = success; ResultObject = resultObject; }
         public bool Success { get; private set; }
         public T ResultObject { get; private set; }
+        public static implicit operator T(MethodResult<T> result) { return result == null ? default(T) : result.ResultObject; }
     }
 }

@@ -4,16 +4,10 @@ using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.Core.Commands
 {
-    public partial interface IQueryContext : Melmedex.Core.DataModel.IExecutionContext
+    public partial interface IQueryContext
     {
-        IDisposable SuspendContainerLock(DataContainerReference container);
         void InvokeWithValidArgs(string name, params object[] arguments);
         Melmedex.Core.Addins.AddinManager AddinManager { get; }
-    }
-
-    public partial interface IProtectedContext
-    {
-        void InvokeMethodAndWait(Melmedex.Core.DataModel.DataReference entity, string methodName, ArgumentDictionary arguments);
     }
 
     public partial interface IFullContext

@@ -1,7 +1,7 @@
-// Host stand-in: the specification of a text member.
+// Host stand-in: the spec of a text member.
 namespace Melmedex.Core.DataSpecs
 {
-    public partial class StringSpec : DataSpec
+    public class StringSpec : DataSpec
     {
         public StringSpec() : base(null, typeof(string)) { }
     }

@@ -1,16 +1,28 @@
-// Host stand-in: the system a component of the schematic belongs to.
+// Host stand-in: the system a component belongs to.
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
+using Melmedex.Core.DataSpecs;
 using Melmedex.ProjectSchematic.Data;
 
 namespace Melmedex.ProjectSchematic.Queries
 {
-    public static partial class GetSystemForComponentQuery
+    [Query("GetSystemForComponent", Exposure = ExposureLevel.Public)]
+    public partial class GetSystemForComponentQuery : IQuery
     {
-        public static DataReference InvokeAndWait(IQueryContext context, DataReference component)
+        [Parameter] public DataReference Component;
+        [Parameter(IsReturnValue = true)] public Output<DataReference> System;
+
+        public void Execute(IQueryContext context)
         {
-            var entity = component == null ? null : context.Project.TryBind<ComponentEntity>(component);
-            return entity == null ? null : entity.System;
+            var component = Component == null ? null : context.Project.TryBind<ComponentEntity>(Component);
+            System.Set(component == null ? null : component.System);
+        }
+
+        public static DataReference InvokeAndWait(IQueryContext context, DataReference Component)
+        {
+            var query = new GetSystemForComponentQuery { Component = Component, System = new Output<DataReference>() };
+            context.InvokeAsync(query).Wait();
+            return query.System.Get();
         }
     }
 }

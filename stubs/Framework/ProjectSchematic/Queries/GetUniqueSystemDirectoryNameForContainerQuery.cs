@@ -1,17 +1,28 @@
-// Host stand-in: the directory name of the system a container belongs to: its system's name, else the container's.
+// Host stand-in: the folder name of the system owning a container.
 using Melmedex.Core.Commands;
-using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.DataSpecs;
 using Melmedex.ProjectSchematic.Data;
 
 namespace Melmedex.ProjectSchematic.Queries
 {
-    public static partial class GetUniqueSystemDirectoryNameForContainerQuery
+    [Query("GetUniqueSystemDirectoryNameForContainer", Exposure = ExposureLevel.Public)]
+    public partial class GetUniqueSystemDirectoryNameForContainerQuery : IQuery
     {
-        public static string InvokeAndWait(IQueryContext context, DataContainerReference container)
+        [Parameter] public DataContainerReference Container;
+        [Parameter(IsReturnValue = true)] public Output<string> DirectoryName;
+
+        public void Execute(IQueryContext context)
         {
-            DataReference system = GetSystemForComponentQuery.InvokeAndWait(context, GetMasterComponentForContainerQuery.InvokeAndWait(context, container));
-            return system != null ? system.Name : container.Name;
+            var component = Schematic.ComponentOf(context, Container);
+            DirectoryName.Set(component == null ? null : context.Project.Bind<SystemEntity>(component.System).UniqueSystemDirectoryName);
+        }
+
+        public static string InvokeAndWait(IQueryContext context, DataContainerReference Container)
+        {
+            var query = new GetUniqueSystemDirectoryNameForContainerQuery { Container = Container, DirectoryName = new Output<string>() };
+            context.InvokeAsync(query).Wait();
+            return query.DirectoryName.Get();
         }
     }
 }

@@ -11,6 +11,14 @@ namespace Melmedex.UI.Views
         public Dictionary<DataContainerReference, List<Coordinate>> CoordinateMap { get; } = new Dictionary<DataContainerReference, List<Coordinate>>();
         public List<object> SelectedItems { get; } = new List<object>();
         public Selection<T> GetSelection<T>() { return new Selection<T>(SelectedItems); }
+        /// <summary>The first selected container of the given container type, or null.</summary>
+        public DataContainerReference GetSelectedContainerByEntityType(IReadDataModel project, string entityType)
+        {
+            foreach (var item in SelectedItems)
+                if (item is DataContainerReference c && project.GetContainerType(c) == entityType) return c;
+            return null;
+        }
+
         public T GetSingleUISelection<T>() where T : class
         {
             foreach (var item in SelectedItems) if (item is T t) return t;

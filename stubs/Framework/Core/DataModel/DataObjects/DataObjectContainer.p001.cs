@@ -4,9 +4,5 @@ namespace Melmedex.Core.DataModel.DataObjects
     public partial class DataObjectContainer
     {
         public string Name { get { return ContainerReference == null ? null : ContainerReference.Name; } }
-
-        public void SignalModified() { if (ProjectSystem.ProjectHolder.Current != null) ProjectSystem.ProjectHolder.Current.SignalModified(ContainerReference); }
-
-        public void SignalOutputsGenerated() { if (ProjectSystem.ProjectHolder.Current != null) ProjectSystem.ProjectHolder.Current.SignalOutputsGenerated(ContainerReference); }
     }
 }

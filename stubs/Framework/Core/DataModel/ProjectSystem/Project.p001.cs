@@ -10,30 +10,21 @@ namespace Melmedex.Core.DataModel.ProjectSystem
 {
     public partial class Project
     {
-        private readonly Dictionary<DataContainerReference, long> modificationTimes = new Dictionary<DataContainerReference, long>();
-        private readonly Dictionary<DataContainerReference, long> outputsGeneratedTimes = new Dictionary<DataContainerReference, long>();
-
         public ProjectEventSource EventSource { get; } = new ProjectEventSource();
 
         public ProjectStatus Status { get; } = new ProjectStatus();
 
-        public void SignalModified(DataContainerReference container) { modificationTimes[container] = DateTime.UtcNow.Ticks; }
-
         public void SignalModified(DataContainerReference container, SpecUsage changeType) { SignalModified(container); }
-
-        public void SignalRefreshed(DataContainerReference container) { modificationTimes[container] = DateTime.UtcNow.Ticks; }
 
         public void SignalRefreshed(DataContainerReference container, IEnumerable<DataContainerReference> refreshedContainers) { SignalRefreshed(container); }
 
-        public void SignalOutputsGenerated(DataContainerReference container) { outputsGeneratedTimes[container] = DateTime.UtcNow.Ticks; }
-
         public void SignalOutputsPartiallyGenerated(DataContainerReference container, IEnumerable<string> transferTypes) { SignalOutputsGenerated(container); }
 
-        public void SignalOutputsReset(DataContainerReference container) { outputsGeneratedTimes.Remove(container); }
+        public void SignalOutputsReset(DataContainerReference container) { if (container != null) _lastUpdate.Remove(container); }
 
-        public long GetLastModificationTime(DataContainerReference container) { long t; return modificationTimes.TryGetValue(container, out t) ? t : 0; }
+        public long GetLastModificationTime(DataContainerReference container) { return GetLastUpdateTime(container); }
 
-        public long GetOutputsLastGeneratedTime(DataContainerReference container) { long t; return outputsGeneratedTimes.TryGetValue(container, out t) ? t : 0; }
+        public long GetOutputsLastGeneratedTime(DataContainerReference container) { return GetLastUpdateTime(container); }
 
         /// <summary>When each upstream container last generated outputs; the stand-in schematic has no links, so none.</summary>
         public Melmedex.Utilities.Collections.ReadOnlyDictionary<DataContainerReference, long> GetOutputsGeneratedTimesFromLastUpdate(DataContainerReference container)

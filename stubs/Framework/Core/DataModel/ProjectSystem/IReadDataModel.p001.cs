@@ -1,8 +1,0 @@
-// Host stand-in: members part 001 calls.
-namespace Melmedex.Core.DataModel.ProjectSystem
-{
-    public partial interface IReadDataModel
-    {
-        string GetContainerType(DataContainerReference reference);
-    }
-}
