@@ -21,7 +21,7 @@ namespace Melmedex.Core.DataModel.DataObjects
             if (container != null) container.AddDataObject(this);
         }
 
-        public DataObjectContainer Container { get; internal set; }
+        public DataObjectContainer Container { get; set; }
         public string Name { get; internal set; }
         public string TypeString { get { return DataEntityAttribute.GetTypeName(GetType()); } }
 
