@@ -203,7 +203,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
 
         protected override void CheckForReconnectTaskErrors(CommandCancellationStatus commandCancellationStatus)
         {
-            if (commandCancellationStatus == CommandCancellationStatus.None && GetStatus() == JobStatus.Failed)
+            if (commandCancellationStatus == CommandCancellationStatus.Normal && GetStatus() == JobStatus.Failed)
             {
                 throw new UserReadableFailureException("The remote job " + TaskId + " failed.");
             }

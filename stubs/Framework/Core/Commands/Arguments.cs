@@ -41,7 +41,7 @@ namespace Melmedex.Core.Commands
         public InvokeConfiguration Clone() { return (InvokeConfiguration)MemberwiseClone(); }
     }
 
-    public enum CommandCancellationStatus { None, NotApplicable, Normal, Running, Cancelling, Cancelled, CancelledByUserAction, Aborting, Aborted, Interrupting, Interrupted }
+    public enum CommandCancellationStatus { Normal, None, NotApplicable, Running, Cancelling, Cancelled, CancelledByUserAction, Aborting, Aborted, Interrupting, Interrupted }
 
     /// <summary>The handle of an invocation. The stand-in runs every command at once, so the result is there when it returns.</summary>
     public partial class CommandAsyncResult

@@ -1,0 +1,77 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Melmedex.Addins.Infrastructure.Interfaces;
+using Melmedex.Addins.Infrastructure.Providers.Objects.Interfaces;
+using Melmedex.Addins.Infrastructure.Solving.Data;
+using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
+using Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects;
+using Melmedex.Addins.Infrastructure.Solving.TaskDefinitions;
+using Melmedex.Addins.Infrastructure.Solving.Updating;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Framework;
+using Melmedex.JobManager.Data;
+using Melmedex.ProjectSchematic;
+using Xunit;
+
+namespace Infrastructure.Tests
+{
+    /// <summary>The add-in's object that is solved: it is told when the solve is over.</summary>
+    public class TestSolution : DataObject, ISolvableDataObject
+    {
+        public TestSolution(string name, DataObjectContainer container) : base(name, container) { }
+        public bool Succeeded { get; private set; }
+        public ReconnectResults OnTaskReconnect(SolverTask task, CommandCancellationStatus interruptStatus) { return new ReconnectResults(true); }
+        public void OnTaskAbandoned(IFullContext context, SolverTask task) { }
+        public void OnTaskAborted(IProtectedContext context, SolverTask task, IOwnWorkingDirectory activeWorkingDirectory) { }
+        public void OnTaskInterrupted(IProtectedContext context, SolverTask task, IOwnWorkingDirectory activeWorkingDirectory) { }
+        public void OnTaskProgress(EventArgs eventArgs, SolverTask task) { }
+        public void OnSuccessfulUpdate(SolverTask task, CommandCancellationStatus interruptStatus) { Succeeded = true; }
+        public void ThrowCannotReconnectException() { throw new InvalidOperationException("cannot reconnect"); }
+        public void ThrowApplicationBusyException() { throw new ApplicationBusyException("busy"); }
+        public bool ShouldIgnoreNonzeroExitCode(SolverErrorProviderShouldIgnoreData data) { return false; }
+        public void ThrowDescriptiveErrorForExitCode(int exitCode) { throw new UserReadableFailureException("solver failed with " + exitCode); }
+    }
+
+    /// <summary>The add-in's start object: the solver is a shell command writing its result file.</summary>
+    public class TestStarter : ICanStartSolverBackgroundTask
+    {
+        public void BeforeStartSolverTask(SolverTask task, SolverTaskStartTag startTag) { }
+        public TaskDefinitionBase CreateTaskDefinition(SolverTask task, SolverTaskStartTag startTag, SandboxMode sandboxModeToBeUsed) { return new SimpleTaskDefinition(task); }
+        public void AfterStartSolverTask(SolverTask task, SolverTaskStartTag startTag, IOwnWorkingDirectory activeWorkingDirectory) { }
+        public ComponentSolveSettingsEntity GetComponentSolveSettingsEntity(SolverTask task, SolverTaskStartTag startTag) { return null; }
+        public bool AutoGetComponentSolveSettingsFromTaskContainer(SolverTask task, SolverTaskStartTag startTag) { return true; }
+        public ProcessStartInfo CreateProcessStartInfo(SolverTask task, SolverTaskStartTag startTag, ISolutionSettingsEntityProvider solutionSettings)
+        {
+            return new ProcessStartInfo("/bin/sh", "-c \"echo solved with " + solutionSettings.NumberOfProcesses + " > result.txt\"");
+        }
+    }
+
+    public class SolveJobTests
+    {
+        [Fact]
+        public void BackgroundSolveRunsTheSolverInTheWorkingDirectoryAndReconnects()
+        {
+            var app = new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + Guid.NewGuid().ToString("N")));
+            var container = new DataObjectContainer("Infrastructure.Tests:Solution");
+            app.Project.AddContainer(container, "Solution", "TestKey");
+            new ComponentSolveSettingsForAddinEntity(ComponentSolveSettingsForAddinEntity.Type, container) { NumberOfProcesses = 2 };
+            var solution = new TestSolution("Solution", container);
+            var workingDirectory = Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", "SYS", "Solution");
+            Directory.CreateDirectory(workingDirectory);
+
+            var task = new SolverBackgroundTask("Task", solution, false);
+            var state = task.Start(app.RootContext, new TestStarter(), new SolverTaskStartTag(workingDirectory), new SolverTaskSandboxInformation(SandboxMode.None));
+            Assert.Equal(UpdateState.StateCode.Running, state.State);
+
+            for (int i = 0; i < 100 && task.IsRunning(); i++) Thread.Sleep(100);
+            task.Reconnect(app.RootContext);
+
+            Assert.Equal("solved with 2", File.ReadAllText(Path.Combine(workingDirectory, "result.txt")).Trim());
+            Assert.True(solution.Succeeded);
+        }
+    }
+}
