@@ -5,7 +5,9 @@ using System.Threading;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Addins.Infrastructure.Providers.Objects.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Data;
+using Melmedex.Addins.Infrastructure.Solving.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
+using Melmedex.Addins.Infrastructure.Solving.Sandboxing.TaskFiles;
 using Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects;
 using Melmedex.Addins.Infrastructure.Solving.TaskDefinitions;
 using Melmedex.Addins.Infrastructure.Solving.Updating;
@@ -50,8 +52,60 @@ namespace Infrastructure.Tests
         }
     }
 
+    /// <summary>A start object whose solver reads an external input copied into the sandbox and writes its result there.</summary>
+    public class SandboxedStarter : TestStarter, ICanStartSolverBackgroundTask
+    {
+        public string ExternalInput;
+
+        public new TaskDefinitionBase CreateTaskDefinition(SolverTask task, SolverTaskStartTag startTag, SandboxMode sandboxModeToBeUsed)
+        {
+            return new SimpleTaskDefinition(task,
+                new[] { TaskInfoFactory.CreateTaskFileInfo(task, ExternalInput), TaskInfoFactory.CreateTaskFileInfo(task, "setup.dat") },
+                new[] { TaskInfoFactory.CreateTaskFileInfo(task, "result.txt") });
+        }
+
+        public new ProcessStartInfo CreateProcessStartInfo(SolverTask task, SolverTaskStartTag startTag, ISolutionSettingsEntityProvider solutionSettings)
+        {
+            return new ProcessStartInfo("/bin/sh", "-c \"cat setup.dat " + Path.GetFileName(ExternalInput) + " > result.txt; pwd > where.txt\"");
+        }
+    }
+
+    /// <summary>Keeps the map of external files the sandbox reports.</summary>
+    public class MapKeeper : IPostProcessSandboxExternalFileMap
+    {
+        public System.Collections.Generic.Dictionary<string, string> Map;
+        public void PostProcessExternalFileMap(System.Collections.Generic.Dictionary<string, string> externalFileMap) { Map = externalFileMap; }
+    }
+
     public class SolveJobTests
     {
+        [Fact]
+        public void SandboxedSolveCopiesInputsInAndOnlyTheOutputsBack()
+        {
+            var app = new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + Guid.NewGuid().ToString("N")));
+            var container = new DataObjectContainer("Infrastructure.Tests:Solution");
+            app.Project.AddContainer(container, "Solution", "TestKey");
+            new ComponentSolveSettingsForAddinEntity(ComponentSolveSettingsForAddinEntity.Type, container);
+            var solution = new TestSolution("Solution", container);
+            var owner = new Directory_(Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", "SYS", "Solution"));
+            owner.Write("setup.dat", "setup\n");
+            var elsewhere = Directory_.New();
+            string external = elsewhere.Write("material.dat", "material\n");
+
+            var task = new SolverBackgroundTask("Task", solution, false);
+            var keeper = new MapKeeper();
+            task.Start(app.RootContext, new SandboxedStarter { ExternalInput = external }, new SolverTaskStartTag(owner.WorkingDirectory),
+                new SolverTaskSandboxInformation(SandboxMode.All, null, keeper));
+            for (int i = 0; i < 100 && task.IsRunning(); i++) Thread.Sleep(100);
+            task.Reconnect(app.RootContext);
+
+            Assert.Equal("setup\nmaterial\n", File.ReadAllText(Path.Combine(owner.WorkingDirectory, "result.txt")));
+            Assert.False(File.Exists(Path.Combine(owner.WorkingDirectory, "where.txt")));
+            Assert.Equal("material.dat", keeper.Map[external]);
+            Assert.False(Directory.Exists(owner.WorkingDirectory + "_Sandbox"));
+            Assert.True(solution.Succeeded);
+        }
+
         [Fact]
         public void BackgroundSolveRunsTheSolverInTheWorkingDirectoryAndReconnects()
         {
