@@ -8,6 +8,8 @@ namespace Melmedex.ProjectSchematic
     {
         public List<TransferTypeInformation> AvailableTransferComponents { get; } = new List<TransferTypeInformation>();
 
+        public object EquivalentInputs { get { return Get("EquivalentInputs"); } set { Values["EquivalentInputs"] = value; } }
+
         /// <summary>The groups of inputs of which one must be connected, each a list of inputs all needed.</summary>
         public ComponentTemplateRecord SetRequiredInputTypes(IEnumerable<IEnumerable<RequiredInput>> groups)
         {

@@ -14,8 +14,7 @@ namespace Melmedex.ProjectSchematic
             return this;
         }
 
-        public List<List<string>> EquivalentInputs { get; set; } = new List<List<string>>();
-        public ComponentTemplateRecord AddEquivalentInputs(List<string> types) { EquivalentInputs.Add(types); return this; }
+        public ComponentTemplateRecord AddEquivalentInputs(List<string> types) { EquivalentInputs = types; return this; }
 
         /// <summary>Transfer components: name to (display name, data types).</summary>
         public Dictionary<string, KeyValuePair<string, string[]>> TransferComponents { get; } = new Dictionary<string, KeyValuePair<string, string[]>>();

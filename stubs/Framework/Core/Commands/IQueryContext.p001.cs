@@ -4,10 +4,15 @@ using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.Core.Commands
 {
-    public partial interface IQueryContext
+    public partial interface IQueryContext : Melmedex.Core.DataModel.IExecutionContext
     {
+        IDisposable SuspendContainerLock(DataContainerReference container);
         void InvokeWithValidArgs(string name, params object[] arguments);
         Melmedex.Core.Addins.AddinManager AddinManager { get; }
+    }
+
+    public partial interface IProtectedContext
+    {
     }
 
     public partial interface IFullContext

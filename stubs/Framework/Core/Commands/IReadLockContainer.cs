@@ -1,7 +1,12 @@
-// Host stand-in: a context that can take container read locks.
+// Host stand-in: a context that takes read locks on containers.
 using System;
+using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.Core.Commands
 {
-    public partial interface IReadLockContainer { }
+    public partial interface IReadLockContainer
+    {
+        IDisposable ContainerReadLock(DataContainerReference container);
+        IDisposable SuspendContainerLock(DataContainerReference container);
+    }
 }

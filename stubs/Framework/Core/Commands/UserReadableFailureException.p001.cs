@@ -8,9 +8,11 @@ namespace Melmedex.Core.Commands
     {
         public MessageType MessageType { get; private set; } = MessageType.Error;
         public bool IncludeCallStack { get; private set; } = true;
+        public DataContainerReference DataContainerReference { get; private set; }
 
         public UserReadableFailureException OverrideVisibility(MessageType messageType) { MessageType = messageType; return this; }
         public void SetMessageType(MessageType messageType) { MessageType = messageType; }
         public void SetIncludeCallStack(bool includeCallStack) { IncludeCallStack = includeCallStack; }
+        public void SetDataContainerReference(DataContainerReference container) { DataContainerReference = container; }
     }
 }

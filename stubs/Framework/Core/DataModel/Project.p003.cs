@@ -9,19 +9,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
         readonly Dictionary<DataContainerReference, long> _lastUpdate = new Dictionary<DataContainerReference, long>();
         readonly HashSet<DataContainerReference> _modified = new HashSet<DataContainerReference>();
 
-        /// <summary>The container's data changed since its last update.</summary>
-        public void SignalModified(DataContainerReference reference) { if (reference != null) _modified.Add(reference); }
-
         public bool IsModified(DataContainerReference reference) { return reference != null && _modified.Contains(reference); }
-
-        public void SignalRefreshed(DataContainerReference reference) { Touch(reference); }
-
-        /// <summary>The container's outputs were regenerated: it is up to date as of now.</summary>
-        public void SignalOutputsGenerated(DataContainerReference reference)
-        {
-            Touch(reference);
-            if (reference != null) _modified.Remove(reference);
-        }
 
         /// <summary>Ticks of the container's last refresh or output generation; 0 when never.</summary>
         public long GetLastUpdateTime(DataContainerReference reference)

@@ -4,5 +4,7 @@ namespace Melmedex.Core.DataModel.DataObjects
     public partial class DataObjectContainer
     {
         public string Name { get { return ContainerReference == null ? null : ContainerReference.Name; } }
+
+
     }
 }
