@@ -1,4 +1,4 @@
-// Host stand-in: the upstream containers of a container, by transfer type.
+// Host stand-in: the upstream containers of a container, by transfer type; read-only to its users, filled by the schematic.
 using System.Collections.Generic;
 using Melmedex.Core.DataModel.ProjectSystem;
 
@@ -6,7 +6,16 @@ namespace Melmedex.ProjectSchematic
 {
     public partial class SourceContainerDictionary : Melmedex.Utilities.Collections.ReadOnlyDictionary<string, List<DataContainerReference>>
     {
+        private readonly IDictionary<string, List<DataContainerReference>> sources;
+
         public SourceContainerDictionary() : this(new Dictionary<string, List<DataContainerReference>>()) { }
-        public SourceContainerDictionary(IDictionary<string, List<DataContainerReference>> sources) : base(sources) { }
+
+        public SourceContainerDictionary(IDictionary<string, List<DataContainerReference>> sources) : base(sources) { this.sources = sources; }
+
+        public new List<DataContainerReference> this[string transferType]
+        {
+            get { return sources[transferType]; }
+            set { sources[transferType] = value; }
+        }
     }
 }
