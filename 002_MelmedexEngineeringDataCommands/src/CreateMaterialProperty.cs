@@ -1,23 +1,16 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using Melviren.Utilities;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Data.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.DataSpecs.Attributes;
-using Melmedex.Core.DataSpecs.Presentation.Widgets;
-using Melmedex.Core.DataStates;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.Graphics;
 using Melviren.TabularData;
 using Melmedex.EngineeringData.UtilsHelper;
-using Melviren.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {
@@ -592,7 +585,7 @@ namespace Melmedex.EngineeringData.Commands
             string behavior, 
             Dictionary<string, string> customData)
         {
-            EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, throwEDContainerNotFoundException: false);
+            EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, checkHiddenContainer: false);
             if (edContainer == null)
             {
                 return null;
@@ -611,7 +604,7 @@ namespace Melmedex.EngineeringData.Commands
             Dictionary<string, string> qualifierColl,
             Dictionary<string, string> customData)
         {
-            EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, throwEDContainerNotFoundException: false);
+            EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, checkHiddenContainer: false);
             if (edContainer == null)
             {
                 return null;

@@ -1,11 +1,11 @@
-// Host stand-in: refers to a command or query class, to be invoked later by its registered name.
+// Host stand-in: a reference to a command or query object to invoke.
 using System;
 
 namespace Melmedex.Core.Commands
 {
     public class CommandReference
     {
-        public CommandReference(Type commandType) { CommandType = commandType; }
-        public Type CommandType { get; private set; }
+        public CommandReference(object command) { Command = command; }
+        public object Command { get; private set; }
     }
 }

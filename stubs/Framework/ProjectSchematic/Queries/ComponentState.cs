@@ -1,11 +1,15 @@
-// Host stand-in: the state of a component as its status query reports it.
+// Host stand-in: the state of a component as its status query reports it, with its tip text.
+using System;
+
 namespace Melmedex.ProjectSchematic.Queries
 {
+    [Serializable]
     public class ComponentState
     {
         public ComponentState(State state) { State = state; }
         public ComponentState(State state, string helpId) { State = state; HelpId = helpId; }
-        public string HelpId { get; set; }
         public State State { get; set; }
+        public string HelpId { get; private set; }
+        public override string ToString() { return State.ToString(); }
     }
 }
