@@ -135,9 +135,9 @@ namespace Melmedex.Core.DataModel.ProjectSystem
 
         public IList<DataContainerReference> GetContainers() { return _containers.Select(e => e.Reference).ToList(); }
 
-        public IList<DataContainerReference> GetContainersByType(string type)
+        public System.Collections.ObjectModel.ReadOnlyCollection<DataContainerReference> GetContainersByType(string type)
         {
-            return _containers.Where(e => e.Type == type).Select(e => e.Reference).ToList();
+            return _containers.Where(e => e.Type == type).Select(e => e.Reference).ToList().AsReadOnly();
         }
 
         private IEnumerable<DataObject> DataObjects(DataContainerReference reference)
