@@ -2,6 +2,7 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
+using System.Linq;
 
 namespace Melmedex.Polyflow
 {
@@ -22,7 +23,7 @@ namespace Melmedex.Polyflow
         {
             // The key names are taken as one array up front, so deleting parameters inside the
             // loop never changes the collection being walked.
-            string[] pNames = GetParametersQuery.InvokeAndWait(context, SetupContainer).Keys;
+            string[] pNames = GetParametersQuery.InvokeAndWait(context, SetupContainer).Keys.ToArray();
             // An empty array deletes nothing, and a failed delete stops the loop with the
             // remaining parameters kept.
             foreach (string pName in pNames)
