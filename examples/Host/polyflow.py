@@ -7,7 +7,7 @@ system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
 solution = GetContainerForSystemComponent(System=system, ComponentName="Solution")
 
-mesh = os.path.join(os.getcwd(), "examples", "Host", "polyflow_fluent.msh")
+mesh = os.path.join(os.environ.get("TMPDIR", "/tmp"), "polyflow_fluent.msh")
 with open(mesh, "w") as f:
     f.write("fluent mesh\nnodes 4\n")
 ConvertFluentFile(SetupContainer=setup, FluentFilePath=mesh)
