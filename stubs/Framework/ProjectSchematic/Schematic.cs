@@ -26,17 +26,16 @@ namespace Melmedex.ProjectSchematic
         /// outputs a type the container's template requires, by that type.</summary>
         public static SourceContainerDictionary Sources(IQueryContext context, DataContainerReference container)
         {
-            var sources = new SourceContainerDictionary();
+            var sources = new Dictionary<string, List<DataContainerReference>>();
             var component = ComponentOf(context, container);
-            if (component == null) return sources;
+            if (component == null) return new SourceContainerDictionary(sources);
             var system = context.Project.Bind<SystemEntity>(component.System);
-            var templates = Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates;
-            var required = RequiredTypes(templates, component.TemplateName);
+            var required = RequiredTypes(Template(component.TemplateName));
             foreach (var upstreamRef in system.Components.TakeWhile(c => c != component.GetDataReference()))
             {
                 var upstream = context.Project.Bind<ComponentEntity>(upstreamRef);
-                ComponentTemplateRecord template;
-                if (upstream.Container == null || !templates.TryGetValue(upstream.TemplateName, out template)) continue;
+                var template = Template(upstream.TemplateName);
+                if (upstream.Container == null || template == null) continue;
                 foreach (var type in (template.Get("OutputTypes") as string[]) ?? new string[0])
                 {
                     if (required != null && !required.Contains(type)) continue;
@@ -44,13 +43,19 @@ namespace Melmedex.ProjectSchematic
                     sources[type].Add(upstream.Container);
                 }
             }
-            return sources;
+            return new SourceContainerDictionary(sources);
         }
 
-        static HashSet<string> RequiredTypes(Dictionary<string, ComponentTemplateRecord> templates, string templateName)
+        /// <summary>The registered component template of that name, or null.</summary>
+        public static ComponentTemplateRecord Template(string name)
         {
             ComponentTemplateRecord template;
-            if (!templates.TryGetValue(templateName ?? "", out template) || template.RequiredInputTypeSets.Count == 0) return null;
+            return Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates.TryGetValue(name ?? "", out template) ? template : null;
+        }
+
+        static HashSet<string> RequiredTypes(ComponentTemplateRecord template)
+        {
+            if (template == null || template.RequiredInputTypeSets.Count == 0) return null;
             var types = new HashSet<string>();
             foreach (var set in template.RequiredInputTypeSets)
             {

@@ -17,8 +17,7 @@ namespace Melmedex.ProjectSchematic.Queries
         public void Execute(IQueryContext context)
         {
             var component = context.Project.Bind<ComponentEntity>(Component);
-            ComponentTemplateRecord template;
-            Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates.TryGetValue(component.TemplateName ?? "", out template);
+            var template = Schematic.Template(component.TemplateName);
             if (template == null || template.StatusQuery == null || component.Container == null)
             {
                 State.Set(new ComponentState(Melmedex.ProjectSchematic.State.Unknown, null));

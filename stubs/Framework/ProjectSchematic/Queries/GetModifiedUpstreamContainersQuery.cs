@@ -16,13 +16,13 @@ namespace Melmedex.ProjectSchematic.Queries
         public void Execute(IQueryContext context)
         {
             long own = context.Project.GetLastUpdateTime(Container);
-            var modified = new SourceContainerDictionary();
+            var modified = new Dictionary<string, List<DataContainerReference>>();
             foreach (var pair in Schematic.Sources(context, Container))
             {
                 var changed = pair.Value.Where(c => context.Project.IsModified(c) || context.Project.GetLastUpdateTime(c) > own).ToList();
                 if (changed.Count > 0) modified[pair.Key] = changed;
             }
-            ModifiedContainers.Set(modified);
+            ModifiedContainers.Set(new SourceContainerDictionary(modified));
         }
 
         public static SourceContainerDictionary InvokeAndWait(IQueryContext context, DataContainerReference Container, Output<SourceContainerDictionary> ModifiedContainers)
