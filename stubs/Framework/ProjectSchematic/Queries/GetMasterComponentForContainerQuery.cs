@@ -24,5 +24,7 @@ namespace Melmedex.ProjectSchematic.Queries
             context.InvokeAsync(query).Wait();
             return query.Component.Get();
         }
+
+        public static DataReference InvokeAndWait(DataContainerReference Container) { return InvokeAndWait(CurrentContext.AsQueryContext, Container); }
     }
 }

@@ -19,5 +19,7 @@ namespace Melmedex.ProjectSchematic.Queries
             context.InvokeAsync(query).Wait();
             return query.Sources.Get();
         }
+
+        public static SourceContainerDictionary InvokeAndWait(DataContainerReference Container) { return InvokeAndWait(CurrentContext.AsQueryContext, Container); }
     }
 }
