@@ -1,4 +1,4 @@
-// Host stand-in: members part 003 calls.
+// Host stand-in: members of the add-in base that parts 002 and 003 call.
 using System;
 
 namespace Melmedex.Core.Addins
