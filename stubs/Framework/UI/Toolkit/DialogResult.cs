@@ -6,6 +6,7 @@ namespace Melmedex.UI.Toolkit
         None,
         OK,
         Cancel,
+        Cancelled = Cancel,
         Yes,
         No
     }

@@ -1,0 +1,11 @@
+// Host stand-in: the base of the toolkit's controls (no window here).
+namespace Melmedex.UI.Toolkit
+{
+    public class Control
+    {
+        public string Text { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool Enabled { get; set; } = true;
+        public void Refresh() { }
+    }
+}
