@@ -8,6 +8,15 @@ namespace Melmedex.Core.DataModel.DataObjects
     {
         TypeSpec _typeSpec;
 
+        /// <summary>Raised by OnPropertiesModified when users change properties.</summary>
+        public event PropertiesModifiedHandler PropertiesModified;
+
+        public void OnPropertiesModified(params string[] propNames)
+        {
+            if (PropertiesModified != null)
+                PropertiesModified(this, propNames, propNames, new System.Collections.Generic.Dictionary<string, SpecUsage>(), new System.Collections.Generic.Dictionary<string, SpecUsage>(), true);
+        }
+
         /// <summary>The specs of this object's [Spec] members, one set per object so it can edit them
         /// (option lists of string-array and enum members).</summary>
         public TypeSpec TypeSpec

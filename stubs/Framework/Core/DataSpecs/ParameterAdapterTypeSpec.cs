@@ -19,6 +19,6 @@ namespace Melmedex.Core.DataSpecs
 
         public void SetValueSpecProperty(string name, object value) { ValueSpecProperties[name] = value; }
 
-        public void DefineAdapterProperty(string name, DataSpec spec) { AddMember(new DataSpec(name, spec.DataType)); }
+        public void DefineAdapterProperty(string name, object spec) { AddMember(new DataSpec(name, spec is DataSpec ? ((DataSpec)spec).DataType : typeof(object))); }
     }
 }
