@@ -12,7 +12,7 @@ namespace Melmedex.Core.Commands
         {
             CancellationStatus = status;
             var handler = CommandCancellationStatusChanged;
-            if (handler != null) handler(this, new CommandCancellationStatusChangedEventArgs(status));
+            if (handler != null) handler(this, new CommandCancellationStatusChangedEventArgs(this, status));
         }
     }
 }
