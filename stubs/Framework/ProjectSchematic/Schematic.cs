@@ -30,13 +30,12 @@ namespace Melmedex.ProjectSchematic
             var component = ComponentOf(context, container);
             if (component == null) return new SourceContainerDictionary(sources);
             var system = context.Project.Bind<SystemEntity>(component.System);
-            var templates = Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates;
-            var required = RequiredTypes(templates, component.TemplateName);
+            var required = RequiredTypes(Template(component.TemplateName));
             foreach (var upstreamRef in system.Components.TakeWhile(c => c != component.GetDataReference()))
             {
                 var upstream = context.Project.Bind<ComponentEntity>(upstreamRef);
-                ComponentTemplateRecord template;
-                if (upstream.Container == null || !templates.TryGetValue(upstream.TemplateName, out template)) continue;
+                var template = Template(upstream.TemplateName);
+                if (upstream.Container == null || template == null) continue;
                 foreach (var type in (template.Get("OutputTypes") as string[]) ?? new string[0])
                 {
                     if (required != null && !required.Contains(type)) continue;
@@ -47,10 +46,16 @@ namespace Melmedex.ProjectSchematic
             return new SourceContainerDictionary(sources);
         }
 
-        static HashSet<string> RequiredTypes(TemplateCollection<ComponentTemplateRecord> templates, string templateName)
+        /// <summary>The registered component template of that name, or null.</summary>
+        public static ComponentTemplateRecord Template(string name)
         {
             ComponentTemplateRecord template;
-            if (!templates.TryGetValue(templateName ?? "", out template) || template.RequiredInputTypeSets.Count == 0) return null;
+            return Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates.TryGetValue(name ?? "", out template) ? template : null;
+        }
+
+        static HashSet<string> RequiredTypes(ComponentTemplateRecord template)
+        {
+            if (template == null || template.RequiredInputTypeSets.Count == 0) return null;
             var types = new HashSet<string>();
             foreach (var set in template.RequiredInputTypeSets)
             {
