@@ -12,6 +12,7 @@ using Melmedex.Core.Locale;
 using Melmedex.Core.Messaging;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
+using Melmedex.Core.Preference;
 using Melmedex.Core.Units;
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.EngineeringData.Commands.Apip;
@@ -24,6 +25,7 @@ using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.UtilsHelper;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.ParameterManager;
 using Melmedex.ProjectSchematic;
 using IronPython.Modules;
 using System.Collections.ObjectModel;
@@ -32,6 +34,7 @@ using System.Collections;
 using Melmedex.Utilities.Collections;
 using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
+using Melmedex.WBDBMigrate;
 
 
 namespace Melmedex.EngineeringData.Commands

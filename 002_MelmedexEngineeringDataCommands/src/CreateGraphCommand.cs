@@ -6,6 +6,7 @@ using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.EngineeringData;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
+using Melmedex.Graphics.Data;
 
 namespace Melmedex.EngineeringData.Commands
 {

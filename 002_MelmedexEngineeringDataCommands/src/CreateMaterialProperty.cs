@@ -9,6 +9,7 @@ using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.Graphics;
 using Melviren.TabularData;
 using Melmedex.EngineeringData.UtilsHelper;
 

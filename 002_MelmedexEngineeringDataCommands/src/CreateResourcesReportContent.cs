@@ -7,6 +7,7 @@ using Melmedex.Core.DataModel;
 using System.Globalization;
 using Melmedex.EngineeringData;
 using Melmedex.EngineeringData.Material;
+using Melmedex.Core.Commands.Standard;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.Core.DataSpecs;

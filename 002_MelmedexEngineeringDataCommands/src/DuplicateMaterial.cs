@@ -9,6 +9,7 @@ using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.Core.Locale;
 using Melmedex.EngineeringData.UtilsHelper;
+using Melmedex.ParameterManager.Queries;
 using Melmedex.EngineeringData.Utilities;
 
 using Melmedex.EngineeringData.Utilities.Locking;

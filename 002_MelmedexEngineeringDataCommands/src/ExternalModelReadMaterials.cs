@@ -1,3 +1,4 @@
+using Melmedex.Core.Preference.Queries;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using Melmedex.Graphics.Data;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;

@@ -1,4 +1,5 @@
 using Melmedex.Core.Commands;
+using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 

@@ -1,4 +1,5 @@
 using Melmedex.Graphics.Data;
+using Melmedex.Graphics.Data;
 using System;
 using System.Collections.Generic;
 using Melmedex.Core.Commands;

@@ -16,6 +16,8 @@ using Melmedex.Core.Units;
 using Melmedex.Core.Events;
 
 using Melviren.TabularData;
+using Melmedex.Graphics;
+using Melmedex.Graphics.Data;
 using Melmedex.UI;
 
 using Melmedex.EngineeringData.Utilities;

@@ -1,3 +1,4 @@
+    using Melmedex.Units.Queries;
 namespace Melmedex.EngineeringData.Commands
 {
     using System;
@@ -5,6 +6,7 @@ namespace Melmedex.EngineeringData.Commands
     using System.Collections.Generic;
     using Melmedex.Core;
     using Melmedex.Core.Commands;
+    using Melmedex.Core.Commands.Standard;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.ProjectSystem;
     using Melmedex.Core.DataSpecs;

@@ -31,6 +31,7 @@ using Melmedex.Core.FileManagement;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
+using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.Locale;
 
 namespace Melmedex.EngineeringData.Commands

@@ -1,6 +1,7 @@
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Commands;
+using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using System.CodeDom.Compiler;

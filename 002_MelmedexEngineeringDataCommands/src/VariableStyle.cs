@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using Melmedex.Graphics.Data.RenderStyle;
 using Melmedex.Graphics.Data.VariableBase;
+using Melmedex.Graphics.Data.RenderStyle;
+using Melmedex.Graphics.Data.VariableBase;
 using Melmedex.Utilities;
 
 namespace Melmedex.EngineeringData.Commands

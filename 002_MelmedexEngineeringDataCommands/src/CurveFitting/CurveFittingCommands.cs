@@ -1,3 +1,4 @@
+using Melmedex.Units.Queries;
 using Melviren.TabularData;
 using System;
 using System.CodeDom.Compiler;

@@ -1,0 +1,12 @@
+// Host stand-in: members part 002 calls.
+using System;
+
+namespace Melmedex.Core.DataModel.ProjectSystem
+{
+    public partial class DataContainerReference
+    {
+        public bool IsAlive { get { var p = ProjectHolder.Current; return p != null && p.HasContainer(this); } }
+        public string BaseName { get { return Name; } }
+        public string FormatComponentDisplayName() { var p = ProjectHolder.Current; return (p == null ? null : p.GetContainerDisplayName(this)) ?? Name; }
+    }
+}
