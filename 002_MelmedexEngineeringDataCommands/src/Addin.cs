@@ -31,6 +31,7 @@ using IronPython.Modules;
 using System.Collections.ObjectModel;
 using Melmedex.EngineeringData.Core;
 using System.Collections;
+using Melviren.ComponentSystem;
 using Melmedex.Utilities.Collections;
 using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
@@ -738,14 +739,14 @@ namespace Melmedex.EngineeringData.Commands
                 return;
 
             DataReference data = dataEvent.GetData("Entity") as DataReference;
-            if(data == null || !data.IsAlive || data.Type != Melmedex.EngineeringData.DataModel.DataModel.GeometryRootEntity)
+            if(data == null || !data.IsAlive || data.Type != Melmedex.EngineeringData.DataModel.GeometryDataModel.GeometryRootEntity)
                 return;
             ReadOnlyCollection<string> properties = dataEvent.GetData("Properties") as ReadOnlyCollection<string>;
 
-            if(properties == null || !properties.Contains(Melmedex.EngineeringData.DataModel.DataModel.GeometryImportMaterialPropertiesAttribute))
+            if(properties == null || !properties.Contains(Melmedex.EngineeringData.DataModel.GeometryDataModel.GeometryImportMaterialPropertiesAttribute))
                 return;
 
-            if (!DataModelHelper.GetProperty<bool>(context, data, Melmedex.EngineeringData.DataModel.DataModel.GeometryImportMaterialPropertiesAttribute))
+            if (!DataModelHelper.GetProperty<bool>(context, data, Melmedex.EngineeringData.DataModel.GeometryDataModel.GeometryImportMaterialPropertiesAttribute))
                 return;
 
             // Collects every downstream geometry consumer, then every Engineering Data source
@@ -765,7 +766,7 @@ namespace Melmedex.EngineeringData.Commands
                 if (srcDict != null)
                 {
                     List<DataContainerReference> refs = null;
-                    if (srcDict.TryGetValue(Melmedex.EngineeringData.DataModel.DataModel.SourceKeys.EngineeringData, out refs))
+                    if (srcDict.TryGetValue(Melmedex.EngineeringData.DataModel.GeometryDataModel.SourceKeys.EngineeringData, out refs))
                     {
                         if (refs != null)
                         {

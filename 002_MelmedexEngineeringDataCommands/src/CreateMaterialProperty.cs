@@ -12,6 +12,7 @@ using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.Graphics;
 using Melviren.TabularData;
 using Melmedex.EngineeringData.UtilsHelper;
+using Melviren.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {

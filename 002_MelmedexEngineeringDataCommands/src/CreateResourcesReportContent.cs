@@ -11,6 +11,7 @@ using Melmedex.Core.Commands.Standard;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.Core.DataSpecs;
+using Melviren.ComponentSystem;
 using Melmedex.EngineeringData.Utilities.Locking;
 
 namespace Melmedex.EngineeringData.Commands

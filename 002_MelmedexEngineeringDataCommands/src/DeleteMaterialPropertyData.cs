@@ -2,6 +2,7 @@ namespace Melmedex.EngineeringData.Commands
 {
     using System;
     using System.Collections.Generic;
+    using Melviren.ComponentSystem;
     using Melviren.TabularData;
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;

@@ -1,3 +1,4 @@
+using Melviren.ComponentSystem;
 using Melviren.TabularData;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Xml;
+using Melviren.ComponentSystem;
 
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Xml;
+using Melviren.ComponentSystem;
 using Melviren.TabularData;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;

@@ -1,3 +1,4 @@
+using Melviren.ComponentSystem;
 using System;
 using System.Linq;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Melviren.ComponentSystem;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Melviren.ComponentSystem;
 using Melmedex.Addins.Infrastructure.DataTransfer;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Addins.Infrastructure.Utilities;

@@ -10,6 +10,7 @@ namespace Melmedex.EngineeringData.Commands
     using Validation;
     using Melmedex.Core.Commands;
     using Melmedex.Core;
+    using Melviren.ComponentSystem;
     using Melmedex.EngineeringData;
     using Melmedex.EngineeringData.Material;
     using Melmedex.EngineeringData.State;

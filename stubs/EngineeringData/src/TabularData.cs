@@ -1,10 +1,41 @@
-// Engineering Data stand-in: the tabular data interfaces (sheets of named variables with qualifiers).
+// Engineering Data stand-in: tabular data (sheets of named columns with qualifiers) and the C++-style list interfaces.
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace Melviren.ComponentSystem
+{
+    public interface IEnumeratorCpp : IEnumerator { }
+
+    public interface IListCpp : IEnumerable
+    {
+        int Count { get; }
+        new IEnumeratorCpp GetEnumerator();
+    }
+
+    public class EnumeratorCpp<T> : IEnumeratorCpp
+    {
+        readonly IList<T> _items; int _pos = -1;
+        public EnumeratorCpp(IList<T> items) { _items = items.ToList(); }
+        public object Current => _items[_pos];
+        public bool MoveNext() => ++_pos < _items.Count;
+        public void Reset() { _pos = -1; }
+    }
+
+    /// <summary>A list seen through IListCpp.</summary>
+    public class ListCpp<T> : List<T>, IListCpp
+    {
+        public ListCpp() { }
+        public ListCpp(IEnumerable<T> items) : base(items) { }
+        IEnumeratorCpp IListCpp.GetEnumerator() => new EnumeratorCpp<T>(this);
+    }
+}
 
 namespace Melviren.TabularData
 {
-    public enum DatamType { Double, String, Int, Bool }
+    public enum DatamType { DatamTypeDouble, DatamTypeString, DatamTypeInteger, DatamTypeBool }
 
     public interface IQualifier
     {
@@ -21,13 +52,21 @@ namespace Melviren.TabularData
     public interface IVariableDataIter : IEnumerator
     {
         int Count { get; }
+        int GetAsInteger();
+        double GetAsDouble();
+        string GetAsString();
     }
 
     public interface IVariable
     {
         string Name { get; }
         IList<object> Values { get; }
-        void SetValue(int row, object value);
+        bool Dependent { get; }
+        void SetDependent(bool dependent);
+        void SetStringData(long row, string value);
+        void SetDoubleData(long row, double value);
+        void SetIntegerData(long row, int value);
+        void SetBooleanData(long row, bool value);
         IVariableDataIter Iterator { get; }
     }
 
@@ -37,7 +76,11 @@ namespace Melviren.TabularData
         IQualifierIter QualifierList { get; }
     }
 
-    public interface ISheetIndexedInfo : ISheetInfo { int Index { get; } }
+    public interface ISheetIndexedInfo : ISheetInfo
+    {
+        int Index { get; }
+        int Height { get; }
+    }
 
     public interface ISheetInfoIter : IEnumerator
     {
@@ -48,8 +91,9 @@ namespace Melviren.TabularData
     {
         IVariable AddVariable(string name, IQualifierIter qualifiers);
         IVariable GetVariable(string name);
-        void AddQualifier(string name, string value);
-        IList<IVariable> Variables { get; }
+        void AddQualifier(IQualifier qualifier);
+        void AddRow(int position);
+        void RemoveRow(uint row);
     }
 
     public interface ITabularData
@@ -68,11 +112,10 @@ namespace Melviren.TabularData
         void Clear();
     }
 
-    /// <summary>List-backed iterator used by the stand-in's tabular data and qualifier lists.</summary>
     public class ListIter<T> : IEnumerator
     {
         readonly IList<T> _items; int _pos = -1;
-        public ListIter(IList<T> items) { _items = items; }
+        public ListIter(IList<T> items) { _items = items.ToList(); }
         public T Current => _items[_pos];
         object IEnumerator.Current => Current;
         public int Count => _items.Count;
@@ -80,21 +123,18 @@ namespace Melviren.TabularData
         public void Reset() { _pos = -1; }
     }
 
-    public class QualifierIter : ListIter<IQualifier>, IQualifierIter { public QualifierIter(IList<IQualifier> q) : base(q) { } }
-    public class VariableDataIter : ListIter<object>, IVariableDataIter { public VariableDataIter(IList<object> v) : base(v) { } }
-    public class SheetInfoIter : ListIter<ISheetInfo>, ISheetInfoIter { public SheetInfoIter(IList<ISheetInfo> s) : base(s) { } }
+    public class QualifierIter : ListIter<IQualifier>, IQualifierIter { public QualifierIter(IEnumerable<IQualifier> q) : base(q.ToList()) { } }
+    public class SheetInfoIter : ListIter<ISheetInfo>, ISheetInfoIter { public SheetInfoIter(IEnumerable<ISheetInfo> s) : base(s.ToList()) { } }
 
-    /// <summary>A column of values.</summary>
-    public class Variable : IVariable
+    public class VariableDataIter : ListIter<object>, IVariableDataIter
     {
-        public Variable(string name) { Name = name; }
-        public string Name { get; }
-        public IList<object> Values { get; } = new List<object>();
-        public void SetValue(int row, object value) { while (Values.Count <= row) Values.Add(null); Values[row] = value; }
-        public IVariableDataIter Iterator => new VariableDataIter(Values);
+        public VariableDataIter(IList<object> v) : base(v) { }
+        public int GetAsInteger() => Convert.ToInt32(Current, CultureInfo.InvariantCulture);
+        public double GetAsDouble() => Convert.ToDouble(Current, CultureInfo.InvariantCulture);
+        public string GetAsString() => Convert.ToString(Current, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>A sheet: qualifiers and columns.</summary>
+    /// <summary>A sheet: qualifiers and columns of equal height in a filter tabular data.</summary>
     public class Sheet : ISheet
     {
         readonly List<IQualifier> _qualifiers = new List<IQualifier>();
@@ -105,22 +145,77 @@ namespace Melviren.TabularData
         }
         public string Name { get; }
         public int Index { get; }
+        public int Height => Variables.Count == 0 ? 0 : Variables.Max(v => v.Values.Count);
         public IQualifierIter QualifierList => new QualifierIter(_qualifiers);
-        public IList<IVariable> Variables { get; } = new List<IVariable>();
-        public IVariable AddVariable(string name, IQualifierIter qualifiers) { var v = new Variable(name); Variables.Add(v); return v; }
-        public IVariable GetVariable(string name) { foreach (var v in Variables) if (v.Name == name) return v; return null; }
-        public void AddQualifier(string name, string value) { _qualifiers.Add(new Melmedex.EngineeringData.Core.QualifierClass(name, value)); }
+        public List<IVariable> Variables { get; } = new List<IVariable>();
+        public IVariable AddVariable(string name, IQualifierIter qualifiers) { var v = new Data.Implementation.Variable(name); Variables.Add(v); return v; }
+        public IVariable GetVariable(string name) => Variables.FirstOrDefault(v => v.Name == name);
+        public void AddQualifier(IQualifier qualifier) { _qualifiers.RemoveAll(q => q.Name == qualifier.Name); _qualifiers.Add(qualifier); }
+        public void AddRow(int position)
+        {
+            foreach (var v in Variables) { if (position < 0 || position >= v.Values.Count) v.Values.Add(null); else v.Values.Insert(position, null); }
+        }
+        public void RemoveRow(uint row) { foreach (var v in Variables) if (row < v.Values.Count) v.Values.RemoveAt((int)row); }
     }
 
-    /// <summary>In-memory tabular data.</summary>
-    public class TabularDataClass : ITabularDataWrite
+    /// <summary>In-memory tabular data of sheets.</summary>
+    public class FilterTabularData : ITabularDataWrite
     {
-        readonly List<ISheetInfo> _sheets = new List<ISheetInfo>();
+        readonly List<Sheet> _sheets = new List<Sheet>();
         public string Name { get; private set; }
         public void SetName(string name) { Name = name; }
-        public ISheetInfoIter GetSheetInfoIter() => new SheetInfoIter(_sheets);
+        public ISheetInfoIter GetSheetInfoIter() => new SheetInfoIter(_sheets.Cast<ISheetInfo>());
         public ISheet AddSheet(string name, IQualifierIter qualifiers) { var s = new Sheet(name, _sheets.Count, qualifiers); _sheets.Add(s); return s; }
-        public ISheet GetSheet(ISheetInfo info) => info as ISheet;
+        public ISheet GetSheet(ISheetInfo info) => info as ISheet ?? _sheets.FirstOrDefault(s => s.Name == info?.Name);
         public void Clear() { _sheets.Clear(); }
+    }
+
+    public static class Utils
+    {
+        /// <summary>The first sheet with the given name (any sheet for an empty name) whose qualifiers include the given ones.</summary>
+        public static ISheetInfo GetSheetByQualifiers(ITabularData data, string name, IQualifierIter qualifiers)
+        {
+            var wanted = new List<IQualifier>();
+            if (qualifiers != null) { qualifiers.Reset(); while (qualifiers.MoveNext()) wanted.Add(qualifiers.Current); }
+            ISheetInfoIter it = data?.GetSheetInfoIter();
+            while (it != null && it.MoveNext())
+            {
+                ISheetInfo s = it.Current;
+                if (!string.IsNullOrEmpty(name) && s.Name != name) continue;
+                var have = new List<IQualifier>();
+                IQualifierIter q = s.QualifierList; q.Reset(); while (q.MoveNext()) have.Add(q.Current);
+                if (wanted.All(w => have.Any(h => h.Name == w.Name && h.Qualification == w.Qualification))) return s;
+            }
+            return null;
+        }
+    }
+}
+
+namespace Melviren.TabularData.Data.Implementation
+{
+    public class Qualifier : IQualifier
+    {
+        public Qualifier() { }
+        public Qualifier(string name, string qualification) { Name = name; Qualification = qualification; }
+        public string Name { get; set; } = string.Empty;
+        public string Qualification { get; set; } = string.Empty;
+        public List<string> QualificationOptions { get; } = new List<string>();
+    }
+
+    /// <summary>A column of values of one data type.</summary>
+    public class Variable : IVariable
+    {
+        public Variable(string name) { Name = name; }
+        public string Name { get; }
+        public DatamType DataType { get; set; }
+        public bool Dependent { get; private set; } = true;
+        public IList<object> Values { get; } = new List<object>();
+        public void SetDependent(bool dependent) { Dependent = dependent; }
+        void Set(long row, object value) { while (Values.Count <= row) Values.Add(null); Values[(int)row] = value; }
+        public void SetStringData(long row, string value) { Set(row, value); }
+        public void SetDoubleData(long row, double value) { Set(row, value); }
+        public void SetIntegerData(long row, int value) { Set(row, value); }
+        public void SetBooleanData(long row, bool value) { Set(row, value); }
+        public IVariableDataIter Iterator => new VariableDataIter(Values);
     }
 }

@@ -21,19 +21,19 @@ namespace Melmedex.EngineeringData.DataModel
             lock (ById) return ById.TryGetValue(id, out var o) && o.Container != null && o.Container.GetDataObject(o.GetDataReference()) == o ? o.GetDataReference() : null;
         }
 
-        public static DataReference GetMaterialDataReference(uint id) => Get(id);
-        public static DataReference GetMaterialDataReference(IMaterial material) => material == null ? null : Get(material.ID);
-        public static DataReference GetPropertyDataReference(uint id) => Get(id);
-        public static DataReference GetPropertyDataReference(IMaterialProperty property) => property == null ? null : Get(property.ID);
-        public static DataReference GetPropertyDataDataReference(uint id) => Get(id);
-        public static DataReference GetPropertyDataDataReference(IVariableTable table) => table == null ? null : Get(table.ID);
-        public static DataReference GetVariableDataReference(uint id) => Get(id);
-        public static DataReference GetVariableDataReference(IDataVariable variable) => variable == null ? null : Get(variable.ID);
+        public static DataReference GetMaterialDataReference(this uint id) => Get(id);
+        public static DataReference GetMaterialDataReference(this IMaterial material) => material == null ? null : Get(material.ID);
+        public static DataReference GetPropertyDataReference(this uint id) => Get(id);
+        public static DataReference GetPropertyDataReference(this IMaterialProperty property) => property == null ? null : Get(property.ID);
+        public static DataReference GetPropertyDataDataReference(this uint id) => Get(id);
+        public static DataReference GetPropertyDataDataReference(this IVariableTable table) => table == null ? null : Get(table.ID);
+        public static DataReference GetVariableDataReference(this uint id) => Get(id);
+        public static DataReference GetVariableDataReference(this IDataVariable variable) => variable == null ? null : Get(variable.ID);
 
         /// <summary>Registers a data object (again), e.g. after an undo restored it.</summary>
         public static void AddDataReference(DataObject dataObject)
         {
-            if (dataObject?.GetAdaptedObject() is EDObject o) Register(o.ID, dataObject);
+            if (dataObject?.GetAdaptedObject() is EDBaseClass o) Register(o.ID, dataObject);
         }
 
         public static void AddParentRelation(DataReference child, DataReference parent) { if (child != null) lock (Parents) Parents[child] = parent; }
@@ -50,7 +50,7 @@ namespace Melmedex.EngineeringData.DataModel
     }
 
     /// <summary>Names the data model uses for geometry sources.</summary>
-    public static class DataModel
+    public static class GeometryDataModel
     {
         public const string GeometryRootEntity = "GeometryRoot";
         public const string GeometryImportMaterialPropertiesAttribute = "ImportMaterialProperties";

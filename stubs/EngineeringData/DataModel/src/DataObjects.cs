@@ -103,6 +103,8 @@ namespace Melmedex.EngineeringData.DataModel
         public void ReassignVariable(IDataVariable variable) { Reassign(variable as IMaterialVariable, variable.ID); }
 
         [Spec] public string TypeName => AdaptedObject?.TypeName;
+        /// <summary>How the variable's value shows and whether it can be a parameter.</summary>
+        public SpecAttribute TypeSpec { get; } = new SpecAttribute();
         [Spec] public string QuantityType => AdaptedObject?.QuantityType;
         [Spec] public string Unit => AdaptedObject?.DefaultUnits;
     }

@@ -1,29 +1,13 @@
-// Engineering Data stand-in: values (datums), variables (columns) and variable tables (property data).
+// Engineering Data stand-in: values (datums), variables (columns), variable tables (property data) and tabular helpers.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Melviren.ComponentSystem;
 using Melviren.TabularData;
 
 namespace Melmedex.EngineeringData.Core
 {
-    public interface IEnumeratorCpp : IEnumerator { }
-
-    public class EnumeratorCpp<T> : IEnumeratorCpp
-    {
-        readonly IList<T> _items; int _pos = -1;
-        public EnumeratorCpp(IList<T> items) { _items = items; }
-        public object Current => _items[_pos];
-        public bool MoveNext() => ++_pos < _items.Count;
-        public void Reset() { _pos = -1; }
-    }
-
-    public interface IListCpp : IEnumerable
-    {
-        int Count { get; }
-        new IEnumeratorCpp GetEnumerator();
-    }
-
     /// <summary>A value with its unit.</summary>
     public interface IDatum
     {
@@ -31,6 +15,7 @@ namespace Melmedex.EngineeringData.Core
         string Unit { get; set; }
         IDatum SetValue(double value, string unit);
         IDatum GetConvertedDatum(string unit, string quantityType);
+        bool EqualsTo(IDatum other);
     }
 
     public class DatumClass : IDatum
@@ -60,24 +45,27 @@ namespace Melmedex.EngineeringData.Core
         IEnumeratorCpp IListCpp.GetEnumerator() => new EnumeratorCpp<IDatum>(this);
     }
 
-    /// <summary>Identity shared by every object of the material tree; ids are unique in the process.</summary>
-    public abstract class EDObject
+    /// <summary>Base of every object of the material tree: a process-unique id, type name, glossary, suppression.</summary>
+    public abstract class EDBaseClass
     {
         static uint _next = 1;
         static readonly Dictionary<uint, WeakReference> Registry = new Dictionary<uint, WeakReference>();
-        protected EDObject() { lock (Registry) { ID = _next++; Registry[ID] = new WeakReference(this); } }
+        protected EDBaseClass() { lock (Registry) { ID = _next++; Registry[ID] = new WeakReference(this); } }
         public uint ID { get; }
         public string TypeName { get; set; } = string.Empty;
         public virtual string Name { get => TypeName; set => TypeName = value; }
         public string Glossary { get; set; } = string.Empty;
         public bool Suppressed { get; set; }
-        public EDObject Owner { get; set; }
+        public EDBaseClass Owner { get; set; }
+        public IDisposable BeginBatchUpdate() => new Scope();
 
         /// <summary>Finds a live object of the tree by its id.</summary>
-        public static EDObject Find(uint id)
+        public static EDBaseClass Find(uint id)
         {
-            lock (Registry) return Registry.TryGetValue(id, out var w) ? w.Target as EDObject : null;
+            lock (Registry) return Registry.TryGetValue(id, out var w) ? w.Target as EDBaseClass : null;
         }
+
+        sealed class Scope : IDisposable { public void Dispose() { } }
     }
 
     public interface IDataVariable
@@ -108,13 +96,75 @@ namespace Melmedex.EngineeringData.Core
         IDataVariable Clone();
     }
 
-    public interface IVariableColl : IEnumerable<IDataVariable>
+    /// <summary>A column of a table: values with units, a quantity type, qualifiers and limits.</summary>
+    public class Variable : EDBaseClass, IDataVariable
     {
-        int Count { get; }
+        public Variable() { }
+        public Variable(string typeName, bool dependent, string quantityType) { TypeName = typeName; Dependent = dependent; QuantityType = quantityType; }
+        public Variable(IDataVariable source) { CopyFrom(source); }
+
+        public string QuantityType { get; set; } = string.Empty;
+        public string DefaultUnits { get; set; } = string.Empty;
+        public bool Dependent { get; set; }
+        public IQualifierColl QualifierColl { get; private set; } = new QualifierCollClass();
+        public IDatumColl DatumColl => Data;
+        internal DatumCollClass Data { get; private set; } = new DatumCollClass();
+        public IDatum Offset { get; set; }
+        public IDatum Scale { get; set; }
+        public IDatum LowerBound { get; set; }
+        public IDatum UpperBound { get; set; }
+        public int InitialOccurrences { get; set; }
+        public int MinEntries { get; set; }
+        public int MaxOccurrences { get; set; } = int.MaxValue;
+        public IVariableDataIter Iterator => new VariableDataIter(Data.Select(d => (object)d?.Value).ToList());
+        public IQualifier GetQualifierByName(string name) => QualifierColl.GetByName(name);
+        public IDatum AddDatum() { var d = new DatumClass(0, DefaultUnits); Data.Add(d); return d; }
+        public IDatum GetDatum(uint row, bool sorted) => Data.Get((int)row);
+        public void SetDatum(int row, double value, string unit, bool sorted)
+        {
+            while (Data.Count <= row) Data.Add(new DatumClass(Util.UndefinedValue, unit));
+            Data[row] = new DatumClass(value, unit);
+        }
+        public IDatum GetConvertedDatum(uint row, string unitSystem, bool sorted)
+        {
+            IDatum d = GetDatum(row, sorted);
+            if (d == null) return null;
+            string unit = string.IsNullOrEmpty(unitSystem) ? d.Unit : Util.UnitsManagerWrapper.GetQuantityUnitForUnitSystem(unitSystem, QuantityType);
+            return d.GetConvertedDatum(unit, QuantityType);
+        }
+        public bool IsDatumValid(int row) => row >= 0 && row < Data.Count && Data[row] != null && !Util.IsUndefinedValue(Data[row].Value);
+        public IDataVariable Clone() => (IDataVariable)Activator.CreateInstance(GetType(), (IDataVariable)this);
+        internal void InsertRow(int row) { Data.Insert(Math.Min(row, Data.Count), new DatumClass(Util.UndefinedValue, DefaultUnits)); }
+        internal void RemoveRow(int row) { if (row < Data.Count) Data.RemoveAt(row); }
+
+        protected void CopyFrom(IDataVariable s)
+        {
+            TypeName = s.TypeName; QuantityType = s.QuantityType; DefaultUnits = s.DefaultUnits; Dependent = s.Dependent; Glossary = s.Glossary;
+            QualifierColl = QualifierCollHelper.CreateQualifierColl(s.QualifierColl);
+            Data = new DatumCollClass();
+            foreach (IDatum d in s.DatumColl) Data.Add(d == null ? null : new DatumClass(d.Value, d.Unit));
+            Offset = s.Offset; Scale = s.Scale; LowerBound = s.LowerBound; UpperBound = s.UpperBound;
+            InitialOccurrences = s.InitialOccurrences; MinEntries = s.MinEntries; MaxOccurrences = s.MaxOccurrences;
+        }
+    }
+
+    public interface IVariableColl : IListCpp, IEnumerable<IDataVariable>
+    {
         IDataVariable Get(int index);
         IDataVariable GetByType(string typeName);
         IDataVariable AddNew(string typeName, bool dependent, string quantityType);
+        void Remove(IDataVariable variable);
         IEnumeratorCpp Iterator { get; }
+    }
+
+    public class VariableColl : List<IDataVariable>, IVariableColl
+    {
+        public IDataVariable Get(int index) => index >= 0 && index < Count ? this[index] : null;
+        public IDataVariable GetByType(string typeName) => this.FirstOrDefault(v => v.TypeName == typeName);
+        public virtual IDataVariable AddNew(string typeName, bool dependent, string quantityType) { var v = new Variable(typeName, dependent, quantityType); Add(v); return v; }
+        void IVariableColl.Remove(IDataVariable v) { Remove(v); }
+        public IEnumeratorCpp Iterator => new EnumeratorCpp<IDataVariable>(this);
+        IEnumeratorCpp IListCpp.GetEnumerator() => new EnumeratorCpp<IDataVariable>(this);
     }
 
     public interface ISortedVariableTable
@@ -124,11 +174,11 @@ namespace Melmedex.EngineeringData.Core
         IEnumerable<int> OrderBy { get; }
     }
 
-    public interface IVariableTable
+    public interface IVariableTable : ISheetInfo
     {
         uint ID { get; }
         string TypeName { get; set; }
-        string Name { get; set; }
+        new string Name { get; set; }
         string DefinitionMethod { get; set; }
         string Behavior { get; set; }
         bool Suppressed { get; set; }
@@ -138,7 +188,6 @@ namespace Melmedex.EngineeringData.Core
         int MaxOccurrences { get; set; }
         int InitialOccurrences { get; set; }
         IQualifierColl QualifierColl { get; }
-        IQualifierIter QualifierList { get; }
         IVariableColl Variables { get; }
         IVariableColl Independents { get; }
         IVariableColl Dependents { get; }
@@ -155,5 +204,42 @@ namespace Melmedex.EngineeringData.Core
         void AddVariable(IDataVariable variable, bool atFront);
         void RefreshPropertyValues();
         IVariableTable Clone();
+    }
+
+    /// <summary>Helpers on variable tables.</summary>
+    public static class VariableTable
+    {
+        /// <summary>Same type name once the numbering suffix of the append format is stripped.</summary>
+        public static bool IsSameTypeName(IVariableTable a, IVariableTable b) => b != null && IsSameTypeName(a, b.TypeName);
+        public static bool IsSameTypeName(IVariableTable a, string typeName)
+            => a != null && typeName != null && Util.GetTrimmedString(a.TypeName, a.AppendFormat, out _) == Util.GetTrimmedString(typeName, a.AppendFormat, out _);
+
+        /// <summary>Writes the table's numbering into its type name when the append format asks for it (nothing to do without numbering).</summary>
+        public static void ReplaceNumericFormat(IVariableTable table) { }
+    }
+
+    /// <summary>Access to sheets and columns of tabular data by name.</summary>
+    public static class TabularDataHelper
+    {
+        public static ISheetInfo GetSheetInfo(ITabularData data, string name, IQualifierIter qualifiers) => Utils.GetSheetByQualifiers(data, name, qualifiers);
+
+        public static IVariable GetVariable(ITabularDataWrite data, ISheetInfo sheet, string name, IQualifierIter qualifiers)
+            => data?.GetSheet(sheet)?.GetVariable(name);
+
+        public static IVariableDataIter GetVariableDataIter(ITabularData data, ISheetInfo sheet, string name, IQualifierIter qualifiers)
+        {
+            IVariable v = (data as ITabularDataWrite)?.GetSheet(sheet)?.GetVariable(name) ?? (sheet as ISheet)?.GetVariable(name);
+            return v?.Iterator ?? new VariableDataIter(new List<object>());
+        }
+
+        public static int GetVariableSize(IVariableDataIter iter) => iter?.Count ?? 0;
+
+        public static IQualifier GetQualifier(IQualifierIter qualifiers, string name)
+        {
+            if (qualifiers == null) return null;
+            qualifiers.Reset();
+            while (qualifiers.MoveNext()) if (qualifiers.Current.Name == name) return qualifiers.Current;
+            return null;
+        }
     }
 }

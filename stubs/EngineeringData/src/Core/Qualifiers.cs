@@ -8,14 +8,11 @@ using Melviren.TabularData;
 
 namespace Melmedex.EngineeringData.Core
 {
-    public class QualifierClass : IQualifier
+    public class QualifierClass : Melviren.TabularData.Data.Implementation.Qualifier
     {
         internal const string Minor = "%:%:";
         public QualifierClass() { }
-        public QualifierClass(string name, string qualification) { Name = name; Qualification = qualification; }
-        public string Name { get; set; } = string.Empty;
-        public string Qualification { get; set; } = string.Empty;
-        public List<string> QualificationOptions { get; } = new List<string>();
+        public QualifierClass(string name, string qualification) : base(name, qualification) { }
 
         public QualifierClass Clone()
         {
@@ -48,6 +45,8 @@ namespace Melmedex.EngineeringData.Core
         IQualifierIter Iterator { get; }
         IQualifier GetByName(string name);
         IQualifier AddNew(string name, string qualification);
+        IQualifier AddNew();
+        void MigrateQualifiers(IDictionary<string, string> renames);
         bool ContainsKey(string name);
         int Count { get; }
         void Remove(IQualifier qualifier);
@@ -71,6 +70,21 @@ namespace Melmedex.EngineeringData.Core
         }
         public IQualifier Add(string name, string qualification) { var q = new QualifierClass(name, qualification); Add(q); return q; }
         public IQualifier AddNew(string name, string qualification) => Add(name, qualification);
+        public IQualifier AddNew() { var q = new QualifierClass(); _items.Add(q); return q; }
+
+        /// <summary>Renames qualifiers by the map (old name to new name); an empty new name removes the qualifier.</summary>
+        public void MigrateQualifiers(IDictionary<string, string> renames)
+        {
+            foreach (var kv in renames)
+            {
+                var q = GetByName(kv.Key) as Melviren.TabularData.Data.Implementation.Qualifier;
+                if (q == null) continue;
+                if (string.IsNullOrEmpty(kv.Value) || ContainsKey(kv.Value)) _items.Remove(q); else q.Name = kv.Value;
+            }
+        }
+
+        /// <summary>Same qualifiers with the same values and options.</summary>
+        public bool Equals2(IQualifierColl other) => EqualsWithoutOptions(other) && _items.All(q => q.QualificationOptions.SequenceEqual(other.GetByName(q.Name).QualificationOptions));
         public void Remove(IQualifier q) { _items.Remove(q); }
         public void Remove(string name) { IQualifier q = GetByName(name); if (q != null) _items.Remove(q); }
         public IEnumerator<IQualifier> GetEnumerator() => _items.GetEnumerator();

@@ -5,59 +5,18 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.EngineeringData.Core;
+using Melviren.ComponentSystem;
 using Melviren.TabularData;
 
 namespace Melmedex.EngineeringData.Material
 {
     public interface IMaterialVariable : IDataVariable { }
 
-    public class MaterialVariableClass : EDObject, IMaterialVariable
+    public class MaterialVariableClass : Variable, IMaterialVariable
     {
         public MaterialVariableClass() { }
-        public MaterialVariableClass(string typeName, bool dependent, string quantityType) { TypeName = typeName; Dependent = dependent; QuantityType = quantityType; }
-        public MaterialVariableClass(IDataVariable source) { CopyFrom(source); }
-
-        public string QuantityType { get; set; } = string.Empty;
-        public string DefaultUnits { get; set; } = string.Empty;
-        public bool Dependent { get; set; }
-        public IQualifierColl QualifierColl { get; private set; } = new QualifierCollClass();
-        public IDatumColl DatumColl => Data;
-        internal DatumCollClass Data { get; private set; } = new DatumCollClass();
-        public IDatum Offset { get; set; }
-        public IDatum Scale { get; set; }
-        public IDatum LowerBound { get; set; }
-        public IDatum UpperBound { get; set; }
-        public int InitialOccurrences { get; set; }
-        public int MinEntries { get; set; }
-        public int MaxOccurrences { get; set; } = int.MaxValue;
-        public IVariableDataIter Iterator => new VariableDataIter(Data.Select(d => (object)d?.Value).ToList());
-        public IQualifier GetQualifierByName(string name) => QualifierColl.GetByName(name);
-        public IDatum AddDatum() { var d = new DatumClass(0, DefaultUnits); Data.Add(d); return d; }
-        public IDatum GetDatum(uint row, bool sorted) => Data.Get((int)row);
-        public void SetDatum(int row, double value, string unit, bool sorted)
-        {
-            while (Data.Count <= row) Data.Add(new DatumClass(Util.UndefinedValue, unit));
-            Data[row] = new DatumClass(value, unit);
-        }
-        public IDatum GetConvertedDatum(uint row, string unitSystem, bool sorted)
-        {
-            IDatum d = GetDatum(row, sorted);
-            if (d == null) return null;
-            string unit = string.IsNullOrEmpty(unitSystem) ? d.Unit : Util.UnitsManagerWrapper.GetQuantityUnitForUnitSystem(unitSystem, QuantityType);
-            return d.GetConvertedDatum(unit, QuantityType);
-        }
-        public bool IsDatumValid(int row) => row >= 0 && row < Data.Count && Data[row] != null && !Util.IsUndefinedValue(Data[row].Value);
-        public IDataVariable Clone() => (IDataVariable)Activator.CreateInstance(GetType(), (IDataVariable)this);
-
-        protected void CopyFrom(IDataVariable s)
-        {
-            TypeName = s.TypeName; QuantityType = s.QuantityType; DefaultUnits = s.DefaultUnits; Dependent = s.Dependent; Glossary = s.Glossary;
-            QualifierColl = QualifierCollHelper.CreateQualifierColl(s.QualifierColl);
-            Data = new DatumCollClass();
-            foreach (IDatum d in s.DatumColl) Data.Add(d == null ? null : new DatumClass(d.Value, d.Unit));
-            Offset = s.Offset; Scale = s.Scale; LowerBound = s.LowerBound; UpperBound = s.UpperBound;
-            InitialOccurrences = s.InitialOccurrences; MinEntries = s.MinEntries; MaxOccurrences = s.MaxOccurrences;
-        }
+        public MaterialVariableClass(string typeName, bool dependent, string quantityType) : base(typeName, dependent, quantityType) { }
+        public MaterialVariableClass(IDataVariable source) : base(source) { }
     }
 
     /// <summary>A variable whose value is one of the options of its qualifier.</summary>
@@ -91,12 +50,9 @@ namespace Melmedex.EngineeringData.Material
         public bool EqualTo(FieldVariableClass other) => other != null && other.TypeName == TypeName && other.QuantityType == QuantityType && Util.DBL_Equal(other.DefaultDataValue, DefaultDataValue);
     }
 
-    public class VariableCollClass : List<IDataVariable>, IVariableColl
+    public class MaterialVariableColl : VariableColl
     {
-        public IDataVariable Get(int index) => index >= 0 && index < Count ? this[index] : null;
-        public IDataVariable GetByType(string typeName) => this.FirstOrDefault(v => v.TypeName == typeName);
-        public IDataVariable AddNew(string typeName, bool dependent, string quantityType) { var v = new MaterialVariableClass(typeName, dependent, quantityType); Add(v); return v; }
-        public IEnumeratorCpp Iterator => new EnumeratorCpp<IDataVariable>(this);
+        public override IDataVariable AddNew(string typeName, bool dependent, string quantityType) { var v = new MaterialVariableClass(typeName, dependent, quantityType); Add(v); return v; }
     }
 
     public interface IMaterialPropertyData : IVariableTable
@@ -108,7 +64,7 @@ namespace Melmedex.EngineeringData.Material
     }
 
     /// <summary>One table of a property: qualifiers plus columns of equal length.</summary>
-    public class MaterialPropertyDataClass : EDObject, IMaterialPropertyData
+    public class MaterialPropertyDataClass : EDBaseClass, IMaterialPropertyData, ISheet
     {
         IDataVariable _primary;
         public MaterialPropertyDataClass() { }
@@ -124,9 +80,9 @@ namespace Melmedex.EngineeringData.Material
         public IQualifierColl QualifierColl { get; private set; } = new QualifierCollClass();
         public IQualifierIter QualifierList => QualifierColl.Iterator;
         public IVariableColl Variables => Vars;
-        internal VariableCollClass Vars { get; private set; } = new VariableCollClass();
-        public IVariableColl Independents { get { var c = new VariableCollClass(); c.AddRange(Vars.Where(v => !v.Dependent)); return c; } }
-        public IVariableColl Dependents { get { var c = new VariableCollClass(); c.AddRange(Vars.Where(v => v.Dependent)); return c; } }
+        internal VariableColl Vars { get; private set; } = new MaterialVariableColl();
+        public IVariableColl Independents { get { var c = new VariableColl(); c.AddRange(Vars.Where(v => !v.Dependent)); return c; } }
+        public IVariableColl Dependents { get { var c = new VariableColl(); c.AddRange(Vars.Where(v => v.Dependent)); return c; } }
         public IDataVariable PrimaryIndependent => _primary ?? Vars.FirstOrDefault(v => !v.Dependent);
         public int RowsCount => Vars.Count == 0 ? 0 : Vars.Max(v => v.DatumColl.Count);
         public object AdaptedObject => this;
@@ -150,26 +106,50 @@ namespace Melmedex.EngineeringData.Material
 
         public void InsertRow(uint row)
         {
-            foreach (MaterialVariableClass v in Vars.OfType<MaterialVariableClass>())
-                v.Data.Insert((int)Math.Min(row, (uint)v.Data.Count), new DatumClass(Util.UndefinedValue, v.DefaultUnits));
+            foreach (Variable v in Vars.OfType<Variable>()) v.InsertRow((int)row);
         }
 
         public void RemoveRows(uint first, uint last, bool sorted)
         {
-            foreach (MaterialVariableClass v in Vars.OfType<MaterialVariableClass>())
-                for (int r = (int)Math.Min(last, (uint)v.Data.Count - 1); r >= (int)first && r >= 0; r--) v.Data.RemoveAt(r);
+            foreach (Variable v in Vars.OfType<Variable>())
+                for (long r = Math.Min((long)last, v.DatumColl.Count - 1); r >= first; r--) v.RemoveRow((int)r);
         }
 
         public ISortedVariableTable GetSortedRowSet(string variableType) => new SortedRows(this, variableType);
 
         public IVariableTable Clone() => new MaterialPropertyDataClass(this);
 
+        // The table seen as a sheet of tabular data: its columns hold the values of its variables.
+        int ISheetIndexedInfo.Index => 0;
+        int ISheetIndexedInfo.Height => RowsCount;
+        IVariable ISheet.AddVariable(string name, IQualifierIter qualifiers) { var v = Vars.AddNew(name, true, string.Empty); return new VariableView(v); }
+        IVariable ISheet.GetVariable(string name) { var v = Vars.GetByType(name); return v == null ? null : new VariableView(v); }
+        public void AddQualifier(IQualifier qualifier) { ((QualifierCollClass)QualifierColl).Add(qualifier); }
+        void ISheet.AddRow(int position) { InsertRow(position < 0 ? (uint)RowsCount : (uint)position); }
+        void ISheet.RemoveRow(uint row) { RemoveRows(row, row, false); }
+
+        /// <summary>A variable of the table seen as a column of tabular data.</summary>
+        class VariableView : IVariable
+        {
+            readonly IDataVariable _v;
+            public VariableView(IDataVariable v) { _v = v; }
+            public string Name => _v.TypeName;
+            public IList<object> Values => _v.DatumColl.Cast<IDatum>().Select(d => (object)d?.Value).ToList();
+            public bool Dependent => _v.Dependent;
+            public void SetDependent(bool dependent) { _v.Dependent = dependent; }
+            public void SetStringData(long row, string value) { double d; if (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d)) SetDoubleData(row, d); }
+            public void SetDoubleData(long row, double value) { _v.SetDatum((int)row, value, _v.DefaultUnits, false); }
+            public void SetIntegerData(long row, int value) { SetDoubleData(row, value); }
+            public void SetBooleanData(long row, bool value) { SetDoubleData(row, value ? 1 : 0); }
+            public IVariableDataIter Iterator => _v.Iterator;
+        }
+
         void CopyFrom(IVariableTable s)
         {
             TypeName = s.TypeName; Glossary = s.Glossary; Suppressed = s.Suppressed; AppendFormat = s.AppendFormat;
             MinOccurrences = s.MinOccurrences; MaxOccurrences = s.MaxOccurrences; InitialOccurrences = s.InitialOccurrences;
             QualifierColl = QualifierCollHelper.CreateQualifierColl(s.QualifierColl);
-            Vars = new VariableCollClass();
+            Vars = new MaterialVariableColl();
             foreach (IDataVariable v in s.Variables) Vars.Add(v.Clone());
         }
 
@@ -198,21 +178,38 @@ namespace Melmedex.EngineeringData.Material
         }
     }
 
-    public interface IMaterialPropertyDataColl : IEnumerable<IMaterialPropertyData>
+    public interface IMaterialPropertyDataColl : IListCpp, IEnumerable<IMaterialPropertyData>
     {
-        int Count { get; }
         IMaterialPropertyData Get(int index);
-        void Add(IMaterialPropertyData data);
-        void Remove(IMaterialPropertyData data);
+        void Add(IVariableTable data);
+        void Remove(IVariableTable data);
+        IMaterialPropertyData AddNew();
+        IVariableTable GetByQualifier(string typeName, IQualifierColl qualifiers, bool ignoreOptions, bool ignoreEmpty = false);
+        new IEnumeratorCpp GetEnumerator();
     }
 
     public class MaterialPropertyDataCollClass : List<IMaterialPropertyData>, IMaterialPropertyDataColl
     {
+        internal MaterialPropertyClass Owner { get; set; }
         public IMaterialPropertyData Get(int index) => index >= 0 && index < Count ? this[index] : null;
-        void IMaterialPropertyDataColl.Remove(IMaterialPropertyData data) { Remove(data); }
+        public void Add(IVariableTable data) { if (data is MaterialPropertyDataClass d) d.Owner = Owner; base.Add((IMaterialPropertyData)data); }
+        public void Remove(IVariableTable data) { base.Remove(data as IMaterialPropertyData); }
+        public IMaterialPropertyData AddNew() { var d = new MaterialPropertyDataClass { Owner = Owner }; base.Add(d); return d; }
+
+        /// <summary>The table of that type whose qualifiers hold the given values (options ignored; with ignoreEmpty, empty given values match anything).</summary>
+        public IVariableTable GetByQualifier(string typeName, IQualifierColl qualifiers, bool ignoreOptions, bool ignoreEmpty = false)
+            => this.FirstOrDefault(d => d.TypeName == typeName && MaterialPropertyClass.Matches(d.QualifierColl, qualifiers, ignoreEmpty));
+
+        /// <summary>The tables of that type (numbered siblings included) whose qualifiers hold the given values.</summary>
+        public List<IMaterialPropertyData> GetSheetCollByType(string typeName, IQualifierColl qualifiers, string appendFormat, bool ignoreOptions, bool ignoreEmpty)
+            => this.Where(d => VariableTable.IsSameTypeName(d, typeName) && MaterialPropertyClass.Matches(d.QualifierColl, qualifiers, true)).ToList();
+
+        public new IEnumeratorCpp GetEnumerator() => new EnumeratorCpp<IMaterialPropertyData>(this);
+        IEnumerator<IMaterialPropertyData> IEnumerable<IMaterialPropertyData>.GetEnumerator() => ((List<IMaterialPropertyData>)this).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => ((List<IMaterialPropertyData>)this).GetEnumerator();
     }
 
-    public interface IMaterialProperty
+    public interface IMaterialProperty : ITabularData
     {
         uint ID { get; }
         string TypeName { get; set; }
@@ -221,7 +218,7 @@ namespace Melmedex.EngineeringData.Material
         string Behavior { get; set; }
         bool Suppressed { get; set; }
         string Glossary { get; set; }
-        IQualifierColl QualifierColl { get; }
+        IQualifierColl QualifierColl { get; set; }
         IMaterialPropertyDataColl MaterialPropertyDatas { get; }
         IMaterialPropertyData GetMaterialPropertyDataByType(string typeName, string definitionMethod, string behavior);
         IMaterialPropertyData GetMaterialPropertyDataByQualifier(string typeName, IQualifierColl qualifiers);
@@ -231,15 +228,19 @@ namespace Melmedex.EngineeringData.Material
         void Clone(IMaterialProperty source);
     }
 
-    public class MaterialPropertyClass : EDObject, IMaterialProperty
+    public class MaterialPropertyClass : EDBaseClass, IMaterialProperty
     {
         public MaterialPropertyClass() { }
         public MaterialPropertyClass(string typeName) { TypeName = typeName; }
         public string DefinitionMethod { get; set; } = string.Empty;
         public string Behavior { get; set; } = string.Empty;
-        public IQualifierColl QualifierColl { get; private set; } = new QualifierCollClass();
+        public IQualifierColl QualifierColl { get; set; } = new QualifierCollClass();
         public IMaterialPropertyDataColl MaterialPropertyDatas => Datas;
-        internal MaterialPropertyDataCollClass Datas { get; private set; } = new MaterialPropertyDataCollClass();
+        MaterialPropertyDataCollClass _datas;
+        internal MaterialPropertyDataCollClass Datas { get => _datas ?? (_datas = new MaterialPropertyDataCollClass { Owner = this }); private set { _datas = value; _datas.Owner = this; } }
+
+        // The property seen as tabular data: one sheet per table.
+        public ISheetInfoIter GetSheetInfoIter() => new SheetInfoIter(Datas.Cast<ISheetInfo>());
 
         public IMaterialPropertyData GetMaterialPropertyDataByType(string typeName, string definitionMethod, string behavior)
             => Datas.FirstOrDefault(d => d.TypeName == typeName && (string.IsNullOrEmpty(definitionMethod) || d.DefinitionMethod == definitionMethod) && (string.IsNullOrEmpty(behavior) || d.Behavior == behavior))
@@ -252,7 +253,7 @@ namespace Melmedex.EngineeringData.Material
         public IMaterialPropertyData GetMaterialPropertyDataByQualifierWithoutOptions(string typeName, IQualifierColl qualifiers)
             => Datas.FirstOrDefault(d => d.TypeName == typeName && Matches(d.QualifierColl, qualifiers, false));
 
-        static bool Matches(IQualifierColl have, IQualifierColl want, bool ignoreEmpty)
+        internal static bool Matches(IQualifierColl have, IQualifierColl want, bool ignoreEmpty)
         {
             if (want == null) return true;
             foreach (IQualifier q in want)
@@ -269,7 +270,7 @@ namespace Melmedex.EngineeringData.Material
         /// <summary>Marks as suppressed the tables whose definition or behavior differ from the property's.</summary>
         public void DoExcludeMaterialPropertyDatas()
         {
-            foreach (var d in Datas)
+            foreach (IMaterialPropertyData d in Datas)
                 d.Suppressed = (!string.IsNullOrEmpty(d.DefinitionMethod) && d.DefinitionMethod != DefinitionMethod) || (!string.IsNullOrEmpty(d.Behavior) && d.Behavior != Behavior);
         }
 
@@ -288,30 +289,37 @@ namespace Melmedex.EngineeringData.Material
             TypeName = s.TypeName; DefinitionMethod = s.DefinitionMethod; Behavior = s.Behavior; Suppressed = s.Suppressed; Glossary = s.Glossary;
             QualifierColl = QualifierCollHelper.CreateQualifierColl(s.QualifierColl);
             Datas = new MaterialPropertyDataCollClass();
-            foreach (IMaterialPropertyData d in s.MaterialPropertyDatas) { var c = (MaterialPropertyDataClass)d.Clone(); c.Owner = this; Datas.Add(c); }
+            foreach (IMaterialPropertyData d in (IEnumerable<IMaterialPropertyData>)s.MaterialPropertyDatas) Datas.Add(d.Clone());
         }
 
         public MaterialPropertyDataClass AddPropertyData(string typeName)
         {
-            var d = new MaterialPropertyDataClass(typeName) { Owner = this };
+            var d = new MaterialPropertyDataClass(typeName);
             Datas.Add(d);
             return d;
         }
     }
 
-    public interface IMaterialPropertyColl : IEnumerable<IMaterialProperty>
+    public interface IMaterialPropertyColl : IListCpp, IEnumerable<IMaterialProperty>
     {
-        int Count { get; }
         IMaterialProperty GetByType(string typeName);
         IMaterialProperty Get(int index);
         void Add(IMaterialProperty property);
         void Remove(IMaterialProperty property);
+        IMaterialProperty AddNew();
+        new IEnumeratorCpp GetEnumerator();
     }
 
     public class MaterialPropertyCollClass : List<IMaterialProperty>, IMaterialPropertyColl
     {
+        internal MaterialClass Owner { get; set; }
         public IMaterialProperty GetByType(string typeName) => this.FirstOrDefault(p => p.TypeName == typeName);
         public IMaterialProperty Get(int index) => index >= 0 && index < Count ? this[index] : null;
+        public new void Add(IMaterialProperty p) { if (p is MaterialPropertyClass c) c.Owner = Owner; base.Add(p); }
         void IMaterialPropertyColl.Remove(IMaterialProperty p) { Remove(p); }
+        public IMaterialProperty AddNew() { var p = new MaterialPropertyClass(); Add(p); return p; }
+        public new IEnumeratorCpp GetEnumerator() => new EnumeratorCpp<IMaterialProperty>(this);
+        IEnumerator<IMaterialProperty> IEnumerable<IMaterialProperty>.GetEnumerator() => ((List<IMaterialProperty>)this).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => ((List<IMaterialProperty>)this).GetEnumerator();
     }
 }

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.EngineeringData.Core;
+using Melviren.ComponentSystem;
 using Melviren.TabularData;
 
 namespace Melmedex.EngineeringData.Material
@@ -28,9 +29,10 @@ namespace Melmedex.EngineeringData.Material
         IMaterial Clone();
         IDisposable SuspendModificationEvents();
         void ResetPreviousTransferIds();
+        IMaterialProperty IncludeProperty2(IMaterial master, string propertyName, IQualifierColl qualifiers, bool useDefinitionMethodInName);
     }
 
-    public class MaterialClass : EDObject, IMaterial
+    public class MaterialClass : EDBaseClass, IMaterial
     {
         readonly List<string> _previousTransferIds = new List<string>();
         string _displayName = string.Empty;
@@ -46,13 +48,14 @@ namespace Melmedex.EngineeringData.Material
         public bool WatchChildren { get; set; } = true;
         public HashSet<string> LookUpData { get; } = new HashSet<string>();
         public IMaterialPropertyColl MaterialProperties => Props;
-        internal MaterialPropertyCollClass Props { get; private set; } = new MaterialPropertyCollClass();
+        MaterialPropertyCollClass _props;
+        internal MaterialPropertyCollClass Props { get => _props ?? (_props = new MaterialPropertyCollClass { Owner = this }); private set { _props = value; _props.Owner = this; } }
 
         public IMaterialProperty GetPropertyByType(string typeName) => Props.GetByType(typeName);
 
         public MaterialPropertyClass AddProperty(string typeName)
         {
-            var p = new MaterialPropertyClass(typeName) { Owner = this };
+            var p = new MaterialPropertyClass(typeName);
             Props.Add(p);
             return p;
         }
@@ -101,7 +104,7 @@ namespace Melmedex.EngineeringData.Material
         {
             DisplayName = s.DisplayName; NameInSource = s.NameInSource; Description = s.Description; Source = s.Source;
             Props = new MaterialPropertyCollClass();
-            foreach (IMaterialProperty p in s.MaterialProperties) { var c = (MaterialPropertyClass)p.Clone(); c.Owner = this; Props.Add(c); }
+            foreach (IMaterialProperty p in (IEnumerable<IMaterialProperty>)s.MaterialProperties) Props.Add(p.Clone());
         }
 
         public IMaterial Clone() { var m = new MaterialClass(); m.Clone(this); m.DataTransferID = DataTransferID; return m; }
@@ -109,8 +112,39 @@ namespace Melmedex.EngineeringData.Material
         /// <summary>Copies in the properties of another material that this one lacks.</summary>
         public void MergeWithoutDelete(IMaterial other)
         {
-            foreach (IMaterialProperty p in other.MaterialProperties)
-                if (GetPropertyByType(p.TypeName) == null) { var c = (MaterialPropertyClass)p.Clone(); c.Owner = this; Props.Add(c); }
+            foreach (IMaterialProperty p in (IEnumerable<IMaterialProperty>)other.MaterialProperties)
+                if (GetPropertyByType(p.TypeName) == null) Props.Add(p.Clone());
+        }
+
+        /// <summary>
+        /// Adds the property of that name from the master material (its tables whose qualifiers hold the given
+        /// definition and behavior), or returns the material's own property of that name when it has one.
+        /// </summary>
+        public IMaterialProperty IncludeProperty2(IMaterial master, string propertyName, IQualifierColl qualifiers, bool useDefinitionMethodInName)
+        {
+            IMaterialProperty existing = GetPropertyByType(propertyName);
+            if (existing != null) return existing;
+            IMaterialProperty source = master?.GetPropertyByType(propertyName);
+            var p = new MaterialPropertyClass(propertyName);
+            if (source != null)
+            {
+                p.Glossary = source.Glossary;
+                foreach (IMaterialPropertyData d in (IEnumerable<IMaterialPropertyData>)source.MaterialPropertyDatas)
+                    if (MaterialPropertyClass.Matches(d.QualifierColl, OnlyDefinitionAndBehavior(qualifiers), true)) p.MaterialPropertyDatas.Add(d.Clone());
+            }
+            if (qualifiers != null) p.QualifierColl = QualifierCollHelper.CreateQualifierColl(qualifiers);
+            p.DefinitionMethod = qualifiers?.GetByName(QualifierCollHelper.DefinitionName)?.Qualification ?? p.MaterialPropertyDatas.Select(d => d.DefinitionMethod).FirstOrDefault() ?? string.Empty;
+            p.Behavior = qualifiers?.GetByName(QualifierCollHelper.BehaviorName)?.Qualification ?? p.MaterialPropertyDatas.Select(d => d.Behavior).FirstOrDefault() ?? string.Empty;
+            Props.Add(p);
+            return p;
+        }
+
+        static IQualifierColl OnlyDefinitionAndBehavior(IQualifierColl q)
+        {
+            var c = new QualifierCollClass();
+            foreach (string n in new[] { QualifierCollHelper.DefinitionName, QualifierCollHelper.BehaviorName })
+                if (!string.IsNullOrEmpty(q?.GetByName(n)?.Qualification)) c.Add(n, q.GetByName(n).Qualification);
+            return c;
         }
 
         public IDisposable SuspendModificationEvents() => new Scope();
@@ -138,29 +172,29 @@ namespace Melmedex.EngineeringData.Material
         sealed class Scope : IDisposable { public void Dispose() { } }
     }
 
-    public interface IMaterialColl : IEnumerable<IMaterial>
+    public interface IMaterialColl : IListCpp, IEnumerable<IMaterial>
     {
-        int Count { get; }
+        new IEnumeratorCpp GetEnumerator();
         IMaterial Get(int index);
         IMaterial GetByName(string name);
         IMaterial AddNew();
         void Add(IMaterial material);
         void Remove(IMaterial material);
         string GetUniqueName(string name);
-        void SetDefault(IMaterial material);
+        void SetDefault(string key, IMaterial material);
     }
 
     public class MaterialCollClass : IMaterialColl
     {
         readonly List<IMaterial> _items = new List<IMaterial>();
         public int Count => _items.Count;
-        public IMaterial Default { get; private set; }
+        public Dictionary<string, IMaterial> Defaults { get; } = new Dictionary<string, IMaterial>();
         public IMaterial Get(int index) => index >= 0 && index < _items.Count ? _items[index] : null;
         public IMaterial GetByName(string name) => _items.FirstOrDefault(m => m.DisplayName == name);
         public IMaterial AddNew() { var m = new MaterialClass(); _items.Add(m); return m; }
         public void Add(IMaterial material) { if (material != null && !_items.Contains(material)) _items.Add(material); }
         public void Remove(IMaterial material) { _items.Remove(material); }
-        public void SetDefault(IMaterial material) { Default = material; }
+        public void SetDefault(string key, IMaterial material) { Defaults[key] = material; }
 
         /// <summary>The name itself when free, else the name followed by " 2", " 3", ...</summary>
         public string GetUniqueName(string name)
@@ -171,7 +205,8 @@ namespace Melmedex.EngineeringData.Material
         }
 
         public IDisposable BeginBatchUpdate() => new MaterialClass().BeginBatchUpdate();
-        public IEnumerator<IMaterial> GetEnumerator() => _items.ToList().GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public IEnumeratorCpp GetEnumerator() => new EnumeratorCpp<IMaterial>(_items);
+        IEnumerator<IMaterial> IEnumerable<IMaterial>.GetEnumerator() => _items.ToList().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => _items.ToList().GetEnumerator();
     }
 }

@@ -18,7 +18,7 @@ namespace Melmedex.EngineeringData.Mixture
         void Remove(IMaterial material);
     }
 
-    public class MixtureClass : EDObject, IMixture
+    public class MixtureClass : EDBaseClass, IMixture
     {
         public string DisplayName { get; set; } = string.Empty;
         public string NameInSource { get; set; } = string.Empty;

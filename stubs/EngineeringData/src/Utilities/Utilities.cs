@@ -81,7 +81,7 @@ namespace Melmedex.EngineeringData.Utilities
         /// <summary>A user-defined material model property ("User Material" or "Custom").</summary>
         public static bool IsPropertyUserMat(IMaterialProperty property) => property != null && (property.TypeName.StartsWith("User Material") || property.TypeName.StartsWith("Custom"));
         /// <summary>Empties the columns of a new table.</summary>
-        public static void RemoveVariables(IVariableTable table) { foreach (IDataVariable v in table.Variables.ToList()) if (v is MaterialVariableClass m && table is MaterialPropertyDataClass) { } }
+        public static void RemoveVariables(IVariableTable table) { foreach (IDataVariable v in table.Variables.ToList()) table.Variables.Remove(v); }
         /// <summary>Writes an RGB colour into the material's "Color" property table.</summary>
         public static void SetColor(IMaterial material, System.Drawing.Color color)
         {

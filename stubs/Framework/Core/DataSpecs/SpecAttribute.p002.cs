@@ -3,6 +3,7 @@ namespace Melmedex.Core.DataSpecs
 {
     public partial class SpecAttribute
     {
+
         /// <summary>The text a value of this spec takes in a journal.</summary>
         public virtual string ConvertToJournalString(object value, Melmedex.Core.IExecutionContext context) { return value == null ? "None" : "\"" + value + "\""; }
 
