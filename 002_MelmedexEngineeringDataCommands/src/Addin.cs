@@ -641,10 +641,10 @@ namespace Melmedex.EngineeringData.Commands
 
             if (sysRef != null)
             {
-                State state = ProjectSchematic.Queries.GetSystemComponentStateQuery.InvokeAndWait(sysRef).State;
+                ProjectSchematic.State state = ProjectSchematic.Queries.GetSystemComponentStateQuery.InvokeAndWait(sysRef).State;
 
                 // Avoid signaling an update prior to solution
-                if (state == State.ProjectInit || state == State.ConvertImport || state == State.Planning || state == State.Submitted)
+                if (state == ProjectSchematic.State.ProjectInit || state == ProjectSchematic.State.ConvertImport || state == ProjectSchematic.State.Planning || state == ProjectSchematic.State.Submitted)
                     return;
             }
 

@@ -14,6 +14,7 @@ namespace Melmedex.EngineeringData.Commands
     using Melmedex.EngineeringData.Material;
     using Melmedex.EngineeringData.Utilities;
     using Melmedex.EngineeringData.Utilities.Locking;
+    using Melmedex.EngineeringData.UtilsHelper;
     using Melmedex.ParameterManager.Queries;
     using IEngineeringData = Melmedex.EngineeringData.Core;
 

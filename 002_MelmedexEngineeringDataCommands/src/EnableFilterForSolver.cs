@@ -1,6 +1,7 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
+using Melmedex.Core.Events;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.Utilities;
 

@@ -8,6 +8,7 @@ using Melmedex.Core.DataModel.ProjectSystem;
 
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Core;
+using Melmedex.EngineeringData.State;
 using Melmedex.EngineeringData.Utilities.Locking;
 
 

@@ -1,5 +1,4 @@
 using Melmedex.Graphics.Data;
-using Melmedex.Graphics.Data;
 using System;
 using System.Collections.Generic;
 using Melmedex.Core.Commands;

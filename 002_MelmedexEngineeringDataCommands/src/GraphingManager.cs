@@ -17,7 +17,6 @@ using Melmedex.Core.Events;
 
 using Melviren.TabularData;
 using Melmedex.Graphics;
-using Melmedex.Graphics.Data;
 using Melmedex.UI;
 
 using Melmedex.EngineeringData.Utilities;

@@ -1,4 +1,5 @@
 using Melviren.ComponentSystem;
+using Melviren.TabularData;
 using System;
 using System.Linq;
 
@@ -264,7 +265,7 @@ namespace Melmedex.EngineeringData.Commands
                         var matPropDataRef = Addin.GetPropertyDataDataReference(matPropData);
                         // The "Suppressed" qualifier is only acted on in library containers.
                         // Anywhere else it stays on the data and no suppression is applied.
-                        if(edContainer.ContainerType==MaterialProjectSystemConstants.LibraryContainerType)
+                        if(edContainer.ContainerType==ContainerType.Project)
                         {
                             IQualifier qualifier = matPropData.QualifierColl.GetByName("Suppressed");
                             if (qualifier != null)

@@ -153,7 +153,7 @@ namespace Melmedex.EngineeringData.Commands
 
                 // Suppression handling applies only to project libraries. Other library types keep
                 // the qualifiers they were read with.
-                if (edContainer.ContainerType == EngineeringData.Core.LibraryType.Project)
+                if (edContainer.ContainerType == ContainerType.Project)
                 {
                     foreach (IMaterialProperty property in addinMat.MaterialProperties)
                     {

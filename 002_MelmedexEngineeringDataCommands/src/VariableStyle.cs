@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Melmedex.Graphics.Data.RenderStyle;
 using Melmedex.Graphics.Data.VariableBase;
-using Melmedex.Graphics.Data.RenderStyle;
-using Melmedex.Graphics.Data.VariableBase;
 using Melmedex.Utilities;
 
 namespace Melmedex.EngineeringData.Commands

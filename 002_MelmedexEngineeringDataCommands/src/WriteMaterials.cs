@@ -1,5 +1,6 @@
 using Melmedex.Units.Queries;
 using Melviren.TabularData;
+using Melviren.ComponentSystem;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +10,7 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Events;
 using Melmedex.EngineeringData.Core;
+using Melmedex.EngineeringData.MatMLReaderWriter;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
 using Melmedex.EngineeringData.Material;

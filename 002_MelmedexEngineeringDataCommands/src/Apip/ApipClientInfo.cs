@@ -19,7 +19,7 @@ namespace Melmedex.EngineeringData.Commands.Apip
             get
             {
                 // Re-evaluated on every read, so the name follows the current network check.
-                return "Engineering Data - " + (Utilities.IsUserOnMelmedexNetwork() ? "Internal" : "External");
+                return "Engineering Data - " + (Melmedex.Utilities.Utilities.IsUserOnMelmedexNetwork() ? "Internal" : "External");
             }
         }
         public string ApplicationVersion

@@ -1,5 +1,6 @@
 using Melmedex.Units.Queries;
 using Melviren.TabularData;
+using Melviren.ComponentSystem;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

@@ -170,6 +170,13 @@ namespace Melviren.TabularData
         public void Clear() { _sheets.Clear(); }
     }
 
+    /// <summary>Qualifier names renamed or dropped across versions, applied to stored tables.</summary>
+    public static class DeprecatedQualifierMap
+    {
+        public static Dictionary<string, string> Renames { get; } = new Dictionary<string, string>();
+        public static void DeprecateQualifierName(object context, string containerType, string oldName, string newName) { Renames[oldName] = newName; }
+    }
+
     public static class Utils
     {
         /// <summary>The first sheet with the given name (any sheet for an empty name) whose qualifiers include the given ones.</summary>

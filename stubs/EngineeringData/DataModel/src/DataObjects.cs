@@ -94,11 +94,11 @@ namespace Melmedex.EngineeringData.DataModel
     }
 
     [DataEntity("MaterialVariable")]
-    public class MaterialVariableDataObject : AdapterDataObject<IMaterialVariable>
+    public class MaterialVariableDataObject : VariableDataObject
     {
         public MaterialVariableDataObject() { }
         public MaterialVariableDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public MaterialVariableDataObject(IMaterialVariable variable, DataObjectContainer container) : base(variable, variable.ID, container) { }
+        public MaterialVariableDataObject(IMaterialVariable variable, DataObjectContainer container) : base(variable, container) { }
         public MaterialVariableDataObject(IDataVariable variable, DataObjectContainer container) : this(variable as IMaterialVariable, container) { }
         public void ReassignVariable(IDataVariable variable) { Reassign(variable as IMaterialVariable, variable.ID); }
 

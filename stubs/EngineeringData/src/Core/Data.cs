@@ -90,7 +90,7 @@ namespace Melmedex.EngineeringData.Core
         IQualifier GetQualifierByName(string name);
         IDatum AddDatum();
         IDatum GetDatum(uint row, bool sorted);
-        void SetDatum(int row, double value, string unit, bool sorted);
+        void SetDatum(long row, double value, string unit, bool sorted);
         IDatum GetConvertedDatum(uint row, string unitSystem, bool sorted);
         bool IsDatumValid(int row);
         IDataVariable Clone();
@@ -120,10 +120,10 @@ namespace Melmedex.EngineeringData.Core
         public IQualifier GetQualifierByName(string name) => QualifierColl.GetByName(name);
         public IDatum AddDatum() { var d = new DatumClass(0, DefaultUnits); Data.Add(d); return d; }
         public IDatum GetDatum(uint row, bool sorted) => Data.Get((int)row);
-        public void SetDatum(int row, double value, string unit, bool sorted)
+        public void SetDatum(long row, double value, string unit, bool sorted)
         {
             while (Data.Count <= row) Data.Add(new DatumClass(Util.UndefinedValue, unit));
-            Data[row] = new DatumClass(value, unit);
+            Data[(int)row] = new DatumClass(value, unit);
         }
         public IDatum GetConvertedDatum(uint row, string unitSystem, bool sorted)
         {
@@ -165,6 +165,13 @@ namespace Melmedex.EngineeringData.Core
         void IVariableColl.Remove(IDataVariable v) { Remove(v); }
         public IEnumeratorCpp Iterator => new EnumeratorCpp<IDataVariable>(this);
         IEnumeratorCpp IListCpp.GetEnumerator() => new EnumeratorCpp<IDataVariable>(this);
+    }
+
+    /// <summary>A collection of variable tables.</summary>
+    public interface IVariableTableColl : IListCpp
+    {
+        void Add(IVariableTable table);
+        void Remove(IVariableTable table);
     }
 
     public interface ISortedVariableTable

@@ -144,6 +144,17 @@ namespace Melmedex.EngineeringData.Core
 
     public enum EnumState { Noset, Invalidset, Valid }
 
+    /// <summary>How a material compares with the one it was last compared to.</summary>
+    public enum EnumEDChangedType { Identical, ItemOrderChanged, Changed }
+
+    /// <summary>Records the stack of a call for diagnostics (written to the trace).</summary>
+    public class StackFrameHelper
+    {
+        static readonly StackFrameHelper _instance = new StackFrameHelper();
+        public static StackFrameHelper Instance() => _instance;
+        public void Write(object subject = null) { System.Diagnostics.Trace.WriteLine("Stack at " + subject + ": " + Environment.StackTrace); }
+    }
+
     /// <summary>Glossary of metadata texts by key, filled from the metadata files.</summary>
     public class MetaDataGlossary : Dictionary<string, string> { }
 

@@ -24,6 +24,11 @@ namespace Melmedex.EngineeringData.DataProvider
         ICategoryItem DataItem { get; }
     }
 
+    public class UnknownFormatException : Exception
+    {
+        public UnknownFormatException(string message) : base(message) { }
+    }
+
     public class LibraryAttribute
     {
         public int Level { get; set; }

@@ -178,11 +178,9 @@ namespace Melmedex.EngineeringData.Material
         }
     }
 
-    public interface IMaterialPropertyDataColl : IListCpp, IEnumerable<IMaterialPropertyData>
+    public interface IMaterialPropertyDataColl : IVariableTableColl, IEnumerable<IMaterialPropertyData>
     {
         IMaterialPropertyData Get(int index);
-        void Add(IVariableTable data);
-        void Remove(IVariableTable data);
         IMaterialPropertyData AddNew();
         IVariableTable GetByQualifier(string typeName, IQualifierColl qualifiers, bool ignoreOptions, bool ignoreEmpty = false);
         new IEnumeratorCpp GetEnumerator();

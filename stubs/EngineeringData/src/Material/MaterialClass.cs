@@ -79,6 +79,13 @@ namespace Melmedex.EngineeringData.Material
         /// <summary>Same name and the same properties with the same table values.</summary>
         public bool EqualsTo(IMaterial other)
         {
+            bool equal = Compare(other);
+            _lastState = equal ? EnumEDChangedType.Identical : EnumEDChangedType.Changed;
+            return equal;
+        }
+
+        bool Compare(IMaterial other)
+        {
             if (other == null || other.DisplayName != DisplayName || other.MaterialProperties.Count != Props.Count) return false;
             foreach (IMaterialProperty p in Props)
             {
@@ -149,7 +156,10 @@ namespace Melmedex.EngineeringData.Material
 
         public IDisposable SuspendModificationEvents() => new Scope();
         public IDisposable BeginBatchUpdate() => new Scope();
-        public EnumState GetLastState() => EnumState.Valid;
+        EnumEDChangedType _lastState = EnumEDChangedType.Changed;
+
+        /// <summary>The result of the last EqualsTo call.</summary>
+        public void GetLastState(ref EnumEDChangedType state, ref string lastState) { state = _lastState; lastState = _lastState.ToString(); }
 
         /// <summary>The qualifiers a new table of the property gets: the property's own plus definition and behavior.</summary>
         public static IQualifierColl QualifierConsolidation(IMaterialProperty property, string definition, string behavior, IQualifierColl qualifiers)

@@ -20,6 +20,19 @@ namespace Melmedex.EngineeringData.State
         public string Message { get; }
     }
 
+    /// <summary>The validation state of materials.</summary>
+    public static class ResultCache
+    {
+        public static IState GetState(IMaterial material) => Validation.ResultCache.GetValidation(material, out string m, out _) ? new StateClass(EnumState.Valid, string.Empty) : new StateClass(EnumState.Invalidset, m);
+        public static void RemoveCachedState(object entity) { }
+        public static void RemoveCachedState(object context, object container) { }
+    }
+}
+
+namespace Melmedex.EngineeringData.Validation
+{
+    using Melmedex.EngineeringData.State;
+
     /// <summary>Checks data for missing values: a table whose dependent columns hold no value, or a column with an undefined value.</summary>
     public static class ResultCache
     {
@@ -63,10 +76,6 @@ namespace Melmedex.EngineeringData.State
             return true;
         }
 
-        public static IState GetState(IMaterial material) => GetValidation(material, out string m, out _) ? new StateClass(EnumState.Valid, string.Empty) : new StateClass(EnumState.Invalidset, m);
-
-        public static void RemoveCachedState(object entity) { }
-        public static void RemoveCachedState(object context, object container) { }
         public static void RemoveCachedValidationResult(object context, object entity) { }
     }
 }

@@ -74,25 +74,6 @@ namespace Melmedex.EngineeringData.Utilities
         public static void Publish(string message) { handleMigrationMessage?.Invoke(message); }
     }
 
-    public static class Utility
-    {
-        sealed class Scope : IDisposable { public void Dispose() { } }
-        public static IDisposable BeginTabularDataBatchUpdate(object table) => new Scope();
-        /// <summary>A user-defined material model property ("User Material" or "Custom").</summary>
-        public static bool IsPropertyUserMat(IMaterialProperty property) => property != null && (property.TypeName.StartsWith("User Material") || property.TypeName.StartsWith("Custom"));
-        /// <summary>Empties the columns of a new table.</summary>
-        public static void RemoveVariables(IVariableTable table) { foreach (IDataVariable v in table.Variables.ToList()) table.Variables.Remove(v); }
-        /// <summary>Writes an RGB colour into the material's "Color" property table.</summary>
-        public static void SetColor(IMaterial material, System.Drawing.Color color)
-        {
-            IMaterialPropertyData data = material?.GetPropertyByType("Color")?.MaterialPropertyDatas.FirstOrDefault();
-            if (data == null) return;
-            data.GetVariableByType("Red")?.SetDatum(0, color.R, "", false);
-            data.GetVariableByType("Green")?.SetDatum(0, color.G, "", false);
-            data.GetVariableByType("Blue")?.SetDatum(0, color.B, "", false);
-        }
-    }
-
     public static class MaterialExtensions
     {
         public static void UniqueSource(IMaterial material, object context, string source) { material.UniqueSource(context, source); }
@@ -102,6 +83,8 @@ namespace Melmedex.EngineeringData.Utilities
 namespace Melmedex.EngineeringData.Utilities.Locking
 {
     public enum LockType { Read, Write, Suspend }
+
+    public interface IWriteLock : IDisposable { }
 
     public class LockState
     {
@@ -113,8 +96,8 @@ namespace Melmedex.EngineeringData.Utilities.Locking
     /// <summary>Container locks; the stand-in runs commands one at a time, so each lock is a plain disposable.</summary>
     public static class LockHelper
     {
-        sealed class Lock : IDisposable { public void Dispose() { } }
-        public static IDisposable ContainerWriteLock(object context, object container) => new Lock();
+        sealed class Lock : IWriteLock { public void Dispose() { } }
+        public static IWriteLock ContainerWriteLock(object context, object container) => new Lock();
         public static IDisposable ContainerReadLock(object context, object container) => new Lock();
         public static IDisposable SuspendLocks(object context) => new Lock();
         public static IDisposable SuspendContainerLock(object context, object container) => new Lock();

@@ -43,6 +43,13 @@ namespace Melmedex.EngineeringData.UtilsHelper
         public int GetHashCode(MaterialPropertyKey k) => k.GetHashCode();
     }
 
+    /// <summary>Compares keys by type name, definition, behavior and qualifier values.</summary>
+    public class MaterialPropertyKeyComparer : IEqualityComparer<MaterialPropertyKey>
+    {
+        public bool Equals(MaterialPropertyKey a, MaterialPropertyKey b) => a == null ? b == null : a.EqualsWithoutQualificationOption(b);
+        public int GetHashCode(MaterialPropertyKey k) => k.GetHashCode();
+    }
+
     public static class UtilHelper
     {
         /// <summary>Copies the source material into the target, keeping the source's transfer id.</summary>
