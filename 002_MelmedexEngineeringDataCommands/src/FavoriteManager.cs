@@ -229,7 +229,7 @@ namespace Melmedex.EngineeringData.Commands
         {
             _items = new List<ItemRecord>();
             _hiddenByUserItems = new List<ItemRecord>();
-            _library = new Library();
+            _library = new Melmedex.EngineeringData.Library.Library();
             _dirty = false;
 
         }
@@ -806,7 +806,7 @@ namespace Melmedex.EngineeringData.Commands
                 // its reference is still alive.
                 _items = new List<ItemRecord>();
                 _hiddenByUserItems = new List<ItemRecord>();
-                _library = new Library();
+                _library = new Melmedex.EngineeringData.Library.Library();
 
                 if (_container == null || _container.ContainerReference.IsAlive == false)
                 {

@@ -179,6 +179,9 @@ namespace Melviren.TabularData
 
     public static class Utils
     {
+        public static ISheetInfo GetSheetByQualifiers(ITabularData data, string name, IDictionary<string, string> qualifiers)
+            => GetSheetByQualifiers(data, name, qualifiers == null ? null : new QualifierIter(qualifiers.Select(kv => (IQualifier)new Data.Implementation.Qualifier(kv.Key, kv.Value))));
+
         /// <summary>The first sheet with the given name (any sheet for an empty name) whose qualifiers include the given ones.</summary>
         public static ISheetInfo GetSheetByQualifiers(ITabularData data, string name, IQualifierIter qualifiers)
         {

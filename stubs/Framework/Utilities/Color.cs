@@ -3,10 +3,13 @@ using System;
 
 namespace Melmedex.Utilities
 {
+    [Serializable]
     public class Color
     {
-        public int Red { get; set; }
-        public int Green { get; set; }
-        public int Blue { get; set; }
+        public Color() { }
+        public Color(int red, int green, int blue) { Red = (byte)red; Green = (byte)green; Blue = (byte)blue; }
+        public byte Red { get; set; }
+        public byte Green { get; set; }
+        public byte Blue { get; set; }
     }
 }

@@ -29,7 +29,8 @@ namespace Melmedex.EngineeringData.DataModel
         protected void Reassign(T adapted, uint id) { AdaptedObject = adapted; Addin.Register(id, this); }
 
         public new void RefreshPropertyValues() { base.RefreshPropertyValues(); }
-        public void SignalAdaptedObjectModification() { }
+        /// <summary>Whether changes of the adapted object are signalled as changes of this data object.</summary>
+        public bool SignalAdaptedObjectModification { get; set; } = true;
         public void SignalPropertyChanges(params string[] names) { }
         public void PrepareForDeletion(DataObjectContainer container) { }
         public void DeleteUnrestoredAdapter() { if (Container != null && AdaptedObject == null) Container.DeleteDataObject(this); }
@@ -140,8 +141,8 @@ namespace Melmedex.EngineeringData.DataModel
     {
         public ContainerConnectionsDataObject() { }
         public ContainerConnectionsDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public Dictionary<DataReference, string> Connections { get; } = new Dictionary<DataReference, string>();
+        public Dictionary<DataReference, Guid> Connections { get; } = new Dictionary<DataReference, Guid>();
         public Dictionary<DataReference, string> MaterialFiles { get; } = new Dictionary<DataReference, string>();
-        public void AddConnection(DataReference source, string key) { Connections[source] = key; }
+        public void AddConnection(DataReference source, Guid key) { Connections[source] = key; }
     }
 }

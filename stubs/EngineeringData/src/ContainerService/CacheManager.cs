@@ -7,3 +7,12 @@ namespace Melmedex.EngineeringData.ContainerService
         public static void UnRegisterEdContainer(object container) { }
     }
 }
+
+namespace Melmedex.EngineeringData.ContainerService
+{
+    /// <summary>The persisted form of a container's caches (empty in the stand-in).</summary>
+    public static class Persistence
+    {
+        public static System.Collections.Generic.Dictionary<string, string> GetPersistanceMapOfContainerCacheForEdContainer(object container) => new System.Collections.Generic.Dictionary<string, string>();
+    }
+}

@@ -58,6 +58,7 @@ namespace Melmedex.EngineeringData.Core
         public bool Suppressed { get; set; }
         public EDBaseClass Owner { get; set; }
         public IDisposable BeginBatchUpdate() => new Scope();
+        public IDisposable SuspendModificationEvents() => new Scope();
 
         /// <summary>Finds a live object of the tree by its id.</summary>
         public static EDBaseClass Find(uint id)
@@ -91,6 +92,7 @@ namespace Melmedex.EngineeringData.Core
         IDatum AddDatum();
         IDatum GetDatum(uint row, bool sorted);
         void SetDatum(long row, double value, string unit, bool sorted);
+        void SetDatum(long row, double value);
         IDatum GetConvertedDatum(uint row, string unitSystem, bool sorted);
         bool IsDatumValid(int row);
         IDataVariable Clone();
@@ -125,6 +127,7 @@ namespace Melmedex.EngineeringData.Core
             while (Data.Count <= row) Data.Add(new DatumClass(Util.UndefinedValue, unit));
             Data[(int)row] = new DatumClass(value, unit);
         }
+        public void SetDatum(long row, double value) { SetDatum(row, value, DefaultUnits, false); }
         public IDatum GetConvertedDatum(uint row, string unitSystem, bool sorted)
         {
             IDatum d = GetDatum(row, sorted);
@@ -155,6 +158,7 @@ namespace Melmedex.EngineeringData.Core
         IDataVariable AddNew(string typeName, bool dependent, string quantityType);
         void Remove(IDataVariable variable);
         IEnumeratorCpp Iterator { get; }
+        new IEnumeratorCpp GetEnumerator();
     }
 
     public class VariableColl : List<IDataVariable>, IVariableColl
@@ -164,7 +168,9 @@ namespace Melmedex.EngineeringData.Core
         public virtual IDataVariable AddNew(string typeName, bool dependent, string quantityType) { var v = new Variable(typeName, dependent, quantityType); Add(v); return v; }
         void IVariableColl.Remove(IDataVariable v) { Remove(v); }
         public IEnumeratorCpp Iterator => new EnumeratorCpp<IDataVariable>(this);
-        IEnumeratorCpp IListCpp.GetEnumerator() => new EnumeratorCpp<IDataVariable>(this);
+        public new IEnumeratorCpp GetEnumerator() => new EnumeratorCpp<IDataVariable>(this);
+        IEnumerator<IDataVariable> IEnumerable<IDataVariable>.GetEnumerator() => ((List<IDataVariable>)this).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => ((List<IDataVariable>)this).GetEnumerator();
     }
 
     /// <summary>A collection of variable tables.</summary>
@@ -176,7 +182,7 @@ namespace Melmedex.EngineeringData.Core
 
     public interface ISortedVariableTable
     {
-        Dictionary<string, Melmedex.Core.Units.Quantity> UniqueSet { get; }
+        IEnumerable<ISortedVariableTable> UniqueSet { get; }
         IDatum GetDatum(int row, string variableType, string unitSystem);
         IEnumerable<int> OrderBy { get; }
     }
@@ -213,9 +219,12 @@ namespace Melmedex.EngineeringData.Core
         IVariableTable Clone();
     }
 
-    /// <summary>Helpers on variable tables.</summary>
-    public static class VariableTable
+    /// <summary>Base of variable tables, with helpers on tables.</summary>
+    public abstract class VariableTable : EDBaseClass
     {
+        /// <summary>Every variable of the table.</summary>
+        public abstract IEnumerable<IDataVariable> AllVariables { get; }
+
         /// <summary>Same type name once the numbering suffix of the append format is stripped.</summary>
         public static bool IsSameTypeName(IVariableTable a, IVariableTable b) => b != null && IsSameTypeName(a, b.TypeName);
         public static bool IsSameTypeName(IVariableTable a, string typeName)

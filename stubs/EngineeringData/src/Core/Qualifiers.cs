@@ -91,6 +91,14 @@ namespace Melmedex.EngineeringData.Core
         IEnumerator IEnumerable.GetEnumerator() => _items.GetEnumerator();
 
         /// <summary>Same names with the same selected values, options not compared.</summary>
+        public bool EqualsWithoutOptions(IQualifierColl other, bool ignoreEmpty)
+        {
+            if (!ignoreEmpty) return EqualsWithoutOptions(other);
+            bool Has(IQualifierColl c, IQualifier q) { var o = c?.GetByName(q.Name); return o != null && o.Qualification == q.Qualification; }
+            return _items.Where(q => !string.IsNullOrEmpty(q.Qualification)).All(q => Has(other, q))
+                && (other == null || other.Where(q => !string.IsNullOrEmpty(q.Qualification)).All(q => Has(this, q)));
+        }
+
         public bool EqualsWithoutOptions(IQualifierColl other)
         {
             if (other == null || other.Count != Count) return false;

@@ -127,16 +127,16 @@ namespace Melmedex.EngineeringData.DataProvider
         /// <summary>The format of a data source: the format recorded in the file, else MatML 3.1.</summary>
         public static string GetFormat(string source, EngineeringDataType type)
         {
-            string format = null, version = null;
+            string format = null; Version version = null;
             GetFormatAndVersion(source, type, ref format, ref version);
             return format;
         }
 
-        public static void GetFormatAndVersion(string source, EngineeringDataType type, ref string format, ref string version)
+        public static void GetFormatAndVersion(string source, EngineeringDataType type, ref string format, ref Version version)
         {
             bool mixture = type == EngineeringDataType.Mixture || type == EngineeringDataType.Mixtures;
             format = mixture ? MatMLReaderWriterClass.MixMLFormat : MatMLReaderWriterClass.MatMLFormat;
-            version = mixture ? "1.0" : "3.1";
+            version = mixture ? new Version(1, 0) : new Version(3, 1);
         }
 
         public static List<FormatInformation> GetFormatInformation(EngineeringDataType type)

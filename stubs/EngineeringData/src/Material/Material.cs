@@ -64,7 +64,7 @@ namespace Melmedex.EngineeringData.Material
     }
 
     /// <summary>One table of a property: qualifiers plus columns of equal length.</summary>
-    public class MaterialPropertyDataClass : EDBaseClass, IMaterialPropertyData, ISheet
+    public class MaterialPropertyDataClass : VariableTable, IMaterialPropertyData, ISheet
     {
         IDataVariable _primary;
         public MaterialPropertyDataClass() { }
@@ -100,7 +100,7 @@ namespace Melmedex.EngineeringData.Material
         public IDatumColl GetRow(uint row, bool sorted)
         {
             var c = new DatumCollClass();
-            foreach (var v in Vars) c.Add(v.GetDatum(row, sorted));
+            foreach (IDataVariable v in (IEnumerable<IDataVariable>)Vars) c.Add(v.GetDatum(row, sorted));
             return c;
         }
 
@@ -118,6 +118,8 @@ namespace Melmedex.EngineeringData.Material
         public ISortedVariableTable GetSortedRowSet(string variableType) => new SortedRows(this, variableType);
 
         public IVariableTable Clone() => new MaterialPropertyDataClass(this);
+        public void Clone(IVariableTable source) { CopyFrom(source); }
+        public override IEnumerable<IDataVariable> AllVariables => Vars;
 
         // The table seen as a sheet of tabular data: its columns hold the values of its variables.
         int ISheetIndexedInfo.Index => 0;
@@ -159,15 +161,23 @@ namespace Melmedex.EngineeringData.Material
         /// <summary>Rows ordered by one variable.</summary>
         class SortedRows : ISortedVariableTable
         {
-            readonly MaterialPropertyDataClass _t; readonly List<int> _order;
-            public SortedRows(MaterialPropertyDataClass t, string var)
+            readonly MaterialPropertyDataClass _t; readonly List<int> _order; readonly string _var;
+            public SortedRows(MaterialPropertyDataClass t, string var) : this(t, var, null) { }
+            SortedRows(MaterialPropertyDataClass t, string var, List<int> rows)
             {
-                _t = t;
+                _t = t; _var = var;
                 IDataVariable key = t.GetVariableByType(var);
-                _order = Enumerable.Range(0, t.RowsCount).OrderBy(r => key?.GetDatum((uint)r, false)?.Value ?? 0).ToList();
-                if (key != null && key.DatumColl.Count > 0) UniqueSet[var] = new Melmedex.Core.Units.Quantity(key.GetDatum((uint)_order[0], false).Value, key.GetDatum((uint)_order[0], false).Unit);
+                _order = rows ?? Enumerable.Range(0, t.RowsCount).OrderBy(r => key?.GetDatum((uint)r, false)?.Value ?? 0).ToList();
             }
-            public Dictionary<string, Melmedex.Core.Units.Quantity> UniqueSet { get; } = new Dictionary<string, Melmedex.Core.Units.Quantity>();
+            /// <summary>One sorted row per distinct value of the sort variable.</summary>
+            public IEnumerable<ISortedVariableTable> UniqueSet
+            {
+                get
+                {
+                    IDataVariable key = _t.GetVariableByType(_var);
+                    return _order.GroupBy(r => key?.GetDatum((uint)r, false)?.Value ?? 0).Select(g => (ISortedVariableTable)new SortedRows(_t, _var, new List<int> { g.First() }));
+                }
+            }
             public IEnumerable<int> OrderBy => _order;
             public IDatum GetDatum(int row, string variableType, string unitSystem)
             {

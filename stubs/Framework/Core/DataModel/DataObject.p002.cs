@@ -3,8 +3,13 @@ namespace Melmedex.Core.DataModel.DataObjects
 {
     public abstract partial class DataObject
     {
+        protected DataObject(string name, DataObjectContainer container, bool addToContainer) : this(name, addToContainer ? container : null) { if (!addToContainer) Container = container; }
+
         /// <summary>The object this data object adapts (binding to that object's type yields it), or null.</summary>
         public virtual object GetAdaptedObject() { return null; }
+
+        /// <summary>This data object, or the object it adapts, as T.</summary>
+        public T TryBind<T>() where T : class { return this as T ?? GetAdaptedObject() as T; }
 
         /// <summary>Re-reads the values a data object shows from what it adapts.</summary>
         protected virtual void RefreshPropertyValues() { }

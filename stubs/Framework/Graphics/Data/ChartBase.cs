@@ -11,5 +11,6 @@ namespace Melmedex.Graphics.Data
         public ChartBase() { }
         public ChartBase(string name, DataObjectContainer container) : base(name, container) { }
         [Spec] public bool Enabled { get; set; } = true;
+        [Spec] public DataReferenceSet Variables { get; set; } = new DataReferenceSet();
     }
 }

@@ -183,7 +183,7 @@ namespace Melmedex.EngineeringData.DataModel
 
             // Before initialization no connection is registered, and Guid.Empty is returned
             // instead of a key.
-            if (!Addin.hasInitialized)
+            if (!Melmedex.EngineeringData.Commands.Addin.hasInitialized)
             {
                 return Guid.Empty;
             }
@@ -244,7 +244,7 @@ namespace Melmedex.EngineeringData.DataModel
         public DataReference RetrieveData(IFullContext context, Guid connectionKey)
         {
             // To avoid the project schematic from making a call on export/import.
-            if (!Addin.hasInitialized)
+            if (!Melmedex.EngineeringData.Commands.Addin.hasInitialized)
             {
                 return null;
             }
@@ -275,7 +275,7 @@ namespace Melmedex.EngineeringData.DataModel
         public void ReleaseDataConnection(IFullContext context, Guid connectionKey)
         {
             // 87799 temporary fix to avoid project schematic from locking down the system on export/import
-            if (!Addin.hasInitialized)
+            if (!Melmedex.EngineeringData.Commands.Addin.hasInitialized)
             {
                 return;
             }

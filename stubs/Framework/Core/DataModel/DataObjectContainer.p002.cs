@@ -1,0 +1,40 @@
+// Host stand-in: members part 002 calls.
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Melmedex.Core.DataModel.ProjectSystem;
+
+namespace Melmedex.Core.DataModel.DataObjects
+{
+    public partial class DataObjectContainer
+    {
+        /// <summary>The container's name in the project (its reference name).</summary>
+        public string Name { get { return ContainerReference == null ? null : ContainerReference.Name; } }
+
+        public DataObject GetDataObject(string name) { return _objects.FirstOrDefault(o => o.Name == name); }
+        public T GetDataObject<T>(string name) where T : class { return _objects.OfType<T>().FirstOrDefault(o => ((DataObject)(object)o).Name == name); }
+
+        public bool TryGetDataObject<T>(DataReference reference, out T dataObject) where T : class
+        {
+            dataObject = GetDataObject<T>(reference);
+            return dataObject != null;
+        }
+
+        public void DeleteDataObjects(IEnumerable<DataObject> dataObjects) { foreach (var o in dataObjects.ToList()) DeleteDataObject(o); }
+
+        /// <summary>Puts a deleted data object back under its old reference.</summary>
+        public void UndoDeleteDataObject(DataObject dataObject, DataReference reference)
+        {
+            if (reference != null) dataObject.Name = reference.Name;
+            dataObject.Container = this;
+            if (!_objects.Contains(dataObject)) _objects.Add(dataObject);
+        }
+
+        /// <summary>Registers the data object types of an assembly (every type is usable in the stand-in).</summary>
+        protected void AddEntityTypesFromAssembly(Assembly assembly) { }
+
+        /// <summary>Marks the container as changed (its outputs are regenerated).</summary>
+        public void SignalOutputsGenerated() { var p = ProjectHolder.Current; if (p != null && ContainerReference != null) p.SignalRefreshed(ContainerReference); }
+        public void SignalUpdated() { SignalOutputsGenerated(); }
+    }
+}
