@@ -2,20 +2,16 @@ using System;
 
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.View;
 using Melmedex.Core.FileManagement;
-using Melmedex.Core.Metadata.DataModel.ProjectSystem;
 using Melmedex.UI;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.Toolkit.Drawing;
 
 using System.IO;
 using Melmedex.Core.Locale;
-using CE = Melmedex.Core.Event;
 
 namespace Melmedex.Polyflow
 {

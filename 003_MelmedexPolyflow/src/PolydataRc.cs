@@ -10,18 +10,13 @@ using System.Threading;
 using Melmedex.Addins.Infrastructure;
 using Melmedex.Addins.Infrastructure.Threading;
 using Melmedex.Addins.Infrastructure.Threading.Base;
-using Melmedex.Addins.Infrastructure.Solving.File;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.ProgressMonitoring.Events;
-using Melmedex.Core.ProgressMonitoring.ProgressViewer.QueryViewer;
-using Melmedex.Core.ProgressMonitoring.ProgressViewer.ProgressMonitor;
 using Melmedex.Utilities;
-using Melmedex.Core.Environment.Services;
 
 //Type-specific imports
 using Melmedex.Core.Locale;

@@ -3,7 +3,6 @@ using System;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.ProjectEngine;
 using Melmedex.Core.Units;
 using Melmedex.ProjectSchematic;
 
@@ -42,7 +41,7 @@ namespace Melmedex.Polyflow
     /// </example>
     [Command("SetResultsPreferences", Namespace = "Polyflow", Exposure = default(ExposureLevel))]
     [DataContainerMethodForJournaling("Melmedex.Polyflow.Addin:PolyflowSolution", "SetResultsPreferences")]
-    public class SetResultsPreferences
+    public partial class SetResultsPreferences
     {
         /// <summary>Input : Polyflow solution container</summary>
         [Parameter]

@@ -1,13 +1,16 @@
-// Host stand-in: where the program is installed and runs.
+// Host stand-in: the application's configuration (install root: MELMEDEX_INSTALL_ROOT or the host's folder).
 using System;
+using System.IO;
 
 namespace Melmedex.Utilities
 {
-    public class ApplicationConfiguration
+    public partial class ApplicationConfiguration
     {
         public static ApplicationConfiguration DefaultConfiguration { get; } = new ApplicationConfiguration();
-        public string AwpRootEnvironmentVariableName { get { return "AWP_ROOT"; } }
-        public string WorkbenchInstallRootDirectoryPath { get { return AppDomain.CurrentDomain.BaseDirectory; } }
-        public string Platform { get { return Environment.OSVersion.Platform == PlatformID.Win32NT ? "winx64" : "linx64"; } }
+
+        public bool IsRunningAsDpdbJob { get; set; }
+
+        public string WorkbenchInstallRootDirectoryPath { get; set; } =
+            Environment.GetEnvironmentVariable("MELMEDEX_INSTALL_ROOT") ?? Path.GetDirectoryName(typeof(ApplicationConfiguration).Assembly.Location);
     }
 }

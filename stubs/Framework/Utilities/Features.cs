@@ -1,19 +1,15 @@
-// Host stand-in: feature flags; every flag is off unless set.
+// Host stand-in: the feature flags (all off unless named in the MELMEDEX_FEATURES variable, comma-separated, or switched on in code).
+using System;
 using System.Collections.Generic;
 
 namespace Melmedex.Utilities
 {
-    public class Features
+    public partial class Features
     {
         public static Features Current { get; } = new Features();
-        private readonly Dictionary<string, bool> _states = new Dictionary<string, bool>();
-        public FeatureState GetFeatureState(string name) { bool on; return new FeatureState(_states.TryGetValue(name, out on) && on); }
-        public void SetFeatureState(string name, bool enabled) { _states[name] = enabled; }
-    }
 
-    public class FeatureState
-    {
-        public FeatureState(bool enabled) { IsEnabled = enabled; }
-        public bool IsEnabled { get; private set; }
+        public HashSet<string> Enabled { get; } = new HashSet<string>((Environment.GetEnvironmentVariable("MELMEDEX_FEATURES") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+
+        public FeatureState GetFeatureState(string name) { return new FeatureState(Enabled.Contains(name)); }
     }
 }

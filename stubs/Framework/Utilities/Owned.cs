@@ -1,10 +1,8 @@
-// Host stand-in: names a handler or resource as owned by a type.
-using System;
-
+// Host stand-in: names a migration handler after the add-in that owns it.
 namespace Melmedex.Utilities
 {
     public static class Owned
     {
-        public static string By<T>(string name) { return typeof(T).FullName + ":" + name; }
+        public static string By<TAddin>(string name) { return typeof(TAddin).FullName + "." + name; }
     }
 }

@@ -1,13 +1,16 @@
-// Host stand-in: binds a method name of a data entity to the command class that runs it.
+// Host stand-in: marks a data entity (or its method) with a method callers may invoke by name, and the command that runs it.
 using System;
 
 namespace Melmedex.Core.DataModel
 {
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public class DataEntityMethodAttribute : Attribute
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = true, Inherited = true)]
+    public partial class DataEntityMethodAttribute : Attribute
     {
-        public DataEntityMethodAttribute(string methodName, Type commandType) { MethodName = methodName; CommandType = commandType; }
-        public string MethodName { get; private set; }
-        public Type CommandType { get; private set; }
+        public DataEntityMethodAttribute() { }
+        public DataEntityMethodAttribute(string name) { Name = name; }
+        public DataEntityMethodAttribute(string name, Type commandType) { Name = name; CommandType = commandType; }
+        public string Name { get; set; }
+        public string MethodName { get { return Name; } }
+        public Type CommandType { get; set; }
     }
 }

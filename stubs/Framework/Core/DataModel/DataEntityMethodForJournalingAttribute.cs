@@ -1,4 +1,4 @@
-// Host stand-in: marks a command as a journaled method of a data entity type.
+// Host stand-in: names a command as a method of a data entity type in journals.
 using System;
 
 namespace Melmedex.Core.DataModel

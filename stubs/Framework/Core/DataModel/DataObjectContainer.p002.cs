@@ -30,11 +30,7 @@ namespace Melmedex.Core.DataModel.DataObjects
             if (!_objects.Contains(dataObject)) _objects.Add(dataObject);
         }
 
-        /// <summary>Registers the data object types of an assembly (every type is usable in the stand-in).</summary>
-        protected void AddEntityTypesFromAssembly(Assembly assembly) { }
 
-        /// <summary>Marks the container as changed (its outputs are regenerated).</summary>
-        public void SignalOutputsGenerated() { var p = ProjectHolder.Current; if (p != null && ContainerReference != null) p.SignalRefreshed(ContainerReference); }
         public void SignalUpdated() { SignalOutputsGenerated(); }
     }
 }

@@ -1,21 +1,17 @@
-// Host stand-in: an ordered set of data references.
+// Host stand-in: an ordered set of data references, as a data object property holds it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Melmedex.Core.DataModel
 {
+    public partial interface IDataReferenceSet : IEnumerable<DataReference> { }
+
     [Serializable]
-    public class DataReferenceSet : IEnumerable<DataReference>
+    public partial class DataReferenceSet : List<DataReference>, IDataReferenceSet
     {
-        private readonly List<DataReference> _items = new List<DataReference>();
         public DataReferenceSet() { }
-        public DataReferenceSet(IEnumerable<DataReference> references) { if (references != null) foreach (var r in references) Add(r); }
-        public int Count { get { return _items.Count; } }
-        public DataReference this[int index] { get { return _items[index]; } }
-        public void Add(DataReference reference) { if (reference != null && !_items.Contains(reference)) _items.Add(reference); }
-        public bool Remove(DataReference reference) { return _items.Remove(reference); }
-        public bool Contains(DataReference reference) { return _items.Contains(reference); }
-        public IEnumerator<DataReference> GetEnumerator() { return _items.GetEnumerator(); }
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
+        public DataReferenceSet(IEnumerable<DataReference> references) : base((references ?? Enumerable.Empty<DataReference>()).Where(r => r != null).Distinct()) { }
+        public new void Add(DataReference reference) { if (reference != null && !Contains(reference)) base.Add(reference); }
     }
 }

@@ -1,12 +1,12 @@
-// Host stand-in: access to a container being deleted, as events carry it.
-using System;
+// Host stand-in: the handle of a container passed with container events.
+using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.Core.DataModel
 {
-    public class ProtectedContainerAccessor
+    public partial class ProtectedContainerAccessor
     {
-        public ProtectedContainerAccessor(Melmedex.Core.DataModel.ProjectSystem.DataContainerReference container, string type) { ContainerReference = container; ContainerType = type; }
-        public Melmedex.Core.DataModel.ProjectSystem.DataContainerReference ContainerReference { get; private set; }
-        public string ContainerType { get; private set; }
+        public ProtectedContainerAccessor(DataContainerReference container) { Container = container; }
+        public DataContainerReference Container { get; private set; }
+        public bool Is(DataContainerReference container) { return Container == container; }
     }
 }

@@ -1,8 +1,5 @@
-// Host stand-in: the spec of a member holding a file path.
-using System;
-
+// Host stand-in: the value spec of a parameter holding a file path.
 namespace Melmedex.Core.DataSpecs
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class FilePathSpec : SpecAttribute { }
+    public partial class FilePathSpec { }
 }

@@ -1,11 +1,15 @@
-// Host stand-in: message texts (formatting; translation returns the text itself).
-using System.Globalization;
+// Host stand-in: localized message text; the stand-in keeps messages in English and formats them as given.
+using System.Reflection;
 
 namespace Melmedex.Core.Locale
 {
-    public static class Message
+    public static partial class Message
     {
-        public static string Format(string format, params object[] args) { return args == null || args.Length == 0 ? format : string.Format(CultureInfo.CurrentCulture, format, args); }
-        public static string MarkAsTranslatable(string text) { return text; }
+        public static string Format(string format, params object[] args)
+        {
+            return args == null || args.Length == 0 ? format : string.Format(format, args);
+        }
+
+        public static string FormatWithContext(Assembly context, string message, params object[] args) { return Format(message, args); }
     }
 }

@@ -1,10 +1,8 @@
-// Host stand-in: translations of an add-in; texts stay as written.
-using System;
-
+// Host stand-in: loading of an add-in's translations (the stand-in has none).
 namespace Melmedex.Core.Locale
 {
-    public static class TranslationFile
+    public static partial class TranslationFile
     {
-        public static void LoadTranslation(string module) { }
+        public static void LoadTranslation(string path) { }
     }
 }

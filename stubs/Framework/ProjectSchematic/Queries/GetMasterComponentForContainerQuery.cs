@@ -1,7 +1,4 @@
 // Host stand-in: the component that owns a container.
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
@@ -14,12 +11,18 @@ namespace Melmedex.ProjectSchematic.Queries
     {
         [Parameter] public DataContainerReference Container;
         [Parameter(IsReturnValue = true)] public Output<DataReference> Component;
-        public void Execute(IQueryContext context) { Component.Set(GetComponentsForContainerQuery.InvokeAndWait(context, Container).FirstOrDefault()); }
+
+        public void Execute(IQueryContext context)
+        {
+            var component = Schematic.ComponentOf(context, Container);
+            Component.Set(component == null ? null : component.GetDataReference());
+        }
+
         public static DataReference InvokeAndWait(IQueryContext context, DataContainerReference Container)
         {
-            var q = new GetMasterComponentForContainerQuery { Container = Container };
-            context.InvokeAsync(q).Wait();
-            return q.Component.Get();
+            var query = new GetMasterComponentForContainerQuery { Container = Container, Component = new Output<DataReference>() };
+            context.InvokeAsync(query).Wait();
+            return query.Component.Get();
         }
     }
 }

@@ -1,11 +1,8 @@
-// Host stand-in: the system a schematic component belongs to.
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// Host stand-in: the system a component belongs to.
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
+using Melmedex.ProjectSchematic.Data;
 
 namespace Melmedex.ProjectSchematic.Queries
 {
@@ -14,12 +11,18 @@ namespace Melmedex.ProjectSchematic.Queries
     {
         [Parameter] public DataReference Component;
         [Parameter(IsReturnValue = true)] public Output<DataReference> System;
-        public void Execute(IQueryContext context) { var component = Component == null ? null : context.Project.TryBind<Melmedex.ProjectSchematic.Data.ComponentEntity>(Component); System.Set(component == null ? null : component.System); }
+
+        public void Execute(IQueryContext context)
+        {
+            var component = Component == null ? null : context.Project.TryBind<ComponentEntity>(Component);
+            System.Set(component == null ? null : component.System);
+        }
+
         public static DataReference InvokeAndWait(IQueryContext context, DataReference Component)
         {
-            var q = new GetSystemForComponentQuery { Component = Component };
-            context.InvokeAsync(q).Wait();
-            return q.System.Get();
+            var query = new GetSystemForComponentQuery { Component = Component, System = new Output<DataReference>() };
+            context.InvokeAsync(query).Wait();
+            return query.System.Get();
         }
     }
 }

@@ -1,11 +1,8 @@
-// Host stand-in: the folder name of a container's system in the project folder.
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// Host stand-in: the folder name of the system owning a container.
 using Melmedex.Core.Commands;
-using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
+using Melmedex.ProjectSchematic.Data;
 
 namespace Melmedex.ProjectSchematic.Queries
 {
@@ -14,12 +11,18 @@ namespace Melmedex.ProjectSchematic.Queries
     {
         [Parameter] public DataContainerReference Container;
         [Parameter(IsReturnValue = true)] public Output<string> DirectoryName;
-        public void Execute(IQueryContext context) { var component = GetComponentsForContainerQuery.InvokeAndWait(context, Container).FirstOrDefault(); var system = component == null ? null : GetSystemForComponentQuery.InvokeAndWait(context, component); string name = system == null ? Container.Name : system.Name; DirectoryName.Set(new string(name.Select(c => char.IsLetterOrDigit(c) ? c : '-').ToArray())); }
+
+        public void Execute(IQueryContext context)
+        {
+            var component = Schematic.ComponentOf(context, Container);
+            DirectoryName.Set(component == null ? null : context.Project.Bind<SystemEntity>(component.System).UniqueSystemDirectoryName);
+        }
+
         public static string InvokeAndWait(IQueryContext context, DataContainerReference Container)
         {
-            var q = new GetUniqueSystemDirectoryNameForContainerQuery { Container = Container };
-            context.InvokeAsync(q).Wait();
-            return q.DirectoryName.Get();
+            var query = new GetUniqueSystemDirectoryNameForContainerQuery { Container = Container, DirectoryName = new Output<string>() };
+            context.InvokeAsync(query).Wait();
+            return query.DirectoryName.Get();
         }
     }
 }

@@ -1,10 +1,5 @@
-// Host stand-in: reads a property of a data object by name.
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using Melmedex.Core.Commands;
+// Host stand-in: the standard query reading a data object's property by name.
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.Core.Commands.Standard
@@ -15,12 +10,14 @@ namespace Melmedex.Core.Commands.Standard
         [Parameter] public DataReference Entity;
         [Parameter] public string PropertyName;
         [Parameter(IsReturnValue = true)] public Output<object> Value;
+
         public void Execute(IQueryContext context) { Value.Set(context.Project.GetProperty(Entity, PropertyName)); }
+
         public static object InvokeAndWait(IQueryContext context, DataReference Entity, string PropertyName)
         {
-            var q = new GetEntityPropertyQuery { Entity = Entity, PropertyName = PropertyName };
-            context.InvokeAsync(q).Wait();
-            return q.Value.Get();
+            var query = new GetEntityPropertyQuery { Entity = Entity, PropertyName = PropertyName };
+            context.InvokeAsync(query).Wait();
+            return query.Value.Get();
         }
     }
 }

@@ -1,4 +1,4 @@
-// Host stand-in: marks a command as a journaled method of a container type.
+// Host stand-in: the attribute naming a command as a method of a container type in journals.
 using System;
 
 namespace Melmedex.Core.DataModel.ProjectSystem
@@ -6,8 +6,17 @@ namespace Melmedex.Core.DataModel.ProjectSystem
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class DataContainerMethodForJournalingAttribute : Attribute
     {
-        public DataContainerMethodForJournalingAttribute(string containerType, string methodName) { ContainerType = containerType; MethodName = methodName; }
-        public string ContainerType { get; private set; }
-        public string MethodName { get; private set; }
+        public DataContainerMethodForJournalingAttribute() { }
+
+        public DataContainerMethodForJournalingAttribute(string containerType, string methodName)
+        {
+            ContainerType = containerType;
+            MethodName = methodName;
+        }
+
+        public string ContainerType { get; set; }
+        public string MethodName { get; set; }
+        public string GenericObjectFullName { get => ContainerType; set => ContainerType = value; }
+        public string MethodNameInDataContainer { get => MethodName; set => MethodName = value; }
     }
 }
