@@ -3,7 +3,6 @@ namespace Melmedex.EngineeringData.Commands
     using System.CodeDom.Compiler;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.ProjectSystem;
-    using Melmedex.Core.Scripting;
 
     [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
     public class GetChartDataQueryEntityWriter : GetChartDataQueryEntityReader

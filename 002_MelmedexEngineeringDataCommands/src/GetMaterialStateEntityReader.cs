@@ -1,5 +1,4 @@
 namespace Melmedex.EngineeringData.Commands {
-  using Melmedex.Core.Exceptions;
   using System;
   using System.ServiceModel;
   using System.Security.Policy;

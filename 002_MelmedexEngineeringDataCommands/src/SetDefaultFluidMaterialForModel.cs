@@ -5,7 +5,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Events;
-using Melmedex.Core.Scripting;
 
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities.Locking;

@@ -1,5 +1,6 @@
 using System;
 using Melmedex.Core;
+using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
 

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Utilities;
-using Melmedex.Core.Scripting;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.Commands;
 using Melmedex.EngineeringData.Core;

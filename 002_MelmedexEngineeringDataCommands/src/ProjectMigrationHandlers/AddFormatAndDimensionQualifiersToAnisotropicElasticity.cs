@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using Melmedex.Core.Persistence;
 using Melmedex.Utilities;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melviren.TabularData;
 

@@ -11,7 +11,6 @@ using Melmedex.Core.Events;
 using Melmedex.Core.Messaging;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.Core.Commands;
 using Melmedex.Utilities;
 using Melmedex.EngineeringData.DataModel;

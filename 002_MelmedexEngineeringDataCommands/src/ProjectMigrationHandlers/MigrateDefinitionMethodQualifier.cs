@@ -3,7 +3,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities;

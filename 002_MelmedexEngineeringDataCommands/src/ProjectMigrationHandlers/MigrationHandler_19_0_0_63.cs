@@ -11,7 +11,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.Core.Commands;
 using Melmedex.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;

@@ -6,7 +6,6 @@ using System.Text;
 using Melmedex.Utilities;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.Core.Commands;
 using Melmedex.EngineeringData.DataModel;
 using Melviren.TabularData;

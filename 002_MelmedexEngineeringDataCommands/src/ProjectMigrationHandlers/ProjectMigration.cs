@@ -9,7 +9,6 @@ using Melviren.TabularData;
 using Melmedex.Utilities;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.EngineeringData.Core;
 using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.Core.DataModel;

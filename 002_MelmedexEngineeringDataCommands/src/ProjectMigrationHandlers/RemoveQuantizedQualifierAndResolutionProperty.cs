@@ -1,7 +1,6 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.EngineeringData.Core;
 using Melmedex.Utilities;
 using IronPython.Runtime;

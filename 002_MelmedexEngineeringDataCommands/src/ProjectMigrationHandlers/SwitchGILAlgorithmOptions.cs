@@ -6,7 +6,6 @@ using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.Core.Persistence;
 using Melmedex.Utilities;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using IronPython.Runtime;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Commands;

@@ -7,7 +7,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Scripting;
 using Melmedex.Core.Persistence;
 using Melmedex.Utilities;
 using Melmedex.Core.Persistence.Migration;

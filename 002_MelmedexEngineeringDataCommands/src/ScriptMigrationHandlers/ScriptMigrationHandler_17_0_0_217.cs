@@ -1,7 +1,6 @@
 using System;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using Melmedex.EngineeringData.Utilities;
 using System.Collections;
 using System.Collections.Generic;

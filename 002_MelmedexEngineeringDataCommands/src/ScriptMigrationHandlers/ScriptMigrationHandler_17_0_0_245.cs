@@ -1,7 +1,6 @@
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Persistence.Migration;
-using Melmedex.Core.Scripting;
 using System;
 using System.Collections;
 using System.Linq;

@@ -3,5 +3,5 @@ using System;
 
 namespace Melmedex.Core.Commands
 {
-    public partial interface IQueryContext : IReadLockContainer, Melmedex.Core.IExecutionContext { }
+    public partial interface IQueryContext : IReadLockContainer { }
 }

@@ -5,5 +5,11 @@ namespace Melmedex.Core.DataSpecs
     {
         /// <summary>The entity property an argument names, when it names one.</summary>
         public string PropertyOfEntity { get; set; }
+
+        /// <summary>The text a value of this spec takes in a journal.</summary>
+        public virtual string ConvertToJournalString(object value, Melmedex.Core.Commands.IExecutionContext context) { return value == null ? "None" : "\"" + value + "\""; }
+
+        /// <summary>Checks (and may convert) a value given for this spec; returns the value to use.</summary>
+        public virtual object Validate(object value, Melmedex.Core.Commands.IExecutionContext context) { return value; }
     }
 }
