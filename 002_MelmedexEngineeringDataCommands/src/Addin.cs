@@ -953,7 +953,7 @@ namespace Melmedex.EngineeringData.Commands
                     // The old curve fit is deleted before a fresh one is created for the same
                     // property data, name and definition method.
                     DeleteCurveFitting.InvokeAndWait(drCurveFit);
-                    drCurveFit = CreateCurveFitting.InvokeAndWait(CurrentContext.AsCommandContext, drPropertyData, mpd.Name, mpd.DefinitionMethod);
+                    drCurveFit = CreateCurveFittingInvoker.InvokeAndWait(CurrentContext.AsCommandContext, drPropertyData, mpd.Name, mpd.DefinitionMethod);
                     CurveFitRegistry slot =  CurveFitManager.Instance.GetRegisteredCurveFitter(drPropertyData);
 
                     if(slot != null)
@@ -993,7 +993,7 @@ namespace Melmedex.EngineeringData.Commands
                         
                             foreach (DataReference drParentData in parentTestDatas)
                             {
-                                AddCurveFittingTestData.InvokeAndWait(CurrentContext.AsCommandContext, drCurveFit, drParentData);
+                                AddCurveFittingTestDataInvoker.InvokeAndWait(CurrentContext.AsCommandContext, drCurveFit, drParentData);
                             }
                         }
                     }
@@ -1458,8 +1458,8 @@ namespace Melmedex.EngineeringData.Commands
                                     // which take their own locks.
                                     using (LockHelper.SuspendLocks(cmdContext))
                                     {
-                                        newMaterialRef = Melmedex.EngineeringData.Commands.CreateMaterial.InvokeAndWait(cmdContext, edContainer.ContainerReference, defaultFluidRec.Name);
-                                        Melmedex.EngineeringData.Commands.UpdateMaterial.InvokeAndWait(cmdContext, newMaterialRef, DataProviderManager.GetUniqueIDFromDataSourceStr(defaultFluidRec.Source), DataProviderManager.GetCompanyFromSourceString(defaultFluidRec.Source), DataProviderManager.GetProviderNameFromSourceString(defaultFluidRec.Source));
+                                        newMaterialRef = Melmedex.EngineeringData.Commands.CreateMaterialInvoker.InvokeAndWait(cmdContext, edContainer.ContainerReference, defaultFluidRec.Name);
+                                        Melmedex.EngineeringData.Commands.UpdateMaterialInvoker.InvokeAndWait(cmdContext, newMaterialRef, DataProviderManager.GetUniqueIDFromDataSourceStr(defaultFluidRec.Source), DataProviderManager.GetCompanyFromSourceString(defaultFluidRec.Source), DataProviderManager.GetProviderNameFromSourceString(defaultFluidRec.Source));
                                     }
                                     material = cmdContext.Project.TryBind<IMaterial>(newMaterialRef);
                                     // New materials get a localized display name while keeping the
@@ -1473,7 +1473,7 @@ namespace Melmedex.EngineeringData.Commands
                                 DataReference drMaterial = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(material);
                                 if (drMaterial != null)
                                 {
-                                    Melmedex.EngineeringData.Commands.SetAsDefaultFluidForModel.InvokeAndWait(cmdContext, drMaterial, true);
+                                    Melmedex.EngineeringData.Commands.SetAsDefaultFluidForModelInvoker.InvokeAndWait(cmdContext, drMaterial, true);
                                 }
                             }
                         }
@@ -1508,8 +1508,8 @@ namespace Melmedex.EngineeringData.Commands
                                 DataReference newMaterialRef;
                                 using (LockHelper.SuspendLocks(cmdContext))
                                 {
-                                    newMaterialRef = Melmedex.EngineeringData.Commands.CreateMaterial.InvokeAndWait(cmdContext, edContainer.ContainerReference, material.Name);
-                                    Melmedex.EngineeringData.Commands.UpdateMaterial.InvokeAndWait(cmdContext, newMaterialRef, DataProviderManager.GetUniqueIDFromDataSourceStr(material.Source), DataProviderManager.GetCompanyFromSourceString(material.Source), DataProviderManager.GetProviderNameFromSourceString(material.Source));
+                                    newMaterialRef = Melmedex.EngineeringData.Commands.CreateMaterialInvoker.InvokeAndWait(cmdContext, edContainer.ContainerReference, material.Name);
+                                    Melmedex.EngineeringData.Commands.UpdateMaterialInvoker.InvokeAndWait(cmdContext, newMaterialRef, DataProviderManager.GetUniqueIDFromDataSourceStr(material.Source), DataProviderManager.GetCompanyFromSourceString(material.Source), DataProviderManager.GetProviderNameFromSourceString(material.Source));
                                 }
                                 IMaterial materialObj = cmdContext.Project.TryBind<IMaterial>(newMaterialRef);
                                 materialObj.DisplayName = Locale.LocalizeString(material.Name);
@@ -1745,7 +1745,7 @@ namespace Melmedex.EngineeringData.Commands
                 DataReference drMaterial = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(material.ID);
                 if (drMaterial != null)
                 {
-                    Melmedex.EngineeringData.Commands.SetAsDefaultSolidForModel.InvokeAndWait(context, drMaterial, set);
+                    Melmedex.EngineeringData.Commands.SetAsDefaultSolidForModelInvoker.InvokeAndWait(context, drMaterial, set);
                     var s = Message.Format("The preference to unset the default material assignment has caused the default solid material to be unset on Component ID: {0}.", edContainer.Name);
 
                     var smev = new StandardMessageEvent(MessageType.Information, 
@@ -1763,7 +1763,7 @@ namespace Melmedex.EngineeringData.Commands
                 DataReference drMaterial = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(material.ID);
                 if (drMaterial != null)
                 {
-                    Melmedex.EngineeringData.Commands.SetAsDefaultFluidForModel.InvokeAndWait(context, drMaterial, set);
+                    Melmedex.EngineeringData.Commands.SetAsDefaultFluidForModelInvoker.InvokeAndWait(context, drMaterial, set);
                     var s = Message.Format("The preference to unset the default material assignment has caused the default fluid/field material to be unset on Component ID: {0}.", edContainer.Name);
 
                     var smev = new StandardMessageEvent(MessageType.Information, 

@@ -807,7 +807,7 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     using (LockHelper.SuspendLocks(context))
                     {
-                        SetSuppression.InvokeAndWait(context, materialPropertyRef, true);
+                        SetSuppressionInvoker.InvokeAndWait(context, materialPropertyRef, true);
                     }
                 }
 

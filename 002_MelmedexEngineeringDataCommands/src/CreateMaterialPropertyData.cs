@@ -307,7 +307,7 @@ namespace Melmedex.EngineeringData.Commands
 				// The new entry is suppressed like its parent only when its definition and
 				// behavior match the parent's. The nested command runs with locks suspended.
 				using (LockHelper.SuspendLocks(context))
-					SetSuppression.InvokeAndWait(context, propDataRef, true);
+					SetSuppressionInvoker.InvokeAndWait(context, propDataRef, true);
 			}
 
 			// Restore suppression for mutual exclusions

@@ -7,7 +7,7 @@ namespace Melmedex.EngineeringData.Commands
     {
         public void Execute(Melmedex.Core.Commands.IFullContext context)
         {
-            DeleteMaterialProperty.InvokeAndWait(context, MaterialProperty, "", "");
+            DeleteMaterialPropertyInvoker.InvokeAndWait(context, MaterialProperty, "", "");
         }
 
         #region Wrapper methods

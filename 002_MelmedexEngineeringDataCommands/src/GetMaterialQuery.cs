@@ -30,7 +30,7 @@ namespace Melmedex.EngineeringData.Commands
     [DataContainerMethodForJournalingAttribute("Melmedex.EngineeringData.Commands.Addin:Engineering Data", "GetMaterial")]
     [DataContainerMethodForJournalingAttribute("ignore:Engineering Data Favorite Library", "GetMaterial")]
     [DataContainerMethodForJournalingAttribute("ignore:Engineering Data Favorite Items Container", "GetMaterial")]
-    public class GetMaterialQuery : IQuery
+    public partial class GetMaterialQuery : IQuery
     {
         /// <summary>
         /// The query name.

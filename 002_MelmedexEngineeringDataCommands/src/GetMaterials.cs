@@ -19,7 +19,7 @@ namespace Melmedex.EngineeringData.Commands
     [DataContainerMethodForJournaling("Melmedex.EngineeringData.Commands.Addin:Engineering Data", QUERY_NAME)]
     [DataContainerMethodForJournaling("ignore:Engineering Data Favorite Library", QUERY_NAME)]
     [DataContainerMethodForJournaling("ignore:Engineering Data Favorite Items Container", QUERY_NAME)]
-    public class GetMaterials : IQuery
+    public partial class GetMaterials : IQuery
     {
         public const string QUERY_NAME = "GetMaterials";
 

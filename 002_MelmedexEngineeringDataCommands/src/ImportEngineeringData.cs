@@ -84,7 +84,7 @@ namespace Melmedex.EngineeringData.Commands
                 Util.GetEDContainer(context, containerRef, false);
 
                 //Load files into the created Library
-                ReadMaterials.InvokeAndWait(context, containerRef, FilePath, null, null);
+                ReadMaterialsInvoker.InvokeAndWait(context, containerRef, FilePath, null, null);
             }
         }
 
@@ -99,7 +99,7 @@ namespace Melmedex.EngineeringData.Commands
         public void Undo(IFullContext context)
         {
             // Undo Item Creation
-            DeletingContainerCommand.InvokeAndWait(context, containerRef);
+            DeletingContainerInvoker.InvokeAndWait(context, containerRef);
         }
     }
 }

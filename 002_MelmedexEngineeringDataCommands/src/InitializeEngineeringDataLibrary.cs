@@ -98,7 +98,7 @@ namespace Melmedex.EngineeringData.Commands
                                     {
                                         TraceWrapper.WriteLine(string.Format("InitializeEngineeringDataLibrary ReadMaterial: START, material={0}", record.Name));
                                         //note add the source.
-                                        ReadMaterial.InvokeAndWait(context, containerReference, record.Name, DataProviderManager.GetUniqueIDFromDataSourceStr(record.Source), DataProviderManager.GetCompanyFromSourceString(record.Source), DataProviderManager.GetProviderNameFromSourceString(record.Source));
+                                        ReadMaterialInvoker.InvokeAndWait(context, containerReference, record.Name, DataProviderManager.GetUniqueIDFromDataSourceStr(record.Source), DataProviderManager.GetCompanyFromSourceString(record.Source), DataProviderManager.GetProviderNameFromSourceString(record.Source));
                                         TraceWrapper.WriteLine(string.Format("InitializeEngineeringDataLibrary ReadMaterial : END, material={0}", record.Name));
                                     }
                                 }
@@ -120,7 +120,7 @@ namespace Melmedex.EngineeringData.Commands
                                 // The record name is localized before lookup, because materials in
                                 // the container carry localized names.
                                 DataReference selectedMaterialReference = GetMaterialQuery.InvokeAndWait(context, myContainer.ContainerReference, Locale.LocalizeString(activeRecord.Name));
-                                SetAsDefaultSolidForModel.InvokeAndWait(context, selectedMaterialReference, true);
+                                SetAsDefaultSolidForModelInvoker.InvokeAndWait(context, selectedMaterialReference, true);
                             }
                         }
                         catch (Exception) // if not found in the model, we remove that item from EDM ContainerReference request.

@@ -30,7 +30,7 @@ namespace Melmedex.EngineeringData.Commands
             // the reader.
             if (file != string.Empty)
             {
-                ReadMaterials.InvokeAndWait(context, container, file, null, null);
+                ReadMaterialsInvoker.InvokeAndWait(context, container, file, null, null);
             }
 
             return;

@@ -158,11 +158,11 @@ namespace Melmedex.EngineeringData.Commands
               List<DataReference> drNewMaterials = GetMaterials.InvokeAndWait(commandContext, dcrNewContainer);
               foreach (DataReference drMaterial in drNewMaterials)
               {
-                DuplicateMaterial.InvokeAndWait(commandContext, drMaterial, engDataDcr);
+                DuplicateMaterialInvoker.InvokeAndWait(commandContext, drMaterial, engDataDcr);
               }
               ProcessEDDBParameters(commandContext, wbdb, file.Path, engDataDcr);
               // simModelDcr may still be null when the system has no SimulationModel container.
-              SignalRefreshedOnModel.InvokeAndWait(commandContext, simModelDcr);
+              SignalRefreshedOnModelInvoker.InvokeAndWait(commandContext, simModelDcr);
 
             }
           }
@@ -252,7 +252,7 @@ namespace Melmedex.EngineeringData.Commands
       // Any read error leaves the new, empty system in the project and marks the file Failed.
       try
       {
-        ReadMaterials.InvokeAndWait(commandContext, dcrNew, file.Path);
+        ReadMaterialsInvoker.InvokeAndWait(commandContext, dcrNew, file.Path);
       }
       catch (Exception)
       {
@@ -844,7 +844,7 @@ namespace Melmedex.EngineeringData.Commands
             DataReference drMaterialProperty = materialProperty.GetPropertyDataReference();
             // Locks are suspended so the delete can run inside the caller's read locks.
             using (LockHelper.SuspendLocks(commandContext))
-              DeleteMaterialProperty.InvokeAndWait(commandContext, drMaterialProperty, "", "");
+              DeleteMaterialPropertyInvoker.InvokeAndWait(commandContext, drMaterialProperty, "", "");
             return;
           }
         }
@@ -855,7 +855,7 @@ namespace Melmedex.EngineeringData.Commands
             // Delete the material property data.
             DataReference drMaterialProperty = materialProperty.GetPropertyDataReference();
             using (LockHelper.SuspendLocks(commandContext))
-              DeleteMaterialProperty.InvokeAndWait(commandContext, drMaterialProperty, "", "");
+              DeleteMaterialPropertyInvoker.InvokeAndWait(commandContext, drMaterialProperty, "", "");
             return;
           }
         }

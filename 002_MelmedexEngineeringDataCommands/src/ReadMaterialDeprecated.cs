@@ -54,7 +54,7 @@ namespace Melmedex.EngineeringData.Commands
             // its path; this command adds no checks of its own. Company and ProviderName pass
             // through as given, so when a journal omits them the parameter defaults "MELMEDEX" and
             // "Disk" pick the provider used to reach Source.
-            DataReference material = ReadMaterial.InvokeAndWait(context, TargetContainer, Name, Source, Company, ProviderName);
+            DataReference material = ReadMaterialInvoker.InvokeAndWait(context, TargetContainer, Name, Source, Company, ProviderName);
             // The reference goes into the Material output so the journal can bind it to the "matl"
             // return variable; whatever ReadMaterial returns is passed on unchanged.
             this.Material.Set(material);

@@ -23,7 +23,7 @@ namespace Melmedex.EngineeringData.Commands
 
         public void Execute(IFullContext context)
         {
-            ReadMaterials.InvokeAndWait(context, Container, Source, Company, ProviderName);
+            ReadMaterialsInvoker.InvokeAndWait(context, Container, Source, Company, ProviderName);
         }
 
         #region Complete Functionality

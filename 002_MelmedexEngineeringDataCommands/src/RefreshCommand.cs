@@ -248,7 +248,7 @@ namespace Melmedex.EngineeringData.Commands
                                         var varRef = DataModel.Addin.GetVariableDataReference(obsVar);
                                         if (varRef != null)
                                         {
-                                            DeletePropertyDataVariable.InvokeAndWait(context, varRef);
+                                            DeletePropertyDataVariableInvoker.InvokeAndWait(context, varRef);
                                         }
                                     }
                                     foreach (var obsTable in vtToRemove)
@@ -606,7 +606,7 @@ namespace Melmedex.EngineeringData.Commands
                     }
                 }
                 // Update Materials
-                ReadMaterials.InvokeAndWait(context, edcontainer.ContainerReference, materialFile);
+                ReadMaterialsInvoker.InvokeAndWait(context, edcontainer.ContainerReference, materialFile);
             }
 
             return materialFile;
@@ -854,7 +854,7 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     // The final flag is true only when the application source is exactly "Abaqus",
                     // and the comparison is case-sensitive.
-                    materialRefList = ExternalModelReadMaterials.InvokeAndWait(Container, outputFile, outputFileReference.Container.Name, newObject.FileIdentifier, applicationSource == "Abaqus");
+                    materialRefList = ExternalModelReadMaterialsInvoker.InvokeAndWait(Container, outputFile, outputFileReference.Container.Name, newObject.FileIdentifier, applicationSource == "Abaqus");
                 }
                 // The new model is registered only after its materials have been read, so a
                 // failure in generation or reading leaves no map entry for it.

@@ -59,7 +59,7 @@ namespace Melmedex.EngineeringData.Commands
 
             // Resolves the material by name in the container's library; the name must exist there.
             DataReference dataRef = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(Util.GetEDContainer(context, Container, false).Library.GetMaterialByName(DefaultFluidMaterial).ID);
-            SetAsDefaultFluidForModel.InvokeAndWait(context, dataRef, Set);
+            SetAsDefaultFluidForModelInvoker.InvokeAndWait(context, dataRef, Set);
         }
 
         /// <summary>

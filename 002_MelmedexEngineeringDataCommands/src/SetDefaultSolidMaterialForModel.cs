@@ -50,7 +50,7 @@ namespace Melmedex.EngineeringData.Commands
             // GetMaterialByName returns.
             Melmedex.Core.DataModel.DataReference mat = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(edbContainer.Library.GetMaterialByName(DefaultSolidMaterial).ID);            
 
-            SetAsDefaultSolidForModel.InvokeAndWait(context, mat, Set);
+            SetAsDefaultSolidForModelInvoker.InvokeAndWait(context, mat, Set);
         }
 
         /// <summary>

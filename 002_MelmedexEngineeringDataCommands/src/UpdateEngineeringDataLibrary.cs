@@ -34,7 +34,7 @@ namespace Melmedex.EngineeringData.Commands
 
 		public void Execute(IFullContext context)
 		{
-			RefreshCommand.InvokeAndWait(context, Container);
+			RefreshResourcesInvoker.InvokeAndWait(context, Container);
 
 			// Get the data container for the command
 			EDContainer container = Util.GetEDContainer(context, Container, false); 

@@ -1852,7 +1852,7 @@ namespace Melmedex.EngineeringData.Commands
 					{
 						// A table is suppressed when its own "Table" value differs from the new
 						// method, and unsuppressed when it matches.
-						SetSuppression.InvokeAndWait(context, drPropData, notactive.Qualification != newMethod);
+						SetSuppressionInvoker.InvokeAndWait(context, drPropData, notactive.Qualification != newMethod);
 					}
 				}
 			}

@@ -63,7 +63,7 @@ namespace Melmedex.EngineeringData.Commands
                         Output<string> error = new Output<string>();
                         // Each data set overwrites the flag, so after the loop it reflects the
                         // last data set checked; the loop stops at the first failure.
-                        isValid = ValidateMaterialPropertyData.InvokeAndWait(context, Melmedex.EngineeringData.DataModel.Addin.GetPropertyDataDataReference(data), Material, error);
+                        isValid = ValidateMaterialPropertyDataInvoker.InvokeAndWait(context, Melmedex.EngineeringData.DataModel.Addin.GetPropertyDataDataReference(data), Material, error);
                         if (!isValid)
                         {
                             message = error.Get();

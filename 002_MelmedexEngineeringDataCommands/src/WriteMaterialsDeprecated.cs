@@ -30,7 +30,7 @@ namespace Melmedex.EngineeringData.Commands
         
         public void Execute(IFullContext context)
         {
-            WriteMaterials.InvokeAndWait(context,
+            WriteMaterialsInvoker.InvokeAndWait(context,
                 MaterialList,
                 FilePath,
                 Format,
