@@ -1495,7 +1495,7 @@ namespace Melmedex.EngineeringData.Commands
                         String analysis = analysisTypePair.Key;
 
                         // Get list of materials (names) for each physics/analysis combo from the container
-                        List<EngineeringData.Commands.ItemRecord> materialList = edContainer.GetContainerDefaultMaterials(new Tuple<string, string>(physics, analysis));
+                        List<EngineeringData.Commands.ItemRecord> materialList = edContainer.GetContainerDefaultMaterials(new Tuple<string, string>(physics, analysis)).ToList();
                         foreach (EngineeringData.Commands.ItemRecord material in materialList)
                         {
                             using (LockingHelper.ContainerWriteLockAndGC(cmdContext, edContainer.ContainerReference))

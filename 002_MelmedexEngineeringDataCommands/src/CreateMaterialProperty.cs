@@ -585,7 +585,7 @@ namespace Melmedex.EngineeringData.Commands
             string propertyName, 
             string definitionMethod, 
             string behavior, 
-            Dictionary<string, string> customData)
+            Dictionary<string, string> customData = null)
         {
             EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, checkHiddenContainer: false);
             if (edContainer == null)
@@ -604,7 +604,7 @@ namespace Melmedex.EngineeringData.Commands
             DataReference materialRef,
             string propertyName, 
             Dictionary<string, string> qualifierColl,
-            Dictionary<string, string> customData)
+            Dictionary<string, string> customData = null)
         {
             EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, checkHiddenContainer: false);
             if (edContainer == null)

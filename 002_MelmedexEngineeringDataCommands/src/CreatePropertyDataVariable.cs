@@ -231,11 +231,36 @@ namespace Melmedex.EngineeringData.Commands
             return masterVariable;
         }
 
+        /// <summary>
+        /// Counts the variables of the table that share the master variable's base name and have equal
+        /// qualifiers, and gives the first free name for one more (the base name, then "name 2", "name 3", ...).
+        /// </summary>
+        internal static int GetUniqueName(IVariableTable variableTable, IDataVariable masterVariable, IQualifierColl qualifierColl, out string uniqueName)
+        {
+            string dummyAppend;
+            string baseName = Melmedex.EngineeringData.Core.Util.GetTrimmedString(masterVariable.TypeName, " #", out dummyAppend);
+            int count = 0;
+            foreach (IDataVariable existing in variableTable.Variables)
+            {
+                if (Melmedex.EngineeringData.Core.Util.GetTrimmedString(existing.TypeName, " #", out dummyAppend) == baseName
+                    && ((QualifierCollClass)QualifierCollHelper.CreateQualifierColl(existing.QualifierColl)).EqualsWithoutOptions(qualifierColl, true))
+                {
+                    count++;
+                }
+            }
+            uniqueName = baseName;
+            for (int n = 2; variableTable.GetVariableByType(uniqueName) != null; n++)
+            {
+                uniqueName = baseName + " " + n;
+            }
+            return count;
+        }
+
         internal static DataReference DoCreatePropertyDataVariable(
             IFullContext context,
             DataReference drParentPropertyData,
             IDataVariable masterVariable,
-            IQualifierColl qualifierColl)
+            IQualifierColl qualifierColl = null)
         {
             MaterialPropertyDataDataObject mpdDO =
                 Util.TryBind<MaterialPropertyDataDataObject>(

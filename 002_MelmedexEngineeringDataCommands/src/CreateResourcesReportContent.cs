@@ -1,3 +1,5 @@
+using Melmedex.ProjectReporting.Commands;
+using Melmedex.ProjectReporting.Data;
 using System;
 using System.CodeDom.Compiler;
 using Melmedex.Core.DataModel.ProjectSystem;

@@ -650,6 +650,68 @@ namespace Melmedex.EngineeringData.Commands
         /// <param name="cmdContext">The command context.</param>
         /// <param name="drCurveFitDataObj">The dr curve fit data object.</param>
         /// <param name="temperatureColl">The temperatures to keep.</param>
+        /// <summary>
+        /// Adds a block of rows for each temperature of the list the fit table lacks: the rows of the first
+        /// temperature's block copied with the new temperature and their calculated values undefined.
+        /// </summary>
+        private void AddTemperaturePoints(IProtectedContext cmdContext, DataReference drCurveFitDataObj, List<double> temperatureColl)
+        {
+            CurveFitDataObject curveFitDataObj = cmdContext.Project.TryBind<CurveFitDataObject>(drCurveFitDataObj);
+            IAPITabularData filterData = cmdContext.Project.TryBind<IAPITabularData>(curveFitDataObj.CurveFitData);
+            IAPISheetInfo sheet = TabularDataHelper.GetSheetInfo(filterData, string.Empty, null);
+            IAPISheet sheetRows = (filterData as IAPITabularDataWrite).GetSheet(sheet);
+            if (sheetRows == null)
+            {
+                return;
+            }
+            IAPIVariable temperatureVariable = sheetRows.GetVariable("Temperature");
+            List<double> existing = new List<double>();
+            IAPIVariableDataIter tempIter = TabularDataHelper.GetVariableDataIter(filterData, sheet, "Temperature", null);
+            while (tempIter.MoveNext())
+            {
+                existing.Add(tempIter.GetAsDouble());
+            }
+            if (existing.Count == 0)
+            {
+                return;
+            }
+            List<int> firstBlock = new List<int>();
+            for (int row = 0; row < existing.Count; row++)
+            {
+                if (existing[row] == existing[0])
+                {
+                    firstBlock.Add(row);
+                }
+            }
+            foreach (double temperature in temperatureColl)
+            {
+                if (existing.Contains(temperature))
+                {
+                    continue;
+                }
+                foreach (int sourceRow in firstBlock)
+                {
+                    sheetRows.AddRow(-1);
+                    int newRow = sheetRows.Height - 1;
+                    IAPIVariable calculatedValue = sheetRows.GetVariable(CALCULATED_VALUE);
+                    foreach (string name in new[] { COEFFICENT_NAME, SEED_VALUE, SEED_UNIT, FIX_SEED_VALUE, CALCULATED_UNIT, QUANTITY_TYPE, "Index i" })
+                    {
+                        IAPIVariable column = sheetRows.GetVariable(name);
+                        if (column != null && sourceRow < column.Values.Count)
+                        {
+                            column.Values[newRow] = column.Values[sourceRow];
+                        }
+                    }
+                    temperatureVariable.SetDoubleData(newRow, temperature);
+                    if (calculatedValue != null)
+                    {
+                        calculatedValue.SetDoubleData(newRow, 7.888609052210118E-31);
+                    }
+                }
+                existing.Add(temperature);
+            }
+        }
+
         private void DeleteTemperaturePoints(IProtectedContext cmdContext, DataReference drCurveFitDataObj, List<double> temperatureColl)
         {
 
@@ -1507,7 +1569,7 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     foreach (DataReference drSourceProp in drTemperatureDependentPropList)
                     {
-                        EngineeringData.Commands.CurveFitting.AddCurveFittingTestData.InvokeAndWait(context, drTempCurveFit, drSourceProp);
+                        EngineeringData.Commands.CurveFitting.AddCurveFittingTestDataInvoker.InvokeAndWait(context, drTempCurveFit, drSourceProp);
                     }
                 }                
             }

@@ -21,11 +21,11 @@ namespace Melmedex.EngineeringData.Commands
         {
             // Forwards to DeleteFromFavorite with the three other arguments as null, so older
             // journals that pass only a material still run.
-            DeleteFromFavorite.InvokeAndWait(context, Material
+            DeleteFromFavoritesInvoker.InvokeAndWait(context, Material
                 , null
                 , null
                 , null
-                );
+                , null);
         }
     }
 }

@@ -8,6 +8,7 @@ using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.MatMLReaderWriter;
+using Melmedex.EngineeringData.ContainerService;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -20,6 +20,7 @@ using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Utilities;
 
 using Melmedex.EngineeringData.Commands;
+using Melmedex.EngineeringData.ContainerService;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;

@@ -38,7 +38,7 @@ namespace Melmedex.EngineeringData.Commands
 		/// </summary>
 		public void Execute( IQueryContext context )
 		{
-			FieldVariableDataObject fieldVariableData = Addin.GetFieldVariableDataObject( Parent, Name );
+			FieldVariableDataObject fieldVariableData = DataModel.Addin.GetFieldVariableDataObject( Parent, Name );
 			// A null lookup result is turned into a user-readable failure, so a script sees an
 			// error naming the missing variable and the output is never left empty.
 			if( fieldVariableData == null )

@@ -120,7 +120,7 @@ namespace Melmedex.EngineeringData.Commands
             if (theMatProp == null)
                 throw new ArgumentException("MaterialProperty must be of type MaterialProperty");
 
-            Dictionary<string, string> qualifiers = MaterialClass.QualifierConsolidation(theMatProp, Definition, Behavior, QualifierCollHelper.CreateQualifierColl(Qualifiers, true)).Iterator;
+            Dictionary<string, string> qualifiers = QualifierCollHelper.ActiveQualifierColl(MaterialClass.QualifierConsolidation(theMatProp, Definition, Behavior, QualifierCollHelper.CreateQualifierColl(Qualifiers, true)).Iterator);
             qualifiers = QualifierCollHelper.ActiveQualifierColl(qualifiers);
 
             DataReference returnRef = null;

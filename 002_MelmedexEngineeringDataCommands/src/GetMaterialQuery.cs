@@ -30,7 +30,7 @@ namespace Melmedex.EngineeringData.Commands
     [DataContainerMethodForJournalingAttribute("Melmedex.EngineeringData.Commands.Addin:Engineering Data", "GetMaterial")]
     [DataContainerMethodForJournalingAttribute("ignore:Engineering Data Favorite Library", "GetMaterial")]
     [DataContainerMethodForJournalingAttribute("ignore:Engineering Data Favorite Items Container", "GetMaterial")]
-    public partial class GetMaterialQuery : IQuery
+    public class GetMaterialQuery : IQuery
     {
         /// <summary>
         /// The query name.
@@ -120,6 +120,20 @@ namespace Melmedex.EngineeringData.Commands
                 // empty container.
                 throw new System.ArgumentException(Locale.MaterialNotFound(Name));
             }
+        }
+    
+        /// <summary>
+        /// Invokes the "GetMaterial" query and waits until it completes.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReference InvokeAndWait(IQueryContext context, DataContainerReference Container, string Name)
+        {
+            var query = new GetMaterialQuery();
+            query.Container = Container;
+            query.Name = Name;
+            query.Material = new Output<DataReference>();
+            context.InvokeAsync(query).Wait();
+            return query.Material.Get();
         }
     }
 }

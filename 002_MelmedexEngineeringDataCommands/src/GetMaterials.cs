@@ -19,7 +19,7 @@ namespace Melmedex.EngineeringData.Commands
     [DataContainerMethodForJournaling("Melmedex.EngineeringData.Commands.Addin:Engineering Data", QUERY_NAME)]
     [DataContainerMethodForJournaling("ignore:Engineering Data Favorite Library", QUERY_NAME)]
     [DataContainerMethodForJournaling("ignore:Engineering Data Favorite Items Container", QUERY_NAME)]
-    public partial class GetMaterials : IQuery
+    public class GetMaterials : IQuery
     {
         public const string QUERY_NAME = "GetMaterials";
 
@@ -45,7 +45,7 @@ namespace Melmedex.EngineeringData.Commands
             // returned reflects one consistent view of the container.
             using (LockHelper.ContainerReadLock(context, Container))
             {
-            EDContainer container = Util.GetEDContainer(context, Container, debugTrace: false);
+            EDContainer container = Util.GetEDContainer(context, Container, checkHiddenContainer: false);
 
                 List<DataReference> dataReferences = new List<DataReference>();
                 Melmedex.EngineeringData.Material.IMaterialColl materials = container.Library.GetMaterials();
@@ -147,6 +147,20 @@ namespace Melmedex.EngineeringData.Commands
                 // set the Output parameter
                 Materials.Set(new DataReferenceSet(dataReferences));
             }
+        }
+    
+        /// <summary>
+        /// Invokes the "GetMaterials" query and waits until it completes.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReferenceSet InvokeAndWait(IQueryContext context, DataContainerReference Container, string Query = null)
+        {
+            var query = new GetMaterials();
+            query.Container = Container;
+            query.Query = Query;
+            query.Materials = new Output<DataReferenceSet>();
+            context.InvokeAsync(query).Wait();
+            return query.Materials.Get();
         }
     }
 }

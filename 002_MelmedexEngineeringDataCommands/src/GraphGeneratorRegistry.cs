@@ -5,6 +5,7 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.Units;
 using Melmedex.EngineeringData.Core;
+using Melmedex.Graphics.Commands;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -1,4 +1,5 @@
 using Melmedex.Graphics.Data;
+using Melmedex.Graphics.Commands;
 using System;
 using System.IO;
 using System.Collections.Generic;

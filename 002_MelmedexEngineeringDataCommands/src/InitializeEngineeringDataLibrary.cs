@@ -212,7 +212,7 @@ namespace Melmedex.EngineeringData.Commands
                             if (File.Exists(strPath))
                             {
                                 MaterialClass newMaterial = new MaterialClass();
-                                MatMLXmlTextReader MatMLXmlTextReader = new MatMLReaderWriter.MatMLXmlTextReader();
+                                MatMLReaderWriter.MatMLXmlTextReader MatMLXmlTextReader = new MatMLReaderWriter.MatMLXmlTextReader();
                                 // MetaDataGlossary is passed by reference and accumulates entries
                                 // across all files. Each file's merge sees entries from every file
                                 // read so far.

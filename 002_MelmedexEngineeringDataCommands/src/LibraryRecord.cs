@@ -62,13 +62,13 @@ namespace Melmedex.EngineeringData.Commands
         #endregion
 
         internal LibraryRecord(LibraryManager parentManager, string dSourceStr, LibraryLevel level,
-            LibraryRecordType recordType, string displayName, string description, int loadIndex)
+            LibraryRecordType recordType, string displayName, string description, int loadIndex = 0)
             : this(parentManager, null, dSourceStr, level, recordType, displayName, description, loadIndex)
         {
         }
 
         internal LibraryRecord(LibraryManager parentManager, LibraryRecord hiddenRecord, string dSourceStr,
-            LibraryLevel level, LibraryRecordType recordType, string displayName, string description, int loadIndex)
+            LibraryLevel level, LibraryRecordType recordType, string displayName, string description, int loadIndex = 0)
         {
             _level = level;
             _recordType = recordType;

@@ -1,7 +1,9 @@
     using Melmedex.Units.Queries;
+    using Melmedex.Units.DataModel;
 namespace Melmedex.EngineeringData.Commands
 {
     using System;
+    using Core = Melmedex.Core;
     using System.Collections;
     using System.Collections.Generic;
     using Melmedex.Core;

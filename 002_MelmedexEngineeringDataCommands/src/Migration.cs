@@ -252,7 +252,7 @@ namespace Melmedex.EngineeringData.Commands
       // Any read error leaves the new, empty system in the project and marks the file Failed.
       try
       {
-        ReadMaterialsInvoker.InvokeAndWait(commandContext, dcrNew, file.Path);
+        ReadMaterialsInvoker.InvokeAndWait(commandContext, dcrNew, file.Path, null, null);
       }
       catch (Exception)
       {

@@ -14,6 +14,7 @@ using Melmedex.EngineeringData.Commands.ProjectMigrationHandlers;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
+using Melmedex.EngineeringData.DataResponder;
 using Melmedex.EngineeringData.Mixture;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.Utilities.Collections;

@@ -10,6 +10,7 @@ using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.Commands.Attributes;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
+using Melmedex.EngineeringData.DataResponder;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
 using Melmedex.EngineeringData.Utilities;
@@ -175,7 +176,7 @@ namespace Melmedex.EngineeringData.Commands
                         if(isotropicElasticityMatPropData != null)
                         {
                             IsotropicElasticityHookesLaw.SetTypeSpec((IFullContext)Melmedex.Core.Commands.CurrentContext.AsCommandContext,
-                                Addin.GetPropertyDataDataReference(isotropicElasticityMatPropData));
+                                DataModel.Addin.GetPropertyDataDataReference(isotropicElasticityMatPropData));
                         }
                     }
                 }
@@ -233,7 +234,7 @@ namespace Melmedex.EngineeringData.Commands
             foreach (IMaterialProperty materialProperty in newMaterial.MaterialProperties)
             {
                 var matPropertyDataObject = new MaterialPropertyDataObject(materialProperty, edContainer);
-                Addin.AddParentRelation(matPropertyDataObject.GetDataReference(), Addin.GetMaterialDataReference(newMaterial));
+                DataModel.Addin.AddParentRelation(matPropertyDataObject.GetDataReference(), DataModel.Addin.GetMaterialDataReference(newMaterial));
             }
 
             DoInitMaterialProperties(context, edContainer, newMaterial);
@@ -262,7 +263,7 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     foreach (IMaterialPropertyData matPropData in matProperty.MaterialPropertyDatas)
                     {
-                        var matPropDataRef = Addin.GetPropertyDataDataReference(matPropData);
+                        var matPropDataRef = DataModel.Addin.GetPropertyDataDataReference(matPropData);
                         // The "Suppressed" qualifier is only acted on in library containers.
                         // Anywhere else it stays on the data and no suppression is applied.
                         if(edContainer.ContainerType==ContainerType.Project)

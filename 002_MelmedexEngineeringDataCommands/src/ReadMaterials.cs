@@ -96,7 +96,7 @@ namespace Melmedex.EngineeringData.Commands
             return FinishReadMaterialsWithoutUndo(cmdContext, edContainer, source, theMatColl, materialList);
         }
       
-        static public bool FinishReadMaterialsWithoutUndo(IFullContext cmdContext, EDContainer edContainer, string source, Melmedex.EngineeringData.Material.IMaterialColl materialColl, List<DataReference> materialList)
+        static public bool FinishReadMaterialsWithoutUndo(IFullContext cmdContext, EDContainer edContainer, string source, Melmedex.EngineeringData.Material.IMaterialColl materialColl, List<DataReference> materialList = null)
         {
             foreach (IMaterial material in materialColl)
             {

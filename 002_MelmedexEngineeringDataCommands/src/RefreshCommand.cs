@@ -8,6 +8,7 @@ using Melviren.ComponentSystem;
 using Melmedex.Addins.Infrastructure.DataTransfer;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Addins.Infrastructure.Utilities;
+using Melmedex.Common.Interop.FEConsumer;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
@@ -606,7 +607,7 @@ namespace Melmedex.EngineeringData.Commands
                     }
                 }
                 // Update Materials
-                ReadMaterialsInvoker.InvokeAndWait(context, edcontainer.ContainerReference, materialFile);
+                ReadMaterialsInvoker.InvokeAndWait(context, edcontainer.ContainerReference, materialFile, null, null);
             }
 
             return materialFile;
@@ -854,7 +855,7 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     // The final flag is true only when the application source is exactly "Abaqus",
                     // and the comparison is case-sensitive.
-                    materialRefList = ExternalModelReadMaterialsInvoker.InvokeAndWait(Container, outputFile, outputFileReference.Container.Name, newObject.FileIdentifier, applicationSource == "Abaqus");
+                    materialRefList = ExternalModelReadMaterialsInvoker.InvokeAndWait(context, Container, outputFile, outputFileReference.Container.Name, newObject.FileIdentifier, applicationSource == "Abaqus", null, null);
                 }
                 // The new model is registered only after its materials have been read, so a
                 // failure in generation or reading leaves no map entry for it.

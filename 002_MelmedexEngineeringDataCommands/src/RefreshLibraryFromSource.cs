@@ -15,6 +15,7 @@ using Melmedex.EngineeringData.DataProvider;
 using Melmedex.EngineeringData.Validation;
 using Melmedex.Core.Events;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.EngineeringData.DataResponder;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -342,7 +342,7 @@ namespace Melmedex.EngineeringData.Commands
 		/// <param name="container">Reference to the container of interest.</param>
 		/// <param name="checkHiddenContainer">Bool to also check the hidden containers for chart data and curve fit containers.</param>
 		/// <returns>The EDContainer object if it is the container of interest.</returns>
-		public static EDContainer GetEDContainer(Project project, DataContainerReference container, bool checkHiddenContainer)
+		public static EDContainer GetEDContainer(Project project, DataContainerReference container, bool checkHiddenContainer = false)
 		{
 			// This overload matches the IQueryContext one below; changes to container types or
 			// object names belong in both.
@@ -1106,7 +1106,7 @@ namespace Melmedex.EngineeringData.Commands
         /// <param name="entity">The data reference of the entity (could be one of: material, material property, or material property data).</param>
         /// <param name="checkOwner">bool that tells whether to get the suppress value of the owner in the case of a material property data.</param>
         /// <returns>true if the entity is suppressed; false otherwise.</returns>
-        public static bool IsEntitySuppressed(IQueryContext context, DataReference entity, bool checkOwner)
+        public static bool IsEntitySuppressed(IQueryContext context, DataReference entity, bool checkOwner = false)
         {
 			// These checks throw NullReferenceException after writing the call stack, not
 			// ArgumentException.

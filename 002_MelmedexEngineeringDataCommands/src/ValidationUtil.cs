@@ -193,7 +193,7 @@ namespace Melmedex.EngineeringData.Commands
 
                     // When no reference is found the material and property are written out for
                     // diagnosis, and the null reference is still passed to the suppression check.
-                    var dataRef = Addin.GetPropertyDataReference(originalProperty.ID);
+                    var dataRef = DataModel.Addin.GetPropertyDataReference(originalProperty.ID);
                     if (dataRef == null)
                     {
                         StackFrameHelper.Instance().Write(material);
@@ -207,7 +207,7 @@ namespace Melmedex.EngineeringData.Commands
                         for (int i = 0; i < originalProperty.MaterialPropertyDatas.Count; i++)
                         {
                             var dataTable = originalProperty.MaterialPropertyDatas.Get(i) as Material.IMaterialPropertyData;
-                            if (Util.IsEntitySuppressed(queryContext, Addin.GetPropertyDataDataReference(dataTable.ID), true))
+                            if (Util.IsEntitySuppressed(queryContext, DataModel.Addin.GetPropertyDataDataReference(dataTable.ID), true))
                             {
                                 indices.Add(i);
                             }

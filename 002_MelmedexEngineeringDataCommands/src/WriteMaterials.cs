@@ -17,6 +17,7 @@ using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.UtilsHelper;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.Units.DataModel;
 
 namespace Melmedex.EngineeringData.Commands
 {

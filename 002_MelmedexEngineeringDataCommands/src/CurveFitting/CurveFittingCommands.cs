@@ -13,10 +13,12 @@ using Melmedex.Core.Events;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Messaging;
 using Melmedex.Core.ProgressMonitoring;
+using Melmedex.EngineeringData.ContainerService;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.Units.DataModel;
 
 namespace Melmedex.EngineeringData.Commands.CurveFitting
 {

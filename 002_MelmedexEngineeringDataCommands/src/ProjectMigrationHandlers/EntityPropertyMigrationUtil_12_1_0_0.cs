@@ -4,6 +4,8 @@ using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.EngineeringData.Commands.ProjectMigrationHandlers;
 using System;
+using Melmedex.Utilities;
+using Melmedex.EngineeringData.Utilities;
 
 namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
 {

@@ -1734,7 +1734,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                         // a MigrationException, even if it had nothing to delete.
                         if (currentMemberData.Count == 0)
                         {
-                            throw new MigrationException(Locale.Message.Format("No object member data was found to delete property data for handler: {0}", this.FullyQualifiedHandlerName));
+                            throw new MigrationException(Melmedex.Core.Locale.Message.Format("No object member data was found to delete property data for handler: {0}", this.FullyQualifiedHandlerName));
                         }
 
                         // Create a list to hold names to filter out, if any.

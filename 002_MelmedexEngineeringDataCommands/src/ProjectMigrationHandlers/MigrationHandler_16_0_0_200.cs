@@ -144,12 +144,12 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                                     IQualifierColl propQualifierColl = shiftFunctionProp.QualifierColl;
                                     // The template for the new data comes from the master material
                                     // and uses the property's current qualifiers.
-                                    IMaterialPropertyData defaultMaterialPropertyData = Util.GetPropertyData(Addin.masterMaterial, "Shift Function", "Fictive Zero Thermal Strain Temperature", QualifierCollHelper.CreateQualifierColl(propQualifierColl.Iterator) as QualifierCollClass);
+                                    IMaterialPropertyData defaultMaterialPropertyData = Commands.Util.GetPropertyData(Commands.Addin.masterMaterial, "Shift Function", "Fictive Zero Thermal Strain Temperature", QualifierCollHelper.CreateQualifierColl(propQualifierColl.Iterator) as QualifierCollClass);
                                     DataReference mtlPropRef = DataModel.Addin.GetPropertyDataReference(shiftFunctionProp);
                                     // New property data is created under the material's Shift
                                     // Function property from that template.
                                     DataReference mtlPropDataReference = CreateMaterialPropertyData.DoCreateMaterialPropertyData(context, defaultMaterialPropertyData, mtlPropRef);
-                                    IMaterialPropertyData propertyData = Util.TryBind<IMaterialPropertyData>(context, mtlPropDataReference);
+                                    IMaterialPropertyData propertyData = Commands.Util.TryBind<IMaterialPropertyData>(context, mtlPropDataReference);
 
                                     var fzsTempVariable = propertyData.GetVariableByType("Fictive Zero Thermal Strain Temperature");
                                     // The new temperature is initialized to 0.0 with no unit.

@@ -20,6 +20,24 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
         #endregion
 
         /// <summary>
+        /// Same as the overload below, for the named field variable with its usual defaults (Temperature:
+        /// 22 C, limits program controlled).
+        /// </summary>
+        internal static void AppendFieldVariableQualifiersToMaterialPropertyList(List<string> materialProperties,
+            string[] entities, out StringBuilder newEntityMap, string fieldVariable)
+        {
+            QualifierCollClass defaults = new QualifierCollClass()
+            {
+                new QualifierClass() { Name = FIELD_VARIABLE, Qualification = fieldVariable },
+                new QualifierClass() { Name = DEFAULT_DATA, Qualification = "22" },
+                new QualifierClass() { Name = FIELD_UNITS, Qualification = "C" },
+                new QualifierClass() { Name = UPPER_LIMIT, Qualification = "Program Controlled" },
+                new QualifierClass() { Name = LOWER_LIMIT, Qualification = "Program Controlled" }
+            };
+            AppendFieldVariableQualifiersToMaterialPropertyList(materialProperties, entities, defaults, out newEntityMap);
+        }
+
+        /// <summary>
         /// Replaces the Field Variable qualifier on MaterialVariable entities for the listed
         /// properties with the defaults collected from entities. Each output entity is followed by
         /// "$$", including the last, so callers trim it.

@@ -179,7 +179,20 @@ namespace Melviren.TabularData
 
     public static class Utils
     {
-        public static ISheetInfo GetSheetByQualifiers(ITabularData data, string name, IDictionary<string, string> qualifiers)
+        /// <summary>The variable of that name among the ones an iterator walks over.</summary>
+        public static object GetVariableInfoByName(System.Collections.IEnumerator variables, string name)
+        {
+            variables.Reset();
+            while (variables.MoveNext())
+            {
+                object v = variables.Current;
+                var n = v?.GetType().GetProperty("TypeName")?.GetValue(v) as string ?? (v as IVariable)?.Name;
+                if (n == name) return v;
+            }
+            return null;
+        }
+
+        public static ISheetInfo GetSheetByQualifiers<T>(ITabularData data, string name, T qualifiers) where T : IDictionary<string, string>
             => GetSheetByQualifiers(data, name, qualifiers == null ? null : new QualifierIter(qualifiers.Select(kv => (IQualifier)new Data.Implementation.Qualifier(kv.Key, kv.Value))));
 
         /// <summary>The first sheet with the given name (any sheet for an empty name) whose qualifiers include the given ones.</summary>

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace Melmedex.ProjectSchematic
 {
     [Serializable]
-    public partial class SystemPropertyDictionary : Dictionary<string, object>
+    public partial class SystemPropertyDictionary : Dictionary<string, List<string>>
     {
         public SystemPropertyDictionary() { }
         protected SystemPropertyDictionary(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }

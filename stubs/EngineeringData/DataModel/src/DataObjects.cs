@@ -13,7 +13,7 @@ using Melmedex.EngineeringData.Mixture;
 namespace Melmedex.EngineeringData.DataModel
 {
     /// <summary>Base of the data objects that adapt an object of the material tree.</summary>
-    public abstract class AdapterDataObject<T> : DataObject where T : class
+    public abstract class AdapterDataObject<T> : TypedAdapterDataObject<T> where T : class
     {
         protected AdapterDataObject() { }
         protected AdapterDataObject(string name, DataObjectContainer container) : base(name, container) { }
@@ -22,9 +22,6 @@ namespace Melmedex.EngineeringData.DataModel
             AdaptedObject = adapted;
             Addin.Register(id, this);
         }
-
-        public T AdaptedObject { get; protected set; }
-        public override object GetAdaptedObject() { return AdaptedObject; }
 
         protected void Reassign(T adapted, uint id) { AdaptedObject = adapted; Addin.Register(id, this); }
 
@@ -68,14 +65,14 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public DataReferenceSet PropertyDatas => new DataReferenceSet(AdaptedObject?.MaterialPropertyDatas.Select(d => Addin.GetPropertyDataDataReference(d.ID)).Where(r => r != null));
     }
 
-    [DataEntity("MaterialPropertyData")]
-    public class MaterialPropertyDataDataObject : AdapterDataObject<IMaterialPropertyData>
+    /// <summary>Base of the data objects that adapt a variable table.</summary>
+    [DataEntity("VariableTable")]
+    public class VariableTableDataObject : AdapterDataObject<IVariableTable>
     {
-        public MaterialPropertyDataDataObject() { }
-        public MaterialPropertyDataDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public MaterialPropertyDataDataObject(IMaterialPropertyData data, DataObjectContainer container) : base(data, data.ID, container) { }
-        public void ReassignVariableTable(IVariableTable table) { Reassign(table as IMaterialPropertyData, table.ID); }
-
+        public VariableTableDataObject() { }
+        public VariableTableDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container) { }
+        public void ReassignVariableTable(IVariableTable table) { Reassign(table, table.ID); }
         [Spec] public string TypeName => AdaptedObject?.TypeName;
         [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
         [Spec] public string Definition => AdaptedObject?.DefinitionMethod;
@@ -83,15 +80,13 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public int RowsCount => AdaptedObject?.RowsCount ?? 0;
     }
 
-    /// <summary>A table seen as a generic variable table (used by charts).</summary>
-    [DataEntity("VariableTable")]
-    public class VariableTableDataObject : AdapterDataObject<IVariableTable>
+    [DataEntity("MaterialPropertyData")]
+    public class MaterialPropertyDataDataObject : VariableTableDataObject
     {
-        public VariableTableDataObject() { }
-        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container) { }
-        [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
-        [Spec] public string Definition => AdaptedObject?.DefinitionMethod;
-        [Spec] public string Behavior => AdaptedObject?.Behavior;
+        public MaterialPropertyDataDataObject() { }
+        public MaterialPropertyDataDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public MaterialPropertyDataDataObject(IMaterialPropertyData data, DataObjectContainer container) : base(data, container) { }
+        public new IMaterialPropertyData AdaptedObject => base.AdaptedObject as IMaterialPropertyData;
     }
 
     [DataEntity("MaterialVariable")]
@@ -133,6 +128,9 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public DataReference Material { get; set; }
         [Spec] public string QuantityType { get; set; }
         [Spec] public string Unit { get; set; }
+        [Spec] public string DataString { get; set; }
+        [Spec] public string LowerLimitString { get; set; }
+        [Spec] public string UpperLimitString { get; set; }
     }
 
     /// <summary>Connections of a container to its upstream sources and the material files read from them.</summary>

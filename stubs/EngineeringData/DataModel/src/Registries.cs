@@ -18,6 +18,7 @@ namespace Melmedex.EngineeringData.DataModel
     public class FieldVariableData
     {
         public string Name { get; set; }
+        public string VariableName { get => Name; set => Name = value; }
         public string QuantityType { get; set; }
         public string Unit { get; set; }
         public double Data { get; set; }
@@ -89,9 +90,9 @@ namespace Melmedex.EngineeringData.DataModel
     public class DelimitedDataObject : DataObject
     {
         public DelimitedDataObject() { }
-        public DelimitedDataObject(IQueryContext context, DataReference materialPropertyData, string unitSystem) : base(null, null)
+        public DelimitedDataObject(IQueryContext context, DataReference materialPropertyData, object unitSystem) : base(null, null)
         {
-            MaterialPropDataRef = materialPropertyData; UnitSystem = unitSystem;
+            MaterialPropDataRef = materialPropertyData; UnitSystem = unitSystem as string ?? (unitSystem as DataReference)?.Name;
         }
         [Spec] public DataReference MaterialPropDataRef { get; set; }
         [Spec] public string UnitSystem { get; set; }

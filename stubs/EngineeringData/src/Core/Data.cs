@@ -77,10 +77,10 @@ namespace Melmedex.EngineeringData.Core
         string QuantityType { get; set; }
         string DefaultUnits { get; set; }
         bool Dependent { get; set; }
-        IQualifierColl QualifierColl { get; }
+        IQualifierColl QualifierColl { get; set; }
         IDatumColl DatumColl { get; }
         IDatum Offset { get; set; }
-        IDatum Scale { get; set; }
+        double Scale { get; set; }
         IDatum LowerBound { get; set; }
         IDatum UpperBound { get; set; }
         int InitialOccurrences { get; set; }
@@ -96,6 +96,7 @@ namespace Melmedex.EngineeringData.Core
         IDatum GetConvertedDatum(uint row, string unitSystem, bool sorted);
         bool IsDatumValid(int row);
         IDataVariable Clone();
+        void Clone(IDataVariable source);
     }
 
     /// <summary>A column of a table: values with units, a quantity type, qualifiers and limits.</summary>
@@ -108,11 +109,11 @@ namespace Melmedex.EngineeringData.Core
         public string QuantityType { get; set; } = string.Empty;
         public string DefaultUnits { get; set; } = string.Empty;
         public bool Dependent { get; set; }
-        public IQualifierColl QualifierColl { get; private set; } = new QualifierCollClass();
+        public IQualifierColl QualifierColl { get; set; } = new QualifierCollClass();
         public IDatumColl DatumColl => Data;
         internal DatumCollClass Data { get; private set; } = new DatumCollClass();
         public IDatum Offset { get; set; }
-        public IDatum Scale { get; set; }
+        public double Scale { get; set; } = 1.0;
         public IDatum LowerBound { get; set; }
         public IDatum UpperBound { get; set; }
         public int InitialOccurrences { get; set; }
@@ -137,6 +138,7 @@ namespace Melmedex.EngineeringData.Core
         }
         public bool IsDatumValid(int row) => row >= 0 && row < Data.Count && Data[row] != null && !Util.IsUndefinedValue(Data[row].Value);
         public IDataVariable Clone() => (IDataVariable)Activator.CreateInstance(GetType(), (IDataVariable)this);
+        public void Clone(IDataVariable source) { CopyFrom(source); }
         internal void InsertRow(int row) { Data.Insert(Math.Min(row, Data.Count), new DatumClass(Util.UndefinedValue, DefaultUnits)); }
         internal void RemoveRow(int row) { if (row < Data.Count) Data.RemoveAt(row); }
 
@@ -165,6 +167,7 @@ namespace Melmedex.EngineeringData.Core
     {
         public IDataVariable Get(int index) => index >= 0 && index < Count ? this[index] : null;
         public IDataVariable GetByType(string typeName) => this.FirstOrDefault(v => v.TypeName == typeName);
+        public IDataVariable GetByType(string typeName, IQualifierColl qualifiers) => this.FirstOrDefault(v => v.TypeName == typeName && ((QualifierCollClass)QualifierCollHelper.CreateQualifierColl(v.QualifierColl)).EqualsWithoutOptions(qualifiers, true)) ?? GetByType(typeName);
         public virtual IDataVariable AddNew(string typeName, bool dependent, string quantityType) { var v = new Variable(typeName, dependent, quantityType); Add(v); return v; }
         void IVariableColl.Remove(IDataVariable v) { Remove(v); }
         public IEnumeratorCpp Iterator => new EnumeratorCpp<IDataVariable>(this);
@@ -178,13 +181,14 @@ namespace Melmedex.EngineeringData.Core
     {
         void Add(IVariableTable table);
         void Remove(IVariableTable table);
+        IVariableTable GetByQualifier(string typeName, IQualifierColl qualifiers, bool ignoreOptions, bool ignoreEmpty = false);
     }
 
     public interface ISortedVariableTable
     {
-        IEnumerable<ISortedVariableTable> UniqueSet { get; }
+        IList<ISortedVariableTable> UniqueSet { get; }
         IDatum GetDatum(int row, string variableType, string unitSystem);
-        IEnumerable<int> OrderBy { get; }
+        string OrderBy { get; set; }
     }
 
     public interface IVariableTable : ISheetInfo
@@ -200,7 +204,7 @@ namespace Melmedex.EngineeringData.Core
         int MinOccurrences { get; set; }
         int MaxOccurrences { get; set; }
         int InitialOccurrences { get; set; }
-        IQualifierColl QualifierColl { get; }
+        IQualifierColl QualifierColl { get; set; }
         IVariableColl Variables { get; }
         IVariableColl Independents { get; }
         IVariableColl Dependents { get; }
@@ -212,11 +216,13 @@ namespace Melmedex.EngineeringData.Core
         IDataVariable GetVariableByType(string typeName);
         IDatumColl GetRow(uint row, bool sorted);
         void InsertRow(uint row);
+        void InsertRow(long row, IDatumColl values);
         void RemoveRows(uint first, uint last, bool sorted);
         ISortedVariableTable GetSortedRowSet(string variableType);
         void AddVariable(IDataVariable variable, bool atFront);
         void RefreshPropertyValues();
         IVariableTable Clone();
+        void Clone(IVariableTable source);
     }
 
     /// <summary>Base of variable tables, with helpers on tables.</summary>
@@ -224,6 +230,9 @@ namespace Melmedex.EngineeringData.Core
     {
         /// <summary>Every variable of the table.</summary>
         public abstract IEnumerable<IDataVariable> AllVariables { get; }
+        public abstract IQualifierColl QualifierColl { get; set; }
+        public abstract string DefinitionMethod { get; set; }
+        public abstract string Behavior { get; set; }
 
         /// <summary>Same type name once the numbering suffix of the append format is stripped.</summary>
         public static bool IsSameTypeName(IVariableTable a, IVariableTable b) => b != null && IsSameTypeName(a, b.TypeName);

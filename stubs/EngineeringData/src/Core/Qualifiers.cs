@@ -174,6 +174,10 @@ namespace Melmedex.EngineeringData.Core
 
         public static Dictionary<string, string> ActiveQualifierColl(IDictionary<string, string> qualifiers) => new Dictionary<string, string>(qualifiers);
 
+        public static IQualifierColl CreateQualifierColl(string definitionMethod, string behavior, string encodedOthers) => CreateQualifierColl(definitionMethod, behavior, CreateQualifierColl(encodedOthers));
+
+        public static void AddEmptyDefinitionBehavior(ref QualifierCollClass coll) { AddEmptyDefinitionBehavior((IQualifierColl)coll); }
+
         public static void AddEmptyDefinitionBehavior(IQualifierColl coll)
         {
             var c = coll as QualifierCollClass;

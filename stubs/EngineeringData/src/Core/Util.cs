@@ -48,6 +48,9 @@ namespace Melmedex.EngineeringData.Core
         /// <summary>The numbering format appended to repeated names, "#" standing for the number.</summary>
         public static string GetAppendFormat() => " #";
 
+        /// <summary>The append format to number repeated tables with: the given one, else " #".</summary>
+        public static string GetAppendFormat(string append, ref bool resetCount) { resetCount = false; return (string.IsNullOrEmpty(append) ? " #" : append).Replace("#", "{0}"); }
+
         /// <summary>
         /// Strips a trailing number written in the append format (" #" for "Steel 2"); the number goes to numbering.
         /// A name without such a suffix comes back unchanged with an empty numbering.
@@ -56,7 +59,7 @@ namespace Melmedex.EngineeringData.Core
         {
             numbering = string.Empty;
             if (string.IsNullOrEmpty(name)) return name ?? string.Empty;
-            string fmt = string.IsNullOrEmpty(appendFormat) ? " #" : appendFormat;
+            string fmt = (string.IsNullOrEmpty(appendFormat) ? " #" : appendFormat).Replace("{0}", "#");
             int hash = fmt.IndexOf('#');
             string prefix = hash < 0 ? fmt : fmt.Substring(0, hash), suffix = hash < 0 ? string.Empty : fmt.Substring(hash + 1);
             Match m = Regex.Match(name, "^(.*)" + Regex.Escape(prefix) + "([0-9]+)" + Regex.Escape(suffix) + "$");
@@ -143,6 +146,12 @@ namespace Melmedex.EngineeringData.Core
     }
 
     public enum EnumState { Noset, Invalidset, Valid }
+
+    /// <summary>Field variables the product defines, by variable name to field unit quantity.</summary>
+    public static class MaterialVariableTypeName
+    {
+        public static readonly Dictionary<string, string> DefinedFieldVariables = new Dictionary<string, string> { { "Temperature", "Temperature" } };
+    }
 
     /// <summary>How a material compares with the one it was last compared to.</summary>
     public enum EnumEDChangedType { Identical, ItemOrderChanged, Changed }

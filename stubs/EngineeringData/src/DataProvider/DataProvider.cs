@@ -31,7 +31,7 @@ namespace Melmedex.EngineeringData.DataProvider
 
     public class LibraryAttribute
     {
-        public int Level { get; set; }
+        public string Level { get; set; } = "Normal";
     }
 
     public class FormatInformation
@@ -47,6 +47,7 @@ namespace Melmedex.EngineeringData.DataProvider
     public interface IReaderWriterItf
     {
         void Load(string source, IMaterialColl materials, object arg, bool foundations, IMaterial master);
+        void Load(string source, IMaterial material, string name, bool foundations, IMaterial master);
         void Load(string source, Mixture.IMixtureColl mixtures, object arg, bool foundations, object progressMon);
         void Save(IMaterialColl materials, string destination, bool replace, bool overwrite, bool applyScaleOffset, string unitSystem);
         void Save(Mixture.IMixtureColl mixtures, string destination, bool replace, bool overwrite, bool applyScaleOffset, string unitSystem);
@@ -146,7 +147,7 @@ namespace Melmedex.EngineeringData.DataProvider
         }
 
         public static List<IDataSource> GetLibraries() => Libraries.Select(CreateDataSource).ToList();
-        public static LibraryAttribute GetLibraryInformation(ICategoryItem item) => new LibraryAttribute { Level = 0 };
+        public static LibraryAttribute GetLibraryInformation(ICategoryItem item) => new LibraryAttribute();
 
         public static class DiskUtil
         {

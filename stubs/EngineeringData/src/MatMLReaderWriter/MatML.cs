@@ -45,6 +45,17 @@ namespace Melmedex.EngineeringData.MatMLReaderWriter
             }
         }
 
+        /// <summary>Reads the material of that name from the source into the given material.</summary>
+        public void Load(string source, IMaterial material, string name, bool foundations, IMaterial master)
+        {
+            var all = new MaterialCollClass();
+            Load(source, all, null, foundations, master);
+            IMaterial found = all.GetByName(name);
+            if (found == null) throw new ArgumentException("No material \"" + name + "\" in " + source + ".");
+            material.Clone(found);
+            material.NameInSource = found.NameInSource;
+        }
+
         public void Load(string source, IMixtureColl mixtures, object arg, bool foundations, object progressMon)
         {
             var doc = new XmlDocument();

@@ -46,7 +46,7 @@ namespace Melmedex.EngineeringData.Material
         public double DefaultDataValue => DefaultData?.Value ?? 0;
         public double UpperLimitValue => UpperLimit?.Value ?? double.MaxValue;
         public double LowerLimitValue => LowerLimit?.Value ?? double.MinValue;
-        public string Unit => DefaultUnits;
+        public string Unit { get => DefaultUnits; set => DefaultUnits = value; }
         public bool EqualTo(FieldVariableClass other) => other != null && other.TypeName == TypeName && other.QuantityType == QuantityType && Util.DBL_Equal(other.DefaultDataValue, DefaultDataValue);
     }
 
@@ -60,6 +60,7 @@ namespace Melmedex.EngineeringData.Material
         IMaterialVariable GetMaterialVariableByType(string typeName);
         void RemoveVariable(IDataVariable variable);
         void SetPrimaryIndependent(IDataVariable variable);
+        void SetPrimaryIndependent(string typeName);
         bool IsUnderDefined { get; }
     }
 
@@ -71,13 +72,13 @@ namespace Melmedex.EngineeringData.Material
         public MaterialPropertyDataClass(string typeName) { TypeName = typeName; }
         public MaterialPropertyDataClass(IVariableTable source) { CopyFrom(source); }
 
-        public string DefinitionMethod { get => Qual(QualifierCollHelper.DefinitionName); set => SetQual(QualifierCollHelper.DefinitionName, value); }
-        public string Behavior { get => Qual(QualifierCollHelper.BehaviorName); set => SetQual(QualifierCollHelper.BehaviorName, value); }
+        public override string DefinitionMethod { get => Qual(QualifierCollHelper.DefinitionName); set => SetQual(QualifierCollHelper.DefinitionName, value); }
+        public override string Behavior { get => Qual(QualifierCollHelper.BehaviorName); set => SetQual(QualifierCollHelper.BehaviorName, value); }
         public string AppendFormat { get; set; } = " #";
         public int MinOccurrences { get; set; }
         public int MaxOccurrences { get; set; } = 1;
         public int InitialOccurrences { get; set; }
-        public IQualifierColl QualifierColl { get; private set; } = new QualifierCollClass();
+        public override IQualifierColl QualifierColl { get; set; } = new QualifierCollClass();
         public IQualifierIter QualifierList => QualifierColl.Iterator;
         public IVariableColl Variables => Vars;
         internal VariableColl Vars { get; private set; } = new MaterialVariableColl();
@@ -95,6 +96,13 @@ namespace Melmedex.EngineeringData.Material
         public void AddVariable(IDataVariable variable, bool atFront) { if (atFront) Vars.Insert(0, variable); else Vars.Add(variable); }
         public void RemoveVariable(IDataVariable variable) { Vars.Remove(variable); if (_primary == variable) _primary = null; }
         public void SetPrimaryIndependent(IDataVariable variable) { _primary = variable; }
+        public void SetPrimaryIndependent(string typeName) { _primary = Vars.GetByType(typeName); }
+        public void InsertRow(long row, IDatumColl values)
+        {
+            InsertRow((uint)row);
+            for (int i = 0; i < Vars.Count && values != null && i < values.Count; i++)
+                if (values.Get(i) != null) Vars[i].SetDatum(row, values.Get(i).Value, values.Get(i).Unit, false);
+        }
         public void RefreshPropertyValues() { }
 
         public IDatumColl GetRow(uint row, bool sorted)
@@ -170,15 +178,16 @@ namespace Melmedex.EngineeringData.Material
                 _order = rows ?? Enumerable.Range(0, t.RowsCount).OrderBy(r => key?.GetDatum((uint)r, false)?.Value ?? 0).ToList();
             }
             /// <summary>One sorted row per distinct value of the sort variable.</summary>
-            public IEnumerable<ISortedVariableTable> UniqueSet
+            public IList<ISortedVariableTable> UniqueSet
             {
                 get
                 {
                     IDataVariable key = _t.GetVariableByType(_var);
-                    return _order.GroupBy(r => key?.GetDatum((uint)r, false)?.Value ?? 0).Select(g => (ISortedVariableTable)new SortedRows(_t, _var, new List<int> { g.First() }));
+                    return _order.GroupBy(r => key?.GetDatum((uint)r, false)?.Value ?? 0).Select(g => (ISortedVariableTable)new SortedRows(_t, _var, new List<int> { g.First() })).ToList();
                 }
             }
-            public IEnumerable<int> OrderBy => _order;
+            /// <summary>The variables the rows are ordered by (first is the key).</summary>
+            public string OrderBy { get => _var; set { } }
             public IDatum GetDatum(int row, string variableType, string unitSystem)
             {
                 IDataVariable v = _t.GetVariableByType(variableType);
@@ -192,7 +201,8 @@ namespace Melmedex.EngineeringData.Material
     {
         IMaterialPropertyData Get(int index);
         IMaterialPropertyData AddNew();
-        IVariableTable GetByQualifier(string typeName, IQualifierColl qualifiers, bool ignoreOptions, bool ignoreEmpty = false);
+        void Add(VariableTable data);
+        void RemoveAll();
         new IEnumeratorCpp GetEnumerator();
     }
 
@@ -203,6 +213,8 @@ namespace Melmedex.EngineeringData.Material
         public void Add(IVariableTable data) { if (data is MaterialPropertyDataClass d) d.Owner = Owner; base.Add((IMaterialPropertyData)data); }
         public void Remove(IVariableTable data) { base.Remove(data as IMaterialPropertyData); }
         public IMaterialPropertyData AddNew() { var d = new MaterialPropertyDataClass { Owner = Owner }; base.Add(d); return d; }
+        void IMaterialPropertyDataColl.Add(VariableTable data) { Add((IVariableTable)data); }
+        public void RemoveAll() { Clear(); }
 
         /// <summary>The table of that type whose qualifiers hold the given values (options ignored; with ignoreEmpty, empty given values match anything).</summary>
         public IVariableTable GetByQualifier(string typeName, IQualifierColl qualifiers, bool ignoreOptions, bool ignoreEmpty = false)
@@ -228,7 +240,7 @@ namespace Melmedex.EngineeringData.Material
         string Glossary { get; set; }
         IQualifierColl QualifierColl { get; set; }
         IMaterialPropertyDataColl MaterialPropertyDatas { get; }
-        IMaterialPropertyData GetMaterialPropertyDataByType(string typeName, string definitionMethod, string behavior);
+        IMaterialPropertyData GetMaterialPropertyDataByType(string typeName, string definitionMethod = "", string behavior = "");
         IMaterialPropertyData GetMaterialPropertyDataByQualifier(string typeName, IQualifierColl qualifiers);
         IDataVariable GetVariableByType(string typeName);
         void DoExcludeMaterialPropertyDatas();
@@ -250,7 +262,7 @@ namespace Melmedex.EngineeringData.Material
         // The property seen as tabular data: one sheet per table.
         public ISheetInfoIter GetSheetInfoIter() => new SheetInfoIter(Datas.Cast<ISheetInfo>());
 
-        public IMaterialPropertyData GetMaterialPropertyDataByType(string typeName, string definitionMethod, string behavior)
+        public IMaterialPropertyData GetMaterialPropertyDataByType(string typeName, string definitionMethod = "", string behavior = "")
             => Datas.FirstOrDefault(d => d.TypeName == typeName && (string.IsNullOrEmpty(definitionMethod) || d.DefinitionMethod == definitionMethod) && (string.IsNullOrEmpty(behavior) || d.Behavior == behavior))
                ?? Datas.FirstOrDefault(d => d.TypeName == typeName && string.IsNullOrEmpty(definitionMethod) && string.IsNullOrEmpty(behavior));
 

@@ -117,6 +117,32 @@ namespace Melmedex.EngineeringData.Material
         public IMaterial Clone() { var m = new MaterialClass(); m.Clone(this); m.DataTransferID = DataTransferID; return m; }
 
         /// <summary>Copies in the properties of another material that this one lacks.</summary>
+        /// <summary>
+        /// Takes the other material's values into this one; tables and variables this one has and the other lacks are
+        /// listed (not deleted). Returns whether anything changed.
+        /// </summary>
+        public bool MergeWithoutDelete(IMaterial other, ref List<VariableTable> tablesToRemove, ref List<Variable> variablesToRemove)
+        {
+            bool changed = !EqualsTo(other);
+            foreach (IMaterialProperty p in (IEnumerable<IMaterialProperty>)Props)
+            {
+                IMaterialProperty o = other.GetPropertyByType(p.TypeName);
+                foreach (IMaterialPropertyData d in (IEnumerable<IMaterialPropertyData>)p.MaterialPropertyDatas)
+                {
+                    IMaterialPropertyData od = o?.GetMaterialPropertyDataByQualifier(d.TypeName, d.QualifierColl);
+                    if (od == null) { if (d is VariableTable vt) tablesToRemove.Add(vt); continue; }
+                    foreach (IDataVariable v in (IEnumerable<IDataVariable>)d.Variables)
+                    {
+                        IDataVariable ov = od.GetVariableByType(v.TypeName);
+                        if (ov == null) { if (v is Variable vv) variablesToRemove.Add(vv); continue; }
+                        v.Clone(ov);
+                    }
+                }
+            }
+            MergeWithoutDelete(other);
+            return changed;
+        }
+
         public void MergeWithoutDelete(IMaterial other)
         {
             foreach (IMaterialProperty p in (IEnumerable<IMaterialProperty>)other.MaterialProperties)

@@ -39,9 +39,9 @@ namespace Melmedex.EngineeringData.Utilities
         public class FilterData
         {
             public FilterData(string physics, string solver, string analysis) { Physics = physics ?? ""; Solver = solver ?? ""; Analysis = analysis ?? ""; }
-            public string Physics { get; }
-            public string Solver { get; }
-            public string Analysis { get; }
+            public string Physics { get; set; }
+            public string Solver { get; set; }
+            public string Analysis { get; set; }
             public override bool Equals(object o) => o is FilterData f && f.Physics == Physics && f.Solver == Solver && f.Analysis == Analysis;
             public override int GetHashCode() => (Physics + "|" + Solver + "|" + Analysis).GetHashCode();
         }

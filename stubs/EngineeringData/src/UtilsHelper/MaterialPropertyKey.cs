@@ -10,13 +10,13 @@ namespace Melmedex.EngineeringData.UtilsHelper
     public class MaterialPropertyKey
     {
         public MaterialPropertyKey(string typeName, string definitionMethod, string behavior, string qualifiers)
-            : this(typeName, definitionMethod, behavior, QualifierCollHelper.CreateQualifierColl(qualifiers ?? string.Empty)) { }
-
-        public MaterialPropertyKey(string typeName, string definitionMethod, string behavior, IQualifierColl qualifiers)
         {
             TypeName = typeName ?? string.Empty; DefinitionMethod = definitionMethod ?? string.Empty; Behavior = behavior ?? string.Empty;
-            QualifierColl = qualifiers ?? new QualifierCollClass();
+            QualifierColl = qualifiers ?? string.Empty;
         }
+
+        public MaterialPropertyKey(string typeName, string definitionMethod, string behavior, IQualifierColl qualifiers)
+            : this(typeName, definitionMethod, behavior, qualifiers?.ToString()) { }
 
         public MaterialPropertyKey(IVariableTable table) : this(table.TypeName, table.DefinitionMethod, table.Behavior, table.QualifierColl) { }
         public MaterialPropertyKey(IMaterialProperty property) : this(property.TypeName, property.DefinitionMethod, property.Behavior, property.QualifierColl) { }
@@ -24,12 +24,13 @@ namespace Melmedex.EngineeringData.UtilsHelper
         public string TypeName { get; }
         public string DefinitionMethod { get; }
         public string Behavior { get; }
-        public IQualifierColl QualifierColl { get; }
+        /// <summary>The qualifiers in their encoded form (see QualifierCollHelper.CreateQualifierColl).</summary>
+        public string QualifierColl { get; }
         public List<string> FieldVariableColl { get; } = new List<string>();
 
         public bool EqualsWithoutQualificationOption(MaterialPropertyKey other)
             => other != null && other.TypeName == TypeName && other.DefinitionMethod == DefinitionMethod && other.Behavior == Behavior
-               && ((QualifierCollClass)QualifierCollHelper.CreateQualifierColl(QualifierColl)).EqualsWithoutOptions(other.QualifierColl);
+               && ((QualifierCollClass)QualifierCollHelper.CreateQualifierColl(QualifierColl)).EqualsWithoutOptions(QualifierCollHelper.CreateQualifierColl(other.QualifierColl));
 
         public override bool Equals(object obj) => obj is MaterialPropertyKey k && EqualsWithoutQualificationOption(k);
         public override int GetHashCode() => (TypeName + "|" + DefinitionMethod + "|" + Behavior).GetHashCode();

@@ -6,5 +6,8 @@ namespace Melmedex.Apip.Client
     public class Configuration
     {
         public Configuration(IConfigurationFilesProvider provider) { }
+        public bool IsAllowedByGlobalConfiguration { get { return false; } }
+        public bool IsAllowedInRegion { get { return false; } }
+        public bool IsEnabledByUser { get { return false; } }
     }
 }

@@ -14,7 +14,7 @@ namespace Melmedex.Core.DataModel.DataObjects
         public DataObject GetDataObject(string name) { return _objects.FirstOrDefault(o => o.Name == name); }
         public T GetDataObject<T>(string name) where T : class { return _objects.OfType<T>().FirstOrDefault(o => ((DataObject)(object)o).Name == name); }
 
-        public bool TryGetDataObject<T>(DataReference reference, out T dataObject) where T : class
+        public bool TryGetDataObject<T>(DataReference reference, ref T dataObject) where T : class
         {
             dataObject = GetDataObject<T>(reference);
             return dataObject != null;

@@ -6,6 +6,7 @@ namespace Melmedex.Core.DataModel
     [Serializable]
     public partial class PersistentDataId
     {
+        public PersistentDataId() : this(Guid.NewGuid().ToString()) { }
         public PersistentDataId(string id) { Id = id; }
         public string Id { get; private set; }
         public override string ToString() { return Id; }

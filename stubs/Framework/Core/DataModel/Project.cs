@@ -135,9 +135,9 @@ namespace Melmedex.Core.DataModel.ProjectSystem
 
         public IList<DataContainerReference> GetContainers() { return _containers.Select(e => e.Reference).ToList(); }
 
-        public IList<DataContainerReference> GetContainersByType(string type)
+        public System.Collections.ObjectModel.ReadOnlyCollection<DataContainerReference> GetContainersByType(string type)
         {
-            return _containers.Where(e => e.Type == type).Select(e => e.Reference).ToList();
+            return _containers.Where(e => e.Type == type).Select(e => e.Reference).ToList().AsReadOnly();
         }
 
         private IEnumerable<DataObject> DataObjects(DataContainerReference reference)
@@ -150,9 +150,9 @@ namespace Melmedex.Core.DataModel.ProjectSystem
             return DataObjects(reference).Select(o => o.GetDataReference()).ToList();
         }
 
-        public IList<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
+        public System.Collections.ObjectModel.ReadOnlyCollection<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
         {
-            return DataObjects(reference).Where(o => o.TypeString == type).Select(o => o.GetDataReference()).ToList();
+            return DataObjects(reference).Where(o => o.TypeString == type).Select(o => o.GetDataReference()).ToList().AsReadOnly();
         }
 
         public object TryBind(DataReference reference)

@@ -6,7 +6,7 @@ namespace Melmedex.Core.DataSpecs
         public DataReferenceSpec() : this(null) { }
 
         /// <summary>A reference, or its journal text ("/container/type:name"), as a reference.</summary>
-        public object ConvertToImplementationType(object value, Melmedex.Core.Commands.IExecutionContext context)
+        public override object ConvertToImplementationType(object value, Melmedex.Core.Commands.IExecutionContext context)
         {
             var text = value as string;
             return text != null && text.StartsWith("/") && text.Contains(":") ? Melmedex.Core.DataModel.DataReference.Parse(text) : value;

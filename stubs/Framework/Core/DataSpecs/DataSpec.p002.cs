@@ -9,6 +9,9 @@ namespace Melmedex.Core.DataSpecs
         /// <summary>The text a value of this spec takes in a journal.</summary>
         public virtual string ConvertToJournalString(object value, Melmedex.Core.Commands.IExecutionContext context) { return value == null ? "None" : "\"" + value + "\""; }
 
+        /// <summary>Converts a value given for this spec (e.g. journal text) to the type the spec holds.</summary>
+        public virtual object ConvertToImplementationType(object value, Melmedex.Core.Commands.IExecutionContext context) { return value; }
+
         /// <summary>Checks (and may convert) a value given for this spec; returns the value to use.</summary>
         public virtual object Validate(object value, Melmedex.Core.Commands.IExecutionContext context) { return value; }
     }

@@ -12,6 +12,8 @@ namespace Melmedex.Core.Persistence
         public DataReference GetUnboundDataReference(PersistentDataId id) { return null; }
 
         /// <summary>Records that a stored entity was renamed during migration.</summary>
+        public void DeletePersistentIdFromDataReferenceCache(DataIdentifier id) { _renamed.Remove(id); }
+
         public void ChangeDataIdentifierForDataReferenceCache(DataIdentifier oldId, DataIdentifier newId) { _renamed[oldId] = newId; }
     }
 }

@@ -11,6 +11,7 @@ namespace Melmedex.Graphics.Data
         public VariableXY() { }
         public VariableXY(string name, DataObjectContainer container) : base(name, container) { }
         [Spec] public string Label { get; set; }
+        [Spec] public string DisplayText { get { return Label; } set { Label = value; } }
         [Spec] public DataReference XData { get; set; }
         [Spec] public DataReference YData { get; set; }
     }

@@ -9,8 +9,8 @@ namespace Melmedex.Utilities.Collections
     {
         private readonly List<KeyValuePair<TKey, TValue>> _items = new List<KeyValuePair<TKey, TValue>>();
         public int Count { get { return _items.Count; } }
-        public IEnumerable<TKey> Keys { get { return _items.Select(i => i.Key); } }
-        public IEnumerable<TValue> Values { get { return _items.Select(i => i.Value); } }
+        public List<TKey> Keys { get { return _items.Select(i => i.Key).ToList(); } }
+        public List<TValue> Values { get { return _items.Select(i => i.Value).ToList(); } }
         public bool ContainsKey(TKey key) { return _items.Any(i => Equals(i.Key, key)); }
         public void Add(TKey key, TValue value) { if (ContainsKey(key)) throw new ArgumentException("Duplicate key " + key); _items.Add(new KeyValuePair<TKey, TValue>(key, value)); }
         public bool Remove(TKey key) { return _items.RemoveAll(i => Equals(i.Key, key)) > 0; }

@@ -14,7 +14,7 @@ namespace Melmedex.Core.Persistence.Migration
             Description = name; _containerTypes = containerTypes; _entityType = entityType;
         }
 
-        public void AddPropertyNameChange(string oldName, string newName) { _renames[oldName] = newName; }
+        public void AddPropertyToRename(string oldName, string newName) { _renames[oldName] = newName; }
 
         /// <summary>On a stored object of the entity type, moves each old value to its new name.</summary>
         public override bool Visit(IStorageObjectWriter storage, XmlStorageVisitorContext context)
