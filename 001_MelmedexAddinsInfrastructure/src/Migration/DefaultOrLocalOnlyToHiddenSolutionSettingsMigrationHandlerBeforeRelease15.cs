@@ -56,7 +56,7 @@ namespace Melmedex.Addins.Infrastructure.Migration
           throw new InvalidOperationException("Could not read the type-spec information");
         }
 
-        var typeSpec = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
+        System.Collections.IDictionary typeSpec = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
 
         // The trailing array lists the base-type chain written into the retyped spec, most derived
         // first.

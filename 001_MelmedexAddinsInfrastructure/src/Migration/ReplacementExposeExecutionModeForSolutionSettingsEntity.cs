@@ -108,7 +108,7 @@ namespace Melmedex.Addins.Infrastructure.Migration
                 {
                     throw new InvalidOperationException("Could not read the type-spec information");
                 }
-                var typeSpecDict = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
+                System.Collections.IDictionary typeSpecDict = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
 
                 // If ExecutionMode already exists, the spec is corrected in place and not added a
                 // second time. That keeps the handler idempotent for projects that already carry

@@ -64,7 +64,7 @@ namespace Melmedex.Addins.Infrastructure.Migration
                 {
                     throw new InvalidOperationException("Could not read the type-spec information");
                 }
-                var typeSpecDict = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
+                System.Collections.IDictionary typeSpecDict = ScriptSyntaxHelper.ConvertStringToDictionary(typeSpecResult.ResultObject);
                 typeSpecDict = AddinMigrationHandlerBase.RetypeTypeSpec(typeSpecDict, newTypeSpecTypeName);
 
                 writerObject.WriteString("type-spec", AddinMigrationHandlerBase.FixedConvertDictionaryToString(typeSpecDict));

@@ -1,6 +1,6 @@
 using System;
 using Melmedex.Core;
-using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
 

@@ -1,5 +1,5 @@
 using Melmedex.Core;
-using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
 

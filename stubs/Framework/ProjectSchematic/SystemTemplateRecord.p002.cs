@@ -6,6 +6,5 @@ namespace Melmedex.ProjectSchematic
     public partial class SystemTemplateRecord
     {
         public string SystemHelpId { get; set; }
-        public string Image { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-// Host stand-in: the application's configuration (install root: MELMEDEX_INSTALL_ROOT or the host's folder).
+// Host stand-in: the application's configuration: where it is installed (AWP_ROOT, MELMEDEX_INSTALL_ROOT, else the host's folder), its version and platform.
 using System;
 using System.IO;
 
@@ -12,5 +12,21 @@ namespace Melmedex.Utilities
 
         public string WorkbenchInstallRootDirectoryPath { get; set; } =
             Environment.GetEnvironmentVariable("MELMEDEX_INSTALL_ROOT") ?? Path.GetDirectoryName(typeof(ApplicationConfiguration).Assembly.Location);
+
+        public VersionInfo VersionInfo { get; } = new VersionInfo();
+        public string AwpRootEnvironmentVariableName { get { return "AWP_ROOT"; } }
+        public string Platform { get { return Environment.OSVersion.Platform == PlatformID.Unix ? "linx64" : "winx64"; } }
+
+        public string AwpRootEnvironmentVariableValue
+        {
+            get
+            {
+                string root = Environment.GetEnvironmentVariable(AwpRootEnvironmentVariableName);
+                return string.IsNullOrEmpty(root) ? WorkbenchInstallRootDirectoryPath : root;
+            }
+        }
+
+        /// <summary>The directory of a module below the install root.</summary>
+        public string GetModuleRoot(string module) { return Path.Combine(AwpRootEnvironmentVariableValue, module.Replace('/', Path.DirectorySeparatorChar)); }
     }
 }

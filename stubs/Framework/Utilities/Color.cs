@@ -1,15 +1,10 @@
-// Host stand-in: an RGB colour.
-using System;
-
+// Host stand-in: a colour preference value.
 namespace Melmedex.Utilities
 {
-    [Serializable]
-    public class Color
+    public partial struct Color
     {
-        public Color() { }
-        public Color(int red, int green, int blue) { Red = (byte)red; Green = (byte)green; Blue = (byte)blue; }
-        public byte Red { get; set; }
-        public byte Green { get; set; }
-        public byte Blue { get; set; }
+        public int Red { get; set; }
+        public int Green { get; set; }
+        public int Blue { get; set; }
     }
 }

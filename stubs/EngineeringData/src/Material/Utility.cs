@@ -14,13 +14,14 @@ namespace Melmedex.EngineeringData.Material
         /// <summary>Empties the columns of a new table.</summary>
         public static void RemoveVariables(IVariableTable table) { foreach (IDataVariable v in table.Variables.ToList()) table.Variables.Remove(v); }
         /// <summary>Writes an RGB colour into the material's "Appearance" property table (nothing for no colour).</summary>
-        public static void SetColor(IMaterial material, Melmedex.Utilities.Color color)
+        public static void SetColor(IMaterial material, Melmedex.Utilities.Color? color)
         {
             IMaterialPropertyData data = material?.GetPropertyByType("Appearance")?.MaterialPropertyDatas.FirstOrDefault();
             if (data == null || color == null) return;
-            data.GetVariableByType("Red")?.SetDatum(0, color.Red, "", false);
-            data.GetVariableByType("Green")?.SetDatum(0, color.Green, "", false);
-            data.GetVariableByType("Blue")?.SetDatum(0, color.Blue, "", false);
+            Melmedex.Utilities.Color c = color.Value;
+            data.GetVariableByType("Red")?.SetDatum(0, c.Red, "", false);
+            data.GetVariableByType("Green")?.SetDatum(0, c.Green, "", false);
+            data.GetVariableByType("Blue")?.SetDatum(0, c.Blue, "", false);
         }
     }
 

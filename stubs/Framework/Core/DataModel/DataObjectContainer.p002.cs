@@ -8,8 +8,6 @@ namespace Melmedex.Core.DataModel.DataObjects
 {
     public partial class DataObjectContainer
     {
-        /// <summary>The container's name in the project (its reference name).</summary>
-        public string Name { get { return ContainerReference == null ? null : ContainerReference.Name; } }
 
         public DataObject GetDataObject(string name) { return _objects.FirstOrDefault(o => o.Name == name); }
         public T GetDataObject<T>(string name) where T : class { return _objects.OfType<T>().FirstOrDefault(o => ((DataObject)(object)o).Name == name); }

@@ -5,6 +5,5 @@ namespace Melmedex.Core.DataModel.ProjectSystem
     {
         public DataReference GetPersistedDataReference(PersistentDataId id) { DataReference r; return TryGetPersistedDataReference(id, out r) ? r : null; }
         public void ResetTrackingSignificantData(DataContainerReference container) { }
-        public bool Implements<T>(DataReference reference) where T : class { return TryBind<T>(reference) != null; }
     }
 }

@@ -7,11 +7,6 @@ namespace Melmedex.Core.Persistence
     {
         protected MigrationHandlerBase(string fullyQualifiedHandlerName) : this(fullyQualifiedHandlerName, PersistenceScope.Project) { }
 
-        /// <summary>The add-in model version the handler migrates to; it runs on files stored with an older one.</summary>
-        public Version TargetPersistableModelVersion { get; set; }
-        public Version TargetFrameworkVersion { get; set; }
         public PersistenceScope PersistenceScope { get { return Scope; } set { Scope = value; } }
-        public string Description { get; set; }
-        public MigrationManager MigrationManager { get; set; }
     }
 }

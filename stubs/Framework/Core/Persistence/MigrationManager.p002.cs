@@ -11,9 +11,8 @@ namespace Melmedex.Core.Persistence
         /// <summary>The reference a persisted id will have once loaded (none known before the load).</summary>
         public DataReference GetUnboundDataReference(PersistentDataId id) { return null; }
 
-        /// <summary>Records that a stored entity was renamed during migration.</summary>
+        /// <summary>Forgets a stored entity removed during migration.</summary>
         public void DeletePersistentIdFromDataReferenceCache(DataIdentifier id) { _renamed.Remove(id); }
 
-        public void ChangeDataIdentifierForDataReferenceCache(DataIdentifier oldId, DataIdentifier newId) { _renamed[oldId] = newId; }
     }
 }

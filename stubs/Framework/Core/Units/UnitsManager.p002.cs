@@ -5,7 +5,6 @@ namespace Melmedex.Core.Units
 {
     public static partial class UnitsManager
     {
-        public static string GetQuantityUnitForUnitSystem(string unitSystem, string quantityName) { return Melmedex.Units.UnitSystems.GetUnit(unitSystem, quantityName); }
         public static bool IsValidQuantityName(string quantityName) { return Melmedex.Units.UnitSystems.IsQuantity(quantityName); }
         public static ReadOnlyCollection<string> GetQuantityNamesForUnit(string unit) { return Melmedex.Units.UnitSystems.QuantitiesOfUnit(unit); }
     }

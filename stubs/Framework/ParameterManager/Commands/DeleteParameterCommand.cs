@@ -1,22 +1,11 @@
-// Host stand-in: deletes a parameter (none exist in the stand-in).
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// Host stand-in: deleting a parameter.
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.ParameterManager.Commands
 {
-    [Command("DeleteParameter", Exposure = ExposureLevel.Public)]
-    public partial class DeleteParameterCommand : ICommand
+    public static partial class DeleteParameterCommand
     {
-        [Parameter] public DataReference Parameter;
-        public void Execute(IFullContext context) {  }
-        public static void InvokeAndWait(IProtectedContext context, DataReference Parameter)
-        {
-            context.InvokeAsync(new DeleteParameterCommand { Parameter = Parameter }).Wait();
-        }
+        public static void InvokeAndWait(IProtectedContext context, DataReference parameter) { }
     }
 }

@@ -1,24 +1,11 @@
-// Host stand-in: unbinds a parameter from an entity property (none exist in the stand-in).
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// Host stand-in: removing the link of a parameter to an entity property.
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.ParameterManager.Commands
 {
-    [Command("DisassociateParameter", Exposure = ExposureLevel.Public)]
-    public partial class DisassociateParameterCommand : ICommand
+    public static partial class DisassociateParameterCommand
     {
-        [Parameter] public DataReference Parameter;
-        [Parameter] public DataReference Entity;
-        [Parameter] public string PropertyName;
-        public void Execute(IFullContext context) {  }
-        public static void InvokeAndWait(IProtectedContext context, DataReference Parameter, DataReference Entity, string PropertyName)
-        {
-            context.InvokeAsync(new DisassociateParameterCommand { Parameter = Parameter, Entity = Entity, PropertyName = PropertyName }).Wait();
-        }
+        public static void InvokeAndWait(IProtectedContext context, DataReference parameter, DataReference entity, string propertyName) { }
     }
 }

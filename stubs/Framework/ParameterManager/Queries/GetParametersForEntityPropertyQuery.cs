@@ -1,26 +1,12 @@
-// Host stand-in: the parameters bound to a property of an entity (none in the stand-in).
-using System;
+// Host stand-in: the parameters published from an entity property; none are kept by the stand-in.
 using System.Collections.Generic;
-using System.Linq;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.ParameterManager.Queries
 {
-    [Query("GetParametersForEntityProperty", Exposure = ExposureLevel.Public)]
-    public partial class GetParametersForEntityPropertyQuery : IQuery
+    public static partial class GetParametersForEntityPropertyQuery
     {
-        [Parameter] public DataReference Entity;
-        [Parameter] public string PropertyName;
-        [Parameter(IsReturnValue = true)] public Output<DataReferenceSet> Parameters;
-        public void Execute(IQueryContext context) { Parameters.Set(new DataReferenceSet()); }
-        public static DataReferenceSet InvokeAndWait(IQueryContext context, DataReference Entity, string PropertyName)
-        {
-            var q = new GetParametersForEntityPropertyQuery { Entity = Entity, PropertyName = PropertyName };
-            context.InvokeAsync(q).Wait();
-            return q.Parameters.Get();
-        }
+        public static DataReferenceSet InvokeAndWait(IQueryContext context, DataReference entity, string propertyName) { return new DataReferenceSet(); }
     }
 }

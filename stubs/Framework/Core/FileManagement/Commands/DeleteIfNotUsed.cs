@@ -1,7 +1,12 @@
-// Host stand-in: whether unregistering a file deletes it once nothing uses it.
-using System;
-
+// Host stand-in: whether unregistering a file deletes it when nothing else uses it.
 namespace Melmedex.Core.FileManagement.Commands
 {
-    public enum DeleteIfNotUsed { Delete, DoNotDelete }
+    public enum DeleteIfNotUsed
+    {
+        No,
+        Yes,
+        DoNotDelete = No,
+        Always = Yes,
+        Force = Yes
+    }
 }

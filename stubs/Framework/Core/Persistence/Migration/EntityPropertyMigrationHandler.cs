@@ -1,33 +1,40 @@
-// Host stand-in: renames stored properties of one entity type.
+// Host stand-in: renames and deletes stored properties of the data objects of one entity type.
 using System.Collections.Generic;
 
 namespace Melmedex.Core.Persistence.Migration
 {
     public class EntityPropertyMigrationHandler : MigrationHandlerBase
     {
-        private readonly Dictionary<string, string> _renames = new Dictionary<string, string>();
-        private readonly IList<string> _containerTypes;
-        private readonly string _entityType;
+        private readonly string entityType;
+        private readonly Dictionary<string, string> renames = new Dictionary<string, string>();
+        private readonly List<string> deletions = new List<string>();
 
-        public EntityPropertyMigrationHandler(string id, string name, PersistenceScope scope, IList<string> containerTypes, string entityType) : base(id, scope)
+        public EntityPropertyMigrationHandler(string fullyQualifiedHandlerName, string description, PersistenceScope scope, IEnumerable<string> containerTypes, string entityType)
+            : base(fullyQualifiedHandlerName, scope)
         {
-            Description = name; _containerTypes = containerTypes; _entityType = entityType;
+            this.entityType = entityType;
         }
 
-        public void AddPropertyToRename(string oldName, string newName) { _renames[oldName] = newName; }
+        public void AddPropertyToRename(string oldName, string newName) { renames[oldName] = newName; }
 
-        /// <summary>On a stored object of the entity type, moves each old value to its new name.</summary>
+        public void AddPropertyToDelete(string name) { deletions.Add(name); }
+
         public override bool Visit(IStorageObjectWriter storage, XmlStorageVisitorContext context)
         {
-            string subName = storage.SubName ?? string.Empty;
-            if (storage.Name != "Object" || !subName.Contains("/" + _entityType + ":")) return false;
+            if (!StoredEntity.IsObject(storage) || StoredEntity.TypeOf(storage) != entityType) return false;
             bool changed = false;
-            foreach (var r in _renames)
+            foreach (var rename in renames)
             {
-                string v = storage.TryReadString(r.Key);
-                if (v == null) continue;
-                storage.WriteString(r.Value, v);
-                storage.DeleteValue(r.Key);
+                var value = storage.TryReadString(rename.Key);
+                if (!value.Success) continue;
+                storage.WriteString(rename.Value, value.ResultObject);
+                storage.DeleteValue(rename.Key);
+                changed = true;
+            }
+            foreach (var name in deletions)
+            {
+                if (!storage.TryReadString(name).Success) continue;
+                storage.DeleteValue(name);
                 changed = true;
             }
             return changed;
