@@ -12,6 +12,7 @@ using Melmedex.Core.Locale;
 using Melmedex.Core.Messaging;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
+using Melmedex.Core.Preference;
 using Melmedex.Core.Units;
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.EngineeringData.Commands.Apip;
@@ -24,14 +25,17 @@ using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.UtilsHelper;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.ParameterManager;
 using Melmedex.ProjectSchematic;
 using IronPython.Modules;
 using System.Collections.ObjectModel;
 using Melmedex.EngineeringData.Core;
 using System.Collections;
+using Melviren.ComponentSystem;
 using Melmedex.Utilities.Collections;
 using static Melmedex.EngineeringData.Core.Util;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
+using Melmedex.WBDBMigrate;
 
 
 namespace Melmedex.EngineeringData.Commands
@@ -637,10 +641,10 @@ namespace Melmedex.EngineeringData.Commands
 
             if (sysRef != null)
             {
-                State state = ProjectSchematic.Queries.GetSystemComponentStateQuery.InvokeAndWait(sysRef).State;
+                ProjectSchematic.State state = ProjectSchematic.Queries.GetSystemComponentStateQuery.InvokeAndWait(sysRef).State;
 
                 // Avoid signaling an update prior to solution
-                if (state == State.ProjectInit || state == State.ConvertImport || state == State.Planning || state == State.Submitted)
+                if (state == ProjectSchematic.State.ProjectInit || state == ProjectSchematic.State.ConvertImport || state == ProjectSchematic.State.Planning || state == ProjectSchematic.State.Submitted)
                     return;
             }
 
@@ -735,14 +739,14 @@ namespace Melmedex.EngineeringData.Commands
                 return;
 
             DataReference data = dataEvent.GetData("Entity") as DataReference;
-            if(data == null || !data.IsAlive || data.Type != Melmedex.EngineeringData.DataModel.DataModel.GeometryRootEntity)
+            if(data == null || !data.IsAlive || data.Type != Melmedex.EngineeringData.DataModel.GeometryDataModel.GeometryRootEntity)
                 return;
             ReadOnlyCollection<string> properties = dataEvent.GetData("Properties") as ReadOnlyCollection<string>;
 
-            if(properties == null || !properties.Contains(Melmedex.EngineeringData.DataModel.DataModel.GeometryImportMaterialPropertiesAttribute))
+            if(properties == null || !properties.Contains(Melmedex.EngineeringData.DataModel.GeometryDataModel.GeometryImportMaterialPropertiesAttribute))
                 return;
 
-            if (!DataModelHelper.GetProperty<bool>(context, data, Melmedex.EngineeringData.DataModel.DataModel.GeometryImportMaterialPropertiesAttribute))
+            if (!DataModelHelper.GetProperty<bool>(context, data, Melmedex.EngineeringData.DataModel.GeometryDataModel.GeometryImportMaterialPropertiesAttribute))
                 return;
 
             // Collects every downstream geometry consumer, then every Engineering Data source
@@ -762,7 +766,7 @@ namespace Melmedex.EngineeringData.Commands
                 if (srcDict != null)
                 {
                     List<DataContainerReference> refs = null;
-                    if (srcDict.TryGetValue(Melmedex.EngineeringData.DataModel.DataModel.SourceKeys.EngineeringData, out refs))
+                    if (srcDict.TryGetValue(Melmedex.EngineeringData.DataModel.GeometryDataModel.SourceKeys.EngineeringData, out refs))
                     {
                         if (refs != null)
                         {
@@ -949,7 +953,7 @@ namespace Melmedex.EngineeringData.Commands
                     // The old curve fit is deleted before a fresh one is created for the same
                     // property data, name and definition method.
                     DeleteCurveFitting.InvokeAndWait(drCurveFit);
-                    drCurveFit = CreateCurveFitting.InvokeAndWait(CurrentContext.AsCommandContext, drPropertyData, mpd.Name, mpd.DefinitionMethod);
+                    drCurveFit = CreateCurveFittingInvoker.InvokeAndWait(CurrentContext.AsCommandContext, drPropertyData, mpd.Name, mpd.DefinitionMethod);
                     CurveFitRegistry slot =  CurveFitManager.Instance.GetRegisteredCurveFitter(drPropertyData);
 
                     if(slot != null)
@@ -989,7 +993,7 @@ namespace Melmedex.EngineeringData.Commands
                         
                             foreach (DataReference drParentData in parentTestDatas)
                             {
-                                AddCurveFittingTestData.InvokeAndWait(CurrentContext.AsCommandContext, drCurveFit, drParentData);
+                                AddCurveFittingTestDataInvoker.InvokeAndWait(CurrentContext.AsCommandContext, drCurveFit, drParentData);
                             }
                         }
                     }
@@ -1454,8 +1458,8 @@ namespace Melmedex.EngineeringData.Commands
                                     // which take their own locks.
                                     using (LockHelper.SuspendLocks(cmdContext))
                                     {
-                                        newMaterialRef = Melmedex.EngineeringData.Commands.CreateMaterial.InvokeAndWait(cmdContext, edContainer.ContainerReference, defaultFluidRec.Name);
-                                        Melmedex.EngineeringData.Commands.UpdateMaterial.InvokeAndWait(cmdContext, newMaterialRef, DataProviderManager.GetUniqueIDFromDataSourceStr(defaultFluidRec.Source), DataProviderManager.GetCompanyFromSourceString(defaultFluidRec.Source), DataProviderManager.GetProviderNameFromSourceString(defaultFluidRec.Source));
+                                        newMaterialRef = Melmedex.EngineeringData.Commands.CreateMaterialInvoker.InvokeAndWait(cmdContext, edContainer.ContainerReference, defaultFluidRec.Name);
+                                        Melmedex.EngineeringData.Commands.UpdateMaterialInvoker.InvokeAndWait(cmdContext, newMaterialRef, DataProviderManager.GetUniqueIDFromDataSourceStr(defaultFluidRec.Source), DataProviderManager.GetCompanyFromSourceString(defaultFluidRec.Source), DataProviderManager.GetProviderNameFromSourceString(defaultFluidRec.Source));
                                     }
                                     material = cmdContext.Project.TryBind<IMaterial>(newMaterialRef);
                                     // New materials get a localized display name while keeping the
@@ -1469,7 +1473,7 @@ namespace Melmedex.EngineeringData.Commands
                                 DataReference drMaterial = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(material);
                                 if (drMaterial != null)
                                 {
-                                    Melmedex.EngineeringData.Commands.SetAsDefaultFluidForModel.InvokeAndWait(cmdContext, drMaterial, true);
+                                    Melmedex.EngineeringData.Commands.SetAsDefaultFluidForModelInvoker.InvokeAndWait(cmdContext, drMaterial, true);
                                 }
                             }
                         }
@@ -1491,7 +1495,7 @@ namespace Melmedex.EngineeringData.Commands
                         String analysis = analysisTypePair.Key;
 
                         // Get list of materials (names) for each physics/analysis combo from the container
-                        List<EngineeringData.Commands.ItemRecord> materialList = edContainer.GetContainerDefaultMaterials(new Tuple<string, string>(physics, analysis));
+                        List<EngineeringData.Commands.ItemRecord> materialList = edContainer.GetContainerDefaultMaterials(new Tuple<string, string>(physics, analysis)).ToList();
                         foreach (EngineeringData.Commands.ItemRecord material in materialList)
                         {
                             using (LockingHelper.ContainerWriteLockAndGC(cmdContext, edContainer.ContainerReference))
@@ -1504,8 +1508,8 @@ namespace Melmedex.EngineeringData.Commands
                                 DataReference newMaterialRef;
                                 using (LockHelper.SuspendLocks(cmdContext))
                                 {
-                                    newMaterialRef = Melmedex.EngineeringData.Commands.CreateMaterial.InvokeAndWait(cmdContext, edContainer.ContainerReference, material.Name);
-                                    Melmedex.EngineeringData.Commands.UpdateMaterial.InvokeAndWait(cmdContext, newMaterialRef, DataProviderManager.GetUniqueIDFromDataSourceStr(material.Source), DataProviderManager.GetCompanyFromSourceString(material.Source), DataProviderManager.GetProviderNameFromSourceString(material.Source));
+                                    newMaterialRef = Melmedex.EngineeringData.Commands.CreateMaterialInvoker.InvokeAndWait(cmdContext, edContainer.ContainerReference, material.Name);
+                                    Melmedex.EngineeringData.Commands.UpdateMaterialInvoker.InvokeAndWait(cmdContext, newMaterialRef, DataProviderManager.GetUniqueIDFromDataSourceStr(material.Source), DataProviderManager.GetCompanyFromSourceString(material.Source), DataProviderManager.GetProviderNameFromSourceString(material.Source));
                                 }
                                 IMaterial materialObj = cmdContext.Project.TryBind<IMaterial>(newMaterialRef);
                                 materialObj.DisplayName = Locale.LocalizeString(material.Name);
@@ -1741,7 +1745,7 @@ namespace Melmedex.EngineeringData.Commands
                 DataReference drMaterial = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(material.ID);
                 if (drMaterial != null)
                 {
-                    Melmedex.EngineeringData.Commands.SetAsDefaultSolidForModel.InvokeAndWait(context, drMaterial, set);
+                    Melmedex.EngineeringData.Commands.SetAsDefaultSolidForModelInvoker.InvokeAndWait(context, drMaterial, set);
                     var s = Message.Format("The preference to unset the default material assignment has caused the default solid material to be unset on Component ID: {0}.", edContainer.Name);
 
                     var smev = new StandardMessageEvent(MessageType.Information, 
@@ -1759,7 +1763,7 @@ namespace Melmedex.EngineeringData.Commands
                 DataReference drMaterial = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(material.ID);
                 if (drMaterial != null)
                 {
-                    Melmedex.EngineeringData.Commands.SetAsDefaultFluidForModel.InvokeAndWait(context, drMaterial, set);
+                    Melmedex.EngineeringData.Commands.SetAsDefaultFluidForModelInvoker.InvokeAndWait(context, drMaterial, set);
                     var s = Message.Format("The preference to unset the default material assignment has caused the default fluid/field material to be unset on Component ID: {0}.", edContainer.Name);
 
                     var smev = new StandardMessageEvent(MessageType.Information, 

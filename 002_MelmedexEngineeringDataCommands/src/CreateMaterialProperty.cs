@@ -9,8 +9,10 @@ using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.Graphics;
 using Melviren.TabularData;
 using Melmedex.EngineeringData.UtilsHelper;
+using Melviren.ComponentSystem;
 
 namespace Melmedex.EngineeringData.Commands
 {
@@ -583,7 +585,7 @@ namespace Melmedex.EngineeringData.Commands
             string propertyName, 
             string definitionMethod, 
             string behavior, 
-            Dictionary<string, string> customData)
+            Dictionary<string, string> customData = null)
         {
             EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, checkHiddenContainer: false);
             if (edContainer == null)
@@ -602,7 +604,7 @@ namespace Melmedex.EngineeringData.Commands
             DataReference materialRef,
             string propertyName, 
             Dictionary<string, string> qualifierColl,
-            Dictionary<string, string> customData)
+            Dictionary<string, string> customData = null)
         {
             EDContainer edContainer = Util.GetEDContainer(context.Project, materialRef.Container, checkHiddenContainer: false);
             if (edContainer == null)
@@ -805,7 +807,7 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     using (LockHelper.SuspendLocks(context))
                     {
-                        SetSuppression.InvokeAndWait(context, materialPropertyRef, true);
+                        SetSuppressionInvoker.InvokeAndWait(context, materialPropertyRef, true);
                     }
                 }
 

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using Melmedex.Core.Commands;
+using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Locale;
@@ -157,11 +158,11 @@ namespace Melmedex.EngineeringData.Commands
               List<DataReference> drNewMaterials = GetMaterials.InvokeAndWait(commandContext, dcrNewContainer);
               foreach (DataReference drMaterial in drNewMaterials)
               {
-                DuplicateMaterial.InvokeAndWait(commandContext, drMaterial, engDataDcr);
+                DuplicateMaterialInvoker.InvokeAndWait(commandContext, drMaterial, engDataDcr);
               }
               ProcessEDDBParameters(commandContext, wbdb, file.Path, engDataDcr);
               // simModelDcr may still be null when the system has no SimulationModel container.
-              SignalRefreshedOnModel.InvokeAndWait(commandContext, simModelDcr);
+              SignalRefreshedOnModelInvoker.InvokeAndWait(commandContext, simModelDcr);
 
             }
           }
@@ -251,7 +252,7 @@ namespace Melmedex.EngineeringData.Commands
       // Any read error leaves the new, empty system in the project and marks the file Failed.
       try
       {
-        ReadMaterials.InvokeAndWait(commandContext, dcrNew, file.Path);
+        ReadMaterialsInvoker.InvokeAndWait(commandContext, dcrNew, file.Path, null, null);
       }
       catch (Exception)
       {
@@ -843,7 +844,7 @@ namespace Melmedex.EngineeringData.Commands
             DataReference drMaterialProperty = materialProperty.GetPropertyDataReference();
             // Locks are suspended so the delete can run inside the caller's read locks.
             using (LockHelper.SuspendLocks(commandContext))
-              DeleteMaterialProperty.InvokeAndWait(commandContext, drMaterialProperty, "", "");
+              DeleteMaterialPropertyInvoker.InvokeAndWait(commandContext, drMaterialProperty, "", "");
             return;
           }
         }
@@ -854,7 +855,7 @@ namespace Melmedex.EngineeringData.Commands
             // Delete the material property data.
             DataReference drMaterialProperty = materialProperty.GetPropertyDataReference();
             using (LockHelper.SuspendLocks(commandContext))
-              DeleteMaterialProperty.InvokeAndWait(commandContext, drMaterialProperty, "", "");
+              DeleteMaterialPropertyInvoker.InvokeAndWait(commandContext, drMaterialProperty, "", "");
             return;
           }
         }

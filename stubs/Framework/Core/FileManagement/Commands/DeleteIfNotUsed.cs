@@ -4,6 +4,9 @@ namespace Melmedex.Core.FileManagement.Commands
     public enum DeleteIfNotUsed
     {
         No,
-        Yes
+        Yes,
+        DoNotDelete = No,
+        Always = Yes,
+        Force = Yes
     }
 }
