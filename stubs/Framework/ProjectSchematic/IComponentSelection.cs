@@ -1,5 +1,5 @@
 // Host stand-in: a component selected in the project schematic.
-namespace Melmedex.ProjectSchematic.View
+namespace Melmedex.ProjectSchematic
 {
     public interface IComponentSelection
     {
