@@ -10,6 +10,12 @@ namespace Melmedex.UI.Views
         public ViewModel Model { get; set; }
         public Dictionary<DataContainerReference, List<Coordinate>> CoordinateMap { get; } = new Dictionary<DataContainerReference, List<Coordinate>>();
         public List<object> SelectedItems { get; } = new List<object>();
+        /// <summary>The workspace the view sits in (its status line).</summary>
+        public Workspaces.Workspace Workspace { get { return Workspaces.Workspace.Current; } }
+        /// <summary>The view's images by name (none are loaded headless).</summary>
+        public ImageSet Images { get; } = new ImageSet();
+
+        public class ImageSet { public object this[string name] { get { return null; } } }
         public Selection<T> GetSelection<T>() { return new Selection<T>(SelectedItems); }
         /// <summary>The first selected container of the given container type, or null.</summary>
         public DataContainerReference GetSelectedContainerByEntityType(IReadDataModel project, string entityType)

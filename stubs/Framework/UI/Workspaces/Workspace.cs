@@ -9,6 +9,11 @@ namespace Melmedex.UI.Workspaces
         public static Workspace Current { get; } = new Workspace();
         public WindowFrame FrameWindow { get; } = new WindowFrame();
 
+        /// <summary>Status texts shown by key; headless they go to the console.</summary>
+        public System.Collections.Generic.Dictionary<string, string> Status { get; } = new System.Collections.Generic.Dictionary<string, string>();
+        public void SetStatus(string key, string text, object image) { Status[key] = text; System.Console.WriteLine(text); }
+        public void ClearStatus(string key) { Status.Remove(key); }
+
         public class WindowFrame
         {
             public object Window { get { return null; } }
