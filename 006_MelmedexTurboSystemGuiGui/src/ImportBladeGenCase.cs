@@ -9,7 +9,6 @@ using Melmedex.UI;
 using Melmedex.UI.Attributes;
 using Melmedex.UI.Interfaces;
 using Melmedex.UI.Toolkit;
-using Melmedex.UI.Toolkit.Base;
 using Melmedex.UI.Toolkit.Drawing;
 using Melmedex.Utilities;
 using System;

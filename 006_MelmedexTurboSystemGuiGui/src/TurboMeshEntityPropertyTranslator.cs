@@ -6,7 +6,6 @@ using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.ProjectSchematic.Locale;
 using Melmedex.UI;
 using Melmedex.UI.Views.DataReferenceTableModel;
 

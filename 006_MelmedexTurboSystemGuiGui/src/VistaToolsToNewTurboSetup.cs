@@ -51,7 +51,7 @@ namespace Melmedex.TurboSystem.Gui.Gui
             {
                 // The progress monitor allows no interrupt or abort, so the call blocks until the
                 // setup system is built.
-                IProgressMonitor progressMonitor = new ProgressMonitor
+                IProgressMonitor progressMonitor = new Melmedex.UI.ProgressMonitor
                 {
                     CanInterrupt = false,
                     CanAbort = false,

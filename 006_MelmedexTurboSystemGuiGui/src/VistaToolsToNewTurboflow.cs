@@ -91,7 +91,7 @@ namespace Melmedex.TurboSystem.Gui.Gui
             {
                 // The user cannot interrupt or abort, so the command either runs to completion or
                 // throws.
-                IProgressMonitor progressMonitor = new ProgressMonitor
+                IProgressMonitor progressMonitor = new Melmedex.UI.ProgressMonitor
                 {
                     CanInterrupt = false,
                     CanAbort = false,

@@ -51,7 +51,7 @@ namespace Melmedex.TurboSystem.Gui.Gui
             {
                 // Interrupt and abort are off, so operating points are written in one
                 // uninterrupted pass.
-                IProgressMonitor progressMonitor = new ProgressMonitor
+                IProgressMonitor progressMonitor = new Melmedex.UI.ProgressMonitor
                 {
                     CanInterrupt = false,
                     CanAbort = false,

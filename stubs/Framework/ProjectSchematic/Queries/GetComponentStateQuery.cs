@@ -32,11 +32,11 @@ namespace Melmedex.ProjectSchematic.Queries
             State.Set(output.Get());
         }
 
-        public static ComponentState InvokeAndWait(IQueryContext context, DataReference Component)
+        public static Result InvokeAndWait(IQueryContext context, DataReference Component)
         {
             var query = new GetComponentStateQuery { Component = Component, State = new Output<ComponentState>() };
             context.InvokeAsync(query).Wait();
-            return query.State.Get();
+            return new Result(query.State.Get());
         }
     }
 }

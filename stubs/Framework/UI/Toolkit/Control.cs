@@ -6,6 +6,9 @@ namespace Melmedex.UI.Toolkit
         public string Text { get; set; }
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
+        public int Width { get; set; }
+        public int Height { get; set; }
+        public Drawing.Point Location { get; set; }
         public void Refresh() { }
     }
 }

@@ -16,7 +16,9 @@ namespace Melmedex.UI.Views
         public ImageSet Images { get; } = new ImageSet();
 
         public class ImageSet { public object this[string name] { get { return null; } } }
-        public Selection<T> GetSelection<T>() { return new Selection<T>(SelectedItems); }
+        public UISelection<T> GetSelection<T>() { return new UISelection<T>(SelectedItems); }
+        /// <summary>The project the view shows.</summary>
+        public Melmedex.Core.DataModel.ProjectSystem.Project Project { get { return Melmedex.Core.DataModel.ProjectSystem.ProjectHolder.Current; } }
         /// <summary>The first selected container of the given container type, or null.</summary>
         public DataContainerReference GetSelectedContainerByEntityType(IReadDataModel project, string entityType)
         {
