@@ -11,6 +11,8 @@ using Melmedex.Addins.Infrastructure.Solving.Sandboxing.TaskFiles;
 using Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects;
 using Melmedex.Addins.Infrastructure.Solving.TaskDefinitions;
 using Melmedex.Addins.Infrastructure.Solving.Updating;
+using Melmedex.Addins.Infrastructure.Solving.Xml;
+using Melmedex.Rsm.Client.CommandsXml;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
@@ -77,8 +79,39 @@ namespace Infrastructure.Tests
         public void PostProcessExternalFileMap(System.Collections.Generic.Dictionary<string, string> externalFileMap) { Map = externalFileMap; }
     }
 
+    /// <summary>A start object that describes the solve as a job for the remote solve manager.</summary>
+    public class RsmStarter : TestStarter, ICanStartSolverRsmTask
+    {
+        public CommandsXmlFileWrapper CreateCommandsXmlFile(SolverTask task, SolverTaskStartTag startTag, ISolutionSettingsEntityProvider solutionSettings)
+        {
+            return new CommandsXmlFileWrapper("TestJob",
+                new[] { new Application("/bin/sh", Platforms.AllLinux) },
+                new[] { new Argument("-c \"echo remote > result.txt\"", Platforms.AllLinux) },
+                new EnvironmentVariable[0]);
+        }
+    }
+
     public class SolveJobTests
     {
+        [Fact]
+        public void RemoteSolveRunsAsAJobThatTheTaskWaitsFor()
+        {
+            var app = new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + Guid.NewGuid().ToString("N")));
+            var container = new DataObjectContainer("Infrastructure.Tests:Solution");
+            app.Project.AddContainer(container, "Solution", "TestKey");
+            new ComponentSolveSettingsForAddinEntity(ComponentSolveSettingsForAddinEntity.Type, container);
+            var solution = new TestSolution("Solution", container);
+            var owner = new Directory_(Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", "SYS", "Solution"));
+
+            var task = new SolverRsmTaskBlocking("Task", solution, false);
+            var state = task.Start(app.RootContext, new RsmStarter(), new SolverTaskStartTag(owner.WorkingDirectory), new SolverTaskSandboxInformation(SandboxMode.None));
+
+            Assert.Equal(UpdateState.StateCode.Completed, state.State);
+            Assert.Equal("remote", File.ReadAllText(Path.Combine(owner.WorkingDirectory, "result.txt")).Trim());
+            Assert.True(File.Exists(Path.Combine(owner.WorkingDirectory, Melmedex.Rsm.Client.CommandsXml.CommandsXmlFile.FileName)));
+            Assert.True(solution.Succeeded);
+        }
+
         [Fact]
         public void SandboxedSolveCopiesInputsInAndOnlyTheOutputsBack()
         {

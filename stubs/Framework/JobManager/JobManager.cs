@@ -38,8 +38,6 @@ namespace Melmedex.JobManager
                 var status = GetMonitoredStatus(token);
                 var completed = JobCompleted;
                 if (completed != null) completed(this, new JobStatusEventArgs(token, status));
-                var downloaded = JobDownloadCompleted;
-                if (downloaded != null) downloaded(this, new JobStatusEventArgs(token, status));
             };
             return token;
         }
@@ -54,8 +52,14 @@ namespace Melmedex.JobManager
         /// <summary>The files of a local job are in place already, so reconnecting only checks that the job is known.</summary>
         public void ReconnectJob(string taskId, DownloadOption downloadOption) { Find(taskId); }
 
-        /// <summary>A local job writes its files in place, so there is nothing to fetch.</summary>
-        public bool InquireJob(JobToken jobToken, string specialTag) { return false; }
+        /// <summary>A local job writes its files in place, so an inquiry's download is complete at once.</summary>
+        public bool InquireJob(JobToken jobToken, string specialTag)
+        {
+            var status = GetMonitoredStatus(jobToken);
+            var downloaded = JobDownloadCompleted;
+            if (downloaded != null) downloaded(this, new JobStatusEventArgs(jobToken, status, specialTag));
+            return true;
+        }
 
         public bool HasJob(string jobId) { lock (jobs) return jobId != null && jobs.ContainsKey(jobId); }
 
