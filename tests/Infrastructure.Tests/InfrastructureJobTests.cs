@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Melmedex.Addins.Infrastructure.Applicability;
 using Melmedex.Addins.Infrastructure.Migration;
+using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Sec;
 using Melmedex.Addins.Infrastructure.Utilities;
 using Melmedex.Addins.Infrastructure.Xml.TemplatesLoader;
@@ -79,6 +80,17 @@ namespace Infrastructure.Tests
         private static HostApplication Start()
         {
             return new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        [Fact]
+        public void LoadTimeRegistrationRegistersTheInfrastructureCommandsOnce()
+        {
+            var app = Start();
+            var context = new AddinLoadContext(app.CommandManager, app.TemplateRepository, app.FileTypeRepository, app.MigrationManager);
+            LoadTimeInitializer.RegisterCommandsAndQueries(context);
+            LoadTimeInitializer.RegisterCommandsAndQueries(context);
+            Assert.True(app.CommandManager.IsAssemblyRegistered(typeof(LoadTimeInitializer).Assembly));
+            Assert.Equal(typeof(Melmedex.Addins.Infrastructure.DataTransfer.ReleaseDataConnectionCommand), app.CommandManager.Find("Addins.Infrastructure.ReleaseDataConnectionCommand"));
         }
 
         [Fact]
