@@ -15,6 +15,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
     using Melmedex.Core.DataSpecs;
     using Melmedex.JobManager;
     using Melmedex.JobManager.Data;
+    using Melmedex.ProjectSchematic;
 
     /// <summary>
     /// A solve submitted as a job to the remote solve manager: the task definition gives the job's
@@ -28,7 +29,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
     [DataEntityMethod("Stop", typeof(Commands.SolverTaskStopCommand))]
     [DataEntityMethod("Abandon", typeof(Commands.SolverTaskAbandonCommand))]
     [DataEntityMethod("Resume", typeof(Commands.SolverRsmTaskResumeCommand))]
-    public abstract class SolverRsmTask : SolverTask
+    public class SolverRsmTask : SolverTask
     {
         public const string EntityName = "SolverRsmTask";
 
@@ -44,35 +45,35 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
 
         private string resumeCommandName = ResumeCommandName;
 
-        protected SolverRsmTask(DataObjectContainer container) : base(container)
+        public SolverRsmTask(DataObjectContainer container) : base(container)
         {
         }
 
-        protected SolverRsmTask(string name, DataObjectContainer container) : base(name, container)
+        public SolverRsmTask(string name, DataObjectContainer container) : base(name, container)
         {
         }
 
-        protected SolverRsmTask(string name, ISolvableDataObject solution)
+        public SolverRsmTask(string name, ISolvableDataObject solution)
             : base(name, solution, false)
         {
         }
 
-        protected SolverRsmTask(string name, ISolvableDataObject solution, bool useSec)
+        public SolverRsmTask(string name, ISolvableDataObject solution, bool useSec)
             : base(name, solution, useSec)
         {
         }
 
-        protected SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook)
+        public SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook)
             : base(name, solution, sandboxHook, false)
         {
         }
 
-        protected SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook, bool useSec)
+        public SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook, bool useSec)
             : base(name, solution, sandboxHook, useSec)
         {
         }
 
-        protected SolverRsmTask(string name, DataObjectContainer container, ISolvableDataObject solution, bool useSec)
+        public SolverRsmTask(string name, DataObjectContainer container, ISolvableDataObject solution, bool useSec)
             : base(name, container, solution, useSec)
         {
         }
@@ -97,6 +98,24 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
         public override int SolverExitCode
         {
             get { return 0; }
+        }
+
+        /// <summary>
+        /// The job runs on while the update goes on; its status query tells when it is over.
+        /// </summary>
+        public override bool IsAsyncSolverTask
+        {
+            get { return true; }
+        }
+
+        protected override bool WaitAfterStartTask
+        {
+            get { return false; }
+        }
+
+        protected override UpdateState UpdateStateObject
+        {
+            get { return CreateBackgroundUpdateState(); }
         }
 
         /// <summary>
