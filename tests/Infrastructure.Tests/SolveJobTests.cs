@@ -7,6 +7,7 @@ using Melmedex.Addins.Infrastructure.Providers.Objects.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
+using Melmedex.Addins.Infrastructure.Solving.Sec;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing.TaskFiles;
 using Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects;
 using Melmedex.Addins.Infrastructure.Solving.TaskDefinitions;
@@ -91,8 +92,42 @@ namespace Infrastructure.Tests
         }
     }
 
+    public class NoBootstrapping : Melmedex.Addins.Infrastructure.Solving.Sec.Interfaces.IProvideSecInteractionSettings
+    {
+        public bool BootstrapApplication { get { return false; } }
+        public bool BootstrapArguments { get { return false; } }
+    }
+
     public class SolveJobTests
     {
+        private static int RunThroughSec(Directory_ directory, string arguments)
+        {
+            var writer = new AddinSecInputWriter(directory.WorkingDirectory);
+            var startInfo = SecUtilities.ConvertToSecProcessStartInfo(new ProcessStartInfo("/bin/sh", arguments), writer, new NoBootstrapping());
+            writer.FlushPendingWrites();
+            startInfo.WorkingDirectory = directory.WorkingDirectory;
+            using (var process = Process.Start(startInfo))
+            {
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
+
+        [Fact]
+        public void SecRunsTheSolverItsInputNamesAndLeavesAFailingExitCode()
+        {
+            var directory = Directory_.New();
+            Assert.Equal(0, RunThroughSec(directory, "-c \"echo 'solved by sec' > result.txt\""));
+            Assert.Equal("solved by sec", File.ReadAllText(Path.Combine(directory.WorkingDirectory, "result.txt")).Trim());
+            Assert.False(SecUtilities.DidSecFailToStartStart(directory.WorkingDirectory, null));
+
+            var failing = Directory_.New();
+            Assert.Equal(3, RunThroughSec(failing, "-c \"exit 3\""));
+            bool found;
+            Assert.Equal(3, SecUtilities.DetermineSolverNonZeroExitCode(failing.WorkingDirectory, out found));
+            Assert.True(found);
+        }
+
         [Fact]
         public void RemoteSolveRunsAsAJobThatTheTaskWaitsFor()
         {

@@ -8,7 +8,7 @@ namespace Melmedex.Rsm.Client.Sec
 {
     public class SecInputWriter
     {
-        public const string InputFileName = "secInput.txt";
+        public const string InputFileName = "SecInput.txt";
 
         private readonly string workingDirectory;
         private readonly Stream customWriteDestination;

@@ -1,4 +1,4 @@
-// Host stand-in: where the solver execution controller and its python live (below the install root named by AWP_ROOT, else beside the host).
+// Host stand-in: where the solver execution controller (stubs/Programs/SEC) and its python live: below the install root named by AWP_ROOT, else beside the host framework.
 using System;
 using System.IO;
 
@@ -13,15 +13,15 @@ namespace Melmedex.Rsm.Client.Sec
             get
             {
                 string root = Environment.GetEnvironmentVariable("AWP_ROOT");
-                return string.IsNullOrEmpty(root) ? AppDomain.CurrentDomain.BaseDirectory : root;
+                return string.IsNullOrEmpty(root) ? Path.GetDirectoryName(new Uri(typeof(SecUtilities).Assembly.CodeBase).LocalPath) : root;
             }
         }
 
         private static string Format(string path, bool linuxFormat) { return linuxFormat ? path.Replace('\\', '/') : path; }
 
-        public static string SecPath(bool linuxFormat) { return Format(Path.Combine(Root, "sec", "secsolver.py"), linuxFormat); }
+        public static string SecPath(bool linuxFormat) { return Format(Path.Combine(Root, "SEC", "SolverExecutionController", "runsec.py"), linuxFormat); }
 
-        public static string SecInputWriterPath(bool linuxFormat) { return Format(Path.Combine(Root, "sec", "secinputwriter.py"), linuxFormat); }
+        public static string SecInputWriterPath(bool linuxFormat) { return Format(Path.Combine(Root, "SEC", "SolverExecutionController", "secInputWriter.py"), linuxFormat); }
 
         public static string GetLinuxPythonExecutablePath() { return "python3"; }
 
