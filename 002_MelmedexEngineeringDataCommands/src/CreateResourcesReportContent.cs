@@ -1,3 +1,5 @@
+using Melmedex.ProjectReporting.Commands;
+using Melmedex.ProjectReporting.Data;
 using System;
 using System.CodeDom.Compiler;
 using Melmedex.Core.DataModel.ProjectSystem;
@@ -7,9 +9,11 @@ using Melmedex.Core.DataModel;
 using System.Globalization;
 using Melmedex.EngineeringData;
 using Melmedex.EngineeringData.Material;
+using Melmedex.Core.Commands.Standard;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.Core.DataSpecs;
+using Melviren.ComponentSystem;
 using Melmedex.EngineeringData.Utilities.Locking;
 
 namespace Melmedex.EngineeringData.Commands

@@ -1,4 +1,5 @@
 using Melmedex.Graphics.Data;
+using Melmedex.Graphics.Commands;
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ using Melmedex.Core.Units;
 using Melmedex.Core.Events;
 
 using Melviren.TabularData;
+using Melmedex.Graphics;
 using Melmedex.UI;
 
 using Melmedex.EngineeringData.Utilities;

@@ -1,10 +1,14 @@
+    using Melmedex.Units.Queries;
+    using Melmedex.Units.DataModel;
 namespace Melmedex.EngineeringData.Commands
 {
     using System;
+    using Core = Melmedex.Core;
     using System.Collections;
     using System.Collections.Generic;
     using Melmedex.Core;
     using Melmedex.Core.Commands;
+    using Melmedex.Core.Commands.Standard;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataModel.ProjectSystem;
     using Melmedex.Core.DataSpecs;

@@ -4,9 +4,11 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Melviren.ComponentSystem;
 using Melmedex.Addins.Infrastructure.DataTransfer;
 using Melmedex.Addins.Infrastructure.StaticHelpers;
 using Melmedex.Addins.Infrastructure.Utilities;
+using Melmedex.Common.Interop.FEConsumer;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
@@ -31,6 +33,7 @@ using Melmedex.Core.FileManagement;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
+using Melmedex.Core.Commands.Standard;
 using Melmedex.Core.Locale;
 
 namespace Melmedex.EngineeringData.Commands
@@ -246,7 +249,7 @@ namespace Melmedex.EngineeringData.Commands
                                         var varRef = DataModel.Addin.GetVariableDataReference(obsVar);
                                         if (varRef != null)
                                         {
-                                            DeletePropertyDataVariable.InvokeAndWait(context, varRef);
+                                            DeletePropertyDataVariableInvoker.InvokeAndWait(context, varRef);
                                         }
                                     }
                                     foreach (var obsTable in vtToRemove)
@@ -604,7 +607,7 @@ namespace Melmedex.EngineeringData.Commands
                     }
                 }
                 // Update Materials
-                ReadMaterials.InvokeAndWait(context, edcontainer.ContainerReference, materialFile);
+                ReadMaterialsInvoker.InvokeAndWait(context, edcontainer.ContainerReference, materialFile, null, null);
             }
 
             return materialFile;
@@ -852,7 +855,7 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     // The final flag is true only when the application source is exactly "Abaqus",
                     // and the comparison is case-sensitive.
-                    materialRefList = ExternalModelReadMaterials.InvokeAndWait(Container, outputFile, outputFileReference.Container.Name, newObject.FileIdentifier, applicationSource == "Abaqus");
+                    materialRefList = ExternalModelReadMaterialsInvoker.InvokeAndWait(context, Container, outputFile, outputFileReference.Container.Name, newObject.FileIdentifier, applicationSource == "Abaqus", null, null);
                 }
                 // The new model is registered only after its materials have been read, so a
                 // failure in generation or reading leaves no map entry for it.

@@ -5,7 +5,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Events;
-using Melmedex.Core.Scripting;
 
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Utilities.Locking;
@@ -60,7 +59,7 @@ namespace Melmedex.EngineeringData.Commands
 
             // Resolves the material by name in the container's library; the name must exist there.
             DataReference dataRef = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(Util.GetEDContainer(context, Container, false).Library.GetMaterialByName(DefaultFluidMaterial).ID);
-            SetAsDefaultFluidForModel.InvokeAndWait(context, dataRef, Set);
+            SetAsDefaultFluidForModelInvoker.InvokeAndWait(context, dataRef, Set);
         }
 
         /// <summary>

@@ -4,5 +4,6 @@ namespace Melmedex.Utilities
     public class VersionInfo
     {
         public string VersionString { get { return "190"; } }
+        public System.Version FrameworkBuildVersion { get { return typeof(VersionInfo).Assembly.GetName().Version; } }
     }
 }

@@ -8,14 +8,11 @@ using Melviren.TabularData;
 
 namespace Melmedex.EngineeringData.Core
 {
-    public class QualifierClass : IQualifier
+    public class QualifierClass : Melviren.TabularData.Data.Implementation.Qualifier
     {
         internal const string Minor = "%:%:";
         public QualifierClass() { }
-        public QualifierClass(string name, string qualification) { Name = name; Qualification = qualification; }
-        public string Name { get; set; } = string.Empty;
-        public string Qualification { get; set; } = string.Empty;
-        public List<string> QualificationOptions { get; } = new List<string>();
+        public QualifierClass(string name, string qualification) : base(name, qualification) { }
 
         public QualifierClass Clone()
         {
@@ -48,6 +45,8 @@ namespace Melmedex.EngineeringData.Core
         IQualifierIter Iterator { get; }
         IQualifier GetByName(string name);
         IQualifier AddNew(string name, string qualification);
+        IQualifier AddNew();
+        void MigrateQualifiers(IDictionary<string, string> renames);
         bool ContainsKey(string name);
         int Count { get; }
         void Remove(IQualifier qualifier);
@@ -71,12 +70,35 @@ namespace Melmedex.EngineeringData.Core
         }
         public IQualifier Add(string name, string qualification) { var q = new QualifierClass(name, qualification); Add(q); return q; }
         public IQualifier AddNew(string name, string qualification) => Add(name, qualification);
+        public IQualifier AddNew() { var q = new QualifierClass(); _items.Add(q); return q; }
+
+        /// <summary>Renames qualifiers by the map (old name to new name); an empty new name removes the qualifier.</summary>
+        public void MigrateQualifiers(IDictionary<string, string> renames)
+        {
+            foreach (var kv in renames)
+            {
+                var q = GetByName(kv.Key) as Melviren.TabularData.Data.Implementation.Qualifier;
+                if (q == null) continue;
+                if (string.IsNullOrEmpty(kv.Value) || ContainsKey(kv.Value)) _items.Remove(q); else q.Name = kv.Value;
+            }
+        }
+
+        /// <summary>Same qualifiers with the same values and options.</summary>
+        public bool Equals2(IQualifierColl other) => EqualsWithoutOptions(other) && _items.All(q => q.QualificationOptions.SequenceEqual(other.GetByName(q.Name).QualificationOptions));
         public void Remove(IQualifier q) { _items.Remove(q); }
         public void Remove(string name) { IQualifier q = GetByName(name); if (q != null) _items.Remove(q); }
         public IEnumerator<IQualifier> GetEnumerator() => _items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => _items.GetEnumerator();
 
         /// <summary>Same names with the same selected values, options not compared.</summary>
+        public bool EqualsWithoutOptions(IQualifierColl other, bool ignoreEmpty)
+        {
+            if (!ignoreEmpty) return EqualsWithoutOptions(other);
+            bool Has(IQualifierColl c, IQualifier q) { var o = c?.GetByName(q.Name); return o != null && o.Qualification == q.Qualification; }
+            return _items.Where(q => !string.IsNullOrEmpty(q.Qualification)).All(q => Has(other, q))
+                && (other == null || other.Where(q => !string.IsNullOrEmpty(q.Qualification)).All(q => Has(this, q)));
+        }
+
         public bool EqualsWithoutOptions(IQualifierColl other)
         {
             if (other == null || other.Count != Count) return false;
@@ -151,6 +173,10 @@ namespace Melmedex.EngineeringData.Core
         }
 
         public static Dictionary<string, string> ActiveQualifierColl(IDictionary<string, string> qualifiers) => new Dictionary<string, string>(qualifiers);
+
+        public static IQualifierColl CreateQualifierColl(string definitionMethod, string behavior, string encodedOthers) => CreateQualifierColl(definitionMethod, behavior, CreateQualifierColl(encodedOthers));
+
+        public static void AddEmptyDefinitionBehavior(ref QualifierCollClass coll) { AddEmptyDefinitionBehavior((IQualifierColl)coll); }
 
         public static void AddEmptyDefinitionBehavior(IQualifierColl coll)
         {

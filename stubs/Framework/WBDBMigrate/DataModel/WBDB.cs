@@ -7,6 +7,8 @@ namespace Melmedex.WBDBMigrate.DataModel
     public class WBDB
     {
         public List<WBFile> Files { get; } = new List<WBFile>();
+        public List<WBFile> FileList { get { return Files; } }
+        public List<WBProjectItem> ProjectItems { get; } = new List<WBProjectItem>();
         public Melmedex.WBDBMigrate.Parameters.ParameterMigration ParameterMigration { get; } = new Melmedex.WBDBMigrate.Parameters.ParameterMigration();
     }
 }

@@ -5,11 +5,13 @@ namespace Melmedex.Core.Persistence.Migration
 {
     public class CommandInvokeArgumentInfo
     {
+        public CommandInvokeArgumentInfo() { }
+        public CommandInvokeArgumentInfo(string commandName, Melmedex.Core.Commands.ArgumentDictionary arguments, object commandSpec) { CommandName = commandName; ArgumentDictionary = arguments; CommanSpec = commandSpec; }
         public string CommandName { get; set; }
         public Melmedex.Core.Commands.ArgumentDictionary ArgumentDictionary { get; set; } = new Melmedex.Core.Commands.ArgumentDictionary();
         public object CommanSpec { get; set; }
         public bool SkipExecution { get; set; }
-        public Dictionary<string, DataSpec> ArgumentSpecs { get; } = new Dictionary<string, DataSpec>();
-        public DataSpec GetSpecForArgument(string memberPath) { DataSpec s; return ArgumentSpecs.TryGetValue(memberPath, out s) ? s : new DataSpec(); }
+        public Dictionary<string, Melmedex.Core.DataSpecs.DataSpec> ArgumentSpecs { get; } = new Dictionary<string, Melmedex.Core.DataSpecs.DataSpec>();
+        public Melmedex.Core.DataSpecs.DataSpec GetSpecForArgument(string memberPath) { Melmedex.Core.DataSpecs.DataSpec s; return ArgumentSpecs.TryGetValue(memberPath, out s) ? s : new Melmedex.Core.DataSpecs.DataSpec(memberPath, typeof(object)); }
     }
 }

@@ -1,0 +1,51 @@
+# ROM journal: a stand-in solver system registered with the ROM add-in produces snapshots for two design points,
+# its ROM archive is exported, imported into a second system and evaluated; file summaries are printed.
+import clr
+clr.AddReference("Melmedex.Framework")
+import System
+from System.IO import Path, File
+from Melmedex.Core.DataModel import DataReferenceSet
+system = CreateSystemFromTemplate(TemplateName="RomSolver")
+container = GetContainerForSystemComponent(System=system, ComponentName="Setup")
+RegisterSolverSystem(Setup=GetRomSolverSetup(Container=container))
+sid = system.Name
+print("registered:", list(GetRegisteredSolverSystems()), "setup:", GetSolverSetup(SolverSystemId=sid))
+print("production directory:", GetSystemProductionDirectory(SolverSystemId=sid))
+
+SwitchSolverSystemToProductionMode(SolverSystemId=sid)
+dp0 = GetBaseDesignPoint()
+dp1 = CreateDesignPoint(Name="DP1")
+SetParametersInDesignPoint(DesignPoint=dp1, Values={GetParameter(Name="Length"): "150 [mm]"})
+for dp in [dp0, dp1]:
+    RunRomSolver(SolverSystemId=sid, DesignPoint=dp)
+    print(dp.Name, "snapshot:", PullSnapshotForDesignPoint(SolverSystemId=sid, DesignPoint=dp))
+print("producing:", list(GetProducingSolverSystems()), "snapshot files:", len(GetSnapshotFiles(SolverSystemId=sid)))
+print("cache:", GetSnapshotCacheFile(SolverSystemId=sid))
+ProcessSolverMesh(SolverSystemId=sid)
+mesh = GetMeshFile(SolverSystemId=sid)
+print("processed mesh:", mesh)
+print("mesh summary:", GetFileSummaryJson(FilePath=GetEntityProperty(Entity=mesh, PropertyName="Location")).replace("\n", " ")[:160])
+
+directory = GetSystemProductionDirectory(SolverSystemId=sid)
+learning = Path.Combine(directory, "learning")
+ExportTBLearningData(DestinationFolder=learning)
+print("learning data:", [Path.GetFileName(f) for f in System.IO.Directory.GetFiles(Path.Combine(learning, sid + "-Temperature"))])
+print("HTML summary of the mesh:", len(GetFileSummaryHTML(FilePath=Path.Combine(directory, "mesh.rommsh"))), "characters")
+archive = Path.Combine(directory, "model.romzip")
+romProject = BuildRomProject(SolverSystemId=sid)
+ExportRomArchive(SolverSystemId=sid, RomFiles=DataReferenceSet([romProject]), ArchivePath=archive, IncludeApiBinaries=True)
+print("archive written:", File.Exists(archive))
+
+# A second system consumes the archive: its ROM project evaluates the design points in the sampled domain.
+consumer = CreateSystemFromTemplate(TemplateName="RomSolver")
+RegisterSolverSystem(Setup=GetRomSolverSetup(Container=GetContainerForSystemComponent(System=consumer, ComponentName="Setup")))
+print("solver files:", list(ImportRomArchive(SolverSystemId=consumer.Name, ArchivePath=archive)))
+SwitchSolverSystemToConsumptionMode(SolverSystemId=consumer.Name)
+print("consuming:", list(GetConsumingSolverSystems()))
+SetParametersInDesignPoint(DesignPoint=dp0, Values={GetParameter(Name="Length"): "125 [mm]"})
+snapshot = CreateEvaluationSnapshot(SolverSystemId=consumer.Name, DesignPoint=dp0)
+clr.AddReference("Melmedex.Rom.Interop")
+from Melmedex.Rom.Interop.Snapshot import Snapshot
+evaluated = Snapshot()
+evaluated.Resume(snapshot)
+print("evaluated T at x = 0, 1, 2 for 125 mm:", list(evaluated.GetComponentData("T", "nodes").Values)[:3])
