@@ -50,40 +50,58 @@ namespace Infrastructure.Tests
 
     public class UpdateStarterTests
     {
-        [Fact]
-        public void BackgroundUpdateRunsTheSolverThroughTheSolverExecutionController()
+        /// <summary>Starts an update of a new solution container with the given update option; the solver writes result.txt.</summary>
+        private static UpdateState StartUpdate(JobRunMode updateOption, TestStarter starter, out HostApplication app, out TestSolverTaskCreator creator)
         {
             // The install root holds SEC/SolverExecutionController; the stand-in one is copied beside the host framework.
             if (string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("AWP_ROOT")))
             {
                 System.Environment.SetEnvironmentVariable("AWP_ROOT", Path.GetDirectoryName(new System.Uri(typeof(HostApplication).Assembly.CodeBase).LocalPath));
             }
-            var app = new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + System.Guid.NewGuid().ToString("N")));
+            app = new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + System.Guid.NewGuid().ToString("N")));
             var container = new DataObjectContainer("Infrastructure.Tests:Solution");
             app.Project.AddContainer(container, "Solution", "TestKey");
-            var settings = new ComponentSolveSettingsForAddinEntity(ComponentSolveSettingsForAddinEntity.Type, container) { UpdateOption = JobRunMode.SeparateProcess };
+            var settings = new ComponentSolveSettingsForAddinEntity(ComponentSolveSettingsForAddinEntity.Type, container) { UpdateOption = updateOption };
             ExpertProperties.NewExpertProperties(container);
-            var solution = new TestSolution("Solution", container);
             var workingDirectory = Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", "SYS", "Solution");
             Directory.CreateDirectory(workingDirectory);
-            var creator = new TestSolverTaskCreator { Solution = solution, WorkingDirectory = workingDirectory };
-
-            var starter = new SecInputKeeper();
-            UpdateState state;
+            creator = new TestSolverTaskCreator { Solution = new TestSolution("Solution", container), WorkingDirectory = workingDirectory };
             using (CurrentContext.Use(app.RootContext))
             {
-                state = new SolverTaskUpdateStarter(creator).StartUpdate(starter, settings, new UpdateOptions());
+                return new SolverTaskUpdateStarter(creator).StartUpdate(starter, settings, new UpdateOptions());
             }
+        }
+
+        [Fact]
+        public void BackgroundUpdateRunsTheSolverThroughTheSolverExecutionController()
+        {
+            HostApplication app;
+            TestSolverTaskCreator creator;
+            var starter = new SecInputKeeper();
+            var state = StartUpdate(JobRunMode.SeparateProcess, starter, out app, out creator);
             Assert.Equal(UpdateState.StateCode.Running, state.State);
             var task = (SolverBackgroundTask)creator.Created;
             for (int i = 0; i < 100 && task.IsRunning(); i++) Thread.Sleep(100);
             task.Reconnect(app.RootContext);
 
-            Assert.Equal("solved with 1", File.ReadAllText(Path.Combine(workingDirectory, "result.txt")).Trim());
+            Assert.Equal("solved with 1", File.ReadAllText(Path.Combine(creator.WorkingDirectory, "result.txt")).Trim());
             Assert.Contains("'SolverTag'\t'testsolver'", starter.SecInput);
             Assert.Contains("'Arguments'\t'-c \"echo solved with 1 > result.txt\"'", starter.SecInput);
-            Assert.False(File.Exists(Path.Combine(workingDirectory, "SecInput.txt")));
-            Assert.True(solution.Succeeded);
+            Assert.False(File.Exists(Path.Combine(creator.WorkingDirectory, "SecInput.txt")));
+            Assert.True(creator.Solution.Succeeded);
+        }
+
+        [Fact]
+        public void ParallelUpdateRunsTheSolverInTheForeground()
+        {
+            HostApplication app;
+            TestSolverTaskCreator creator;
+            var state = StartUpdate(JobRunMode.Parallel, new TestStarter(), out app, out creator);
+
+            Assert.IsType<SolverMultimodeForegroundTask>(creator.Created);
+            Assert.Equal(UpdateState.StateCode.Completed, state.State);
+            Assert.Equal("solved with 1", File.ReadAllText(Path.Combine(creator.WorkingDirectory, "result.txt")).Trim());
+            Assert.True(creator.Solution.Succeeded);
         }
     }
 }
