@@ -3,6 +3,9 @@
 # the SEC input (SecInput.txt, entries "$begin 'InputData' / 'Name'<TAB>'Value' / $end"),
 # runs the solver there, stops it when the interrupt file (sec.interrupt) appears, and leaves
 # its exit code in sec.solverexitcode when it fails.
+# When the input names no application (the add-in asked SEC to bootstrap it), the solver is the
+# program of the add-in's bootstrap plugin: for 'bootstrap.<name>' in the SelectivePluginList,
+# <install root>/<name>/bin/<name>, the install root being AWP_ROOT.
 import os
 import re
 import shlex
@@ -22,11 +25,24 @@ def read_input(path):
     return entries
 
 
+def bootstrapped_application(plugins):
+    root = os.environ.get("AWP_ROOT", "")
+    for plugin in plugins:
+        kind, _, name = plugin.partition(".")
+        if kind == "bootstrap" and name not in ("common", "usage") and root:
+            program = os.path.join(root, name, "bin", name)
+            if os.path.exists(program):
+                return program
+    return ""
+
+
 def main():
     open("secStart.log", "w").close()
     entries = read_input("SecInput.txt")
     application = entries.get(("InputData", "Application"), [""])[0].strip('"')
     arguments = entries.get(("InputData", "Arguments"), [""])[0]
+    if not application:
+        application = bootstrapped_application(entries.get(("InputData", "SelectivePluginList"), []))
     if not application:
         with open("sec.failure", "w") as failure:
             failure.write("The SEC input names no application to run.\n")
