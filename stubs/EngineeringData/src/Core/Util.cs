@@ -32,7 +32,8 @@ namespace Melmedex.EngineeringData.Core
         public static string CheckRelativeFilePath(string path, string relativeDir)
         {
             if (string.IsNullOrEmpty(path) || Path.IsPathRooted(path)) return path;
-            return Path.GetFullPath(Path.Combine(InstallDir, relativeDir ?? string.Empty, path));
+            string beside = Path.Combine(InstallDir, path);
+            return File.Exists(beside) ? beside : Path.GetFullPath(Path.Combine(InstallDir, relativeDir ?? string.Empty, path));
         }
 
         /// <summary>The child nodes of the given name whose "enabled" attribute is not false.</summary>
