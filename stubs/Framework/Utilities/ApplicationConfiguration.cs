@@ -15,7 +15,8 @@ namespace Melmedex.Utilities
 
         public VersionInfo VersionInfo { get; } = new VersionInfo();
         public string AwpRootEnvironmentVariableName { get { return "AWP_ROOT"; } }
-        public string Platform { get { return Environment.OSVersion.Platform == PlatformID.Unix ? "linx64" : "winx64"; } }
+        /// <summary>The platform name the parts compare with "Win32"/"Win64": a setting, MELMEDEX_PLATFORM or the machine's by default.</summary>
+        public string Platform { get; set; } = Environment.GetEnvironmentVariable("MELMEDEX_PLATFORM") ?? (Environment.OSVersion.Platform == PlatformID.Win32NT ? (Environment.Is64BitOperatingSystem ? "Win64" : "Win32") : "Linux64");
 
         public string AwpRootEnvironmentVariableValue
         {

@@ -5,9 +5,6 @@ namespace Melmedex.Core.Addins
 {
     public abstract partial class PersistableAddinBase
     {
-        /// <summary>The add-in's version, saved with the project.</summary>
-        public virtual Version Version { get { return new Version(1, 0); } }
-
         /// <summary>The version of the add-in that saved the project being opened.</summary>
         public Version PersistedVersion { get; set; }
 
