@@ -28,7 +28,5 @@ namespace Melmedex.Core.DataModel.DataObjects
             if (!_objects.Contains(dataObject)) _objects.Add(dataObject);
         }
 
-
-        public void SignalUpdated() { SignalOutputsGenerated(); }
     }
 }
