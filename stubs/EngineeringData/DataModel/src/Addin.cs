@@ -17,6 +17,7 @@ namespace Melmedex.EngineeringData.DataModel
         static readonly Dictionary<string, DataReference> FieldVariables = new Dictionary<string, DataReference>();
 
         internal static void Register(uint id, DataObject dataObject) { lock (ById) ById[id] = dataObject; }
+        internal static DataObject GetRegistered(uint id) { lock (ById) return ById.TryGetValue(id, out var o) ? o : null; }
 
         static DataReference Get(uint id)
         {

@@ -19,8 +19,26 @@ namespace Melmedex.EngineeringData.DataModel
         protected AdapterDataObject(string name, DataObjectContainer container) : base(name, container) { }
         protected AdapterDataObject(T adapted, uint id, DataObjectContainer container) : base(id.ToString(), container)
         {
+            // A new adapter of an object replaces the one made earlier in the same container.
+            var earlier = Addin.GetRegistered(id);
+            if (earlier != null && earlier != this && earlier.Container == container && container != null
+                && container.GetDataObject(earlier.GetDataReference()) == earlier)
+                container.DeleteDataObject(earlier);
             AdaptedObject = adapted;
             Addin.Register(id, this);
+            if (container != null) CreateChildAdapters(container);
+        }
+
+        /// <summary>Gives the children of the adapted object (properties, their data, variables) their adapters,
+        /// unless they have live ones in the container already, with parent relations to this one.</summary>
+        protected virtual void CreateChildAdapters(DataObjectContainer container) { }
+
+        internal static void EnsureChild<TChild>(DataObject parent, uint childId, DataObjectContainer container, System.Func<TChild> make) where TChild : DataObject
+        {
+            var existing = Addin.GetRegistered(childId);
+            bool alive = existing != null && existing.Container == container && container.GetDataObject(existing.GetDataReference()) == existing;
+            var child = alive ? existing : make();
+            Addin.AddParentRelation(child.GetDataReference(), parent.GetDataReference());
         }
 
         protected void Reassign(T adapted, uint id) { AdaptedObject = adapted; Addin.Register(id, this); }
@@ -39,6 +57,11 @@ namespace Melmedex.EngineeringData.DataModel
         public MaterialDataObject() { }
         public MaterialDataObject(string name, DataObjectContainer container) : base(name, container) { }
         public MaterialDataObject(IMaterial material, DataObjectContainer container) : base(material, material.ID, container) { }
+        protected override void CreateChildAdapters(DataObjectContainer container)
+        {
+            foreach (IMaterialProperty p in AdaptedObject.MaterialProperties)
+                EnsureChild(this, p.ID, container, () => new MaterialPropertyDataObject(p, container));
+        }
         public void ReassignMaterial(IMaterial material) { Reassign(material, material.ID); }
         public void ReassignMixture(IMixture mixture) { }
 
@@ -56,6 +79,11 @@ namespace Melmedex.EngineeringData.DataModel
         public MaterialPropertyDataObject() { }
         public MaterialPropertyDataObject(string name, DataObjectContainer container) : base(name, container) { }
         public MaterialPropertyDataObject(IMaterialProperty property, DataObjectContainer container) : base(property, property.ID, container) { }
+        protected override void CreateChildAdapters(DataObjectContainer container)
+        {
+            foreach (IMaterialPropertyData d in AdaptedObject.MaterialPropertyDatas)
+                EnsureChild(this, d.ID, container, () => new MaterialPropertyDataDataObject(d, container));
+        }
         public void ReassignProperty(IMaterialProperty property) { Reassign(property, property.ID); }
 
         [Spec] public string TypeName => AdaptedObject?.TypeName;
@@ -72,6 +100,12 @@ namespace Melmedex.EngineeringData.DataModel
         public VariableTableDataObject() { }
         public VariableTableDataObject(string name, DataObjectContainer container) : base(name, container) { }
         public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container) { }
+        protected override void CreateChildAdapters(DataObjectContainer container)
+        {
+            if (AdaptedObject.Variables == null) return;
+            foreach (IDataVariable v in AdaptedObject.Variables)
+                if (v is IMaterialVariable mv) EnsureChild(this, mv.ID, container, () => new MaterialVariableDataObject(mv, container));
+        }
         public void ReassignVariableTable(IVariableTable table) { Reassign(table, table.ID); }
         [Spec] public string TypeName => AdaptedObject?.TypeName;
         [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }

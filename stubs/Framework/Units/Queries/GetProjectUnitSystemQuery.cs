@@ -1,4 +1,4 @@
-// Host stand-in: the project's unit system entity (none: values stay in the units they are given in).
+// Host stand-in: the project's unit system entity (SI, kept in the project's "UnitSystems" container).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,17 @@ namespace Melmedex.Units.Queries
     {
 
         [Parameter(IsReturnValue = true)] public Output<DataReference> UnitSystem;
-        public void Execute(IQueryContext context) { UnitSystem.Set(null); }
+        public void Execute(IQueryContext context)
+        {
+            var units = context.Project.GetStaticContainer("UnitSystems");
+            var entity = context.Project.GetDataReferencesByType(units, "UnitSystem").FirstOrDefault();
+            if (entity == null)
+            {
+                var container = (Melmedex.Core.DataModel.DataObjects.DataObjectContainer)context.Project.GetContainerObject(units, (object)"UnitSystems");
+                entity = new Melmedex.Units.DataModel.UnitSystemEntity("SI", container).GetDataReference();
+            }
+            UnitSystem.Set(entity);
+        }
         public static DataReference InvokeAndWait(IQueryContext context)
         {
             var q = new GetProjectUnitSystemQuery {  };

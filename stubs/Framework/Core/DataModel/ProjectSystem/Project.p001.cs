@@ -41,7 +41,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
             return new Melmedex.Utilities.Collections.ReadOnlyDictionary<DataContainerReference, long>(new Dictionary<DataContainerReference, long>());
         }
 
-        public bool Implements<T>(DataReference reference) where T : class { return TryBind(reference) is T; }
+        public bool Implements<T>(DataReference reference) where T : class { return TryBind<T>(reference) != null; }
 
         /// <summary>The values of the [Spec] members of a data object, by name.</summary>
         public Melmedex.Utilities.Collections.ReadOnlyDictionary<string, object> GetProperties(DataReference reference)
