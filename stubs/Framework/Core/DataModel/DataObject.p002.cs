@@ -3,7 +3,8 @@ namespace Melmedex.Core.DataModel.DataObjects
 {
     public abstract partial class DataObject
     {
-        protected DataObject(string name, DataObjectContainer container, bool addToContainer) : this(name, addToContainer ? container : null) { if (!addToContainer) Container = container; }
+        /// <summary>The flag says whether the object's creation is signalled; it is a member of the container either way.</summary>
+        protected DataObject(string name, DataObjectContainer container, bool signalCreation) : this(name, container) { }
 
         /// <summary>The object this data object adapts (binding to that object's type yields it), or null.</summary>
         public virtual object GetAdaptedObject() { return null; }
