@@ -83,6 +83,13 @@ namespace Melmedex.UI
             throw new InvalidOperationException(string.Format("The GUI operation '{0}' is not available on this selection.", name));
         }
     
+        /// <summary>Invokes the operation of that type with nothing selected (registering it when no add-in did).</summary>
+        public void InvokeOperation(Type operationType)
+        {
+            RegisterOperation(operationType);
+            ((IGuiOperation)operations[operationType]).Invoke(new GuiOperationContext(new Views.View(), (IFullContext)Melmedex.Core.Commands.CurrentContext.AsCommandContext));
+        }
+
         /// <summary>The view a selection of the item is made in: a component (or its container) in the project schematic,
         /// any other entity (a file) in the Files view. The schematic selects the component, its container and the
         /// component selection.</summary>
