@@ -44,6 +44,7 @@ using Melmedex.Core.DataModel.Integration.Metadata.ContainerTypes;
 using Melmedex.Addins.Infrastructure.Data.ComponentSystem.CellSystems;
 using Melmedex.TurboSystem.TSBase.Migration;
 using Melmedex.Core.Preference.Commands;
+using Melmedex.ProjectSchematic;
 
 namespace Melmedex.TurboSystem.TSBase
 {

@@ -4,19 +4,9 @@ using System.CodeDom.Compiler;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.Core.TypeSystem;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataExchange;
 
-using Melmedex.Core.Services;
-using Melmedex.Core.WorkBench.UI.Commands.Interfaces;
-using Melmedex.Core.WorkBench.UI.Commands.TaskManager;
-using Melmedex.Core.WorkBench.UI.Commands.TaskManager.XMI;
 using Melmedex.ParameterManager.Commands;
-using Melmedex.ProjectSchematic.DataModel;
-using Melmedex.ProjectSchematic.DataModel.Relationships;
-using Melmedex.UI.BaseClasses;
-using Melmedex.UI.Toolkit.Controls;
 
 
 namespace Melmedex.TurboSystem.TSBase.Commands {

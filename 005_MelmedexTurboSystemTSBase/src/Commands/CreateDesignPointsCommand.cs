@@ -4,12 +4,11 @@ using Melmedex.Core.DataModel;
 using Melmedex.UI;
 using Melmedex.UI.Views;
 using Melmedex.ParameterManager.Commands;
-using Melmedex.ParameterManager.TableModel;
 
 namespace Melmedex.TurboSystem.TSBase.Commands
 {
     [Command("CreateDesignPoints", Namespace = "Turbo")]
-    public class CreateDesignPointsCommand : ICommand
+    public partial class CreateDesignPointsCommand : ICommand
     {
         [Parameter]
         public int NumberOfPoints;

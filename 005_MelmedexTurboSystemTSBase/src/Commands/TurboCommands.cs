@@ -55,7 +55,7 @@ public class ImportSelectedBladerowCommand : ICommand
 
 [Command(Name = "ReadOperatingPointsFromParameterManager", Namespace = "Turbo", Exposure = ExposureLevel.Developer)]
 [DataContainerMethodForJournaling(ContainerType = "Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup", MethodName = "ReadOperatingPoints")]
-public class ReadOperatingPointsFromParameterManagerCommand : ICommand
+public partial class ReadOperatingPointsFromParameterManagerCommand : ICommand
 {
     [Parameter]
     public DataContainerReference Container = null;

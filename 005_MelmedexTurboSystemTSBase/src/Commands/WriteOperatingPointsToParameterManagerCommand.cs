@@ -25,7 +25,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     /// </summary>
     [Command("WriteOperatingPointsToParameterManager", Namespace = "Turbo", Exposure = ExposureLevel.Internal)]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup", "WriteOperatingPoints")]
-	public class WriteOperatingPointsToParameterManagerCommand : ICommand
+	public partial class WriteOperatingPointsToParameterManagerCommand : ICommand
 	{
 		/// <doc>
 		/// <para>

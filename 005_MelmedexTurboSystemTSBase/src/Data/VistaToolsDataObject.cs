@@ -20,6 +20,7 @@ using Melmedex.TurboSystem.TSBase.Commands;
 using Melmedex.TurboSystem.TSBase.Queries;
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.UI.Toolkit;
+using SetEntityPropertyCommand = Melmedex.Core.Commands.Standard.SetEntityPropertyCommand;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

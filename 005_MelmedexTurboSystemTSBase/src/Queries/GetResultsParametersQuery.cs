@@ -15,7 +15,7 @@ using Melmedex.Core.DataModel.ProjectSystem;
 	/// Hidden query.
 	/// </summary>
 	[Query(Name="GetResultsParameters", Exposure=Melmedex.Core.DataSpecs.ExposureLevel.Hidden, Namespace="Turbo")]
-	public class GetResultsParametersQuery : IQuery
+	public partial class GetResultsParametersQuery : IQuery
 	{
 
             [Parameter()]

@@ -125,7 +125,7 @@ namespace Melmedex.CFX.Foundation.Data
         /// <summary>Copies the cell's files in its folder to a backup beside them.</summary>
         public void BackupFiles(IProtectedContext context) { }
 
-        public void DataSaved() { _editorTitle.HasBeenModified = false; }
+        public void DataSaved() { _editorTitle.Reset(); }
 
         public void IssueSignalModified(IProtectedContext context, bool propagate) { State = State.NeedsUpdate; }
         public void IssueSignalRefreshed(IProtectedContext context, bool propagate) { State = State.NeedsUpdate; }

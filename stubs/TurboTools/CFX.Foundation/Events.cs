@@ -40,3 +40,21 @@ namespace Melmedex.CFX.Foundation.Events
         public void Receive(IEvent eventInfo) { _handler.HandleEvent(eventInfo); }
     }
 }
+
+namespace Melmedex.CFX.Foundation.Events
+{
+    /// <summary>Matches the data events (e.g. EntityModified) that name one entity among their references.</summary>
+    public class SingleEntityModifiedFilter : IEventFilter
+    {
+        private readonly Melmedex.Core.DataModel.DataReference _entity;
+        public SingleEntityModifiedFilter(Melmedex.Core.DataModel.DataReference entity) { _entity = entity; }
+
+        public bool IsMatch(IEvent eventInformation)
+        {
+            var refs = eventInformation.GetData("DataReferences") as IEnumerable<Melmedex.Core.DataModel.DataReference>;
+            if (refs == null) return false;
+            foreach (var r in refs) if (r.Equals(_entity)) return true;
+            return false;
+        }
+    }
+}

@@ -16,6 +16,7 @@ namespace Melmedex.CFX.Foundation.Utils
         public static bool SupressErrorMessages { get; set; }
 
         public static void showMessage(MessageType type, string source, string message) { showMessage(null, type, source, message); }
+        public static void showMessage(MessageType type, string source, string message, string details) { showMessage(null, type, source, message, details); }
 
         public static void showMessage(IQueryContext context, MessageType type, string source, string message, string details = "")
         {
@@ -26,10 +27,14 @@ namespace Melmedex.CFX.Foundation.Utils
     /// <summary>The parts of an editor window title.</summary>
     public class EditorTitleInfo
     {
-        public string SystemName { get; set; }
-        public string Coordinates { get; set; }
-        public bool HasBeenModified { get; set; }
-        public void Reset() { SystemName = null; Coordinates = null; HasBeenModified = false; }
+        private string _systemName, _coordinates;
+        private bool _modified;
+        public string SystemName { get { return _systemName; } set { _modified |= value != _systemName; _systemName = value; } }
+        public string Coordinates { get { return _coordinates; } set { _modified |= value != _coordinates; _coordinates = value; } }
+        /// <summary>Whether a part of the title changed since the last Reset.</summary>
+        public bool HasBeenModified() { return _modified; }
+        /// <summary>Marks the title as applied; the parts are kept.</summary>
+        public void Reset() { _modified = false; }
     }
 
     /// <summary>Whether BladeGen is installed: its executable is found.</summary>
@@ -66,5 +71,14 @@ namespace Melmedex.CFX.Foundation.Utils
     public class CFXAppInfo : AppInfoBase
     {
         public CFXAppInfo(string workingDirectory, string program) : base(workingDirectory, program) { }
+    }
+}
+
+namespace Melmedex.CFX.Foundation.Utils
+{
+    /// <summary>Raises an editor's window (no windows headless).</summary>
+    public static class WinOsWinMgr
+    {
+        public static void BringWindowToTop(IntPtr handle) { }
     }
 }

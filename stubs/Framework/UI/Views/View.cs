@@ -6,6 +6,9 @@ namespace Melmedex.UI.Views
 {
     public class View
     {
+        /// <summary>An operation the UI thread runs.</summary>
+        public delegate void OperationDelegate();
+
         public string Name { get; set; }
         public ViewModel Model { get; set; }
         public Dictionary<DataContainerReference, List<Coordinate>> CoordinateMap { get; } = new Dictionary<DataContainerReference, List<Coordinate>>();

@@ -1,0 +1,30 @@
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.ProgressMonitoring;
+
+// Invoke members written in the shape of the generated ones: the build's generator also writes an
+// Invoker class, which this class already has in its own file.
+namespace Melmedex.TurboSystem.TSBase.Commands
+{
+    public partial class ReadPerformanceMapResultsCommand
+    {
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static List<DataReference> InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var command = new ReadPerformanceMapResultsCommand { Container = Container, TFFsystems = new Output<List<DataReference>>() };
+            context.InvokeAsync(command).Wait();
+            return command.TFFsystems.Get();
+        }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static List<DataReference> InvokeAndWait(IProtectedContext context, IProgressMonitor progressMonitor, DataContainerReference Container)
+        {
+            var command = new ReadPerformanceMapResultsCommand { Container = Container, TFFsystems = new Output<List<DataReference>>() };
+            context.InvokeAsync(progressMonitor, command).Wait();
+            return command.TFFsystems.Get();
+        }
+    }
+}
