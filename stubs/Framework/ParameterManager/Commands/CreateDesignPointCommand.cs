@@ -12,6 +12,8 @@ namespace Melmedex.ParameterManager.Commands
     public partial class CreateDesignPointCommand : ICommand
     {
         [Parameter(IsOptional = true)] public string Name;
+        [Parameter(IsOptional = true)] public bool Exported;
+        [Parameter(IsOptional = true)] public bool Retained;
         [Parameter(IsReturnValue = true)] public Output<DataReference> DesignPoint;
 
         public void Execute(IFullContext context)
@@ -19,6 +21,13 @@ namespace Melmedex.ParameterManager.Commands
             var source = context.Project.Bind<DesignPointEntity>(GetBaseDesignPointQuery.InvokeAndWait(context));
             var designPoint = new DesignPointEntity(Name ?? "DP", ParameterEntity.Parameters(context.Project)) { Values = new Dictionary<string, string>(source.Values) };
             DesignPoint.Set(designPoint.GetDataReference());
+        }
+
+        public static DataReference InvokeAndWait(IProtectedContext context, bool Exported, bool Retained)
+        {
+            var command = new CreateDesignPointCommand { Exported = Exported, Retained = Retained, DesignPoint = new Output<DataReference>() };
+            context.InvokeAsync(command).Wait();
+            return command.DesignPoint.Get();
         }
     }
 }
