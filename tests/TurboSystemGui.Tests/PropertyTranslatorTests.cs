@@ -1,6 +1,7 @@
-// The mesh property translator as the property table asks it, once GuiAddin has attached it to a TS Mesh container.
+// The mesh property translator: attached by GuiAddin when a TS Mesh component is selected, then asked by the property table.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
@@ -12,6 +13,16 @@ namespace TurboSystemGui.Tests
 {
     public class PropertyTranslatorTests
     {
+        /// <summary>What the GUI add-in receives when the user selects a component on the schematic (headless, the host
+        /// raises no selection events, so its handler is called as the event would call it).</summary>
+        private static void Select(GuiHost host, DataReference component)
+        {
+            var addin = host.App.Addins.OfType<Melmedex.TurboSystem.Gui.GuiAddin>().Single();
+            var arguments = new Melmedex.Addins.Infrastructure.Events.FrameworkEventArgs();
+            typeof(Melmedex.Addins.Infrastructure.Events.FrameworkEventArgs).GetProperty("EventInformation").SetValue(arguments, new UISelectionEvent(UIManager.Instance.Select(host.App.RootContext, component)));
+            typeof(Melmedex.TurboSystem.Gui.GuiAddin).GetMethod("UIEvents_SelectionChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(addin, new object[] { null, arguments });
+        }
+
         [Fact]
         public void FlowPathAndBladeRowRecordsOfferTheMeshFlowPathsAndNumberedRows()
         {
@@ -21,7 +32,8 @@ namespace TurboSystemGui.Tests
             var entity = host.App.Project.GetDataReferencesByType(mesh, "TurboMeshProperties").Single();
             var properties = host.App.Project.Bind<TurboMeshPropertiesTest>(entity);
             var context = host.App.RootContext;
-            DataReferenceTableModel.RegisterPropertyTranslator(mesh, new TurboMeshEntityPropertyTranslator());
+            Select(host, host.App.Project.GetDataReferencesByType(host.App.Project.GetStaticContainer(Melmedex.ProjectSchematic.Commands.CreateSchematicCommand.StaticID), "Component").Single());
+            Assert.IsType<TurboMeshEntityPropertyTranslator>(DataReferenceTableModel.GetPropertyTranslator(mesh));
 
             Assert.Null(DataReferenceTableModel.GetPropertyRecord(context, entity, "CADSelectedBladeRow"));   // no flow path yet
             properties.FlowPathBladeRows["FP1"] = new List<string> { "R1:Rotor", "S1" };
