@@ -16,5 +16,6 @@ namespace Melmedex.Core.DataModel.DataObjects
         public void SignalModified() { ProjectSystem.ProjectHolder.Current?.SignalModified(ContainerReference); }
         public void SignalRefreshed() { ProjectSystem.ProjectHolder.Current?.SignalRefreshed(ContainerReference); }
         public void SignalOutputsGenerated() { ProjectSystem.ProjectHolder.Current?.SignalOutputsGenerated(ContainerReference); }
+        public void SignalUpdated() { SignalOutputsGenerated(); }
     }
 }
