@@ -11,6 +11,7 @@ using Melmedex.Core.Events;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Messaging;
 using Melmedex.ProjectSchematic;
+using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Addins.Infrastructure.Events;
 using Melmedex.Addins.Infrastructure.Solving.Utilities;
 using Melmedex.Addins.Infrastructure.StaticHelpers;

@@ -697,14 +697,12 @@ namespace Melmedex.Polyflow
 
         public void OnTaskAborted(IProtectedContext context, SolverTask task, IOwnWorkingDirectory activeWorkingDirectory)
         {
-            using (context.ContainerWriteLock(Container.ContainerReference))
-                RunStatus = RunStatusEnum.Interrupted;
+            RunStatus = RunStatusEnum.Interrupted;
         }
 
         public void OnTaskInterrupted(IProtectedContext context, SolverTask task, IOwnWorkingDirectory activeWorkingDirectory)
         {
-            using (context.ContainerWriteLock(Container.ContainerReference))
-                RunStatus = RunStatusEnum.Interrupted;
+            RunStatus = RunStatusEnum.Interrupted;
         }
 
         public void OnTaskProgress(EventArgs eventArgs, SolverTask task)

@@ -7,6 +7,6 @@ namespace Melmedex.ParameterManager.Queries
 {
     public static partial class GetParametersForEntityPropertyQuery
     {
-        public static List<DataReference> InvokeAndWait(IQueryContext context, DataReference entity, string propertyName) { return new List<DataReference>(); }
+        public static DataReferenceSet InvokeAndWait(IQueryContext context, DataReference entity, string propertyName) { return new DataReferenceSet(); }
     }
 }
