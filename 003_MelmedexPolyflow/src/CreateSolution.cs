@@ -67,7 +67,7 @@ namespace Melmedex.Polyflow
                 }
             }
 
-            ExternalDataOutput externalDataOutput = Utilities.GetExternalDataOutputObject(container.ContainerReference, context);
+            ExternalDataOutput externalDataOutput = (ExternalDataOutput)Utilities.GetExternalDataOutputObject(container.ContainerReference, context);
             if (externalDataOutput == null)
             {
                 using (context.ContainerWriteLock(container.ContainerReference))

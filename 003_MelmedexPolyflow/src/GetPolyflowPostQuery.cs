@@ -18,7 +18,7 @@ namespace Melmedex.Polyflow
         /// </summary>
         public void Execute(IQueryContext context)
         {
-            PolyflowPost entity = Utilities.GetPolyflowPostObject(Container, context);
+            PolyflowPost entity = (PolyflowPost)Utilities.GetPolyflowPostObject(Container, context);
             // When the container holds no PolyflowPost, Entity is never set, so callers receive no
             // reference rather than an error.
             if (entity != null)

@@ -18,7 +18,7 @@ namespace Melmedex.Polyflow
         /// </summary>
         public void Execute(IQueryContext context)
         {
-            PolyflowRc entity = Utilities.GetPolyflowRcObject(Container, context);
+            PolyflowRc entity = (PolyflowRc)Utilities.GetPolyflowRcObject(Container, context);
             // A missing PolyflowRc leaves Entity unset and raises nothing, so callers must handle
             // an empty result.
             if (entity != null)

@@ -145,7 +145,7 @@ namespace Melmedex.Polyflow
                         "reset to '{0}'. The corresponding setup must be modified.",
                         "Restart with a single Polyflow results file"));
                     context.EventManager.PublishAndWait(ev);
-                    PolyflowSetup dat = Utilities.findPolyflowSetup(Container, context);
+                    PolyflowSetup dat = (PolyflowSetup)Utilities.findPolyflowSetup(Container, context);
                     var dc = dat.Container.ContainerReference;
                     using (context.ContainerWriteLock(dc))
                     {
@@ -162,7 +162,7 @@ namespace Melmedex.Polyflow
                 else
                 {
                     // check for potential sync. issue  :
-                    PolyflowSetup dat = Utilities.findPolyflowSetup(Container, context);
+                    PolyflowSetup dat = (PolyflowSetup)Utilities.findPolyflowSetup(Container, context);
                     Console.WriteLine(" datf.CurResultHashCode = "+ dat.CurResultHashCode );
                     Console.WriteLine(" datf.OldResultHashCode = " + dat.OldResultHashCode);
                     Console.WriteLine(" HashCode of last result file = "+ hashCode);
@@ -205,7 +205,7 @@ namespace Melmedex.Polyflow
             #endregion
 
             // Delete the ComponentSolveSettings and ExpertSettings DataObjects and recreate them
-            ComponentSolveSettingsEntity compoSolvSetEntity = Melmedex.Polyflow.Utilities.GetComponentSolveSettingsEntity(solContainer.ContainerReference, context);
+            ComponentSolveSettingsEntity compoSolvSetEntity = (ComponentSolveSettingsEntity)Melmedex.Polyflow.Utilities.GetComponentSolveSettingsEntity(solContainer.ContainerReference, context);
             // All deletes and recreations run under one write lock, so the container is never seen
             // without its solve settings.
             using (context.ContainerWriteLock(solContainer.ContainerReference))

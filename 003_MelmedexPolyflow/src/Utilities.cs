@@ -2151,7 +2151,7 @@ namespace Melmedex.Polyflow
 			{
 				// OK, copy file
 				File.Copy(fileLocation, name, true);
-				fileOut = Melmedex.Core.FileManagement.Commands.RegisterFileCommand.InvokeAndWait(context, name, (DataReference)null, fileType);
+				fileOut = Melmedex.Core.FileManagement.Commands.RegisterFileCommand.InvokeAndWait(context, name, (DataContainerReference)null, fileType);
 			}
 			else
 			{

@@ -6,7 +6,7 @@ using Melmedex.Core.DataModel;
 
 namespace Melmedex.Core.Commands
 {
-    public partial class ExecutionContext
+    public partial class ExecutionContext : CommandContext
     {
         IProtectedContext IFullContext.ParentContext { get { return ParentContext; } }
         IFullContext IFullContext.RootContext { get { return RootContext; } }

@@ -10,6 +10,12 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         public string GetTypeString() { return TypeString; }
 
+        /// <summary>The data object of that type and name in this container, or null.</summary>
+        public DataObject GetDataObject(TypeNamePair typeName)
+        {
+            return GetDataObject(new DataIdentifier(ContainerReference == null ? null : ContainerReference.Name, typeName.Type, typeName.Name));
+        }
+
         /// <summary>Data entity types of assembly may be stored in this container too.</summary>
         public void AddEntityTypesFromAssembly(Assembly assembly) { if (!EntityAssemblies.Contains(assembly)) EntityAssemblies.Add(assembly); }
 

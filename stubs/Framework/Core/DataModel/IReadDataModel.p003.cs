@@ -5,5 +5,6 @@ namespace Melmedex.Core.DataModel.ProjectSystem
     public partial interface IReadDataModel
     {
         string GetContainerType(DataContainerReference reference);
+        System.Collections.Generic.IList<DataContainerReference> GetContainers();
     }
 }

@@ -11,7 +11,13 @@ namespace Melmedex.UI.Toolkit
 
         public void SetControl(Control control) { Content = control; }
 
+        public DialogStartLocation StartLocation { get; set; }
+
         public DialogResult ShowDialog(object owner) { return DialogResult; }
+
+        public DialogResult ShowDialog() { return DialogResult; }
+
+        public enum DialogStartLocation { Default, DisplayCentered, CenterScreen, OwnerCentered }
 
         public void Hide() { }
 

@@ -6,6 +6,11 @@ namespace Melmedex.UI.Toolkit
     {
         public static string ChosenFile { get; set; }
 
+        public static DialogResult ShowOpenDialog(object owner, string directory, string filter, out string fileName)
+        {
+            return ShowOpenDialog(owner, directory, filter, FileDialogOptions.None, out fileName);
+        }
+
         public static DialogResult ShowOpenDialog(object owner, string directory, string filter, FileDialogOptions options, out string fileName)
         {
             fileName = ChosenFile;

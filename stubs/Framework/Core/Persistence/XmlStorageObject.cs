@@ -1,0 +1,10 @@
+// Host stand-in: a stored object read from a project's XML, knowing the object it sits in.
+namespace Melmedex.Core.Persistence
+{
+    public class XmlStorageObject : StorageObject
+    {
+        public XmlStorageObject(string name, string subName, StorageObject parentObject) : base(name, subName) { ParentObject = parentObject; }
+
+        public StorageObject ParentObject { get; private set; }
+    }
+}
