@@ -8,6 +8,7 @@ namespace Melmedex.Polyflow.Migration
     using Melmedex.Polyflow.Data;
     using Melmedex.Utilities;
     using System;
+    using Melmedex.Core.Persistence.Migration;
 
     /// <summary>
     /// AddinMigrator class.

@@ -16,6 +16,7 @@ namespace Melmedex.Polyflow.Migration
     using Melmedex.Utilities;
     using System;
     using System.Collections.Generic;
+    using Melmedex.Core.Persistence.Migration;
 
     /// <summary>
     /// Handles migration of PolyflowSolution entity to new ComponentSolveSettingsEntity.

@@ -3,7 +3,7 @@ using Melmedex.Core.Persistence;
 
 namespace Melmedex.JobManager.Data
 {
-    public static class SolveSettingsEntityMigrationHelper
+    public static partial class SolveSettingsEntityMigrationHelper
     {
         public static void Migrate(IStorageObjectWriter storage, string newEntityType)
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Melmedex.Core.Persistence.Migration
 {
-    public class MigrationHandlerForEntityTypeRename : MigrationHandlerBase
+    public partial class MigrationHandlerForEntityTypeRename : MigrationHandlerBase
     {
         private readonly string oldTypeName;
         private readonly string newTypeName;
