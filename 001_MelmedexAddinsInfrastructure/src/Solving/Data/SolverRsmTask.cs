@@ -28,7 +28,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
     [DataEntityMethod("Stop", typeof(Commands.SolverTaskStopCommand))]
     [DataEntityMethod("Abandon", typeof(Commands.SolverTaskAbandonCommand))]
     [DataEntityMethod("Resume", typeof(Commands.SolverRsmTaskResumeCommand))]
-    public abstract class SolverRsmTask : SolverTask
+    public class SolverRsmTask : SolverTask
     {
         public const string EntityName = "SolverRsmTask";
 
@@ -67,7 +67,10 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
         {
         }
 
-        protected SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook, bool useSec)
+        public override bool IsAsyncSolverTask { get { return true; } }
+        protected override bool WaitAfterStartTask { get { return false; } }
+        protected override Melmedex.ProjectSchematic.UpdateState UpdateStateObject { get { return new Melmedex.ProjectSchematic.UpdateState { State = Melmedex.ProjectSchematic.UpdateState.StateCode.Running }; } }
+        public SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook, bool useSec)
             : base(name, solution, sandboxHook, useSec)
         {
         }
