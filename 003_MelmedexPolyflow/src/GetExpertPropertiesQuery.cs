@@ -1,0 +1,15 @@
+using Melmedex.Addins.Infrastructure.Solving.Queries;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataSpecs;
+
+namespace Melmedex.Polyflow
+{
+    /// <summary>
+    /// Returns the expert properties entity of a Polyflow Solution container (the infrastructure query,
+    /// registered for this add-in).
+    /// </summary>
+    [Query(BaseGetExpertPropertiesQuery.QueryName, Namespace = "Polyflow", Exposure = ExposureLevel.Internal)]
+    public class GetExpertPropertiesQuery : BaseGetExpertPropertiesQuery
+    {
+    }
+}
