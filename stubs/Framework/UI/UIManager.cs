@@ -8,7 +8,7 @@ namespace Melmedex.UI
         public static bool IsRunningInteractively { get { return false; } }
         public MainWindow MainWindow { get; } = new MainWindow();
         public UIEventSource UIEventSource { get; } = new UIEventSource();
-        public Melmedex.Core.Events.EventManager EventManager { get { return null; } }
+        public Melmedex.Core.Events.EventManager EventManager { get { return Melmedex.Core.Events.EventManager.FrameworkInstance; } }
         public void InvokeOperation(string name, System.Action operation, bool wait) { operation(); }
         public void InvokeAsync(string name, System.Action operation) { operation(); }
         public Workspaces.Workspace GetActiveWorkspace() { return null; }
