@@ -11,7 +11,6 @@ namespace Melmedex.Core.FileManagement
     {
 
         /// <summary>Copies a file to "name.bak" beside it.</summary>
-        public void BackupFile(string path) { if (File.Exists(path)) File.Copy(path, path + ".bak", true); }
 
     }
 }

@@ -1,35 +1,30 @@
-// Host stand-in: converts persisted maps and lists to and from their stored text.
+// Host stand-in: converts persisted maps and lists to and from their stored script-syntax text, and reads the "member-data" of stored data objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
+using Melmedex.Core.DataSpecs;
 
 namespace Melmedex.Core.Persistence
 {
     public static class ProjectPersistDataHelper
     {
-        private const string Pair = "$$", KeyValue = "::";
-
         public static string ConvertDictionaryToString(IDictionary map)
         {
-            var parts = new List<string>();
-            foreach (DictionaryEntry e in map) parts.Add(e.Key + KeyValue + e.Value);
-            return string.Join(Pair, parts);
+            var ordered = new OrderedDictionary();
+            foreach (DictionaryEntry e in map) ordered[e.Key] = e.Value;
+            return ScriptSyntaxHelper.ConvertDictionaryToString(ordered);
         }
 
         public static IOrderedDictionary ConvertStringToDictionary(string text)
         {
-            var map = new OrderedDictionary();
-            foreach (var part in (text ?? string.Empty).Split(new[] { Pair }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                int i = part.IndexOf(KeyValue, StringComparison.Ordinal);
-                if (i >= 0) map[part.Substring(0, i)] = part.Substring(i + KeyValue.Length);
-            }
-            return map;
+            return string.IsNullOrEmpty(text) ? new OrderedDictionary() : ScriptSyntaxHelper.ConvertStringToDictionary(text);
         }
 
-        public static string ConvertListToString(IEnumerable list) { var parts = new List<string>(); foreach (var o in list) parts.Add(o.ToString()); return string.Join(Pair, parts); }
-        public static IList ConvertStringToList(string text) { return new ArrayList((text ?? string.Empty).Split(new[] { Pair }, StringSplitOptions.RemoveEmptyEntries)); }
+        public static string ConvertListToString(IEnumerable list) { return ScriptSyntaxHelper.ConvertListToString(list.Cast<object>().ToList(), false); }
+
+        public static IList ConvertStringToList(string text) { return string.IsNullOrEmpty(text) ? new ArrayList() : ScriptSyntaxHelper.ConvertStringToList(text); }
 
         /// <summary>The stored data objects of an entity type in a container's storage.</summary>
         public static IEnumerable<IStorageObjectWriter> GetDataObjectsByType(IStorageObjectWriter containerStorage, string entityType)
@@ -38,11 +33,12 @@ namespace Melmedex.Core.Persistence
                 if (o.Name == "Object" && (o.SubName ?? string.Empty).Contains("/" + entityType + ":")) yield return o;
         }
 
-        /// <summary>The member values of a stored data object.</summary>
-        public static IDictionary<string, string> GetDataObjectMembers(StorageObject storage)
+        /// <summary>The member values of a stored data object, from its "member-data" text.</summary>
+        public static IDictionary<string, string> GetDataObjectMembers(IStorageObjectReader storage)
         {
             var members = new Dictionary<string, string>();
-            if (storage != null) foreach (var key in storage.Keys) members[key] = storage.TryReadString(key);
+            string text = storage == null ? null : storage.TryReadString("member-data");
+            foreach (DictionaryEntry e in ConvertStringToDictionary(text)) members[(string)e.Key] = (string)e.Value;
             return members;
         }
     }

@@ -31,6 +31,12 @@ namespace Melmedex.UI.Toolkit
             return DialogResult;
         }
 
+        public DialogStartLocation StartLocation { get; set; }
+
+        public DialogResult ShowDialog() { return ShowDialog(null); }
+
+        public enum DialogStartLocation { Default, DisplayCentered, CenterScreen, OwnerCentered }
+
         public void Hide() { }
 
         public void Close()
