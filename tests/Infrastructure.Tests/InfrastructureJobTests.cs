@@ -67,6 +67,7 @@ namespace Infrastructure.Tests
 
         public TestSandbox(params DataReference[] entities) { this.entities = entities; }
         public IEnumerable<DataReference> GetEntities() { return entities; }
+        public IEnumerable<DataReference> GetEntitiesByContainerType(string containerType) { return entities.Where(e => Melmedex.Core.DataModel.ProjectSystem.ProjectHolder.Current.GetContainerType(e.Container) == containerType); }
         public bool HasEntitySpec(DataReference entity) { return specs.ContainsKey(entity); }
         public DataEntitySpec GetEntitySpec(DataReference entity) { return specs[entity]; }
         public void SetEntitySpec(DataReference entity, DataEntitySpec spec) { specs[entity] = spec; }
