@@ -614,7 +614,8 @@ namespace Melmedex.Polyflow
             var creator = new PolyflowSolverTaskCreator(this, workingDirectory, args, numThreads, datFileName, lstFileName);
             try
             {
-                return new SolverTaskUpdateStarter(creator).StartUpdate(this, settings, updateOptions);
+                // a journal's update passes no options: a plain local update
+                return new SolverTaskUpdateStarter(creator).StartUpdate(this, settings, updateOptions ?? new UpdateOptions());
             }
             catch (Exception)
             {

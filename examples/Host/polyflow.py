@@ -2,18 +2,21 @@
 # the polydata stand-in, the solution solved by the polyflow stand-in, then the tools and status.
 # Needs the polyflow programs stand-in built (stubs/Programs/polyflow) and the install-root variable
 # the host configuration names (AWP_ROOT) pointing at its bin/Debug/awp folder.
-import os
+import System
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
 solution = GetContainerForSystemComponent(System=system, ComponentName="Solution")
+# the host announces the solution's new source (the setup) to the solution cell
+UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))
 
-mesh = os.path.join(os.environ.get("TMPDIR", "/tmp"), "polyflow_fluent.msh")
-with open(mesh, "w") as f:
-    f.write("fluent mesh\nnodes 4\n")
+mesh = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_fluent.msh")
+System.IO.File.WriteAllText(mesh, "fluent mesh\nnodes 4\n")
 ConvertFluentFile(SetupContainer=setup, FluentFilePath=mesh)
 print("setup state after mesh:", GetSetupStatus(Container=setup).State)
 
-EditSetup(SetupContainer=setup)
+console = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_edit.cons")
+System.IO.File.WriteAllText(console, "\nSTOP\n")
+print("setup edited in batch:", EditSetup(SetupContainer=setup, templateMode=False, ConsoleFilePath=console))
 UpdateSetup(Container=setup)
 print("setup state after edit:", GetSetupStatus(Container=setup).State)
 
@@ -23,5 +26,5 @@ print("solution entity:", GetPolyflowSolution(Container=solution))
 
 StartListingViewer(SolutionContainer=solution, ListingFilePath="")
 StartCFDPost(SolutionContainer=solution)
-ClearTemporaryFiles(SetupContainer=setup)
+ClearTemporaryFiles(Container=setup)
 print("parameters:", GetParameters(Container=setup))

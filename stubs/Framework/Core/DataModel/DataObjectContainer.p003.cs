@@ -10,6 +10,14 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         public string GetTypeString() { return TypeString; }
 
+        /// <summary>True when the object's entity type, or the entity type of one of its base classes, has that name.</summary>
+        static bool IsOfEntityType(DataObject dataObject, string type)
+        {
+            for (var t = dataObject.GetType(); t != null && t != typeof(DataObject); t = t.BaseType)
+                if (DataEntityAttribute.GetTypeName(t) == type) return true;
+            return false;
+        }
+
         /// <summary>The data object of that type and name in this container, or null.</summary>
         public DataObject GetDataObject(TypeNamePair typeName)
         {
@@ -18,6 +26,20 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         /// <summary>Data entity types of assembly may be stored in this container too.</summary>
         public void AddEntityTypesFromAssembly(Assembly assembly) { if (!EntityAssemblies.Contains(assembly)) EntityAssemblies.Add(assembly); }
+
+        /// <summary>Publishes "EntitiesCreated" (topic Project) with the running command's context.</summary>
+        partial void OnEntityCreated(DataObject dataObject);
+
+        partial void OnEntityCreated(DataObject dataObject)
+        {
+            var manager = Events.EventManager.FrameworkInstance;
+            var context = Commands.CurrentContext.AsWriteContext;
+            if (manager == null || context == null) return;
+            var created = new Events.StandardEvent("EntitiesCreated", "Project", "Project");
+            created.AddData("CommandContext", context);
+            created.AddData("DataReferences", new List<DataReference> { dataObject.GetDataReference() });
+            manager.PublishAndWait(created);
+        }
 
         public void SignalModified() { ProjectSystem.ProjectHolder.Current?.SignalModified(ContainerReference); }
         public void SignalRefreshed() { ProjectSystem.ProjectHolder.Current?.SignalRefreshed(ContainerReference); }

@@ -101,14 +101,14 @@ namespace Melmedex.Core.DataModel.DataObjects
                 while (_objects.Any(o => o.TypeString == dataObject.TypeString && o.Name == name));
                 dataObject.Name = name;
             }
-            _objects.Add(dataObject);
+            _objects.Add(dataObject); OnEntityCreated(dataObject);
         }
 
         public ReadOnlyCollection<DataObject> GetAllDataObjects() { return _objects.AsReadOnly(); }
 
         public ReadOnlyCollection<T> GetDataObjectsByType<T>() { return _objects.OfType<T>().ToList().AsReadOnly(); }
 
-        public ReadOnlyCollection<DataObject> GetDataObjectsByType(string type) { return _objects.Where(o => o.TypeString == type).ToList().AsReadOnly(); }
+        public ReadOnlyCollection<DataObject> GetDataObjectsByType(string type) { return _objects.Where(o => IsOfEntityType(o, type)).ToList().AsReadOnly(); }
 
         public DataObject GetDataObject(DataIdentifier identifier)
         {

@@ -9,6 +9,6 @@ namespace Melmedex.JobManager.Data
         public SolveSettingsEntity(string name, DataObjectContainer container) : base(name, container) { }
 
         [Melmedex.Core.DataSpecs.Spec(Default = JobRunMode.Foreground)]
-        public JobRunMode UpdateOption { get; set; } = JobRunMode.Foreground;
+        public JobRunMode UpdateOption { get; set; } = JobRunMode.Parallel;
     }
 }
