@@ -513,6 +513,9 @@ namespace Melmedex.Polyflow
         string GetToolDirectory(IFullContext context, string tool)
         {
             string workingDirectory = GetWorkingDirectory(context);
+            PolyflowRc rc = (PolyflowRc)Utilities.GetPolyflowRcObject(Container.ContainerReference, context);
+            if (String.IsNullOrEmpty(workingDirectory) && rc != null)
+                workingDirectory = rc.InitWorkingDirectory(context);
             if (String.IsNullOrEmpty(workingDirectory) || !Directory.Exists(workingDirectory))
                 throw new ApplicationException(Message.Format("The working directory '{0}' does not exist.\nUnable to start {1}",
                                                               workingDirectory, tool));

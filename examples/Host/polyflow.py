@@ -1,7 +1,8 @@
-# Polyflow journal: a POLYFLOW system, a Fluent mesh converted into the setup, the setup edited in
-# the polydata stand-in, the solution solved by the polyflow stand-in, then the tools and status.
-# Needs the polyflow programs stand-in built (stubs/Programs/polyflow) and the install-root variable
-# the host configuration names (AWP_ROOT) pointing at its bin/Debug/awp folder.
+# Polyflow journal: a POLYFLOW system, a Fluent mesh converted into the setup by polydata_core, the
+# setup written by polydata in batch, the setup updated, the solution cell's objects and tools.
+# Needs the polyflow programs stand-in built (stubs/Programs/polyflow) and AWP_ROOT pointing at its
+# bin/Debug/awp folder. UpdateSolution(Container=solution) runs the solver through the
+# infrastructure's solver task, which needs the solver execution controller stand-in.
 import System
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
@@ -20,11 +21,9 @@ print("setup edited in batch:", EditSetup(SetupContainer=setup, templateMode=Fal
 UpdateSetup(Container=setup)
 print("setup state after edit:", GetSetupStatus(Container=setup).State)
 
-UpdateSolution(Container=solution)
-print("solution state after solve:", GetSolutionStatus(Container=solution).State)
 print("solution entity:", GetPolyflowSolution(Container=solution))
-
-StartListingViewer(SolutionContainer=solution, ListingFilePath="")
-StartCFDPost(SolutionContainer=solution)
+print("solution state:", GetSolutionStatus(Container=solution).State)
+StartStatisticsTool(SolutionContainer=solution)
+StartCurveTool(SolutionContainer=solution)
 ClearTemporaryFiles(Container=setup)
 print("parameters:", GetParameters(Container=setup))

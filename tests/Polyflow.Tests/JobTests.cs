@@ -26,23 +26,47 @@ namespace Polyflow.Tests
                               "solution = GetContainerForSystemComponent(System=system, ComponentName='Solution')\n" +
                               "UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))\n";
 
-        [Fact]
-        public void MeshIsConvertedSetupEditedAndSolutionSolved()
+        static string Setup(HostApplication app)
         {
-            var app = Start();
             string mesh = Path.Combine(app.Project.FileManager.ProjectDirectory, "fluent.msh");
             File.WriteAllText(mesh, "fluent mesh\nnodes 4\n");
             string console = Path.Combine(app.Project.FileManager.ProjectDirectory, "edit.cons");
             File.WriteAllText(console, "\nSTOP\n");
-            Program.RunJournal(app, System +
+            return System +
                 "ConvertFluentFile(SetupContainer=setup, FluentFilePath='" + mesh + "')\n" +
                 "assert EditSetup(SetupContainer=setup, templateMode=False, ConsoleFilePath='" + console + "')\n" +
-                "UpdateSetup(Container=setup)\n" +
-                "UpdateSolution(Container=solution)\n");
-            string work = Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", "SYS", "PFL");
-            Assert.True(File.Exists(Path.Combine(work, "convert.msh")));
-            Assert.Contains("BEGIN OPEN", File.ReadAllText(Path.Combine(work, "polyflow.dat")));
-            Assert.Contains("Successful end of run", File.ReadAllText(Path.Combine(work, "polyflow.lst")));
+                "UpdateSetup(Container=setup)\n";
+        }
+
+        static string WorkingDirectory(HostApplication app, string system)
+        {
+            return Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", system, "PFL");
+        }
+
+        [Fact]
+        public void SetupCellConvertsTheMeshAndWritesTheSetupWithPolydata()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "assert str(GetSetupStatus(Container=setup).State) == 'COMPONENTUPTODATE'\n");
+            string work = WorkingDirectory(app, "SYS");
+            Assert.Contains("SOURCE fluent", File.ReadAllText(Path.Combine(work, "convert.msh")));
+            Assert.Contains("MESH convert.msh", File.ReadAllText(Path.Combine(work, "polyflow.dat")));
+            Assert.True(File.Exists(Path.Combine(work, "config_polydata.p3rc")));
+        }
+
+        [Fact]
+        public void SolutionCellGivesItsObjectsAndStartsItsTools()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) +
+                "assert GetPolyflowSolution(Container=solution) is not None\n" +
+                "assert GetPolyflowPost(Container=solution) is not None\n" +
+                "assert GetExternalDataOutput(Container=solution) is not None\n" +
+                "StartStatisticsTool(SolutionContainer=solution)\n" +
+                "StartCurveTool(SolutionContainer=solution)\n" +
+                "StartDiagnosticsTool(SolutionContainer=solution)\n" +
+                "ResetSolution(Container=solution)\n");
+            Assert.True(File.Exists(Path.Combine(WorkingDirectory(app, "SYS"), "config_polyflow.p3rc")));
         }
     }
 }

@@ -32,6 +32,14 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         partial void OnEntityCreated(DataObject dataObject)
         {
+            // [Spec] collections the object left null start empty, as the host gives them
+            foreach (var member in dataObject.GetSpecMembers())
+            {
+                var type = Commands.CommandManager.MemberType(member);
+                if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(Dictionary<,>) || type.GetGenericTypeDefinition() == typeof(List<>))
+                    && !(member is System.Reflection.PropertyInfo p && !p.CanWrite) && Commands.CommandManager.GetValue(member, dataObject) == null)
+                    Commands.CommandManager.SetValue(member, dataObject, System.Activator.CreateInstance(type));
+            }
             var manager = Events.EventManager.FrameworkInstance;
             var context = Commands.CurrentContext.AsWriteContext;
             if (manager == null || context == null) return;
