@@ -2,6 +2,7 @@ namespace Melmedex.EngineeringData.Commands
 {
     using System;
     using System.Collections.Generic;
+    using Melviren.ComponentSystem;
     using Melviren.TabularData;
     using Melmedex.Core.Commands;
     using Melmedex.Core.DataModel;
@@ -13,6 +14,8 @@ namespace Melmedex.EngineeringData.Commands
     using Melmedex.EngineeringData.Material;
     using Melmedex.EngineeringData.Utilities;
     using Melmedex.EngineeringData.Utilities.Locking;
+    using Melmedex.EngineeringData.UtilsHelper;
+    using Melmedex.ParameterManager.Queries;
     using IEngineeringData = Melmedex.EngineeringData.Core;
 
     /// <summary>

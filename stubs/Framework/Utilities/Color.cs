@@ -1,7 +1,7 @@
 // Host stand-in: a colour preference value.
 namespace Melmedex.Utilities
 {
-    public struct Color
+    public partial struct Color
     {
         public int Red { get; set; }
         public int Green { get; set; }

@@ -15,6 +15,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
     using Melmedex.Core.DataSpecs;
     using Melmedex.JobManager;
     using Melmedex.JobManager.Data;
+    using Melmedex.ProjectSchematic;
 
     /// <summary>
     /// A solve submitted as a job to the remote solve manager: the task definition gives the job's
@@ -44,38 +45,35 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
 
         private string resumeCommandName = ResumeCommandName;
 
-        protected SolverRsmTask(DataObjectContainer container) : base(container)
+        public SolverRsmTask(DataObjectContainer container) : base(container)
         {
         }
 
-        protected SolverRsmTask(string name, DataObjectContainer container) : base(name, container)
+        public SolverRsmTask(string name, DataObjectContainer container) : base(name, container)
         {
         }
 
-        protected SolverRsmTask(string name, ISolvableDataObject solution)
+        public SolverRsmTask(string name, ISolvableDataObject solution)
             : base(name, solution, false)
         {
         }
 
-        protected SolverRsmTask(string name, ISolvableDataObject solution, bool useSec)
+        public SolverRsmTask(string name, ISolvableDataObject solution, bool useSec)
             : base(name, solution, useSec)
         {
         }
 
-        protected SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook)
+        public SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook)
             : base(name, solution, sandboxHook, false)
         {
         }
 
-        public override bool IsAsyncSolverTask { get { return true; } }
-        protected override bool WaitAfterStartTask { get { return false; } }
-        protected override Melmedex.ProjectSchematic.UpdateState UpdateStateObject { get { return new Melmedex.ProjectSchematic.UpdateState { State = Melmedex.ProjectSchematic.UpdateState.StateCode.Running }; } }
         public SolverRsmTask(string name, ISolvableDataObject solution, ISandboxHookDataObject sandboxHook, bool useSec)
             : base(name, solution, sandboxHook, useSec)
         {
         }
 
-        protected SolverRsmTask(string name, DataObjectContainer container, ISolvableDataObject solution, bool useSec)
+        public SolverRsmTask(string name, DataObjectContainer container, ISolvableDataObject solution, bool useSec)
             : base(name, container, solution, useSec)
         {
         }
@@ -100,6 +98,24 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
         public override int SolverExitCode
         {
             get { return 0; }
+        }
+
+        /// <summary>
+        /// The job runs on while the update goes on; its status query tells when it is over.
+        /// </summary>
+        public override bool IsAsyncSolverTask
+        {
+            get { return true; }
+        }
+
+        protected override bool WaitAfterStartTask
+        {
+            get { return false; }
+        }
+
+        protected override UpdateState UpdateStateObject
+        {
+            get { return CreateBackgroundUpdateState(); }
         }
 
         /// <summary>
@@ -206,7 +222,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
 
         protected override void CheckForReconnectTaskErrors(CommandCancellationStatus commandCancellationStatus)
         {
-            if (commandCancellationStatus == CommandCancellationStatus.None && GetStatus() == JobStatus.Failed)
+            if (commandCancellationStatus == CommandCancellationStatus.Normal && GetStatus() == JobStatus.Failed)
             {
                 throw new UserReadableFailureException("The remote job " + TaskId + " failed.");
             }

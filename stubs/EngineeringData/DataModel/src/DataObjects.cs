@@ -13,23 +13,39 @@ using Melmedex.EngineeringData.Mixture;
 namespace Melmedex.EngineeringData.DataModel
 {
     /// <summary>Base of the data objects that adapt an object of the material tree.</summary>
-    public abstract class AdapterDataObject<T> : DataObject where T : class
+    public abstract class AdapterDataObject<T> : TypedAdapterDataObject<T> where T : class
     {
         protected AdapterDataObject() { }
         protected AdapterDataObject(string name, DataObjectContainer container) : base(name, container) { }
         protected AdapterDataObject(T adapted, uint id, DataObjectContainer container) : base(id.ToString(), container)
         {
+            // A new adapter of an object replaces the one made earlier in the same container.
+            var earlier = Addin.GetRegistered(id);
+            if (earlier != null && earlier != this && earlier.Container == container && container != null
+                && container.GetDataObject(earlier.GetDataReference()) == earlier)
+                container.DeleteDataObject(earlier);
             AdaptedObject = adapted;
             Addin.Register(id, this);
+            if (container != null) CreateChildAdapters(container);
         }
 
-        public T AdaptedObject { get; protected set; }
-        public override object GetAdaptedObject() { return AdaptedObject; }
+        /// <summary>Gives the children of the adapted object (properties, their data, variables) their adapters,
+        /// unless they have live ones in the container already, with parent relations to this one.</summary>
+        protected virtual void CreateChildAdapters(DataObjectContainer container) { }
+
+        internal static void EnsureChild<TChild>(DataObject parent, uint childId, DataObjectContainer container, System.Func<TChild> make) where TChild : DataObject
+        {
+            var existing = Addin.GetRegistered(childId);
+            bool alive = existing != null && existing.Container == container && container.GetDataObject(existing.GetDataReference()) == existing;
+            var child = alive ? existing : make();
+            Addin.AddParentRelation(child.GetDataReference(), parent.GetDataReference());
+        }
 
         protected void Reassign(T adapted, uint id) { AdaptedObject = adapted; Addin.Register(id, this); }
 
         public new void RefreshPropertyValues() { base.RefreshPropertyValues(); }
-        public void SignalAdaptedObjectModification() { }
+        /// <summary>Whether changes of the adapted object are signalled as changes of this data object.</summary>
+        public bool SignalAdaptedObjectModification { get; set; } = true;
         public void SignalPropertyChanges(params string[] names) { }
         public void PrepareForDeletion(DataObjectContainer container) { }
         public void DeleteUnrestoredAdapter() { if (Container != null && AdaptedObject == null) Container.DeleteDataObject(this); }
@@ -41,6 +57,11 @@ namespace Melmedex.EngineeringData.DataModel
         public MaterialDataObject() { }
         public MaterialDataObject(string name, DataObjectContainer container) : base(name, container) { }
         public MaterialDataObject(IMaterial material, DataObjectContainer container) : base(material, material.ID, container) { }
+        protected override void CreateChildAdapters(DataObjectContainer container)
+        {
+            foreach (IMaterialProperty p in AdaptedObject.MaterialProperties)
+                EnsureChild(this, p.ID, container, () => new MaterialPropertyDataObject(p, container));
+        }
         public void ReassignMaterial(IMaterial material) { Reassign(material, material.ID); }
         public void ReassignMixture(IMixture mixture) { }
 
@@ -58,6 +79,11 @@ namespace Melmedex.EngineeringData.DataModel
         public MaterialPropertyDataObject() { }
         public MaterialPropertyDataObject(string name, DataObjectContainer container) : base(name, container) { }
         public MaterialPropertyDataObject(IMaterialProperty property, DataObjectContainer container) : base(property, property.ID, container) { }
+        protected override void CreateChildAdapters(DataObjectContainer container)
+        {
+            foreach (IMaterialPropertyData d in AdaptedObject.MaterialPropertyDatas)
+                EnsureChild(this, d.ID, container, () => new MaterialPropertyDataDataObject(d, container));
+        }
         public void ReassignProperty(IMaterialProperty property) { Reassign(property, property.ID); }
 
         [Spec] public string TypeName => AdaptedObject?.TypeName;
@@ -67,14 +93,20 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public DataReferenceSet PropertyDatas => new DataReferenceSet(AdaptedObject?.MaterialPropertyDatas.Select(d => Addin.GetPropertyDataDataReference(d.ID)).Where(r => r != null));
     }
 
-    [DataEntity("MaterialPropertyData")]
-    public class MaterialPropertyDataDataObject : AdapterDataObject<IMaterialPropertyData>
+    /// <summary>Base of the data objects that adapt a variable table.</summary>
+    [DataEntity("VariableTable")]
+    public class VariableTableDataObject : AdapterDataObject<IVariableTable>
     {
-        public MaterialPropertyDataDataObject() { }
-        public MaterialPropertyDataDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public MaterialPropertyDataDataObject(IMaterialPropertyData data, DataObjectContainer container) : base(data, data.ID, container) { }
-        public void ReassignVariableTable(IVariableTable table) { Reassign(table as IMaterialPropertyData, table.ID); }
-
+        public VariableTableDataObject() { }
+        public VariableTableDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container) { }
+        protected override void CreateChildAdapters(DataObjectContainer container)
+        {
+            if (AdaptedObject.Variables == null) return;
+            foreach (IDataVariable v in AdaptedObject.Variables)
+                if (v is IMaterialVariable mv) EnsureChild(this, mv.ID, container, () => new MaterialVariableDataObject(mv, container));
+        }
+        public void ReassignVariableTable(IVariableTable table) { Reassign(table, table.ID); }
         [Spec] public string TypeName => AdaptedObject?.TypeName;
         [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
         [Spec] public string Definition => AdaptedObject?.DefinitionMethod;
@@ -82,27 +114,27 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public int RowsCount => AdaptedObject?.RowsCount ?? 0;
     }
 
-    /// <summary>A table seen as a generic variable table (used by charts).</summary>
-    [DataEntity("VariableTable")]
-    public class VariableTableDataObject : AdapterDataObject<IVariableTable>
+    [DataEntity("MaterialPropertyData")]
+    public class MaterialPropertyDataDataObject : VariableTableDataObject
     {
-        public VariableTableDataObject() { }
-        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container) { }
-        [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
-        [Spec] public string Definition => AdaptedObject?.DefinitionMethod;
-        [Spec] public string Behavior => AdaptedObject?.Behavior;
+        public MaterialPropertyDataDataObject() { }
+        public MaterialPropertyDataDataObject(string name, DataObjectContainer container) : base(name, container) { }
+        public MaterialPropertyDataDataObject(IMaterialPropertyData data, DataObjectContainer container) : base(data, container) { }
+        public new IMaterialPropertyData AdaptedObject => base.AdaptedObject as IMaterialPropertyData;
     }
 
     [DataEntity("MaterialVariable")]
-    public class MaterialVariableDataObject : AdapterDataObject<IMaterialVariable>
+    public class MaterialVariableDataObject : VariableDataObject
     {
         public MaterialVariableDataObject() { }
         public MaterialVariableDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public MaterialVariableDataObject(IMaterialVariable variable, DataObjectContainer container) : base(variable, variable.ID, container) { }
+        public MaterialVariableDataObject(IMaterialVariable variable, DataObjectContainer container) : base(variable, container) { }
         public MaterialVariableDataObject(IDataVariable variable, DataObjectContainer container) : this(variable as IMaterialVariable, container) { }
         public void ReassignVariable(IDataVariable variable) { Reassign(variable as IMaterialVariable, variable.ID); }
 
         [Spec] public string TypeName => AdaptedObject?.TypeName;
+        /// <summary>How the variable's value shows and whether it can be a parameter.</summary>
+        public SpecAttribute TypeSpec { get; } = new SpecAttribute();
         [Spec] public string QuantityType => AdaptedObject?.QuantityType;
         [Spec] public string Unit => AdaptedObject?.DefaultUnits;
     }
@@ -130,6 +162,9 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public DataReference Material { get; set; }
         [Spec] public string QuantityType { get; set; }
         [Spec] public string Unit { get; set; }
+        [Spec] public string DataString { get; set; }
+        [Spec] public string LowerLimitString { get; set; }
+        [Spec] public string UpperLimitString { get; set; }
     }
 
     /// <summary>Connections of a container to its upstream sources and the material files read from them.</summary>
@@ -138,8 +173,8 @@ namespace Melmedex.EngineeringData.DataModel
     {
         public ContainerConnectionsDataObject() { }
         public ContainerConnectionsDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public Dictionary<DataReference, string> Connections { get; } = new Dictionary<DataReference, string>();
+        public Dictionary<DataReference, Guid> Connections { get; } = new Dictionary<DataReference, Guid>();
         public Dictionary<DataReference, string> MaterialFiles { get; } = new Dictionary<DataReference, string>();
-        public void AddConnection(DataReference source, string key) { Connections[source] = key; }
+        public void AddConnection(DataReference source, Guid key) { Connections[source] = key; }
     }
 }

@@ -24,9 +24,14 @@ namespace Melmedex.EngineeringData.DataProvider
         ICategoryItem DataItem { get; }
     }
 
+    public class UnknownFormatException : Exception
+    {
+        public UnknownFormatException(string message) : base(message) { }
+    }
+
     public class LibraryAttribute
     {
-        public int Level { get; set; }
+        public string Level { get; set; } = "Normal";
     }
 
     public class FormatInformation
@@ -42,6 +47,7 @@ namespace Melmedex.EngineeringData.DataProvider
     public interface IReaderWriterItf
     {
         void Load(string source, IMaterialColl materials, object arg, bool foundations, IMaterial master);
+        void Load(string source, IMaterial material, string name, bool foundations, IMaterial master);
         void Load(string source, Mixture.IMixtureColl mixtures, object arg, bool foundations, object progressMon);
         void Save(IMaterialColl materials, string destination, bool replace, bool overwrite, bool applyScaleOffset, string unitSystem);
         void Save(Mixture.IMixtureColl mixtures, string destination, bool replace, bool overwrite, bool applyScaleOffset, string unitSystem);
@@ -122,16 +128,16 @@ namespace Melmedex.EngineeringData.DataProvider
         /// <summary>The format of a data source: the format recorded in the file, else MatML 3.1.</summary>
         public static string GetFormat(string source, EngineeringDataType type)
         {
-            string format = null, version = null;
+            string format = null; Version version = null;
             GetFormatAndVersion(source, type, ref format, ref version);
             return format;
         }
 
-        public static void GetFormatAndVersion(string source, EngineeringDataType type, ref string format, ref string version)
+        public static void GetFormatAndVersion(string source, EngineeringDataType type, ref string format, ref Version version)
         {
             bool mixture = type == EngineeringDataType.Mixture || type == EngineeringDataType.Mixtures;
             format = mixture ? MatMLReaderWriterClass.MixMLFormat : MatMLReaderWriterClass.MatMLFormat;
-            version = mixture ? "1.0" : "3.1";
+            version = mixture ? new Version(1, 0) : new Version(3, 1);
         }
 
         public static List<FormatInformation> GetFormatInformation(EngineeringDataType type)
@@ -141,7 +147,7 @@ namespace Melmedex.EngineeringData.DataProvider
         }
 
         public static List<IDataSource> GetLibraries() => Libraries.Select(CreateDataSource).ToList();
-        public static LibraryAttribute GetLibraryInformation(ICategoryItem item) => new LibraryAttribute { Level = 0 };
+        public static LibraryAttribute GetLibraryInformation(ICategoryItem item) => new LibraryAttribute();
 
         public static class DiskUtil
         {

@@ -150,9 +150,9 @@ namespace Melmedex.Core.DataModel.ProjectSystem
             return DataObjects(reference).Select(o => o.GetDataReference()).ToList();
         }
 
-        public IList<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
+        public System.Collections.ObjectModel.ReadOnlyCollection<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
         {
-            return DataObjects(reference).Where(o => o.TypeString == type).Select(o => o.GetDataReference()).ToList();
+            return DataObjects(reference).Where(o => o.TypeString == type).Select(o => o.GetDataReference()).ToList().AsReadOnly();
         }
 
         public object TryBind(DataReference reference)

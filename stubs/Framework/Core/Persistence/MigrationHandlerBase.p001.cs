@@ -7,7 +7,7 @@ namespace Melmedex.Core.Persistence
     {
         protected MigrationHandlerBase(string fullyQualifiedHandlerName, string description, PersistenceScope scope) : this(fullyQualifiedHandlerName, scope) { Description = description; }
 
-        public string Description { get; private set; }
+        public string Description { get; set; }
 
         /// <summary>The framework version from which on the handler is needed.</summary>
         public Version TargetFrameworkVersion { get; set; }
