@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 using Melmedex.Addins.Infrastructure.Interfaces;
+using Melmedex.Addins.Infrastructure.Providers.Objects.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
 using Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects;
@@ -33,7 +36,7 @@ namespace Melmedex.Polyflow
     [DataEntity(PolyflowSolution.Type, MemberApplicabilityHandler = typeof(
         PolyflowSolutionMemberApplicabilityHandler),
         Exposure = ExposureLevel.Basic)]
-    public class PolyflowSolution : RunablePFLDataObject, ISolvableDataObject, ISandboxHookDataObject, ICanStartSolverTask
+    public class PolyflowSolution : RunablePFLDataObject, ISolvableDataObject, ISandboxHookDataObject, ICanStartSolverBackgroundTask
     {
         public const string Type = "PolyflowSolution";
 
@@ -638,7 +641,6 @@ namespace Melmedex.Polyflow
             string workingDirectory = GetWorkingDirectory(context);
             if (post != null && !String.IsNullOrEmpty(workingDirectory))
             {
-                post.ResetGeneratedFiles(context);
                 post.SetGeneratedFiles(workingDirectory, context);
                 post.Update(context);
             }
@@ -652,7 +654,7 @@ namespace Melmedex.Polyflow
 
         #endregion
 
-        #region ICanStartSolverTask
+        #region ICanStartSolverBackgroundTask
 
         public void BeforeStartSolverTask(SolverTask task, SolverTaskStartTag startTag)
         {
@@ -671,6 +673,23 @@ namespace Melmedex.Polyflow
             PolyflowACLEManager manager = new PolyflowACLEManager(null, activeWorkingDirectory.WorkingDirectory, "polyflow", "polyflow.lok", null);
             new ThreadWrapper(manager.EnterLoopForSolverTask).Start(
                 new KeyValuePair<SolverTask, IOwnWorkingDirectory>(task, activeWorkingDirectory));
+        }
+
+        /// <summary>
+        /// The polyflow solver's arguments and thread count for the task's working directory; the
+        /// execution controller finds the solver itself.
+        /// </summary>
+        public ProcessStartInfo CreateProcessStartInfo(SolverTask task, SolverTaskStartTag startTag, ISolutionSettingsEntityProvider solutionSettings)
+        {
+            PolySolverTaskStartTag tag = (PolySolverTaskStartTag)startTag;
+            // the execution controller bootstraps the application (PolyflowSolverTaskCreator), so no file name
+            ProcessStartInfo info = new ProcessStartInfo();
+            info.Arguments = String.Join(" ", tag.Arguments.Select(a => a.Contains(" ") ? "\"" + a + "\"" : a));
+            info.WorkingDirectory = task.WorkingDirectory;
+            info.UseShellExecute = false;
+            info.CreateNoWindow = true;
+            info.EnvironmentVariables["OMP_NUM_THREADS"] = tag.NumThreads.ToString();
+            return info;
         }
 
         public ComponentSolveSettingsEntity GetComponentSolveSettingsEntity(SolverTask task, SolverTaskStartTag startTag)

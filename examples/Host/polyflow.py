@@ -1,8 +1,7 @@
 # Polyflow journal: a POLYFLOW system, a Fluent mesh converted into the setup by polydata_core, the
 # setup written by polydata in batch, the setup updated, the solution cell's objects and tools.
 # Needs the polyflow programs stand-in built (stubs/Programs/polyflow) and AWP_ROOT pointing at its
-# bin/Debug/awp folder. UpdateSolution(Container=solution) runs the solver through the
-# infrastructure's solver task, which needs the solver execution controller stand-in.
+# bin/Debug/awp folder. The solve runs the polyflow stand-in through the infrastructure's solver task.
 import System
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
@@ -23,6 +22,10 @@ print("setup state after edit:", GetSetupStatus(Container=setup).State)
 
 print("solution entity:", GetPolyflowSolution(Container=solution))
 print("solution state:", GetSolutionStatus(Container=solution).State)
+UpdateSolution(Container=solution)
+print("solution state after solve:", GetSolutionStatus(Container=solution).State)
+StartListingViewer(SolutionContainer=solution, ListingFilePath="")
+StartCFDPost(SolutionContainer=solution)
 StartStatisticsTool(SolutionContainer=solution)
 StartCurveTool(SolutionContainer=solution)
 ClearTemporaryFiles(Container=setup)

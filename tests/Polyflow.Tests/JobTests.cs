@@ -55,6 +55,21 @@ namespace Polyflow.Tests
         }
 
         [Fact]
+        public void SolutionIsSolvedThroughTheSolverTaskAndItsResultsRegistered()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
+            string work = WorkingDirectory(app, "SYS");
+            Assert.Contains("-ID polyflow.dat -OUT polyflow.lst", File.ReadAllText(Path.Combine(work, "polyflow.lst")));
+            Assert.True(File.Exists(Path.Combine(work, "Outputs", "cfx.res")));
+            var post = app.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSolution")[0];
+            var generated = (System.Collections.Generic.Dictionary<string, Melmedex.Core.DataModel.DataReference>)
+                app.Project.GetProperty(app.Project.GetDataReferencesByType(post, "PolyflowSolutionType")[0], "GeneratedFiles");
+            Assert.Contains("last result[formatted]", generated.Keys);
+            Assert.True(File.Exists(Path.Combine(work, "polyflow.p_res")));
+        }
+
+        [Fact]
         public void SolutionCellGivesItsObjectsAndStartsItsTools()
         {
             var app = Start();
