@@ -82,8 +82,14 @@ namespace Melmedex.Framework
             var root = new StorageObject("Project", null);
             root.WriteStringCollection("applied-migrations", MigrationManager.HandlerNames);
             var containers = root.Add("Containers", null);
-            foreach (var reference in Project.GetContainers().Where(r => !Project.IsSessionContainer(r)))
+            // Add-in containers first: saving them may register files in the host's own containers, which come after.
+            var saved = new HashSet<DataContainerReference>();
+            List<DataContainerReference> pending;
+            while ((pending = Project.GetContainers().Where(r => !Project.IsSessionContainer(r) && !saved.Contains(r))
+                .OrderBy(r => AddinOfContainerType(Project.GetContainerType(r)) == null).ToList()).Count > 0)
+            foreach (var reference in pending)
             {
+                saved.Add(reference);
                 var storage = containers.Add("Container", reference.Name);
                 storage.WriteString("container-type", Project.GetContainerType(reference));
                 storage.WriteString("display-name", Project.GetContainerDisplayName(reference) ?? reference.Name);
@@ -102,7 +108,9 @@ namespace Melmedex.Framework
             NewProject(Path.GetDirectoryName(Path.GetFullPath(path)));
             var context = new PersistenceContext(RootContext, path);
             MigrationManager.Migrate(root, new XmlStorageVisitorContext(context));
-            foreach (var storage in root.Objects.Where(o => o.Name == "Containers").SelectMany(c => c.Objects).Where(o => o.Name == "Container"))
+            // The host's own containers (schematic, files) come first: add-in containers look things up in them as they load.
+            foreach (var storage in root.Objects.Where(o => o.Name == "Containers").SelectMany(c => c.Objects).Where(o => o.Name == "Container")
+                .OrderBy(o => AddinOfContainerType(o.TryReadString("container-type")) != null))
             {
                 string type = storage.TryReadString("container-type");
                 var addin = AddinOfContainerType(type);

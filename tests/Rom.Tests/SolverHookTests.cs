@@ -37,11 +37,11 @@ namespace Rom.Tests
             var container = root.Add("Containers", null).Add("Container", "SYS");
             container.WriteString("container-type", "Solver:Setup");
             var setup = container.Add("Object", "SYS/ROMSetup:Setup");
-            setup.WriteString("Setup", "{\"MeshUnit\": \"millimetre\", \"Results\": [{\"Unit\": \"kelvin\", \"QuantityName\": \"Temperature\"}], \"NodeCount\": \"12\"}");
+            setup.WriteString("member-data", "{\"Setup\": {\"MeshUnit\": \"millimetre\", \"Results\": [{\"Unit\": \"kelvin\", \"QuantityName\": \"Temperature\"}], \"NodeCount\": \"12\"}}");
 
             host.App.MigrationManager.Migrate(root, new XmlStorageVisitorContext(null));
 
-            Assert.Equal("{\"MeshUnit\": \"mm\", \"Results\": [{\"Unit\": \"K\", \"QuantityName\": \"Temperature\"}], \"NodeCount\": \"12\"}", setup.ReadString("Setup"));
+            Assert.Equal("{\"MeshUnit\": \"mm\", \"Results\": [{\"Unit\": \"K\", \"QuantityName\": \"Temperature\"}], \"NodeCount\": \"12\"}", ProjectPersistDataHelper.GetDataObjectMembers(setup)["Setup"]);
         }
     }
 }

@@ -137,7 +137,7 @@ namespace Melmedex.Core.DataModel.DataObjects
                 foreach (var member in dataObject.GetSpecMembers())
                 {
                     var spec = member.GetCustomAttribute<SpecAttribute>(true);
-                    if (!spec.IsPersistent) continue;
+                    if (!spec.IsPersistent || member is PropertyInfo p && !p.CanWrite) continue;
                     string text;
                     if (ValueText.TryWrite(CommandManager.GetValue(member, dataObject), out text))
                         members[member.Name] = text;
@@ -153,15 +153,18 @@ namespace Melmedex.Core.DataModel.DataObjects
             {
                 var type = Type.GetType(objectStorage.ReadString("class-type"), false);
                 if (type == null) continue;
-                var dataObject = (DataObject)(type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true)
-                    : Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { objectStorage.ReadString("object-name"), null }, null));
+                const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+                var dataObject = (DataObject)(type.GetConstructor(all, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true)
+                    : type.GetConstructors(all).Any(c => c.GetParameters().Length == 2 && c.GetParameters()[0].ParameterType == typeof(string))
+                        ? Activator.CreateInstance(type, all, null, new object[] { objectStorage.ReadString("object-name"), null }, null)
+                        : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type));
                 dataObject.Name = objectStorage.ReadString("object-name");
                 dataObject.Container = this;
                 _objects.Add(dataObject);
                 string memberData = objectStorage.TryReadString("member-data");
                 var members = string.IsNullOrEmpty(memberData) ? new System.Collections.Specialized.OrderedDictionary() : ScriptSyntaxHelper.ConvertStringToDictionary(memberData);
                 foreach (var member in dataObject.GetSpecMembers())
-                    if (members.Contains(member.Name))
+                    if (members.Contains(member.Name) && !(member is PropertyInfo p && !p.CanWrite))
                         CommandManager.SetValue(member, dataObject, ValueText.Read((string)members[member.Name], CommandManager.MemberType(member)));
             }
         }
