@@ -603,6 +603,20 @@ namespace Melmedex.EngineeringData.Commands
 
             // clear existing dataIdentifier ONLY when it is init from the 11.4 file
             _MH_12_1_0_0.ClearProjectDataIdentifiers();            
+
+            // The project migration handlers below only record, while the stored XML is visited, that the
+            // project needs a change; the change itself is made on the loaded materials, so it runs here,
+            // once every container of the project has been loaded.
+            if (scope == PersistenceScope.Project && context.CommandContext != null)
+            {
+                MigrationHandler_14_5_7_496.UpdateProjectState(context.CommandContext);
+                MigrationHandler_15_0_0_118.UpdateProjectState(context.CommandContext);
+                MigrationHandler_16_0_0_190.UpdateProjectState(context.CommandContext);
+                MigrationHandler_16_0_0_200.UpdateProjectState(context.CommandContext);
+                AddReferenceUnitsToKinematicHardeningStaticRecovery.UpdateProjectState(context.CommandContext);
+                MigrationHandler_19_0_0_63.UpdateProjectState(context.CommandContext);
+                MigrationHandler_19_0_0_100.UpdateProjectState(context.CommandContext);
+            }
         }
         #endregion
         #region Public Static Methods
