@@ -7,10 +7,13 @@ using Melmedex.Addins.Infrastructure.Providers.Objects.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
+using Melmedex.Addins.Infrastructure.Solving.Sec;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing.TaskFiles;
 using Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects;
 using Melmedex.Addins.Infrastructure.Solving.TaskDefinitions;
 using Melmedex.Addins.Infrastructure.Solving.Updating;
+using Melmedex.Addins.Infrastructure.Solving.Xml;
+using Melmedex.Rsm.Client.CommandsXml;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
@@ -77,8 +80,73 @@ namespace Infrastructure.Tests
         public void PostProcessExternalFileMap(System.Collections.Generic.Dictionary<string, string> externalFileMap) { Map = externalFileMap; }
     }
 
+    /// <summary>A start object that describes the solve as a job for the remote solve manager.</summary>
+    public class RsmStarter : TestStarter, ICanStartSolverRsmTask
+    {
+        public CommandsXmlFileWrapper CreateCommandsXmlFile(SolverTask task, SolverTaskStartTag startTag, ISolutionSettingsEntityProvider solutionSettings)
+        {
+            return new CommandsXmlFileWrapper("TestJob",
+                new[] { new Application("/bin/sh", Platforms.AllLinux) },
+                new[] { new Argument("-c \"echo remote > result.txt\"", Platforms.AllLinux) },
+                new EnvironmentVariable[0]);
+        }
+    }
+
+    public class NoBootstrapping : Melmedex.Addins.Infrastructure.Solving.Sec.Interfaces.IProvideSecInteractionSettings
+    {
+        public bool BootstrapApplication { get { return false; } }
+        public bool BootstrapArguments { get { return false; } }
+    }
+
     public class SolveJobTests
     {
+        private static int RunThroughSec(Directory_ directory, string arguments)
+        {
+            var writer = new AddinSecInputWriter(directory.WorkingDirectory);
+            var startInfo = SecUtilities.ConvertToSecProcessStartInfo(new ProcessStartInfo("/bin/sh", arguments), writer, new NoBootstrapping());
+            writer.FlushPendingWrites();
+            startInfo.WorkingDirectory = directory.WorkingDirectory;
+            using (var process = Process.Start(startInfo))
+            {
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
+
+        [Fact]
+        public void SecRunsTheSolverItsInputNamesAndLeavesAFailingExitCode()
+        {
+            var directory = Directory_.New();
+            Assert.Equal(0, RunThroughSec(directory, "-c \"echo 'solved by sec' > result.txt\""));
+            Assert.Equal("solved by sec", File.ReadAllText(Path.Combine(directory.WorkingDirectory, "result.txt")).Trim());
+            Assert.False(SecUtilities.DidSecFailToStartStart(directory.WorkingDirectory, null));
+
+            var failing = Directory_.New();
+            Assert.Equal(3, RunThroughSec(failing, "-c \"exit 3\""));
+            bool found;
+            Assert.Equal(3, SecUtilities.DetermineSolverNonZeroExitCode(failing.WorkingDirectory, out found));
+            Assert.True(found);
+        }
+
+        [Fact]
+        public void RemoteSolveRunsAsAJobThatTheTaskWaitsFor()
+        {
+            var app = new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + Guid.NewGuid().ToString("N")));
+            var container = new DataObjectContainer("Infrastructure.Tests:Solution");
+            app.Project.AddContainer(container, "Solution", "TestKey");
+            new ComponentSolveSettingsForAddinEntity(ComponentSolveSettingsForAddinEntity.Type, container);
+            var solution = new TestSolution("Solution", container);
+            var owner = new Directory_(Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", "SYS", "Solution"));
+
+            var task = new SolverRsmTaskBlocking("Task", solution, false);
+            var state = task.Start(app.RootContext, new RsmStarter(), new SolverTaskStartTag(owner.WorkingDirectory), new SolverTaskSandboxInformation(SandboxMode.None));
+
+            Assert.Equal(UpdateState.StateCode.Completed, state.State);
+            Assert.Equal("remote", File.ReadAllText(Path.Combine(owner.WorkingDirectory, "result.txt")).Trim());
+            Assert.True(File.Exists(Path.Combine(owner.WorkingDirectory, Melmedex.Rsm.Client.CommandsXml.CommandsXmlFile.FileName)));
+            Assert.True(solution.Succeeded);
+        }
+
         [Fact]
         public void SandboxedSolveCopiesInputsInAndOnlyTheOutputsBack()
         {
