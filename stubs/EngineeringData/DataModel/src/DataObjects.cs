@@ -17,7 +17,10 @@ namespace Melmedex.EngineeringData.DataModel
     {
         protected AdapterDataObject() { }
         protected AdapterDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        protected AdapterDataObject(T adapted, uint id, DataObjectContainer container) : base(id.ToString(), container)
+        /// <summary>Named after the adapted object's type name (when it has one) and its id, e.g. "Density#115", so that the
+        /// reference's BaseName is the type name.</summary>
+        protected AdapterDataObject(T adapted, uint id, DataObjectContainer container, string baseName = null)
+            : base(string.IsNullOrEmpty(baseName) ? id.ToString() : baseName + "#" + id, container)
         {
             // A new adapter of an object replaces the one made earlier in the same container.
             var earlier = Addin.GetRegistered(id);
@@ -78,7 +81,7 @@ namespace Melmedex.EngineeringData.DataModel
     {
         public MaterialPropertyDataObject() { }
         public MaterialPropertyDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public MaterialPropertyDataObject(IMaterialProperty property, DataObjectContainer container) : base(property, property.ID, container) { }
+        public MaterialPropertyDataObject(IMaterialProperty property, DataObjectContainer container) : base(property, property.ID, container, property.TypeName) { }
         protected override void CreateChildAdapters(DataObjectContainer container)
         {
             foreach (IMaterialPropertyData d in AdaptedObject.MaterialPropertyDatas)
@@ -99,7 +102,7 @@ namespace Melmedex.EngineeringData.DataModel
     {
         public VariableTableDataObject() { }
         public VariableTableDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container) { }
+        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container, table.TypeName) { }
         protected override void CreateChildAdapters(DataObjectContainer container)
         {
             if (AdaptedObject.Variables == null) return;

@@ -77,7 +77,7 @@ namespace Melmedex.EngineeringData.DataModel
     {
         protected VariableDataObject() { }
         protected VariableDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        protected VariableDataObject(IMaterialVariable variable, DataObjectContainer container) : base(variable, variable.ID, container) { }
+        protected VariableDataObject(IMaterialVariable variable, DataObjectContainer container) : base(variable, variable?.ID ?? 0, container, variable?.TypeName) { }
         /// <summary>Reacts to a change of the variable's data (values shown again).</summary>
         public void VariableDataObject_DataModified(object sender, DataModifiedEventArgs e) { RefreshPropertyValues(); }
     }
