@@ -12,9 +12,9 @@ namespace EngineeringData.Tests
         public void LibraryIsWrittenClosedAndOpenedAgain()
         {
             var file = Path.Combine(EngineeringDataHost.NewDirectory("ed-lib"), "mylib.xml");
-            var journal =
-                "name = lambda m: GetEntityProperty(Entity=m, PropertyName='DisplayName')\n" +
-                "names = lambda c: sorted(name(m) for m in GetMaterials(Container=c))\n" +
+            // Libraries are worked on once the add-in is initialized, i.e. after an Engineering Data cell exists
+            // (WriteMaterials refuses before that).
+            var journal = EngineeringDataHost.Prologue +
                 "path = r'" + file + "'\n" +
                 "lib = CreateLibrary(Name='MyLib', FilePath=path)\n" +
                 "CreateMaterial(EngDataContainer=lib, Name='Copper Alloy')\n" +

@@ -14,7 +14,7 @@ namespace Melmedex.EngineeringData.DataModel
         public CurveFitDataDataObject(ITabularDataWrite tabularData, string name, DataObjectContainer container) : base(name, container) { TabularData = tabularData; }
         public ITabularDataWrite TabularData { get; private set; }
         public override object GetAdaptedObject() { return TabularData; }
-        [Spec] public DataReference CurveFitData => GetDataReference();
+        [Spec(IsPersistent = false)] public DataReference CurveFitData => GetDataReference();
         [Spec] public DataReferenceSet DependentPropertyColl { get; set; } = new DataReferenceSet();
         public void SignalPropertyChanges(params string[] names) { }
     }

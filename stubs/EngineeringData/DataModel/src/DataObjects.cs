@@ -73,7 +73,7 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public string Source { get => AdaptedObject?.Source; set { if (AdaptedObject != null) AdaptedObject.Source = value; } }
         [Spec] public bool Suppressed { get; set; }
         [Spec] public DataReference SourceFileReference { get; set; }
-        [Spec] public DataReferenceSet MaterialProperties => new DataReferenceSet(AdaptedObject?.MaterialProperties.Select(p => Addin.GetPropertyDataReference(p.ID)).Where(r => r != null));
+        [Spec(IsPersistent = false)] public DataReferenceSet MaterialProperties => new DataReferenceSet(AdaptedObject?.MaterialProperties.Select(p => Addin.GetPropertyDataReference(p.ID)).Where(r => r != null));
     }
 
     [DataEntity("MaterialProperty")]
@@ -89,11 +89,11 @@ namespace Melmedex.EngineeringData.DataModel
         }
         public void ReassignProperty(IMaterialProperty property) { Reassign(property, property.ID); }
 
-        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec(IsPersistent = false)] public string TypeName => AdaptedObject?.TypeName;
         [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
         [Spec] public string Definition { get => AdaptedObject?.DefinitionMethod; set { if (AdaptedObject != null) AdaptedObject.DefinitionMethod = value; } }
         [Spec] public string Behavior { get => AdaptedObject?.Behavior; set { if (AdaptedObject != null) AdaptedObject.Behavior = value; } }
-        [Spec] public DataReferenceSet PropertyDatas => new DataReferenceSet(AdaptedObject?.MaterialPropertyDatas.Select(d => Addin.GetPropertyDataDataReference(d.ID)).Where(r => r != null));
+        [Spec(IsPersistent = false)] public DataReferenceSet PropertyDatas => new DataReferenceSet(AdaptedObject?.MaterialPropertyDatas.Select(d => Addin.GetPropertyDataDataReference(d.ID)).Where(r => r != null));
     }
 
     /// <summary>Base of the data objects that adapt a variable table.</summary>
@@ -110,11 +110,11 @@ namespace Melmedex.EngineeringData.DataModel
                 if (v is IMaterialVariable mv) EnsureChild(this, mv.ID, container, () => new MaterialVariableDataObject(mv, container));
         }
         public void ReassignVariableTable(IVariableTable table) { Reassign(table, table.ID); }
-        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec(IsPersistent = false)] public string TypeName => AdaptedObject?.TypeName;
         [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
-        [Spec] public string Definition => AdaptedObject?.DefinitionMethod;
-        [Spec] public string Behavior => AdaptedObject?.Behavior;
-        [Spec] public int RowsCount => AdaptedObject?.RowsCount ?? 0;
+        [Spec(IsPersistent = false)] public string Definition => AdaptedObject?.DefinitionMethod;
+        [Spec(IsPersistent = false)] public string Behavior => AdaptedObject?.Behavior;
+        [Spec(IsPersistent = false)] public int RowsCount => AdaptedObject?.RowsCount ?? 0;
     }
 
     [DataEntity("MaterialPropertyData")]
@@ -135,11 +135,11 @@ namespace Melmedex.EngineeringData.DataModel
         public MaterialVariableDataObject(IDataVariable variable, DataObjectContainer container) : this(variable as IMaterialVariable, container) { }
         public void ReassignVariable(IDataVariable variable) { Reassign(variable as IMaterialVariable, variable.ID); }
 
-        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec(IsPersistent = false)] public string TypeName => AdaptedObject?.TypeName;
         /// <summary>How the variable's value shows and whether it can be a parameter.</summary>
         public SpecAttribute TypeSpec { get; } = new SpecAttribute();
-        [Spec] public string QuantityType => AdaptedObject?.QuantityType;
-        [Spec] public string Unit => AdaptedObject?.DefaultUnits;
+        [Spec(IsPersistent = false)] public string QuantityType => AdaptedObject?.QuantityType;
+        [Spec(IsPersistent = false)] public string Unit => AdaptedObject?.DefaultUnits;
     }
 
     [DataEntity("Mixture")]
@@ -153,7 +153,7 @@ namespace Melmedex.EngineeringData.DataModel
 
         [Spec] public string DisplayName { get => AdaptedObject?.DisplayName; set { if (AdaptedObject != null) AdaptedObject.DisplayName = value; } }
         [Spec] public string NameInSource { get => AdaptedObject?.NameInSource; set { if (AdaptedObject != null) AdaptedObject.NameInSource = value; } }
-        [Spec] public DataReferenceSet MaterialList => new DataReferenceSet(AdaptedObject?.MaterialList.Select(m => Addin.GetMaterialDataReference(m)).Where(r => r != null));
+        [Spec(IsPersistent = false)] public DataReferenceSet MaterialList => new DataReferenceSet(AdaptedObject?.MaterialList.Select(m => Addin.GetMaterialDataReference(m)).Where(r => r != null));
     }
 
     /// <summary>A field variable (e.g. Temperature) of a material, by name.</summary>

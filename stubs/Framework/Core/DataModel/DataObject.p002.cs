@@ -3,8 +3,12 @@ namespace Melmedex.Core.DataModel.DataObjects
 {
     public abstract partial class DataObject
     {
-        /// <summary>The flag says whether the object's creation is signalled; it is a member of the container either way.</summary>
-        protected DataObject(string name, DataObjectContainer container, bool signalCreation) : this(name, container) { }
+        /// <summary>The flag says whether the object is saved with its container; one that is not (a helper entity the
+        /// container makes again when constructed) is a member of the container all the same.</summary>
+        protected DataObject(string name, DataObjectContainer container, bool isPersistent) : this(name, container) { IsPersistentObject = isPersistent; }
+
+        /// <summary>Whether the container's Save writes this object (false for helper entities made with the flag off).</summary>
+        public bool IsPersistentObject { get; private set; } = true;
 
         /// <summary>The object this data object adapts (binding to that object's type yields it), or null.</summary>
         public virtual object GetAdaptedObject() { return null; }

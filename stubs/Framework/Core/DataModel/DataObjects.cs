@@ -128,7 +128,7 @@ namespace Melmedex.Core.DataModel.DataObjects
         /// <summary>Writes each data object's persistent [Spec] values as strings under an "Object" sub-object.</summary>
         public virtual void Save(IStorageObjectWriter storage, PersistenceContext context)
         {
-            foreach (var dataObject in _objects)
+            foreach (var dataObject in _objects.Where(o => o.IsPersistentObject))
             {
                 var objectStorage = storage.ReadSubObjectForWrites("Object", dataObject.GetDataReference().DataIdentifier.ToString());
                 objectStorage.WriteString("class-type", dataObject.GetType().AssemblyQualifiedName);
