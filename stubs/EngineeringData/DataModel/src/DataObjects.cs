@@ -71,6 +71,7 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public string DisplayName { get => AdaptedObject?.DisplayName; set { if (AdaptedObject != null) AdaptedObject.DisplayName = value; } }
         [Spec] public string Description { get => AdaptedObject?.Description; set { if (AdaptedObject != null) AdaptedObject.Description = value; } }
         [Spec] public string Source { get => AdaptedObject?.Source; set { if (AdaptedObject != null) AdaptedObject.Source = value; } }
+        [Spec] public string NameInSource { get => AdaptedObject?.NameInSource; set { if (AdaptedObject != null) AdaptedObject.NameInSource = value; } }
         [Spec] public bool Suppressed { get; set; }
         [Spec] public DataReference SourceFileReference { get; set; }
         [Spec(IsPersistent = false)] public DataReferenceSet MaterialProperties => new DataReferenceSet(AdaptedObject?.MaterialProperties.Select(p => Addin.GetPropertyDataReference(p.ID)).Where(r => r != null));

@@ -1,0 +1,25 @@
+using Xunit;
+
+namespace EngineeringData.Tests
+{
+    /// <summary>Beyond jobs 1, 2, 3 and 7: first steps of jobs 10 (favourites, project defaults) and 11 (suppression, default material, unlink).</summary>
+    public class FavouritesAndSuppressionTests
+    {
+        [Fact]
+        public void SuppressionDefaultsFavouritesAndUnlink()
+        {
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "steel = GetMaterial(Container=container, Name='Structural Steel')\n" +
+                "SetSuppression(Entity=steel, Suppressed=True)\n" +
+                "assert IsEntitySuppressed(Entity=steel)\n" +
+                "SetSuppression(Entity=steel, Suppressed=False)\n" +
+                "assert not IsEntitySuppressed(Entity=steel)\n" +
+                "SetAsDefaultSolidForModel(Material=steel)\n" +
+                "AddToFavorites(Material=steel)\n" +
+                "AddToProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
+                "RemoveFromProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
+                "UnlinkMaterialFromSource(Material=steel)\n" +
+                "assert GetEntityProperty(Entity=steel, PropertyName='NameInSource') == ''\n");
+        }
+    }
+}
