@@ -125,7 +125,7 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         public void DeleteDataObject(DataReference reference) { DeleteDataObject(GetDataObject(reference)); }
 
-        /// <summary>Writes each data object's persistent [Spec] values as strings under an "Object" sub-object.</summary>
+        /// <summary>Writes each data object under an "Object" sub-object: its persistent [Spec] values as the script-syntax "member-data" text.</summary>
         public virtual void Save(IStorageObjectWriter storage, PersistenceContext context)
         {
             foreach (var dataObject in _objects.Where(o => o.IsPersistentObject))
@@ -133,14 +133,16 @@ namespace Melmedex.Core.DataModel.DataObjects
                 var objectStorage = storage.ReadSubObjectForWrites("Object", dataObject.GetDataReference().DataIdentifier.ToString());
                 objectStorage.WriteString("class-type", dataObject.GetType().AssemblyQualifiedName);
                 objectStorage.WriteString("object-name", dataObject.Name);
+                var members = new System.Collections.Specialized.OrderedDictionary();
                 foreach (var member in dataObject.GetSpecMembers())
                 {
                     var spec = member.GetCustomAttribute<SpecAttribute>(true);
                     if (!spec.IsPersistent) continue;
                     string text;
                     if (ValueText.TryWrite(CommandManager.GetValue(member, dataObject), out text))
-                        objectStorage.WriteString(member.Name, text);
+                        members[member.Name] = text;
                 }
+                objectStorage.WriteString("member-data", ScriptSyntaxHelper.ConvertDictionaryToString(members));
             }
         }
 
@@ -156,12 +158,11 @@ namespace Melmedex.Core.DataModel.DataObjects
                 dataObject.Name = objectStorage.ReadString("object-name");
                 dataObject.Container = this;
                 _objects.Add(dataObject);
+                string memberData = objectStorage.TryReadString("member-data");
+                var members = string.IsNullOrEmpty(memberData) ? new System.Collections.Specialized.OrderedDictionary() : ScriptSyntaxHelper.ConvertStringToDictionary(memberData);
                 foreach (var member in dataObject.GetSpecMembers())
-                {
-                    string text = objectStorage.TryReadString(member.Name);
-                    if (text != null)
-                        CommandManager.SetValue(member, dataObject, ValueText.Read(text, CommandManager.MemberType(member)));
-                }
+                    if (members.Contains(member.Name))
+                        CommandManager.SetValue(member, dataObject, ValueText.Read((string)members[member.Name], CommandManager.MemberType(member)));
             }
         }
     }
