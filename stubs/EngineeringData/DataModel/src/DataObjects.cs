@@ -17,7 +17,10 @@ namespace Melmedex.EngineeringData.DataModel
     {
         protected AdapterDataObject() { }
         protected AdapterDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        protected AdapterDataObject(T adapted, uint id, DataObjectContainer container) : base(id.ToString(), container)
+        /// <summary>Named after the adapted object's type name (when it has one) and its id, e.g. "Density#115", so that the
+        /// reference's BaseName is the type name.</summary>
+        protected AdapterDataObject(T adapted, uint id, DataObjectContainer container, string baseName = null)
+            : base(string.IsNullOrEmpty(baseName) ? id.ToString() : baseName + "#" + id, container)
         {
             // A new adapter of an object replaces the one made earlier in the same container.
             var earlier = Addin.GetRegistered(id);
@@ -68,9 +71,10 @@ namespace Melmedex.EngineeringData.DataModel
         [Spec] public string DisplayName { get => AdaptedObject?.DisplayName; set { if (AdaptedObject != null) AdaptedObject.DisplayName = value; } }
         [Spec] public string Description { get => AdaptedObject?.Description; set { if (AdaptedObject != null) AdaptedObject.Description = value; } }
         [Spec] public string Source { get => AdaptedObject?.Source; set { if (AdaptedObject != null) AdaptedObject.Source = value; } }
+        [Spec] public string NameInSource { get => AdaptedObject?.NameInSource; set { if (AdaptedObject != null) AdaptedObject.NameInSource = value; } }
         [Spec] public bool Suppressed { get; set; }
         [Spec] public DataReference SourceFileReference { get; set; }
-        [Spec] public DataReferenceSet MaterialProperties => new DataReferenceSet(AdaptedObject?.MaterialProperties.Select(p => Addin.GetPropertyDataReference(p.ID)).Where(r => r != null));
+        [Spec(IsPersistent = false)] public DataReferenceSet MaterialProperties => new DataReferenceSet(AdaptedObject?.MaterialProperties.Select(p => Addin.GetPropertyDataReference(p.ID)).Where(r => r != null));
     }
 
     [DataEntity("MaterialProperty")]
@@ -78,7 +82,7 @@ namespace Melmedex.EngineeringData.DataModel
     {
         public MaterialPropertyDataObject() { }
         public MaterialPropertyDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public MaterialPropertyDataObject(IMaterialProperty property, DataObjectContainer container) : base(property, property.ID, container) { }
+        public MaterialPropertyDataObject(IMaterialProperty property, DataObjectContainer container) : base(property, property.ID, container, property.TypeName) { }
         protected override void CreateChildAdapters(DataObjectContainer container)
         {
             foreach (IMaterialPropertyData d in AdaptedObject.MaterialPropertyDatas)
@@ -86,11 +90,11 @@ namespace Melmedex.EngineeringData.DataModel
         }
         public void ReassignProperty(IMaterialProperty property) { Reassign(property, property.ID); }
 
-        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec(IsPersistent = false)] public string TypeName => AdaptedObject?.TypeName;
         [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
         [Spec] public string Definition { get => AdaptedObject?.DefinitionMethod; set { if (AdaptedObject != null) AdaptedObject.DefinitionMethod = value; } }
         [Spec] public string Behavior { get => AdaptedObject?.Behavior; set { if (AdaptedObject != null) AdaptedObject.Behavior = value; } }
-        [Spec] public DataReferenceSet PropertyDatas => new DataReferenceSet(AdaptedObject?.MaterialPropertyDatas.Select(d => Addin.GetPropertyDataDataReference(d.ID)).Where(r => r != null));
+        [Spec(IsPersistent = false)] public DataReferenceSet PropertyDatas => new DataReferenceSet(AdaptedObject?.MaterialPropertyDatas.Select(d => Addin.GetPropertyDataDataReference(d.ID)).Where(r => r != null));
     }
 
     /// <summary>Base of the data objects that adapt a variable table.</summary>
@@ -99,7 +103,7 @@ namespace Melmedex.EngineeringData.DataModel
     {
         public VariableTableDataObject() { }
         public VariableTableDataObject(string name, DataObjectContainer container) : base(name, container) { }
-        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container) { }
+        public VariableTableDataObject(IVariableTable table, DataObjectContainer container) : base(table, table.ID, container, table.TypeName) { }
         protected override void CreateChildAdapters(DataObjectContainer container)
         {
             if (AdaptedObject.Variables == null) return;
@@ -107,11 +111,11 @@ namespace Melmedex.EngineeringData.DataModel
                 if (v is IMaterialVariable mv) EnsureChild(this, mv.ID, container, () => new MaterialVariableDataObject(mv, container));
         }
         public void ReassignVariableTable(IVariableTable table) { Reassign(table, table.ID); }
-        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec(IsPersistent = false)] public string TypeName => AdaptedObject?.TypeName;
         [Spec] public bool Suppressed { get => AdaptedObject != null && AdaptedObject.Suppressed; set { if (AdaptedObject != null) AdaptedObject.Suppressed = value; } }
-        [Spec] public string Definition => AdaptedObject?.DefinitionMethod;
-        [Spec] public string Behavior => AdaptedObject?.Behavior;
-        [Spec] public int RowsCount => AdaptedObject?.RowsCount ?? 0;
+        [Spec(IsPersistent = false)] public string Definition => AdaptedObject?.DefinitionMethod;
+        [Spec(IsPersistent = false)] public string Behavior => AdaptedObject?.Behavior;
+        [Spec(IsPersistent = false)] public int RowsCount => AdaptedObject?.RowsCount ?? 0;
     }
 
     [DataEntity("MaterialPropertyData")]
@@ -132,11 +136,11 @@ namespace Melmedex.EngineeringData.DataModel
         public MaterialVariableDataObject(IDataVariable variable, DataObjectContainer container) : this(variable as IMaterialVariable, container) { }
         public void ReassignVariable(IDataVariable variable) { Reassign(variable as IMaterialVariable, variable.ID); }
 
-        [Spec] public string TypeName => AdaptedObject?.TypeName;
+        [Spec(IsPersistent = false)] public string TypeName => AdaptedObject?.TypeName;
         /// <summary>How the variable's value shows and whether it can be a parameter.</summary>
         public SpecAttribute TypeSpec { get; } = new SpecAttribute();
-        [Spec] public string QuantityType => AdaptedObject?.QuantityType;
-        [Spec] public string Unit => AdaptedObject?.DefaultUnits;
+        [Spec(IsPersistent = false)] public string QuantityType => AdaptedObject?.QuantityType;
+        [Spec(IsPersistent = false)] public string Unit => AdaptedObject?.DefaultUnits;
     }
 
     [DataEntity("Mixture")]
@@ -150,7 +154,7 @@ namespace Melmedex.EngineeringData.DataModel
 
         [Spec] public string DisplayName { get => AdaptedObject?.DisplayName; set { if (AdaptedObject != null) AdaptedObject.DisplayName = value; } }
         [Spec] public string NameInSource { get => AdaptedObject?.NameInSource; set { if (AdaptedObject != null) AdaptedObject.NameInSource = value; } }
-        [Spec] public DataReferenceSet MaterialList => new DataReferenceSet(AdaptedObject?.MaterialList.Select(m => Addin.GetMaterialDataReference(m)).Where(r => r != null));
+        [Spec(IsPersistent = false)] public DataReferenceSet MaterialList => new DataReferenceSet(AdaptedObject?.MaterialList.Select(m => Addin.GetMaterialDataReference(m)).Where(r => r != null));
     }
 
     /// <summary>A field variable (e.g. Temperature) of a material, by name.</summary>
