@@ -1,0 +1,23 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace EngineeringData.Tests
+{
+    /// <summary>Beyond jobs 1, 2, 3 and 7: first steps of job 8, materials written to a MatML file and read from a library.</summary>
+    public class ImportExportTests
+    {
+        [Fact]
+        public void MaterialsAreWrittenAndRead()
+        {
+            var file = Path.Combine(EngineeringDataHost.NewDirectory("ed-export"), "export.xml");
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "WriteMaterials(MaterialList=GetMaterials(Container=container), FilePath=r'" + file + "', Format='MatML31', UnitSystem='SI', OverwriteTarget=True)\n" +
+                "ReadMaterials(Container=container, Source='General_Materials.xml')\n" +
+                "assert 'Aluminum Alloy' in names(container), names(container)\n");
+            var written = XDocument.Load(file).Descendants("Material").Select(m => m.Element("BulkDetails").Element("Name").Value).ToList();
+            Assert.Equal(new[] { "Structural Steel" }, written);
+        }
+    }
+}
