@@ -5,7 +5,6 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 	using Melmedex.Core.Commands;
 	using Melmedex.Core.DataModel;
 	using Melmedex.Core.DataModel.ProjectSystem;
-	using Melmedex.Core.DataModel.SchemaSystem;
 	using Melmedex.Core.DataSpecs;
 	using Melmedex.Core.ProgressMonitoring;
 	using Melmedex.ParameterManager.Queries;
