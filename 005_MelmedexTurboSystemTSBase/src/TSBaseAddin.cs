@@ -30,7 +30,7 @@ using TemplatesLoader = Melmedex.Addins.Infrastructure.Xml.TemplatesLoader;
 using Melmedex.CFX.Foundation;
 using Melmedex.CFX.Foundation.App;
 using Melmedex.CFX.Foundation.Data;
-using Melmedex.CFX.Foundation.FoundationAddin;
+using static Melmedex.CFX.Foundation.FoundationAddin;
 
 using Melmedex.TurboSystem.TSBase.App;
 using Melmedex.TurboSystem.TSBase.Data;

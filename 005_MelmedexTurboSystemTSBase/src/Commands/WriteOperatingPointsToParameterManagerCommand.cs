@@ -8,7 +8,6 @@ using Melmedex.Core.ProgressMonitoring;
 using Melmedex.CFX.Foundation.Utils;
 using Melmedex.Core.Messaging;
 using Melmedex.ParameterManager.Commands;
-using Melmedex.ParameterManager.DataModel;
 using Melmedex.ParameterManager.Queries;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.Utilities;

@@ -2,7 +2,7 @@ using Melmedex.Addins.Infrastructure.DesignPoints;
 using Melmedex.CFX.Foundation.App;
 using Melmedex.CFX.Foundation.Data;
 using Melmedex.CFX.Foundation.Events;
-using Melmedex.CFX.Foundation.FoundationAddin;
+using static Melmedex.CFX.Foundation.FoundationAddin;
 using Melmedex.CFX.Foundation.Utils;
 using Melmedex.CFX.Foundation.Utils.AppData.VistaTF;
 using Melmedex.Core;

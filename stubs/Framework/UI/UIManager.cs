@@ -9,6 +9,7 @@ namespace Melmedex.UI
         public MainWindow MainWindow { get; } = new MainWindow();
         public UIEventSource UIEventSource { get; } = new UIEventSource();
         public Melmedex.Core.Events.EventManager EventManager { get { return null; } }
+        public void InvokeOperation(string name, System.Action operation, bool wait) { operation(); }
         public void InvokeOperation(string name, System.Delegate operation, bool wait) { operation.DynamicInvoke(); }
         public void InvokeAsync(string name, System.Action operation) { operation(); }
         public Workspaces.Workspace GetActiveWorkspace() { return null; }

@@ -12,5 +12,7 @@ namespace Melmedex.ProjectSchematic.Queries
             var schematic = context.Project.GetStaticContainer(Melmedex.ProjectSchematic.Commands.CreateSchematicCommand.StaticID);
             return new DataReferenceSet(context.Project.GetDataReferencesByType(schematic, "System"));
         }
+
+        public static DataReferenceSet InvokeAndWait() { return InvokeAndWait(CurrentContext.AsQueryContext); }
     }
 }
