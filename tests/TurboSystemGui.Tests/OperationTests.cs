@@ -22,7 +22,8 @@ namespace TurboSystemGui.Tests
                      "mesh = GetContainerForSystemComponent(System=system, ComponentName='Turbo Mesh')\n" +
                      "shown = GetGuiOperations(Component=mesh)\n" +
                      "assert 'Create New' in shown['Enabled']\n" +
-                     "assert 'Import File/Import onto Schematic' not in shown['Visible'] and 'Import File' not in shown['Visible']\n");
+                     "assert 'Import File/Import onto Schematic' not in shown['Visible'] and 'Import File' not in shown['Visible']\n" +
+                     "assert 'Write Operating Points (Beta)' not in shown['Visible']\n");
         }
     }
 
