@@ -2,8 +2,6 @@ using System.Collections.Generic;
 
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.CFX.Foundation.Queries;
-using Melmedex.UI.Project;
 using Melmedex.Utilities;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Locale;

@@ -37,7 +37,7 @@ public class GetTurboFluidFlowSystemsForTurboSetupQuery : Melmedex.Core.Commands
 		DataReference workingTSS = null;
 		using (((Melmedex.Core.Commands.IReadLockContainer)(context)).ContainerReadLock(this.Container)) 
 		{
-			foreach (DataReference dr in ((Melmedex.Core.IExecutionContext)(context)).Project.GetDataReferencesByType(this.Container, "TurboSetupProperties")) 
+			foreach (DataReference dr in ((Melmedex.Core.DataModel.IExecutionContext)(context)).Project.GetDataReferencesByType(this.Container, "TurboSetupProperties")) 
 			{
 				workingTSS = dr;
 				break;
@@ -58,7 +58,7 @@ public class GetTurboFluidFlowSystemsForTurboSetupQuery : Melmedex.Core.Commands
 			Dictionary<string, string> attr = new Dictionary<string, string>();
 			using (((Melmedex.Core.Commands.IReadLockContainer)(context)).ContainerReadLock(DR.Container)) 
 			{
-				attr = ((Dictionary<string, string>)(((Melmedex.Core.IExecutionContext)(context)).Project.GetProperty(DR, "Attributes")));
+				attr = ((Dictionary<string, string>)(((Melmedex.Core.DataModel.IExecutionContext)(context)).Project.GetProperty(DR, "Attributes")));
 			}
 			if (attr.ContainsKey("TurboSetup") && attr["TurboSetup"] == workingTSS.ToString()) 
 			{

@@ -58,3 +58,12 @@ namespace Melmedex.CFX.Foundation.Events
         }
     }
 }
+
+namespace Melmedex.CFX.Foundation.Events
+{
+    /// <summary>Matches the project-saved events.</summary>
+    public class ProjectSavedFilter : StandardTopicFilter
+    {
+        public ProjectSavedFilter() : base("ProjectSaved") { }
+    }
+}
