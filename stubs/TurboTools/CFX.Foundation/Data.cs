@@ -46,6 +46,8 @@ namespace Melmedex.CFX.Foundation.Data
 
         public State State { get; set; }
         public bool ForceRefresh { get; set; }
+        /// <summary>The data links of upstream objects, by the upstream entity.</summary>
+        public Dictionary<DataReference, DataReference> DataLinks { get; } = new Dictionary<DataReference, DataReference>();
         public virtual string ProxyName { get { return null; } }
 
         public ApplicationProxy Proxy
@@ -153,6 +155,8 @@ namespace Melmedex.CFX.Foundation.Data
 
         public object TransferData { get; set; }
         public DataReference SourceReference { get; set; }
+        /// <summary>The downstream connections by key, each naming the data it takes (e.g. "INFFile").</summary>
+        public Dictionary<Guid, string> DataConnections { get; } = new Dictionary<Guid, string>();
 
         /// <summary>The source data object this transfer object carries data of.</summary>
         public DataObject DataSource { get { return SourceReference == null || Container == null ? null : Container.GetDataObject(SourceReference); } }

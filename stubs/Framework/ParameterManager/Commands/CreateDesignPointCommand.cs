@@ -28,5 +28,7 @@ namespace Melmedex.ParameterManager.Commands
             context.InvokeAsync(command).Wait();
             return command.CreatedDesignPoint.Get();
         }
+
+        public static DataReference InvokeAndWait(bool Exported, bool Retained) { return InvokeAndWait(CurrentContext.AsCommandContext, Exported, Retained); }
     }
 }
