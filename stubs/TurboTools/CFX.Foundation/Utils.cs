@@ -82,3 +82,34 @@ namespace Melmedex.CFX.Foundation.Utils
         public static void BringWindowToTop(IntPtr handle) { }
     }
 }
+
+namespace Melmedex.CFX.Foundation.Utils
+{
+    /// <summary>File names of a cell's files in its folder.</summary>
+    public static class FileNameUtils
+    {
+        /// <summary>directory/systemID + extension; with unique, "_1", "_2", ... is added until no such file exists.</summary>
+        public static string UserFileNameFromItem(string directory, string systemID, string extension, bool unique)
+        {
+            string path = Path.Combine(directory, systemID + extension);
+            for (int i = 1; unique && File.Exists(path); i++) path = Path.Combine(directory, systemID + "_" + i + extension);
+            return path;
+        }
+
+        /// <summary>The file a message names, or null when the text is no usable path.</summary>
+        public static FileInfo GetFileInfo(string path)
+        {
+            try { return string.IsNullOrEmpty(path) ? null : new FileInfo(path.Trim().Trim('"')); }
+            catch (ArgumentException) { return null; }
+            catch (NotSupportedException) { return null; }
+        }
+
+        /// <summary>A file name from a container's display name: characters not allowed in names become "_".</summary>
+        public static string CalculateFileNameFromDisplayName(IProtectedContext context, Melmedex.Core.DataModel.ProjectSystem.DataContainerReference container)
+        {
+            string name = container.Name ?? "Cell";
+            foreach (char c in Path.GetInvalidFileNameChars()) name = name.Replace(c, '_');
+            return name.Replace(' ', '_');
+        }
+    }
+}

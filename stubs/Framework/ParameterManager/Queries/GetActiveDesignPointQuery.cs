@@ -7,5 +7,6 @@ namespace Melmedex.ParameterManager.Queries
     public static partial class GetActiveDesignPointQuery
     {
         public static DataReference InvokeAndWait(IQueryContext context) { return GetDesignPointZeroQuery.InvokeAndWait(context); }
+        public static DataReference InvokeAndWait() { return InvokeAndWait(CurrentContext.AsQueryContext); }
     }
 }
