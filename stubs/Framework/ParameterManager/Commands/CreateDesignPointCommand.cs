@@ -29,5 +29,7 @@ namespace Melmedex.ParameterManager.Commands
             context.InvokeAsync(command).Wait();
             return command.DesignPoint.Get();
         }
+
+        public static DataReference InvokeAndWait(bool Exported, bool Retained) { return InvokeAndWait(CurrentContext.AsCommandContext, Exported, Retained); }
     }
 }
