@@ -6,6 +6,8 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.Preference;
+using Melmedex.Core.Preference.Queries;
 using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
@@ -227,7 +229,7 @@ namespace Melmedex.EngineeringData.Commands
         {
             _items = new List<ItemRecord>();
             _hiddenByUserItems = new List<ItemRecord>();
-            _library = new Library();
+            _library = new Melmedex.EngineeringData.Library.Library();
             _dirty = false;
 
         }
@@ -804,7 +806,7 @@ namespace Melmedex.EngineeringData.Commands
                 // its reference is still alive.
                 _items = new List<ItemRecord>();
                 _hiddenByUserItems = new List<ItemRecord>();
-                _library = new Library();
+                _library = new Melmedex.EngineeringData.Library.Library();
 
                 if (_container == null || _container.ContainerReference.IsAlive == false)
                 {

@@ -121,5 +121,19 @@ namespace Melmedex.EngineeringData.Commands
                 throw new System.ArgumentException(Locale.MaterialNotFound(Name));
             }
         }
+    
+        /// <summary>
+        /// Invokes the "GetMaterial" query and waits until it completes.
+        /// </summary>
+        [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReference InvokeAndWait(IQueryContext context, DataContainerReference Container, string Name)
+        {
+            var query = new GetMaterialQuery();
+            query.Container = Container;
+            query.Name = Name;
+            query.Material = new Output<DataReference>();
+            context.InvokeAsync(query).Wait();
+            return query.Material.Get();
+        }
     }
 }

@@ -1,4 +1,6 @@
+using Melmedex.Units.Queries;
 using Melviren.TabularData;
+using Melviren.ComponentSystem;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,12 +10,14 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Events;
 using Melmedex.EngineeringData.Core;
+using Melmedex.EngineeringData.MatMLReaderWriter;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.DataProvider;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.UtilsHelper;
 using Melmedex.EngineeringData.Utilities;
 using Melmedex.EngineeringData.Utilities.Locking;
+using Melmedex.Units.DataModel;
 
 namespace Melmedex.EngineeringData.Commands
 {

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Melmedex.Utilities
 {
-    public static class ListOperations
+    public static partial class ListOperations
     {
         public static List<T> Create<T>(params T[] items) { return new List<T>(items); }
         public static IEnumerable<T> Concatenate<T>(IEnumerable<T> first, IEnumerable<T> second) { return first.Concat(second); }

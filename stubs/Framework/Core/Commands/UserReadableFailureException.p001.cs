@@ -12,7 +12,7 @@ namespace Melmedex.Core.Commands
 
         public UserReadableFailureException OverrideVisibility(MessageType messageType) { MessageType = messageType; return this; }
         public void SetMessageType(MessageType messageType) { MessageType = messageType; }
-        public void SetIncludeCallStack(bool includeCallStack) { IncludeCallStack = includeCallStack; }
+        public UserReadableFailureException SetIncludeCallStack(bool includeCallStack) { IncludeCallStack = includeCallStack; return this; }
         public void SetDataContainerReference(DataContainerReference container) { DataContainerReference = container; }
     }
 }

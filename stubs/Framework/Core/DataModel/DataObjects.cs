@@ -21,7 +21,7 @@ namespace Melmedex.Core.DataModel.DataObjects
             if (container != null) container.AddDataObject(this);
         }
 
-        public DataObjectContainer Container { get; internal set; }
+        public DataObjectContainer Container { get; set; }
         public string Name { get; internal set; }
         public string TypeString { get { return DataEntityAttribute.GetTypeName(GetType()); } }
 
@@ -101,14 +101,14 @@ namespace Melmedex.Core.DataModel.DataObjects
                 while (_objects.Any(o => o.TypeString == dataObject.TypeString && o.Name == name));
                 dataObject.Name = name;
             }
-            _objects.Add(dataObject);
+            _objects.Add(dataObject); OnEntityCreated(dataObject);
         }
 
         public ReadOnlyCollection<DataObject> GetAllDataObjects() { return _objects.AsReadOnly(); }
 
         public ReadOnlyCollection<T> GetDataObjectsByType<T>() { return _objects.OfType<T>().ToList().AsReadOnly(); }
 
-        public ReadOnlyCollection<DataObject> GetDataObjectsByType(string type) { return _objects.Where(o => o.TypeString == type).ToList().AsReadOnly(); }
+        public ReadOnlyCollection<DataObject> GetDataObjectsByType(string type) { return _objects.Where(o => IsOfEntityType(o, type)).ToList().AsReadOnly(); }
 
         public DataObject GetDataObject(DataIdentifier identifier)
         {
@@ -125,22 +125,24 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         public void DeleteDataObject(DataReference reference) { DeleteDataObject(GetDataObject(reference)); }
 
-        /// <summary>Writes each data object's persistent [Spec] values as strings under an "Object" sub-object.</summary>
+        /// <summary>Writes each data object under an "Object" sub-object: its persistent [Spec] values as the script-syntax "member-data" text.</summary>
         public virtual void Save(IStorageObjectWriter storage, PersistenceContext context)
         {
-            foreach (var dataObject in _objects)
+            foreach (var dataObject in _objects.Where(o => o.IsPersistentObject))
             {
                 var objectStorage = storage.ReadSubObjectForWrites("Object", dataObject.GetDataReference().DataIdentifier.ToString());
                 objectStorage.WriteString("class-type", dataObject.GetType().AssemblyQualifiedName);
                 objectStorage.WriteString("object-name", dataObject.Name);
+                var members = new System.Collections.Specialized.OrderedDictionary();
                 foreach (var member in dataObject.GetSpecMembers())
                 {
                     var spec = member.GetCustomAttribute<SpecAttribute>(true);
-                    if (!spec.IsPersistent) continue;
+                    if (!spec.IsPersistent || member is PropertyInfo p && !p.CanWrite) continue;
                     string text;
                     if (ValueText.TryWrite(CommandManager.GetValue(member, dataObject), out text))
-                        objectStorage.WriteString(member.Name, text);
+                        members[member.Name] = text;
                 }
+                objectStorage.WriteString("member-data", ScriptSyntaxHelper.ConvertDictionaryToString(members));
             }
         }
 
@@ -151,16 +153,19 @@ namespace Melmedex.Core.DataModel.DataObjects
             {
                 var type = Type.GetType(objectStorage.ReadString("class-type"), false);
                 if (type == null) continue;
-                var dataObject = (DataObject)Activator.CreateInstance(type, true);
+                const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+                var dataObject = (DataObject)(type.GetConstructor(all, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true)
+                    : type.GetConstructors(all).Any(c => c.GetParameters().Length == 2 && c.GetParameters()[0].ParameterType == typeof(string))
+                        ? Activator.CreateInstance(type, all, null, new object[] { objectStorage.ReadString("object-name"), null }, null)
+                        : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type));
                 dataObject.Name = objectStorage.ReadString("object-name");
                 dataObject.Container = this;
                 _objects.Add(dataObject);
+                string memberData = objectStorage.TryReadString("member-data");
+                var members = string.IsNullOrEmpty(memberData) ? new System.Collections.Specialized.OrderedDictionary() : ScriptSyntaxHelper.ConvertStringToDictionary(memberData);
                 foreach (var member in dataObject.GetSpecMembers())
-                {
-                    string text = objectStorage.TryReadString(member.Name);
-                    if (text != null)
-                        CommandManager.SetValue(member, dataObject, ValueText.Read(text, CommandManager.MemberType(member)));
-                }
+                    if (members.Contains(member.Name) && !(member is PropertyInfo p && !p.CanWrite))
+                        CommandManager.SetValue(member, dataObject, ValueText.Read((string)members[member.Name], CommandManager.MemberType(member)));
             }
         }
     }

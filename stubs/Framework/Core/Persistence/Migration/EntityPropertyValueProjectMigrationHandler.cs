@@ -27,7 +27,7 @@ namespace Melmedex.Core.Persistence.Migration
             _changes[propertyName] = conversion;
         }
 
-        /// <summary>Visits the saved containers; rewrites the registered properties of their objects of the entity type.</summary>
+        /// <summary>Visits the saved containers; rewrites the registered properties in the member data of their objects of the entity type.</summary>
         public override bool Visit(IStorageObjectWriter storage, XmlStorageVisitorContext context)
         {
             var container = storage as StorageObject;
@@ -35,14 +35,18 @@ namespace Melmedex.Core.Persistence.Migration
             if (_containerTypes != null && !_containerTypes.Contains(container.TryReadString("container-type"))) return false;
             bool changed = false;
             foreach (var entity in container.Objects.Where(o => o.Name == "Object" && o.SubName != null && o.SubName.Contains("/" + _entityType + ":")))
+            {
+                var members = ProjectPersistDataHelper.ConvertStringToDictionary(entity.TryReadString("member-data"));
                 foreach (var change in _changes)
                 {
-                    string value = entity.TryReadString(change.Key);
-                    if (value == null) continue;
-                    var result = change.Value(new EntityPropertyValueMigrationInfo(change.Key, value));
-                    entity.WriteString(result.PropertyName, result.PropertyValue);
+                    if (!members.Contains(change.Key)) continue;
+                    var result = change.Value(new EntityPropertyValueMigrationInfo(change.Key, (string)members[change.Key]));
+                    members.Remove(change.Key);
+                    members[result.PropertyName] = result.PropertyValue;
                     changed = true;
                 }
+                if (changed) entity.WriteString("member-data", ProjectPersistDataHelper.ConvertDictionaryToString(members));
+            }
             return changed;
         }
     }
