@@ -14,18 +14,14 @@ namespace Melmedex.TurboSystem.TSBase.App
     using Melmedex.CFX.Foundation.CUEProtocol;
     using Melmedex.CFX.Foundation.Data;
     using Melmedex.Core.Commands;
-    using Melmedex.Core.DataModel.Archive;
     using Melmedex.Core.Events;
     using Melmedex.Core.Locale;
     using Melmedex.Core.Preference;
-    using Melmedex.Core.Preference.AppPreferences;
     using Melmedex.Core.Preference.Queries;
     using Melmedex.TurboSystem.TSBase.App;
     using Melmedex.ProjectSchematic;
     using Melmedex.Core;
     using Melmedex.UI;
-    using Melmedex.UI.Standard;
-    using Melmedex.UI.Standard.Idle;
     using Melmedex.Utilities;
     using Melmedex.Utilities.Process;
     using Melmedex.UI.Toolkit;

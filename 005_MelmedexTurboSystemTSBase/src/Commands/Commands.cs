@@ -1,14 +1,11 @@
 using System.CodeDom.Compiler;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Logging;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
-using Melmedex.Core.Telemetry;
 using Melmedex.Core.Units;
-using Melmedex.Core.Utility;
 using Melmedex.ProjectSchematic.Data;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Utilities;

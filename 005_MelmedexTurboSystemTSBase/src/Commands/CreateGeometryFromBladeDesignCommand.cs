@@ -5,18 +5,12 @@ using System.IO;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.DataObjects.DesignSystem;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Utilities;
 using Melmedex.Core.Messaging;
-using Melmedex.Core.Notifications;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Event;
 using Melmedex.CFX.Foundation;
 using Melmedex.Core.Locale;
 using Melmedex.ProjectSchematic.Commands;
-using Melmedex.CFX.Foundation.Settings.Tasks;
-using Melmedex.Core.DataModel.DataObjects.AssociativeData;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.Utilities;
 

@@ -2,7 +2,6 @@ using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.CFX.Foundation.Data;
-using Melmedex.TurboSystem.VistaCommonTools.Utilities;
 using Melmedex.TurboSystem.TSBase.Data;
 using System.Reflection;
 

@@ -4,14 +4,10 @@ using Melmedex.Utilities;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.DataModel.Relationships;
-using Melmedex.CFX.Foundation.Commands;
 using Melmedex.CFX.Foundation.Data;
 using Melmedex.ProjectSchematic.Commands;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.Core.Locale;
-using Melmedex.Core.DataModel.Updating;
-using Melmedex.VistaTF.DataModel.Commands;
 using System.IO;
 using Melmedex.ParameterManager.Commands;
 using Melmedex.ParameterManager.Queries;
@@ -21,8 +17,6 @@ using Melmedex.Core.Commands.Standard;
 using Melmedex.ProjectReporting.Commands;
 using Melmedex.CFX.Foundation.Utils;
 using Melmedex.CFX.Foundation.Utils.AppData;
-using Melmedex.Core.Infrastructure;
-using Melmedex.Utilities.Infrastructure;
 
 namespace Melmedex.TurboSystem.TSBase.Commands
 {

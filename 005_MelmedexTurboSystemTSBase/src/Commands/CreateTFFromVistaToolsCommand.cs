@@ -1,5 +1,4 @@
 using Melmedex.Core.DataModel;
-using Melmedex.Core.Queries;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Events;
 using System.ComponentModel;

@@ -8,7 +8,6 @@ using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Reporting.BlurbSpecs;
 
 namespace Melmedex.TurboSystem.TSBase.Commands
 {

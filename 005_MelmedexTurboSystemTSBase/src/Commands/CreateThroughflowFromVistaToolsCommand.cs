@@ -16,7 +16,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.FileManagement.Commands;
 using Melmedex.Core.Messaging;
-using Melmedex.Core.Settings;
 using Melmedex.ProjectSchematic.Commands;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.TurboSystem.TSBase.Data;

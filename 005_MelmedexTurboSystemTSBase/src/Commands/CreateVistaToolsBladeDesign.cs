@@ -1,10 +1,7 @@
 using System.Reflection;
 using Melmedex.Core.Commands;
-using Melmedex.Core.ObjectModel;
-using Melmedex.Core.Interop;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
-using Melmedex.Core.Data;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.CFX.Foundation.Data;

@@ -4,9 +4,7 @@ using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.ProgressMonitoring;
 using Melmedex.CFX.Foundation.Data;
-using Melmedex.CFX.Foundation.Data.Schemas;
 using Melmedex.TurboSystem.TSBase.Data;
-using Melmedex.TurboSystem.TSBase.Utilities;
 
 namespace Melmedex.TurboSystem.TSBase.Commands
 {

@@ -6,7 +6,6 @@ using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.TurboSystem.TSBase.Data;
-using Melmedex.CFX.Foundation.Commands;
 using Melmedex.ProjectSchematic.Data;
 
 namespace Melmedex.TurboSystem.TSBase.Commands

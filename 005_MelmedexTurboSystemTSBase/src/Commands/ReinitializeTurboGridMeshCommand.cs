@@ -1,7 +1,6 @@
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Commands;
 using Melmedex.Core.ProgressMonitoring;
-using Melmedex.CFX.Foundation.Commands;
 
 
 using Melmedex.Core.DataModel;

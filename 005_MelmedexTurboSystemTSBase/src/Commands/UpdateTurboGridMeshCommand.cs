@@ -1,17 +1,9 @@
 using System.Linq;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Plugins;
 using Melmedex.Core.DataModel;
 
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.DataTypes;
-using Melmedex.Core.DataModel.Scenes;
-using Melmedex.Core.DataModel.UnitSystem;
-using Melmedex.Core.DataModel.ReferenceValues;
-using Melmedex.Core.DataModel.Caching;
-using Melmedex.Core.Utilities;
-using Melmedex.Core.Licensing;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.Messaging;
 using Melmedex.TurboSystem.TSBase.Data;

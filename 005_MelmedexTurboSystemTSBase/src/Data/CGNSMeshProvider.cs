@@ -3,7 +3,6 @@ using Melmedex.CFX.Foundation.Data;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.Queries;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Preference.Queries;
 

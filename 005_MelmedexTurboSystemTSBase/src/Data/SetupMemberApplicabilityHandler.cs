@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 
 using Melmedex.Core.Commands;
-using Melmedex.Core.DataModel.DataObjects.BaseDataEntities;
 using Melmedex.Core.DataSpecs;
 
-using Melmedex.CFX.WBConfig;
 using Melmedex.Core.DataModel;
 using System.Linq;
 using Melmedex.CFX.Foundation.Data;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Melmedex.CFX.Foundation.Data;
-using Melmedex.CCL.API.AnsToCCL.Core.CCLData;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.TurboSystem.TurboSetupGUI.GUIData;
 using static Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes;
 
 namespace Melmedex.TurboSystem.TSBase.Data

@@ -1,13 +1,9 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.Repositories;
 using Melmedex.Core.DataSpecs;
-using Melviren.UI.Toolkit.Base;
 using System.Collections.Generic;
 using System;
-using Melmedex.Core.Utilities.Utils;
-using Melmedex.Core.Tracing;
 using Melmedex.CFX.Foundation.Data;
 
 namespace Melmedex.TurboSystem.TSBase.Data

@@ -1,10 +1,8 @@
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Hosting;
 using Melmedex.Core.Units;
 using Melmedex.TurboSystem.TSBase;
 using Melmedex.Utilities;
-using Melmedex.Turbo.DataModelFramework;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

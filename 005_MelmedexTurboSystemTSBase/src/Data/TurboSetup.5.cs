@@ -2,8 +2,6 @@ using System;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Units;
-using Melmedex.Core.WBDBAccess;
-using Melmedex.TurboSystem.TSBase.WorkBenchFramework;
 using Melmedex.Utilities;
 //----------------------------------------------------------------------------//
 

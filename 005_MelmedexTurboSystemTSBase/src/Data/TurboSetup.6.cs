@@ -3,17 +3,11 @@ namespace Melmedex.TurboSystem.TSBase.Data
     #region Using Directives
     using System.Diagnostics.CodeAnalysis;
     using System.Xml.Serialization;
-    using Melmedex.Core.Application;
     using Melmedex.Core.DataModel;
     using Melmedex.Core.DataSpecs;
     using Melmedex.Core.Units;
-    using Melmedex.Core.Utilities;
-    using Melmedex.Core.Utilities.MelvirenEnv;
     using Melmedex.TurboSystem.AFDCore;
-    using Melmedex.TurboSystem.AFDCore.MelvirenCFX;
-    using Melmedex.TurboSystem.AFDCore.IPG;
     using Melmedex.TurboSystem.CPDCore;
-    using Melmedex.TurboSystem.RTDCore.FRestContrib.Data;
     using Melmedex.TurboSystem.VistaCommonTools;
     #endregion
 

@@ -12,7 +12,6 @@ using static Melmedex.VistaTF.DataModel.Data.Setup;
 using Melmedex.Utilities;
 using Melmedex.CFX.Foundation.Data;
 using Melmedex.CFX.Foundation.Events;
-using Melmedex.Core.Commands.Infrastructure;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

@@ -5,19 +5,13 @@ using System.Globalization;
 using System.IO;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
-using Melmedex.Core.DataModel.DataEntities;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.DataUtils;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Units;
-using Melmedex.Core.Units.Parameters;
 using Melmedex.TurboSystem.VistaCommonTools;
 using static Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes;
 using static Melmedex.VistaTF.DataModel.Data.Setup;
-using Melmedex.Core.DataModel.DataViews;
-using Melmedex.TurboSystem.VistaCommonTools.SetupViews;
-using Melmedex.Workbench.DataUtils.DataTypes;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

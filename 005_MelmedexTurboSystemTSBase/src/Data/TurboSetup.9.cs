@@ -4,19 +4,15 @@ using System.ComponentModel;
 using System.Globalization;
 
 using Melmedex.Core.Commands;
-using Melmedex.Core.Commands.History;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Locale;
 using Melmedex.Core.Units;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.TurboSystem.VistaCommonTools.ConsistencyManager;
 using static Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
 using static Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes;
 using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using Melmedex.VistaTF.DataModel.Data;
-using Melmedex.VistaTF.DataModel.Data.AileronWave;
-using Melmedex.VistaTF.DataModel.Data.Global;
 using static Melmedex.VistaTF.DataModel.Data.Setup;
 
 namespace Melmedex.TurboSystem.TSBase.Data

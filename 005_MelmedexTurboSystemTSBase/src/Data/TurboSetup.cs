@@ -1,33 +1,15 @@
-using Melmedex.Core.UnitConverter;
 using Melmedex.Core.Units;
-using Melmedex.ParameterManager.Views;
-using Melmedex.TurboSystem.PerformanceMapGUI.UI;
-using Melmedex.TurboSystem.VistaCommonTools.CommonFileFormats;
-using Melmedex.TurboSystem.VistaCommonTools.CommonFileFormats.TurboDetails;
-using Melmedex.TurboSystem.VistaCommonTools.CCDWrapper.API;
-using Melmedex.TurboSystem.VistaCommonTools.GasProps.ConfigureFluid;
-using Melmedex.TurboSystem.VistaCommonTools.GasProps.Materials;
 using static Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes;
 using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using static Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.DataObjects.ViewQuery;
-using Melmedex.Core.DataModel.DataSpecs;
-using Melmedex.Core.DataModel.DataSpecs.MenuItems;
-using Melmedex.Core.DataModel.DataSpecs.Toolbar;
-using Melmedex.Core.DataModel.UI;
 using Melmedex.Core.DataSpecs;
 using Melmedex.TurboSystem.TSBase.Data;
 using static Melmedex.VistaTF.DataModel.Data.Setup;
-using Melmedex.VistaTF.DataModel.DataAccess;
-using Melmedex.VistaTF.DataModel.DataExchange;
-using Melmedex.VistaTF.VistaQDrive.Fluids.REFPROP;
 using System.Collections.Generic;
-using Melmedex.VistaTF.PerformanceTables.PerformanceTablesIO;
 using System.Windows.Forms;
 using Melmedex.Utilities;
-using Melmedex.Utilities.Application;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

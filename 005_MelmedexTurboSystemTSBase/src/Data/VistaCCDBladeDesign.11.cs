@@ -5,7 +5,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
     using Melmedex.Core.DataSpecs;
     using Melmedex.TurboSystem.CCDInterface;
     using Melmedex.TurboSystem.VistaCommonTools;
-    using Melmedex.TurboSystem.VistaCommonTools.DataModel;
 
     public partial class VistaCCDBladeDesign : VistaToolsDataObject, IVistaCCDBladeDesign, IVistaToolsExport, IVistaToolsBGDImport
     {

@@ -5,7 +5,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
     using Melmedex.CFX.Foundation.Utils;
     using Melmedex.Core.Messaging;
     using Melmedex.Core.Units;
-    using Melmedex.Core.Applications;
     using Melmedex.Core.Locale;
     using Melmedex.TurboSystem.CCDInterface;
     using Melmedex.TurboSystem.VistaCommonTools;

@@ -4,13 +4,10 @@ using Melmedex.TurboSystem.CCDInterface;
 using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Graphics;
-using Melmedex.Core.Graphics.Displays;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Units;
 using Melmedex.TurboSystem.CCDGUI;
 using Melmedex.CFX.Foundation.Events;
-using Melmedex.Core.Collection;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

@@ -10,7 +10,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
     using Melmedex.TurboSystem.VistaCommonTools;
     using static Melmedex.VistaTF.DataModel.Data.Setup;
     using Melmedex.CFX.Foundation.Utils;
-    using Melmedex.Core.DataModel.Proxies;
     using Melmedex.Core;
     using Melmedex.Core.Units;
     using Melmedex.Core.Messaging;

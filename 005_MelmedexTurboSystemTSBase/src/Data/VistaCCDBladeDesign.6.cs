@@ -6,23 +6,12 @@ using Melmedex.Core.Units;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Plotting;
-using Melmedex.Core.GUI;
-using Melmedex.Core.GraphUtilities;
 using Melmedex.CFX.Foundation;
 using Melmedex.CFX.Foundation.Utils;
-using Melmedex.TurboSystem.CCDBase;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.Core.Commands.PropertyProviders;
-using Melmedex.TurboSystem.VistaCommonTools.Base;
 using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
-using Melmedex.Core.Util;
-using Melmedex.Core.Services;
 using Melmedex.Core.Locale;
-using Melmedex.Core.V;
-using Melmedex.Core.Windows;
 using Melmedex.TurboSystem.TSBase;
-using Melmedex.TurboSystem.TSBase.HelpTopics;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

@@ -3,20 +3,10 @@ using System.IO;
 using System.Globalization;
 
 using Melmedex.Core.Commands;
-using Melmedex.Core.Abstractions;
-using Melmedex.Core.Math;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Units;
-using Melmedex.Core.Units.ViewModel;
-using Melmedex.Core.Queries;
-using Melmedex.Core.Reporting;
-using Melmedex.Core.Environment;
-using Melmedex.Core.Initialization;
-using Melmedex.Core.IO;
-using Melmedex.Core.Undo;
 
-using Melmedex.TurboSystem.DMSConnection;
 using Melmedex.TurboSystem.CCDInterface;
 
 namespace Melmedex.TurboSystem.TSBase.Data

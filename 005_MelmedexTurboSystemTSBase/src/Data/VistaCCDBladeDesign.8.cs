@@ -6,10 +6,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
 	using Melmedex.Core.Units;
 	using Melmedex.TurboSystem.CCDInterface;
 	using Melmedex.TurboSystem.VistaCommonTools;
-	using Melmedex.TurboSystem.VistaCommonTools.Calculators;
-	using Melmedex.TurboSystem.VistaCommonTools.Controls;
-	using Melmedex.TurboSystem.VistaCommonTools.Controls.VistaCCDAdvanced;
-	using Melmedex.TurboSystem.VistaCommonTools.Forms.Tables;
 	using Melmedex.Utilities;
 	using System;
 	using System.Drawing;

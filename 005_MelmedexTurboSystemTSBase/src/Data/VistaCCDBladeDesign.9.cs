@@ -1,8 +1,6 @@
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Materials;
 using Melmedex.Core.Units;
-using Melmedex.Core.Utilities.Logging;
 using Melmedex.TurboSystem.CCDInterface;
 using static Melmedex.TurboSystem.VistaCommonTools.GasPropsTypes;
 using System;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Schema;
 using Melmedex.Core.Units;
 using Melmedex.TurboSystem.VistaCommonTools;
 using Melmedex.TurboSystem.CPDGUI;

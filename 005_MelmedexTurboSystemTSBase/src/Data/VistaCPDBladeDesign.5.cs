@@ -6,7 +6,6 @@ using System.IO;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Journaling;
 using Melmedex.Core.Units;
 // TurboSystem namespaces
 using Melmedex.TurboSystem.VistaCommonTools;

@@ -7,17 +7,13 @@ using System.Xml.Serialization;
 using System.Drawing;
 
 using Melmedex.Core;
-using Melmedex.Core.Data;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
 using Melmedex.Core.Units;
-using Melmedex.Core.GraphSpecs;
 using Melmedex.Core.Commands;
-using Melmedex.Core.Templates;
 using Melmedex.Utilities;
 
 using Melmedex.TurboSystem.TSBase.Data;
-using Melmedex.TurboSystem.TSBase.GraphSpecs;
 
 using Melmedex.TurboSystem.CCDCore;
 using Melmedex.TurboSystem.CCDGUI;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using Melmedex.Core.DataFormats;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Conventions;
 using Melmedex.Core.Units;
 using Melmedex.Utilities;
 

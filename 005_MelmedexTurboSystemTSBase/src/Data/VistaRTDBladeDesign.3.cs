@@ -1,13 +1,10 @@
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
-using Melmedex.Core.DataModel.DataProperties;
 using Melmedex.Core.DataSpecs;
-using Melmedex.Core.Extensibility;
 using Melmedex.Core.Units;
 using Melmedex.CFX.Foundation.Events;
 using Melmedex.CFX.Foundation.Data;
-using Melmedex.Core.Licensing;
 using Melmedex.ProjectSchematic;
 
 using GUI = Melmedex.TurboSystem.RTDGUI.GUIForm;

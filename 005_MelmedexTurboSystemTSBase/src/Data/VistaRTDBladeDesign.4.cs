@@ -16,7 +16,6 @@ using Melmedex.CFX.Foundation.Utils;
 using Melmedex.TurboSystem.RTDCore;
 using Melmedex.ProjectSchematic;
 using Melmedex.TurboSystem.VistaCommonTools;
-using Melmedex.Core.DataModel.Interference;
 
 namespace Melmedex.TurboSystem.TSBase.Data
 {

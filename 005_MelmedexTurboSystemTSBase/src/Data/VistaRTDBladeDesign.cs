@@ -7,9 +7,7 @@ using Melmedex.TurboSystem.RTDCore;
 using Melmedex.TurboSystem.RTDGUI;
 using Melmedex.TurboSystem.VistaCommonTools;
 using static Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes;
-using Melmedex.TurboSystem.VistaCommonTools.VistaRTDHubX;
 using static Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes;
-using Melmedex.TurboSystem.VistaCommonTools.VistaRTDShroudX;
 using System.Collections.Generic;
 
 namespace Melmedex.TurboSystem.TSBase.Data

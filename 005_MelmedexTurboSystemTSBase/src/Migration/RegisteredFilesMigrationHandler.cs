@@ -8,7 +8,6 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Addins;
 using Melmedex.Utilities;
-using Melmedex.Core.Geometry;
 using Melmedex.CFX.Foundation.Data;
 
 namespace Melmedex.TurboSystem.TSBase.Migration

@@ -6,7 +6,6 @@ using Melmedex.Core.Persistence.Migration;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Persistence;
-using Melmedex.Core.Persistence.Queries;
 using Melmedex.Core.Addins;
 using Melmedex.Core.Messaging;
 using Melmedex.ProjectSchematic;
