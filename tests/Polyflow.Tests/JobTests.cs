@@ -83,5 +83,30 @@ namespace Polyflow.Tests
                 "ResetSolution(Container=solution)\n");
             Assert.True(File.Exists(Path.Combine(WorkingDirectory(app, "SYS"), "config_polyflow.p3rc")));
         }
+
+        [Fact]
+        public void ParametersOfTheUpdFileArePublishedRefreshedAndDeleted()
+        {
+            var app = Start();
+            string upd = Path.Combine(app.Project.FileManager.ProjectDirectory, "templates.upd");
+            File.WriteAllText(upd, "ID1\nviscosity\n1.5\nID2\ndensity\n2.0\n");
+            File.WriteAllText(upd + "2", "ID1\nviscosity\n3.0\n");
+            Program.RunJournal(app, System + "CreateParameters(SetupContainer=setup, updfilename='" + upd + "')\n" +
+                "p = GetParameters(Container=setup)\n" +
+                "assert sorted(p.Keys) == ['ID1', 'ID2']\n" +
+                "assert str(GetEntityProperty(Entity=p['ID2'], PropertyName='ParameterName')) == 'density'\n" +
+                "CreateParameters(SetupContainer=setup, updfilename='" + upd + "2')\n" +
+                "p = GetParameters(Container=setup)\n" +
+                "assert list(p.Keys) == ['ID1'] and GetEntityProperty(Entity=p['ID1'], PropertyName='Value').Value == 1.5\n" +
+                "RefreshParameters(SetupContainer=setup, updfilename='" + upd + "2')\n" +
+                "assert GetEntityProperty(Entity=GetParameters(Container=setup)['ID1'], PropertyName='Value').Value == 3.0\n" +
+                "DeleteParameter(SetupContainer=setup, key='ID1')\n" +
+                "assert GetParameters(Container=setup).Count == 0\n" +
+                "CreateParameters(SetupContainer=setup, updfilename='" + upd + "')\n" +
+                "DeleteAllParameters(SetupContainer=setup)\n" +
+                "assert GetParameters(Container=setup).Count == 0\n");
+            Assert.Empty(Melmedex.ParameterManager.Data.ParameterEntity.Parameters(app.Project)
+                .GetDataObjectsByType<Melmedex.ParameterManager.Data.ParameterEntity>());
+        }
     }
 }

@@ -23,7 +23,7 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         public DataObjectContainer Container { get; set; }
         public string Name { get; internal set; }
-        public string TypeString { get { return DataEntityAttribute.GetTypeName(GetType()); } }
+        public string TypeString { get { return (this as DynamicDataObject)?.Spec?.TypeName ?? DataEntityAttribute.GetTypeName(GetType()); } }
 
         public DataReference GetDataReference()
         {

@@ -11,9 +11,10 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         public DynamicDataObject(TypeSpec spec, string name) : this(spec, name, null) { }
 
-        public DynamicDataObject(TypeSpec spec, string name, DataObjectContainer container) : base(name, container)
+        public DynamicDataObject(TypeSpec spec, string name, DataObjectContainer container) : base(name, null)
         {
             Spec = spec;
+            if (container != null) container.AddDataObject(this);
         }
 
         public TypeSpec Spec { get; private set; }

@@ -17,7 +17,8 @@ namespace Melmedex.ParameterManager.Commands
             {
                 Expression = expression,
                 DisplayText = displayText ?? name ?? "P" + n,
-                Usage = isOutput ? ParameterUsage.Output : ParameterUsage.Input
+                Usage = isOutput ? ParameterUsage.Output : ParameterUsage.Input,
+                Entity = entity, EntityProperty = propertyName
             };
             return parameter.GetDataReference();
         }
