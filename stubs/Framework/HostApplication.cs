@@ -107,6 +107,8 @@ namespace Melmedex.Framework
             var root = StorageObject.FromXml(XDocument.Load(path).Root);
             NewProject(Path.GetDirectoryName(Path.GetFullPath(path)));
             var context = new PersistenceContext(RootContext, path);
+            // a project saved before some handler was written is older: its add-ins also migrate their containers' scopes
+            bool older = MigrationManager.HandlerNames.Except((IEnumerable<string>)root.TryReadStringCollection("applied-migrations").ResultObject ?? new string[0]).Any();
             MigrationManager.Migrate(root, new XmlStorageVisitorContext(context));
             // The host's own containers (schematic, files) come first: add-in containers look things up in them as they load.
             foreach (var storage in root.Objects.Where(o => o.Name == "Containers").SelectMany(c => c.Objects).Where(o => o.Name == "Container")
@@ -125,6 +127,10 @@ namespace Melmedex.Framework
                 var storage = root.Objects.FirstOrDefault(o => o.Name == "Addin" && o.SubName == addin.GetType().FullName);
                 if (storage != null) addin.Load(storage, context, PersistenceScope.Project);
                 addin.Migrate(context, PersistenceScope.Project);
+                // then once for each other scope the add-in's containers persist in (a design point, a system instance, ...)
+                if (older) foreach (var scope in Project.GetContainers().Select(Project.GetContainerType).Where(t => AddinOfContainerType(t) == addin)
+                    .Select(addin.GetContainerPersistenceScope).Where(s => s != PersistenceScope.Project).Distinct().ToList())
+                    addin.Migrate(context, scope);
             }
         }
     }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
+using Melmedex.Polyflow;
 using Melmedex.Framework;
 using Melmedex.Host;
 using Xunit;
@@ -107,6 +109,30 @@ namespace Polyflow.Tests
                 "assert GetParameters(Container=setup).Count == 0\n");
             Assert.Empty(Melmedex.ParameterManager.Data.ParameterEntity.Parameters(app.Project)
                 .GetDataObjectsByType<Melmedex.ParameterManager.Data.ParameterEntity>());
+        }
+
+        [Fact]
+        public void AnOlderProjectIsMigratedWhenOpened()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app));
+            string work = WorkingDirectory(app, "SYS"), path = Path.Combine(app.Project.FileManager.ProjectDirectory, "old.wbpj");
+            app.Save(path);
+            // the older form: hashes in MD5, an old reading mode apart, a mesh state not yet worked out, the 21.1 handlers not applied
+            string xml = File.ReadAllText(path);
+            string mesh = Regex.Match(xml, "\"OldMshHashCode\": \"(\\w+)\"").Groups[1].Value, rc = Regex.Match(xml, "\"OldHashCode\": \"(\\w+)\"").Groups[1].Value;
+            xml = Regex.Replace(xml, "\nMelmedex.Polyflow.Addin:Polyflow\\w+.21.1.0.0", "")
+                .Replace(mesh, Utilities.getMd5Hash(Path.Combine(work, "convert.msh"))).Replace(rc, Utilities.getMd5Hash(Path.Combine(work, "config_polydata.p3rc")))
+                .Replace("\"OldMeshReadingMode\": \"Direct\", \"State\": \"UpToDate\"", "\"OldMeshReadingMode\": \"Convert\", \"State\": \"Unknown\"");
+            File.WriteAllText(path, xml);
+            var opened = Start();
+            opened.Open(path);
+            var setup = opened.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSetup")[0];
+            var meshObject = opened.Project.GetDataReferencesByType(setup, "PolyflowMesh")[0];
+            Assert.Equal(mesh, opened.Project.GetProperty(meshObject, "OldMshHashCode"));
+            Assert.Equal(rc, opened.Project.GetProperty(opened.Project.GetDataReferencesByType(setup, "PolydataPreference")[0], "OldHashCode"));
+            Assert.Equal("UpToDate", opened.Project.GetProperty(meshObject, "State").ToString());
+            Assert.Equal("Direct", opened.Project.GetProperty(meshObject, "OldMeshReadingMode").ToString());
         }
     }
 }

@@ -6,10 +6,12 @@ using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.Core.Persistence
 {
+    [Flags] // a set of scopes: the parts combine them with | and test them with &
     public enum PersistenceScope
     {
-        ActiveProject, Addin, All, Application, DesignPoint, Document, EntityOwned, File, Full, Instance, Local, Model, ModelAddin,
-        Project, ProjectFile, Scripting, Shared, Solution, SystemOnSave, User, WBProject, Workbench,
+        ActiveProject = 1, Addin = 1 << 1, All = ~0, Application = 1 << 3, DesignPoint = 1 << 4, Document = 1 << 5, EntityOwned = 1 << 6, File = 1 << 7,
+        Full = ~0, Instance = 1 << 9, Local = 1 << 10, Model = 1 << 11, ModelAddin = 1 << 12, Project = 1 << 13, ProjectFile = 1 << 14, Scripting = 1 << 15,
+        Shared = 1 << 16, Solution = 1 << 17, SystemOnSave = 1 << 18, User = 1 << 19, WBProject = 1 << 20, Workbench = 1 << 21,
     }
 
     public partial class PersistenceContext
