@@ -134,5 +134,31 @@ namespace Polyflow.Tests
             Assert.Equal("UpToDate", opened.Project.GetProperty(meshObject, "State").ToString());
             Assert.Equal("Direct", opened.Project.GetProperty(meshObject, "OldMeshReadingMode").ToString());
         }
+
+        [Fact]
+        public void DesignPointAndProjectEventsReachTheHandlerAndObservers()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
+            string work = WorkingDirectory(app, "SYS");
+            File.WriteAllText(Path.Combine(work, "polydata.lok"), "");
+            foreach (var name in new[] { "DesignPointAboutToChange", "DesignPointChanged", "ProjectAboutToSave", "ProjectSaved" })
+            {
+                var e = new Melmedex.Core.Events.StandardEvent(name, name.StartsWith("Design") ? "DesignPoint" : "Project", "test");
+                e.AddData("CommandContext", app.RootContext);
+                e.AddData("ChangeBaseDesignPoint", true);
+                Melmedex.Core.Events.EventManager.FrameworkInstance.PublishAndWait(e);
+            }
+            // leaving the base design point stops the editor; a saved project gets the solution's files backed up
+            Assert.True(File.Exists(Path.Combine(work, "polydata.killed")));
+            Assert.NotEmpty(Directory.GetFiles(Melmedex.Core.FileManagement.FileManager.GetProjectBackupDirectory(app.Project.FileManager.GetProjectFilePath()), "polyflow.lst.*"));
+        }
+
+        [Fact]
+        public void TmpRepro()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\nResetSetup(Container=setup)\nDeleteSolution(Container=solution)\n");
+        }
     }
 }
