@@ -69,6 +69,10 @@ namespace Polyflow.Tests
                 app.Project.GetProperty(app.Project.GetDataReferencesByType(post, "PolyflowSolutionType")[0], "GeneratedFiles");
             Assert.Contains("last result[formatted]", generated.Keys);
             Assert.True(File.Exists(Path.Combine(work, "polyflow.p_res")));
+            // resetting the setup and deleting the solution leave no reference to the setup's mesh behind
+            app.Invoke("ResetSetup", new System.Collections.Generic.Dictionary<string, object> { { "Container", app.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSetup")[0] } });
+            app.Invoke("DeleteSolution", new System.Collections.Generic.Dictionary<string, object> { { "Container", post } });
+            Assert.False(File.Exists(Path.Combine(work, "polyflow.p_res")));
         }
 
         [Fact]
@@ -152,13 +156,6 @@ namespace Polyflow.Tests
             // leaving the base design point stops the editor; a saved project gets the solution's files backed up
             Assert.True(File.Exists(Path.Combine(work, "polydata.killed")));
             Assert.NotEmpty(Directory.GetFiles(Melmedex.Core.FileManagement.FileManager.GetProjectBackupDirectory(app.Project.FileManager.GetProjectFilePath()), "polyflow.lst.*"));
-        }
-
-        [Fact]
-        public void TmpRepro()
-        {
-            var app = Start();
-            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\nResetSetup(Container=setup)\nDeleteSolution(Container=solution)\n");
         }
     }
 }

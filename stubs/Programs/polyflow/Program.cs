@@ -249,7 +249,11 @@ static class Program
         PubBlock(pub, "last restart", "polyflow.p_rst", "polyflow_restart_file");
         PubBlock(pub, "last csv", "polyflow.csv", "polyflow_csv_file");
         if (mesh != null && File.Exists(mesh))
-            PubBlock(pub, "last mesh", mesh, "polyflow_mesh_file");
+        {
+            // the mesh of the last result is the solver's own output (the solution deletes its outputs on reset), not the setup's input mesh
+            File.Copy(mesh, "last_result.msh", true);
+            PubBlock(pub, "last mesh", "last_result.msh", "polyflow_mesh_file");
+        }
         File.WriteAllLines("last_result.pub", pub);
         Directory.CreateDirectory("Outputs");
         File.WriteAllLines(Path.Combine("Outputs", "cfx.res"), new[] { "CFX RESULTS (stand-in)", "from " + dat });
