@@ -122,12 +122,13 @@ namespace Polyflow.Tests
             Program.RunJournal(app, Setup(app));
             string work = WorkingDirectory(app, "SYS"), path = Path.Combine(app.Project.FileManager.ProjectDirectory, "old.wbpj");
             app.Save(path);
-            // the older form: hashes in MD5, an old reading mode apart, a mesh state not yet worked out, the 21.1 handlers not applied
+            // the older form: hashes in MD5, an old reading mode apart, a mesh state not yet worked out, no inputs object, the 21.1 handlers not applied
             string xml = File.ReadAllText(path);
             string mesh = Regex.Match(xml, "\"OldMshHashCode\": \"(\\w+)\"").Groups[1].Value, rc = Regex.Match(xml, "\"OldHashCode\": \"(\\w+)\"").Groups[1].Value;
             xml = Regex.Replace(xml, "\nMelmedex.Polyflow.Addin:Polyflow\\w+.21.1.0.0", "")
                 .Replace(mesh, Utilities.getMd5Hash(Path.Combine(work, "convert.msh"))).Replace(rc, Utilities.getMd5Hash(Path.Combine(work, "config_polydata.p3rc")))
                 .Replace("\"OldMeshReadingMode\": \"Direct\", \"State\": \"UpToDate\"", "\"OldMeshReadingMode\": \"Convert\", \"State\": \"Unknown\"");
+            xml = Regex.Replace(xml, "<Object sub-name=\"SYS/PolyflowInputs:[^>]*>.*?</Object>", "", RegexOptions.Singleline);
             File.WriteAllText(path, xml);
             var opened = Start();
             opened.Open(path);
@@ -137,6 +138,7 @@ namespace Polyflow.Tests
             Assert.Equal(rc, opened.Project.GetProperty(opened.Project.GetDataReferencesByType(setup, "PolydataPreference")[0], "OldHashCode"));
             Assert.Equal("UpToDate", opened.Project.GetProperty(meshObject, "State").ToString());
             Assert.Equal("Direct", opened.Project.GetProperty(meshObject, "OldMeshReadingMode").ToString());
+            Assert.Equal("UpToDate", opened.Project.GetProperty(opened.Project.GetDataReferencesByType(setup, "PolyflowInputs")[0], "State").ToString());
         }
 
         [Fact]
