@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
+using Melmedex.Polyflow;
 using Melmedex.Framework;
 using Melmedex.Host;
 using Xunit;
@@ -67,6 +69,10 @@ namespace Polyflow.Tests
                 app.Project.GetProperty(app.Project.GetDataReferencesByType(post, "PolyflowSolutionType")[0], "GeneratedFiles");
             Assert.Contains("last result[formatted]", generated.Keys);
             Assert.True(File.Exists(Path.Combine(work, "polyflow.p_res")));
+            // resetting the setup and deleting the solution leave no reference to the setup's mesh behind
+            app.Invoke("ResetSetup", new System.Collections.Generic.Dictionary<string, object> { { "Container", app.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSetup")[0] } });
+            app.Invoke("DeleteSolution", new System.Collections.Generic.Dictionary<string, object> { { "Container", post } });
+            Assert.False(File.Exists(Path.Combine(work, "polyflow.p_res")));
         }
 
         [Fact]
@@ -82,6 +88,76 @@ namespace Polyflow.Tests
                 "StartDiagnosticsTool(SolutionContainer=solution)\n" +
                 "ResetSolution(Container=solution)\n");
             Assert.True(File.Exists(Path.Combine(WorkingDirectory(app, "SYS"), "config_polyflow.p3rc")));
+        }
+
+        [Fact]
+        public void ParametersOfTheUpdFileArePublishedRefreshedAndDeleted()
+        {
+            var app = Start();
+            string upd = Path.Combine(app.Project.FileManager.ProjectDirectory, "templates.upd");
+            File.WriteAllText(upd, "ID1\nviscosity\n1.5\nID2\ndensity\n2.0\n");
+            File.WriteAllText(upd + "2", "ID1\nviscosity\n3.0\n");
+            Program.RunJournal(app, System + "CreateParameters(SetupContainer=setup, updfilename='" + upd + "')\n" +
+                "p = GetParameters(Container=setup)\n" +
+                "assert sorted(p.Keys) == ['ID1', 'ID2']\n" +
+                "assert str(GetEntityProperty(Entity=p['ID2'], PropertyName='ParameterName')) == 'density'\n" +
+                "CreateParameters(SetupContainer=setup, updfilename='" + upd + "2')\n" +
+                "p = GetParameters(Container=setup)\n" +
+                "assert list(p.Keys) == ['ID1'] and GetEntityProperty(Entity=p['ID1'], PropertyName='Value').Value == 1.5\n" +
+                "RefreshParameters(SetupContainer=setup, updfilename='" + upd + "2')\n" +
+                "assert GetEntityProperty(Entity=GetParameters(Container=setup)['ID1'], PropertyName='Value').Value == 3.0\n" +
+                "DeleteParameter(SetupContainer=setup, key='ID1')\n" +
+                "assert GetParameters(Container=setup).Count == 0\n" +
+                "CreateParameters(SetupContainer=setup, updfilename='" + upd + "')\n" +
+                "DeleteAllParameters(SetupContainer=setup)\n" +
+                "assert GetParameters(Container=setup).Count == 0\n");
+            Assert.Empty(Melmedex.ParameterManager.Data.ParameterEntity.Parameters(app.Project)
+                .GetDataObjectsByType<Melmedex.ParameterManager.Data.ParameterEntity>());
+        }
+
+        [Fact]
+        public void AnOlderProjectIsMigratedWhenOpened()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app));
+            string work = WorkingDirectory(app, "SYS"), path = Path.Combine(app.Project.FileManager.ProjectDirectory, "old.wbpj");
+            app.Save(path);
+            // the older form: hashes in MD5, an old reading mode apart, a mesh state not yet worked out, no inputs object, the 21.1 handlers not applied
+            string xml = File.ReadAllText(path);
+            string mesh = Regex.Match(xml, "\"OldMshHashCode\": \"(\\w+)\"").Groups[1].Value, rc = Regex.Match(xml, "\"OldHashCode\": \"(\\w+)\"").Groups[1].Value;
+            xml = Regex.Replace(xml, "\nMelmedex.Polyflow.Addin:Polyflow\\w+.21.1.0.0", "")
+                .Replace(mesh, Utilities.getMd5Hash(Path.Combine(work, "convert.msh"))).Replace(rc, Utilities.getMd5Hash(Path.Combine(work, "config_polydata.p3rc")))
+                .Replace("\"OldMeshReadingMode\": \"Direct\", \"State\": \"UpToDate\"", "\"OldMeshReadingMode\": \"Convert\", \"State\": \"Unknown\"");
+            xml = Regex.Replace(xml, "<Object sub-name=\"SYS/PolyflowInputs:[^>]*>.*?</Object>", "", RegexOptions.Singleline);
+            File.WriteAllText(path, xml);
+            var opened = Start();
+            opened.Open(path);
+            var setup = opened.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSetup")[0];
+            var meshObject = opened.Project.GetDataReferencesByType(setup, "PolyflowMesh")[0];
+            Assert.Equal(mesh, opened.Project.GetProperty(meshObject, "OldMshHashCode"));
+            Assert.Equal(rc, opened.Project.GetProperty(opened.Project.GetDataReferencesByType(setup, "PolydataPreference")[0], "OldHashCode"));
+            Assert.Equal("UpToDate", opened.Project.GetProperty(meshObject, "State").ToString());
+            Assert.Equal("Direct", opened.Project.GetProperty(meshObject, "OldMeshReadingMode").ToString());
+            Assert.Equal("UpToDate", opened.Project.GetProperty(opened.Project.GetDataReferencesByType(setup, "PolyflowInputs")[0], "State").ToString());
+        }
+
+        [Fact]
+        public void DesignPointAndProjectEventsReachTheHandlerAndObservers()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
+            string work = WorkingDirectory(app, "SYS");
+            File.WriteAllText(Path.Combine(work, "polydata.lok"), "");
+            foreach (var name in new[] { "DesignPointAboutToChange", "DesignPointChanged", "ProjectAboutToSave", "ProjectSaved" })
+            {
+                var e = new Melmedex.Core.Events.StandardEvent(name, name.StartsWith("Design") ? "DesignPoint" : "Project", "test");
+                e.AddData("CommandContext", app.RootContext);
+                e.AddData("ChangeBaseDesignPoint", true);
+                Melmedex.Core.Events.EventManager.FrameworkInstance.PublishAndWait(e);
+            }
+            // leaving the base design point stops the editor; a saved project gets the solution's files backed up
+            Assert.True(File.Exists(Path.Combine(work, "polydata.killed")));
+            Assert.NotEmpty(Directory.GetFiles(Melmedex.Core.FileManagement.FileManager.GetProjectBackupDirectory(app.Project.FileManager.GetProjectFilePath()), "polyflow.lst.*"));
         }
     }
 }
