@@ -254,7 +254,7 @@ namespace Melmedex.EngineeringData.Core
         public static IVariableDataIter GetVariableDataIter(ITabularData data, ISheetInfo sheet, string name, IQualifierIter qualifiers)
         {
             IVariable v = (data as ITabularDataWrite)?.GetSheet(sheet)?.GetVariable(name) ?? (sheet as ISheet)?.GetVariable(name);
-            return v?.Iterator ?? new VariableDataIter(new List<object>());
+            return v?.Iterator; // null when the sheet has no such column, as the callers test
         }
 
         public static int GetVariableSize(IVariableDataIter iter) => iter?.Count ?? 0;
