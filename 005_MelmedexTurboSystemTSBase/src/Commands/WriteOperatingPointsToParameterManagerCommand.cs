@@ -8,7 +8,6 @@ using Melmedex.Core.ProgressMonitoring;
 using Melmedex.CFX.Foundation.Utils;
 using Melmedex.Core.Messaging;
 using Melmedex.ParameterManager.Commands;
-using Melmedex.ParameterManager.DataModel;
 using Melmedex.ParameterManager.Queries;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.Utilities;
@@ -25,7 +24,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     /// </summary>
     [Command("WriteOperatingPointsToParameterManager", Namespace = "Turbo", Exposure = ExposureLevel.Internal)]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup", "WriteOperatingPoints")]
-	public class WriteOperatingPointsToParameterManagerCommand : ICommand
+	public partial class WriteOperatingPointsToParameterManagerCommand : ICommand
 	{
 		/// <doc>
 		/// <para>

@@ -20,6 +20,7 @@ namespace Melmedex.UI
         public UIEventSource UIEventSource { get; } = new UIEventSource();
         public Melmedex.Core.Events.EventManager EventManager { get { return Melmedex.Core.Events.EventManager.FrameworkInstance; } }
         public void InvokeOperation(string name, System.Action operation, bool wait) { operation(); }
+        public void InvokeOperation(string name, System.Delegate operation, bool wait) { operation.DynamicInvoke(); }
         public void InvokeAsync(string name, System.Action operation) { operation(); }
         public Workspaces.Workspace GetActiveWorkspace() { return null; }
 
@@ -83,6 +84,13 @@ namespace Melmedex.UI
             throw new InvalidOperationException(string.Format("The GUI operation '{0}' is not available on this selection.", name));
         }
     
+        /// <summary>Invokes the operation of that type with nothing selected (registering it when no add-in did).</summary>
+        public void InvokeOperation(Type operationType)
+        {
+            RegisterOperation(operationType);
+            ((IGuiOperation)operations[operationType]).Invoke(new GuiOperationContext(new Views.View(), (IFullContext)Melmedex.Core.Commands.CurrentContext.AsCommandContext));
+        }
+
         /// <summary>The view a selection of the item is made in: a component (or its container) in the project schematic,
         /// any other entity (a file) in the Files view. The schematic selects the component, its container and the
         /// component selection.</summary>

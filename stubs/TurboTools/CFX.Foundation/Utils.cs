@@ -16,6 +16,7 @@ namespace Melmedex.CFX.Foundation.Utils
         public static bool SupressErrorMessages { get; set; }
 
         public static void showMessage(MessageType type, string source, string message) { showMessage(null, type, source, message); }
+        public static void showMessage(MessageType type, string source, string message, string details) { showMessage(null, type, source, message, details); }
 
         public static void showMessage(IQueryContext context, MessageType type, string source, string message, string details = "")
         {
@@ -26,10 +27,14 @@ namespace Melmedex.CFX.Foundation.Utils
     /// <summary>The parts of an editor window title.</summary>
     public class EditorTitleInfo
     {
-        public string SystemName { get; set; }
-        public string Coordinates { get; set; }
-        public bool HasBeenModified { get; set; }
-        public void Reset() { SystemName = null; Coordinates = null; HasBeenModified = false; }
+        private string _systemName, _coordinates;
+        private bool _modified;
+        public string SystemName { get { return _systemName; } set { _modified |= value != _systemName; _systemName = value; } }
+        public string Coordinates { get { return _coordinates; } set { _modified |= value != _coordinates; _coordinates = value; } }
+        /// <summary>Whether a part of the title changed since the last Reset.</summary>
+        public bool HasBeenModified() { return _modified; }
+        /// <summary>Marks the title as applied; the parts are kept.</summary>
+        public void Reset() { _modified = false; }
     }
 
     /// <summary>Whether BladeGen is installed: its executable is found.</summary>
@@ -66,5 +71,45 @@ namespace Melmedex.CFX.Foundation.Utils
     public class CFXAppInfo : AppInfoBase
     {
         public CFXAppInfo(string workingDirectory, string program) : base(workingDirectory, program) { }
+    }
+}
+
+namespace Melmedex.CFX.Foundation.Utils
+{
+    /// <summary>Raises an editor's window (no windows headless).</summary>
+    public static class WinOsWinMgr
+    {
+        public static void BringWindowToTop(IntPtr handle) { }
+    }
+}
+
+namespace Melmedex.CFX.Foundation.Utils
+{
+    /// <summary>File names of a cell's files in its folder.</summary>
+    public static class FileNameUtils
+    {
+        /// <summary>directory/systemID + extension; with unique, "_1", "_2", ... is added until no such file exists.</summary>
+        public static string UserFileNameFromItem(string directory, string systemID, string extension, bool unique)
+        {
+            string path = Path.Combine(directory, systemID + extension);
+            for (int i = 1; unique && File.Exists(path); i++) path = Path.Combine(directory, systemID + "_" + i + extension);
+            return path;
+        }
+
+        /// <summary>The file a message names, or null when the text is no usable path.</summary>
+        public static FileInfo GetFileInfo(string path)
+        {
+            try { return string.IsNullOrEmpty(path) ? null : new FileInfo(path.Trim().Trim('"')); }
+            catch (ArgumentException) { return null; }
+            catch (NotSupportedException) { return null; }
+        }
+
+        /// <summary>A file name from a container's display name: characters not allowed in names become "_".</summary>
+        public static string CalculateFileNameFromDisplayName(IProtectedContext context, Melmedex.Core.DataModel.ProjectSystem.DataContainerReference container)
+        {
+            string name = container.Name ?? "Cell";
+            foreach (char c in Path.GetInvalidFileNameChars()) name = name.Replace(c, '_');
+            return name.Replace(' ', '_');
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Host stand-in: whether a property of an entity is a parameter (no parameters in the stand-in).
+// Host stand-in: whether a parameter drives an entity property.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace Melmedex.ParameterManager.Queries
         [Parameter] public DataReference Entity;
         [Parameter] public string PropertyName;
         [Parameter(IsReturnValue = true)] public Output<bool> IsParameterized;
-        public void Execute(IQueryContext context) { IsParameterized.Set(false); }
+        public void Execute(IQueryContext context) { IsParameterized.Set(GetParametersForEntityPropertyQuery.InvokeAndWait(context, Entity, PropertyName).Count > 0); }
         public static bool InvokeAndWait(IQueryContext context, DataReference Entity, string PropertyName)
         {
             var q = new IsEntityPropertyParameterizedQuery { Entity = Entity, PropertyName = PropertyName };
