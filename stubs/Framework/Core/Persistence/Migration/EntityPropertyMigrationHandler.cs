@@ -23,6 +23,13 @@ namespace Melmedex.Core.Persistence.Migration
         {
             if (!StoredEntity.IsObject(storage) || StoredEntity.TypeOf(storage) != entityType) return false;
             bool changed = false;
+            // data objects keep their properties in the "member-data" text
+            var members = ProjectPersistDataHelper.ConvertStringToDictionary(storage.TryReadString("member-data").ResultObject);
+            foreach (var rename in renames)
+                if (members.Contains(rename.Key)) { var v = members[rename.Key]; members.Remove(rename.Key); members[rename.Value] = v; changed = true; }
+            foreach (var name in deletions)
+                if (members.Contains(name)) { members.Remove(name); changed = true; }
+            if (changed) storage.WriteString("member-data", ProjectPersistDataHelper.ConvertDictionaryToString(members));
             foreach (var rename in renames)
             {
                 var value = storage.TryReadString(rename.Key);
