@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Melmedex.Core.DataModel;
+using Xunit;
+
+namespace EngineeringData.Tests
+{
+    /// <summary>Job 12: the cell's materials handed to a consumer through a transfer connection.</summary>
+    public class TransferTests
+    {
+        static object Invoke(string name, params object[] args)
+        {
+            var d = new Dictionary<string, object>();
+            for (int i = 0; i < args.Length; i += 2) d[(string)args[i]] = args[i + 1];
+            return EngineeringDataHost.Invoke(name, d);
+        }
+
+        [Fact]
+        public void MaterialsAreTransferredWhileAConnectionIsHeld()
+        {
+            var project = EngineeringDataHost.App.Project;
+            var container = EngineeringDataHost.NewEngineeringDataContainer();
+            Invoke("CreateMaterial", "EngDataContainer", container, "Name", "Transfer Alloy");
+            var entity = project.GetDataReferencesByType(container, "EngineeringData").Single();
+            var key = (Guid)Invoke("AcquireTransferConnection", "Entity", entity, "DataType", "material");
+            Assert.Equal(entity, Invoke("RetrieveData", "Entity", entity, "ConnectionKey", key));
+            // the transfer file is the cell's materials written as MatML
+            var file = (DataReference)project.GetProperty(entity, "TransferFile");
+            string text = File.ReadAllText((string)project.GetProperty(file, "Location"));
+            Assert.Contains("Transfer Alloy", text);
+            Assert.Contains("Structural Steel", text);
+            Invoke("ReleaseTransferConnection", "Entity", entity, "ConnectionKey", key);
+            Assert.ThrowsAny<Exception>(() => Invoke("RetrieveData", "Entity", entity, "ConnectionKey", key));
+            // a consumer may use every offered type, except from the structural results cell when it offers external-model output
+            var offered = new List<string> { "ExternalModelOutputProvider", "material" };
+            var results = new DataReference(new Melmedex.Core.DataModel.ProjectSystem.DataContainerReference("Templates"), "ComponentTemplate", "SimulationResultsCellTemplate_StructuralStaticMELMEDEX");
+            var other = new DataReference(new Melmedex.Core.DataModel.ProjectSystem.DataContainerReference("Templates"), "ComponentTemplate", "EngDataCellTemplate");
+            Assert.Empty((IEnumerable<string>)Invoke("EngineeringDataCanUseTransferData", "SourceComponentTemplate", results, "TargetComponentTemplate", other, "SourceSystemProperties", null, "TargetSystemProperties", null, "TransferDataTypes", offered));
+            Assert.Equal(offered, Invoke("EngineeringDataCanUseTransferData", "SourceComponentTemplate", other, "TargetComponentTemplate", other, "SourceSystemProperties", null, "TargetSystemProperties", null, "TransferDataTypes", offered));
+        }
+    }
+}
