@@ -32,6 +32,46 @@ namespace EngineeringData.Tests
             return result;
         }
 
+        /// <summary>A material with uniaxial test data whose stress the given function gives for each stretch.</summary>
+        static DataReference TestData(object container, string name, Func<double, double> stress, out DataReference material)
+        {
+            material = (DataReference)Invoke("CreateMaterial", "EngDataContainer", container, "Name", name);
+            var test = (DataReference)Invoke("CreateMaterialProperty", "Material", material, "Name", "Uniaxial Test Data");
+            var data = EngineeringDataHost.App.Project.TryBind<IMaterialPropertyData>((DataReference)Invoke("GetMaterialPropertyData", "MaterialProperty", test, "Name", "Uniaxial Test Data"));
+            double[] strains = { 0.1, 0.2, 0.4, 0.6, 0.8, 1.0 };
+            for (int i = 0; i < strains.Length; i++)
+            {
+                data.GetVariableByType("Temperature").SetDatum(i, 22, "C", false);
+                data.GetVariableByType("Strain").SetDatum(i, strains[i], "m m^-1", false);
+                data.GetVariableByType("Stress").SetDatum(i, stress(1 + strains[i]), "Pa", false);
+            }
+            return test;
+        }
+
+        static DataReference SolvedFit(DataReference material, DataReference test, string model, out DataReference data)
+        {
+            var property = (DataReference)Invoke("CreateMaterialProperty", "Material", material, "Name", model);
+            data = (DataReference)Invoke("GetMaterialPropertyData", "MaterialProperty", property, "Name", model);
+            var fit = (DataReference)Invoke("CreateCurveFitting", "MaterialPropertyData", data, "Type", model, "Definition", "");
+            Invoke("AddCurveFittingTestData", "CurveFitting", fit, "TestData", test);
+            Invoke("SolveCurveFitting", "CurveFitting", fit);
+            return fit;
+        }
+
+        [Fact]
+        public void OgdenExponentIsFound()
+        {
+            var container = EngineeringDataHost.NewEngineeringDataContainer();
+            CurveFitManager.Instance.Initialize(EngineeringDataHost.App.RootContext);
+            DataReference material, data;
+            var test = TestData(container, "Ogden Rubber", l => 2 * 0.4e6 / 3 * (Math.Pow(l, 2) - Math.Pow(l, -2.5)), out material);
+            var fit = SolvedFit(material, test, "Ogden", out data);
+            var c = Fitted(fit);
+            Invoke("DeleteCurveFitting", "CurveFitting", fit);
+            Assert.Equal(3.0, c["Material Constant A1"], 3);
+            Assert.InRange(c["Material Constant MU1"], 0.399e6, 0.401e6);
+        }
+
         [Fact]
         public void ModelsAreFittedToTestDataCopiedAndRemoved()
         {
@@ -39,26 +79,14 @@ namespace EngineeringData.Tests
             // the fit container is a session container of the project the add-in first initialized in; an earlier
             // test may have opened another project since, so let the manager make it again in this one
             CurveFitManager.Instance.Initialize(EngineeringDataHost.App.RootContext);
-            var rubber = Invoke("CreateMaterial", "EngDataContainer", container, "Name", "Rubber");
-            var test = (DataReference)Invoke("CreateMaterialProperty", "Material", rubber, "Name", "Uniaxial Test Data");
-            var testData = EngineeringDataHost.App.Project.TryBind<IMaterialPropertyData>((DataReference)Invoke("GetMaterialPropertyData", "MaterialProperty", test, "Name", "Uniaxial Test Data"));
             // stress of a Neo-Hookean solid with mu = 1 MPa, plus a C01 term of 0.2 MPa that only Mooney-Rivlin can follow
-            double[] strains = { 0.1, 0.2, 0.4, 0.6, 0.8, 1.0 };
-            for (int i = 0; i < strains.Length; i++)
-            {
-                double l = 1 + strains[i], b = 2 * (l - 1 / (l * l));
-                testData.GetVariableByType("Temperature").SetDatum(i, 22, "C", false);
-                testData.GetVariableByType("Strain").SetDatum(i, strains[i], "m m^-1", false);
-                testData.GetVariableByType("Stress").SetDatum(i, b * (0.5e6 + 0.2e6 / l), "Pa", false);
-            }
+            DataReference rubber;
+            var test = TestData(container, "Rubber", l => 2 * (l - 1 / (l * l)) * (0.5e6 + 0.2e6 / l), out rubber);
             foreach (string model in new[] { "Mooney-Rivlin", "Neo-Hookean" })
             {
-                var property = (DataReference)Invoke("CreateMaterialProperty", "Material", rubber, "Name", model);
-                var data = (DataReference)Invoke("GetMaterialPropertyData", "MaterialProperty", property, "Name", model);
-                var fit = (DataReference)Invoke("CreateCurveFitting", "MaterialPropertyData", data, "Type", model, "Definition", "");
+                DataReference data;
+                var fit = SolvedFit(rubber, test, model, out data);
                 Assert.Equal(fit, Invoke("GetCurveFitQuery", "MaterialPropertyData", data));
-                Invoke("AddCurveFittingTestData", "CurveFitting", fit, "TestData", test);
-                Invoke("SolveCurveFitting", "CurveFitting", fit);
                 if (model == "Mooney-Rivlin")
                 {
                     var c = Fitted(fit);
