@@ -12,8 +12,6 @@ namespace Melmedex.ParameterManager.Commands
     public partial class CreateDesignPointCommand : ICommand
     {
         [Parameter(IsOptional = true)] public string Name;
-        [Parameter(IsOptional = true)] public bool Exported;
-        [Parameter(IsOptional = true)] public bool Retained;
         [Parameter(IsReturnValue = true)] public Output<DataReference> DesignPoint;
 
         public void Execute(IFullContext context)
@@ -22,14 +20,5 @@ namespace Melmedex.ParameterManager.Commands
             var designPoint = new DesignPointEntity(Name ?? "DP", ParameterEntity.Parameters(context.Project)) { Values = new Dictionary<string, string>(source.Values) };
             DesignPoint.Set(designPoint.GetDataReference());
         }
-
-        public static DataReference InvokeAndWait(IProtectedContext context, bool Exported, bool Retained)
-        {
-            var command = new CreateDesignPointCommand { Exported = Exported, Retained = Retained, DesignPoint = new Output<DataReference>() };
-            context.InvokeAsync(command).Wait();
-            return command.DesignPoint.Get();
-        }
-
-        public static DataReference InvokeAndWait(bool Exported, bool Retained) { return InvokeAndWait(CurrentContext.AsCommandContext, Exported, Retained); }
     }
 }

@@ -8,15 +8,16 @@ namespace Melmedex.ParameterManager.Commands
 {
     public static partial class CreateParameterCommand
     {
-        public static DataReference InvokeAndWait(IProtectedContext context, DataReference entity, string propertyName, string name, bool isOutput, string expression, string displayText)
+        /// <summary>The expression is the one given, else the usage argument (callers pass the default value there).</summary>
+        public static DataReference InvokeAndWait(IProtectedContext context, DataReference entity, string propertyName, object expression, bool isOutput, object usage, string displayText)
         {
             var parameters = ParameterEntity.Parameters(context.Project);
             int n = parameters.GetDataObjectsByType<ParameterEntity>().Count + 1;
             while (parameters.GetDataObjectsByType<ParameterEntity>().Any(p => p.Name == "P" + n)) n++;
-            var parameter = new ParameterEntity(name ?? "P" + n, parameters)
+            var parameter = new ParameterEntity("P" + n, parameters)
             {
-                Expression = expression,
-                DisplayText = displayText ?? name ?? "P" + n,
+                Expression = (expression ?? usage)?.ToString(),
+                DisplayText = displayText ?? "P" + n,
                 Usage = isOutput ? ParameterUsage.Output : ParameterUsage.Input
             };
             return parameter.GetDataReference();
