@@ -8,16 +8,15 @@ namespace Melmedex.ParameterManager.Commands
 {
     public static partial class CreateParameterCommand
     {
-        /// <summary>The expression is the one given, else the usage argument (callers pass the default value there).</summary>
-        public static DataReference InvokeAndWait(IProtectedContext context, DataReference entity, string propertyName, object expression, bool isOutput, object usage, string displayText)
+        public static DataReference InvokeAndWait(IProtectedContext context, DataReference entity, string propertyName, string name, bool isOutput, string expression, string displayText)
         {
             var parameters = ParameterEntity.Parameters(context.Project);
             int n = parameters.GetDataObjectsByType<ParameterEntity>().Count + 1;
             while (parameters.GetDataObjectsByType<ParameterEntity>().Any(p => p.Name == "P" + n)) n++;
-            var parameter = new ParameterEntity("P" + n, parameters)
+            var parameter = new ParameterEntity(name ?? "P" + n, parameters)
             {
-                Expression = (expression ?? usage)?.ToString(),
-                DisplayText = displayText ?? "P" + n,
+                Expression = expression,
+                DisplayText = displayText ?? name ?? "P" + n,
                 Usage = isOutput ? ParameterUsage.Output : ParameterUsage.Input
             };
             return parameter.GetDataReference();
