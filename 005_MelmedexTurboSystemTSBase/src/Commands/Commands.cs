@@ -1,4 +1,5 @@
 using System.CodeDom.Compiler;
+using System.Linq;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;

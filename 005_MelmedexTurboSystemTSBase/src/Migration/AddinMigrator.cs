@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Melmedex.Core.Addins;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel.DataObjects;

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Melmedex.Core.DataModel;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.Persistence.Migration;

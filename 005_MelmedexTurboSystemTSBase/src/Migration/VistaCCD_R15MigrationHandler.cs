@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.Persistence.Queries;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Addins;
 using Melmedex.Core.Messaging;

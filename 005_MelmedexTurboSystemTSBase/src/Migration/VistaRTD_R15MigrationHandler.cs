@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Melmedex.Core.DataModel;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.Persistence.Migration;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Persistence;
+using Melmedex.Core.Persistence.Queries;
 using Melmedex.Core.Commands;
 using Melmedex.Core.Messaging;
 using Melmedex.ParameterManager.Queries;

@@ -7,6 +7,7 @@ using Melmedex.Core.DataModel.DataObjects;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Persistence;
 using Melmedex.Core.Persistence.Migration;
+using Melmedex.Core.Persistence.Queries;
 using Melmedex.ParameterManager.Commands;
 using Melmedex.ParameterManager.Queries;
 using Melmedex.TurboSystem.TSBase.Data;

@@ -140,6 +140,8 @@ namespace Melmedex.CFX.Foundation.Data
         protected CUESourceDataObject() { }
         protected CUESourceDataObject(string name, DataObjectContainer container) : base(name, container) { }
         public virtual void ForceProxyRelease() { ReleaseEditor(); }
+        /// <summary>The cell's external files by their key in the editor's data, each a file registration.</summary>
+        public Dictionary<string, DataReference> ExternalFileMap { get; set; } = new Dictionary<string, DataReference>();
     }
 
     /// <summary>Carries data (a transfer dictionary) from a source object to downstream cells.</summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Melmedex.Core.Persistence.Migration
 {
-    public partial class MigrationHandlerForEntityTypeRename : MigrationHandlerBase
+    public partial class MigrationHandlerForEntityTypeRename : EntityTypeMigrationHandlerBase
     {
         private readonly string oldTypeName;
         private readonly string newTypeName;
