@@ -7,6 +7,7 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.ProjectSchematic.Data;
+using Melmedex.CFX.Foundation.Commands;
 
 namespace Melmedex.TurboSystem.TSBase.Commands
 {

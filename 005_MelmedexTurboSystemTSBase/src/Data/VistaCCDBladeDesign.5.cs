@@ -34,7 +34,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
         {
             // The title is the caller's prefix followed by the fixed product banner and the add-in
             // release.
-            _vistaCCDTitle =
+            VistaCCDTitle =
                 title + ("Northwind Turbine Works                                    Vista Centrifugal Compressor Design " + TSBaseAddin.Release);
         }
 

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Melmedex.CFX.Foundation.App;
 using Melmedex.CFX.Foundation.Utils;
@@ -67,6 +68,24 @@ namespace Melmedex.CFX.Foundation.Data
         }
 
         public CellState GetCellState(IQueryContext context) { return new CellState { State = State }; }
+
+        /// <summary>The data objects the upstream containers of this cell give it for a transfer type: the objects of that
+        /// entity type there, else their transfer objects.</summary>
+        public List<DataReference> GetSourceReferences(string transferType, IQueryContext context)
+        {
+            var result = new List<DataReference>();
+            if (Container == null || Container.ContainerReference == null) return result;
+            List<DataContainerReference> sources;
+            if (!Melmedex.ProjectSchematic.Queries.GetSourcesForContainerQuery.InvokeAndWait(context, Container.ContainerReference).TryGetValue(transferType, out sources)) return result;
+            foreach (var source in sources)
+            {
+                var container = context.Project.GetContainerObjects(source).OfType<DataObjectContainer>().FirstOrDefault();
+                if (container == null) continue;
+                var objects = container.GetDataObjectsByType(transferType);
+                result.AddRange((objects.Count > 0 ? objects : container.GetDataObjectsByType<TransferDataObject>().Cast<DataObject>().ToList().AsReadOnly()).Select(o => o.GetDataReference()));
+            }
+            return result;
+        }
 
         public virtual bool EditorOpen() { return _proxy != null && _proxy.Running; }
         public virtual void RaiseEditor() { if (_proxy != null) _proxy.BringEditorToFront(); }

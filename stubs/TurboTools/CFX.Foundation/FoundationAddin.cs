@@ -7,6 +7,7 @@ using Melmedex.CFX.Foundation.Data;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.CFX.Foundation
 {
@@ -20,6 +21,57 @@ namespace Melmedex.CFX.Foundation
             var host = Melmedex.Framework.HostApplication.Current;
             if (host == null || !host.TemplateRepository.SystemTemplates.Contains(name)) return null;
             return new DataReference(new Melmedex.Core.DataModel.ProjectSystem.DataContainerReference("SystemTemplates"), "SystemTemplate", name);
+        }
+
+        /// <summary>Makes a container of the same type under the new name and copies each data object into it:
+        /// a source object copies itself (CopyInternals, then PostDuplicate), any other its [Spec] values; transfer
+        /// objects point at the copies of their sources.</summary>
+        public static DataContainerReference DuplicateContainer(IFullContext context, string name, DataContainerReference source,
+            Dictionary<DataContainerReference, DataContainerReference> upstreamContainerMap, Dictionary<string, List<string>> systemProperties,
+            System.Reflection.Assembly assembly, object containerKey)
+        {
+            var original = (DataObjectContainer)context.Project.GetContainerObject(source, containerKey);
+            var copy = new CFXDataObjectContainer(assembly, context.Project.GetContainerType(source));
+            context.Project.AddContainer(copy, name, containerKey);
+            string systemID = (name ?? "SYS").Replace(' ', '_');
+            var pairs = new List<KeyValuePair<DataObject, DataObject>>();
+            using (context.ContainerWriteLock(copy.ContainerReference))
+            {
+                foreach (var dataObject in original.GetAllDataObjects())
+                {
+                    const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+                    var type = dataObject.GetType();
+                    DataObject duplicate;
+                    if (type.GetConstructor(all, null, new[] { typeof(string), typeof(DataObjectContainer) }, null) != null)
+                        duplicate = (DataObject)System.Activator.CreateInstance(type, all, null, new object[] { dataObject.Name, copy }, null);
+                    else { duplicate = (DataObject)System.Activator.CreateInstance(type, true); copy.AddDataObject(duplicate); }
+                    pairs.Add(new KeyValuePair<DataObject, DataObject>(dataObject, duplicate));
+                }
+                foreach (var pair in pairs)
+                {
+                    if (pair.Value is SourceDataObject target) target.CopyInternals(context, (Melmedex.CFX.Foundation.Utils.ICustomDuplicate)pair.Key, upstreamContainerMap, systemID);
+                    else foreach (var member in pair.Value.GetSpecMembers())
+                        if (!(member is System.Reflection.PropertyInfo p && !p.CanWrite)) pair.Value.SetProperty(member.Name, pair.Key.GetProperty(member.Name));
+                    if (pair.Value is TransferDataObject transfer && transfer.SourceReference != null)
+                        transfer.SourceReference = new DataReference(copy.ContainerReference, transfer.SourceReference.Type, transfer.SourceReference.Name);
+                }
+            }
+            foreach (var pair in pairs)
+                if (pair.Value is SourceDataObject target) target.PostDuplicate(context, original, upstreamContainerMap, systemID);
+            return copy.ContainerReference;
+        }
+
+        /// <summary>Deletes the external file objects of a duplicated container that no source object's file map names.</summary>
+        public static void RemoveUnusedExternalFilesAfterDuplication(IFullContext context, DataObjectContainer container)
+        {
+            if (container == null) return;
+            var used = new HashSet<DataReference>(container.GetDataObjectsByType<CUESourceDataObject>().SelectMany(o => o.ExternalFileMap.Values));
+            using (context.ContainerWriteLock(container.ContainerReference))
+                foreach (var file in container.GetDataObjectsByType<ExternalPathDataObject>().Where(f => !used.Contains(f.GetDataReference())).ToList())
+                {
+                    file.Dispose();
+                    container.DeleteDataObject(file);
+                }
         }
     }
 

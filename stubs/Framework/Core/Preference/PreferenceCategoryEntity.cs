@@ -9,5 +9,7 @@ namespace Melmedex.Core.Preference
         public string Name { get; private set; }
         public string Label { get; private set; }
         public PreferenceCategoryEntity Parent { get; private set; }
+        /// <summary>Whether the category holds sub-categories rather than preferences.</summary>
+        public bool IsBranch { get; set; }
     }
 }

@@ -36,11 +36,16 @@ namespace Melmedex.Core.Preference
             Categories.Add(c);
             return c;
         }
-        public void AddPreference(PreferenceCategoryEntity category, string name, string label, Melmedex.Core.DataSpecs.SpecAttribute spec, string[] contextInfo)
+        public void AddPreference(PreferenceCategoryEntity category, string name, string label, Melmedex.Core.DataSpecs.SpecAttribute spec, string[] contextInfo = null)
         {
             Preferences.Add(Tuple.Create(category, name, label));
             var b = spec as Melmedex.Core.DataSpecs.BooleanSpec;
             Defaults[name] = b == null ? null : (object)b.Default;
+        }
+        public void AddPreference(PreferenceCategoryEntity category, string name, string label, Melmedex.Core.DataSpecs.DataSpec spec, string[] contextInfo = null)
+        {
+            Preferences.Add(Tuple.Create(category, name, label));
+            Defaults[name] = (spec as Melmedex.Core.DataSpecs.OptionSpec)?.Default;
         }
     }
 }
