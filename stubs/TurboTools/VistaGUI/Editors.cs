@@ -37,6 +37,11 @@ namespace Melmedex.TurboSystem.CCDGUI
     public class GUIForm : VistaEditorForm { public GUIForm(object design, object context) : base(design, context) { } }
 }
 
+namespace Melmedex.TurboSystem.CCMGUI
+{
+    public class GUIForm : VistaEditorForm { public GUIForm(object design, object context) : base(design, context) { } }
+}
+
 namespace Melmedex.TurboSystem.CPDGUI
 {
     public class GUIForm : VistaEditorForm { public GUIForm(object design, object context) : base(design, context) { } }
@@ -48,6 +53,7 @@ namespace Melmedex.TurboSystem.AFDGUI
     public interface IVistaAFDAnalysis { }
     public class MeanlineGUIForm : VistaEditorForm { public MeanlineGUIForm(object design, object context) : base(design, context) { } }
     public class AnalysisGUIForm : VistaEditorForm { public AnalysisGUIForm(object design, object context) : base(design, context) { } }
+    public class DesignGUIForm : VistaEditorForm { public DesignGUIForm(object design, object context) : base(design, context) { } }
 }
 
 namespace Melmedex.TurboSystem.TurboSetupGUI
