@@ -32,6 +32,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 		///</summary>
 		public void Execute( IFullContext context )
 		{
+			string bmscriptFile = null;
 			using( context.ContainerReadLock( Container ) )
 			{				
 				// get geometry
@@ -50,7 +51,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 
 				// Set the file name and directory for the script file
 				char slashChar = System.IO.Path.DirectorySeparatorChar;
-				string bmscriptFile = null; 
+				bmscriptFile = null; 
 				// The load script goes in the system's "TS" addin directory as LoadBGD.js; the
 				// same path is handed to DesignModeler.RunScript below and deleted at the end, so
 				// all three must agree.

@@ -23,7 +23,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
             applicableMembers.Add("GeometryTransferOption");
             // The settings dictionary must hold GeometryTransferOption; a missing key throws, and
             // any mode other than BladeGenerator shows only this option and the two counts.
-            if((TurboGeometry.DataTransferType)data["GeometryTransferOption"] == TurboGeometry.DataTransferType.BladeGenerator)
+            if((TurboGeometry.DataTransferType)data["GeometryTransferOption"] == TurboGeometry.DataTransferType.BGD)
             {
                 applicableMembers.Add("CreateHub");
                 applicableMembers.Add("CreateAllBlades");

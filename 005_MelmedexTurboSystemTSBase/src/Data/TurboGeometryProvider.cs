@@ -120,7 +120,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                 // Any other connection first saves the open geometry so the case file on disk is
                 // current before it is handed on.
                 dataSource.SaveIfOpen(context);
-                if ((TurboGeometry.DataTransferType)dataSource.GeometryTransferOption == TurboGeometry.DataTransferType.BladeGenerator)
+                if ((TurboGeometry.DataTransferType)dataSource.GeometryTransferOption == TurboGeometry.DataTransferType.BGD)
                 {
                     // Only the BladeGenerator mode passes this provider's reference downstream;
                     // every other mode returns null, so no geometry is transferred.

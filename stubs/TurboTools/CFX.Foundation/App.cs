@@ -29,10 +29,17 @@ namespace Melmedex.CFX.Foundation.App
 
     public abstract class ApplicationProxy : IApplicationProxy
     {
+        public enum CommandResult { Sent, Done, Error, Timeout, NotRunning }
+
         public static int ApplicationResponseTimeout = 600000;
         public virtual string Name { get { return GetType().Name; } }
         public IFullContext Context { get; internal set; }
-        public IFullContext JournalContext { get { return Context; } }
+        private IFullContext _journalContext;
+        /// <summary>The context the program's own requests run in; the acquiring context unless set.</summary>
+        public IFullContext JournalContext { get { return _journalContext ?? Context; } set { _journalContext = value; } }
+        /// <summary>The result of the last command the program answered.</summary>
+        protected CommandResult LastCommandResult { get; set; }
+        public bool HasAcquiredData() { return AcquiredData != null; }
         public SourceDataObject AcquiredData { get; internal set; }
         public string Mode { get; internal set; }
         public bool DataLoadingComplete { get; set; }
@@ -46,6 +53,8 @@ namespace Melmedex.CFX.Foundation.App
         public virtual void SetEditorTitle(string title) { }
         public virtual void BringEditorToFront() { }
         public virtual void Quit() { Terminate(); }
+        public virtual CommandResult SendCCL(string ccl) { return CommandResult.NotRunning; }
+        public virtual CommandResult SendCCLNoACLE(string ccl) { return CommandResult.NotRunning; }
 
         public void Terminate()
         {
@@ -69,6 +78,7 @@ namespace Melmedex.CFX.Foundation.App
     {
         private readonly List<string> _args = new List<string>();
         public void addArg(string arg) { _args.Add(arg); }
+        public void addArg(string name, string value) { _args.Add(name); _args.Add(value); }
         public override string ToString() { return string.Join(" ", _args); }
     }
 
@@ -76,10 +86,14 @@ namespace Melmedex.CFX.Foundation.App
     public class CUEAppRunner
     {
         private Process _process;
+        /// <summary>Raised with the process id when the program ends.</summary>
+        public event Melmedex.Utilities.Process.ProcessUtilities.Notification ProcessExited;
 
         public void Start(CUEAppArgList args, ICUEAppRunInfo info)
         {
-            _process = Process.Start(StartInfo(info.GetExecutablePath(Environment.OSVersion.Platform), args.ToString(), info.WorkingDirectory));
+            _process = new Process { StartInfo = StartInfo(info.GetExecutablePath(Environment.OSVersion.Platform), args.ToString(), info.WorkingDirectory), EnableRaisingEvents = true };
+            _process.Exited += (s, e) => { var handler = ProcessExited; if (handler != null) handler(_process.Id); };
+            _process.Start();
         }
 
         public int Join()
@@ -103,13 +117,14 @@ namespace Melmedex.CFX.Foundation.App
     /// loopback port; commands go as CUE messages and each is answered by DONE or ERRR.</summary>
     public abstract class CUEApplicationProxy : ApplicationProxy
     {
-        public enum CommandResult { Sent, Done, Error, Timeout, NotRunning }
-
         private Protocol _channel;
         private readonly object _sync = new object();
         private Protocol.Message _reply;
 
         protected abstract ICUEAppRunInfo GetAppInfo(string workingDirectory);
+
+        /// <summary>Starts the program; it connects back before this returns (wait is always honoured).</summary>
+        public void Start(bool wait) { Start(); }
 
         public override void Start()
         {
@@ -159,8 +174,8 @@ namespace Melmedex.CFX.Foundation.App
             }
         }
 
-        public CommandResult SendCCL(string ccl) { return SendCmd("CCL ", ccl); }
-        public CommandResult SendCCLNoACLE(string ccl) { return SendCmd("CCLN", ccl); }
+        public override CommandResult SendCCL(string ccl) { return SendCmd("CCL ", ccl); }
+        public override CommandResult SendCCLNoACLE(string ccl) { return SendCmd("CCLN", ccl); }
 
         /// <summary>Throws with the message when a command failed or timed out.</summary>
         protected void HandleErrorCondition(CommandResult result, string message)

@@ -74,7 +74,13 @@ namespace Melmedex.CFX.Foundation.Data
         public virtual void SetEditorCoordinates(string coords) { _editorTitle.Coordinates = coords; }
         public virtual void SetEditorSystemName(string systemName) { _editorTitle.SystemName = systemName; }
         public virtual void SetEditorTitle(string title) { }
-        public void RemoveEditorLifetimeObservers() { Events.EditorTitleObserver.Detach(this); }
+        public void RemoveEditorLifetimeObservers()
+        {
+            Events.EditorTitleObserver.Detach(this);
+            foreach (var o in _lifetimeObservers)
+                if (Melmedex.Core.Events.EventManager.FrameworkInstance != null) Melmedex.Core.Events.EventManager.FrameworkInstance.Unsubscribe(o);
+            _lifetimeObservers.Clear();
+        }
 
         /// <summary>Opens the application editor of this object (batch when not interactive) and
         /// loads the object's data into it.</summary>
@@ -106,6 +112,26 @@ namespace Melmedex.CFX.Foundation.Data
         public virtual void ResetFinished(IFullContext context) { }
         public virtual void PopulateProviders(IProtectedContext context) { }
         public virtual void SetDataSources(IFullContext context, Dictionary<string, List<DataContainerReference>> sources) { }
+
+        /// <summary>Called when the editor program ended on its own.</summary>
+        public virtual void AbnormalAppExit() { }
+
+        /// <summary>Tells observers of the entity that these properties changed.</summary>
+        public void SignalPropertyChanges(string[] properties)
+        {
+            var e = new Melmedex.Core.Events.StandardEvent("EntityModified", "DataModel", Name);
+            e.AddData("DataReferences", new[] { GetDataReference() });
+            e.AddData("Properties", properties);
+            if (Melmedex.Core.Events.EventManager.FrameworkInstance != null) Melmedex.Core.Events.EventManager.FrameworkInstance.PublishAndWait(e);
+        }
+
+        private readonly List<Melmedex.Core.Events.IEventObserver> _lifetimeObservers = new List<Melmedex.Core.Events.IEventObserver>();
+        /// <summary>Subscribes an observer for as long as the editor is open (until RemoveEditorLifetimeObservers).</summary>
+        protected void AttachLifetimeObserver(Events.EventsForEditorObserver observer)
+        {
+            _lifetimeObservers.Add(observer);
+            if (Melmedex.Core.Events.EventManager.FrameworkInstance != null) Melmedex.Core.Events.EventManager.FrameworkInstance.Subscribe(observer, observer.Filter);
+        }
         public virtual void CopyRetainedData(IFullContext context, SourceDataObject src) { }
         public virtual void SignalState(IFullContext context) { }
         public virtual IEnumerable<string> DuplicateFileProperties { get { return new string[0]; } }
@@ -140,6 +166,57 @@ namespace Melmedex.CFX.Foundation.Data
         protected CUESourceDataObject() { }
         protected CUESourceDataObject(string name, DataObjectContainer container) : base(name, container) { }
         public virtual void ForceProxyRelease() { ReleaseEditor(); }
+
+        /// <summary>Whether the editor changed the data since it was last saved.</summary>
+        protected bool DataChanged { get; set; }
+
+        /// <summary>Sends CCL to the open editor.</summary>
+        public ApplicationProxy.CommandResult SendCCL(string ccl) { return _proxy == null ? ApplicationProxy.CommandResult.NotRunning : _proxy.SendCCL(ccl); }
+
+        /// <summary>Sends the files of ExternalFileMap to the editor as CCL parameters.</summary>
+        protected void SendExternalFileMap()
+        {
+            if (_proxy == null || _proxy.Context == null) return;
+            foreach (var entry in ExternalFileMap)
+            {
+                if (entry.Value == null) continue;
+                int slash = entry.Key.LastIndexOf('/'), space = entry.Key.IndexOf(' ', slash + 1);
+                var objects = entry.Key.Substring(1, slash > 0 ? slash - 1 : 0).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+                string param = entry.Key.Substring(slash + 1), ccl = "";
+                foreach (var o in objects) ccl += o + ":\n";
+                ccl += param + " = " + _proxy.Context.Project.GetProperty(entry.Value, "Location") + "\n";
+                foreach (var o in objects) ccl += "END\n";
+                SendCCL(ccl);
+            }
+        }
+
+        /// <summary>Sends the values of parameters the editor shares with the host; true when one changed. The stand-in's editors share none.</summary>
+        protected bool UpdateParamValues(IFullContext context) { return false; }
+
+        protected void UpdateEditorTitle(bool force)
+        {
+            if (EditorOpen() && (_editorTitle.HasBeenModified() || force))
+            {
+                _proxy.SetEditorTitle(_editorTitle.Coordinates + " : " + _editorTitle.SystemName);
+                _editorTitle.Reset();
+            }
+        }
+
+        /// <summary>Throws when the editor is still loading data.</summary>
+        protected void CheckIfEditorBusy()
+        {
+            if (EditorOpen() && !_proxy.DataLoadingComplete) throw new UserReadableFailureException(Name + ": the editor is busy.");
+        }
+
+        /// <summary>Updates the file dialogs of the editor with the project's folders (no dialogs headless).</summary>
+        public void RefreshFileDialogParameters() { }
+    }
+
+    /// <summary>Holds back the state signals of a source object while in scope.</summary>
+    public sealed class AllSignalsFilter : IDisposable
+    {
+        public AllSignalsFilter(SourceDataObject data) { }
+        public void Dispose() { }
     }
 
     /// <summary>Carries data (a transfer dictionary) from a source object to downstream cells.</summary>
@@ -151,15 +228,15 @@ namespace Melmedex.CFX.Foundation.Data
 
         /// <summary>A transfer object of the source object sourceRef, named after it.</summary>
         protected TransferDataObject(DataReference sourceRef, DataObjectContainer container)
-            : base(sourceRef.Name + " Provider", container) { SourceReference = sourceRef; }
+            : base(sourceRef.Name + " Provider", container) { DataSourceRef = sourceRef; }
 
         public object TransferData { get; set; }
-        public DataReference SourceReference { get; set; }
+        public DataReference DataSourceRef { get; set; }
         /// <summary>The downstream connections by key, each naming the data it takes (e.g. "INFFile").</summary>
         public Dictionary<Guid, string> DataConnections { get; } = new Dictionary<Guid, string>();
 
         /// <summary>The source data object this transfer object carries data of.</summary>
-        public DataObject DataSource { get { return SourceReference == null || Container == null ? null : Container.GetDataObject(SourceReference); } }
+        public DataObject DataSource { get { return DataSourceRef == null || Container == null ? null : Container.GetDataObject(DataSourceRef); } }
 
         public DataReference RetrieveData(IFullContext context, Guid connectionKey) { return DoRetrieveData(context, connectionKey); }
         protected virtual DataReference DoRetrieveData(IFullContext context, Guid connectionKey) { return GetDataReference(); }

@@ -67,3 +67,22 @@ namespace Melmedex.CFX.Foundation.Events
         public ProjectSavedFilter() : base("ProjectSaved") { }
     }
 }
+
+namespace Melmedex.CFX.Foundation.Events
+{
+    /// <summary>Passes the events its filter matches to an editor's handler while the editor is open.</summary>
+    public class EventsForEditorObserver : IEventObserver
+    {
+        public enum EventQueue { UI, Background }
+        private readonly IEventForEditorHandler _handler;
+        public IEventFilter Filter { get; private set; }
+        public EventsForEditorObserver(IEventForEditorHandler handler, IEventFilter filter, EventQueue queue) { _handler = handler; Filter = filter; }
+        public void Receive(IEvent eventInfo) { _handler.HandleEvent(eventInfo); }
+    }
+
+    /// <summary>Matches the requests to release a licence.</summary>
+    public class RequestAcleReleaseFilter : StandardTopicFilter
+    {
+        public RequestAcleReleaseFilter() : base("Licensing") { }
+    }
+}

@@ -5,6 +5,7 @@ namespace Melmedex.Utilities.Process
 {
     public static class ProcessUtilities
     {
+        public delegate void Notification(int processId);
         public static IEnumerable<System.Diagnostics.Process> EnumerateProcesses(System.Diagnostics.Process process) { yield return process; }
     }
 }
