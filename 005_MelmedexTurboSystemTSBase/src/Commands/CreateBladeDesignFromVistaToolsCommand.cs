@@ -38,7 +38,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 	[DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaAFDDesign", "CreateBladeDesign")]
 	[DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaAFDAnalysis", "CreateBladeDesign")]
 	[DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaCPD", "CreateBladeDesign")]
-	public class CreateBladeDesignFromVistaToolsCommand : ICommand
+	public partial class CreateBladeDesignFromVistaToolsCommand : ICommand
 	{
 
         [Parameter]

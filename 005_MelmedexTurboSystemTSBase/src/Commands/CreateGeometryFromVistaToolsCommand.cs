@@ -29,7 +29,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaAFDDesign", "CreateGeometry")]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaAFDAnalysis", "CreateGeometry")]
     [Command("CreateGeometryFromvistaTools", Namespace = "Turbo", Exposure = ExposureLevel.Public)]
-    public class CreateGeometryFromVistaToolsCommand : ICommand
+    public partial class CreateGeometryFromVistaToolsCommand : ICommand
     {
         /// <summary>
         /// Container representing the BladeDesign cell.

@@ -4,6 +4,7 @@ using Melmedex.Utilities;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.CFX.Foundation.Commands;
 using Melmedex.CFX.Foundation.Data;
 using Melmedex.ProjectSchematic.Commands;
 using Melmedex.ProjectSchematic.Queries;
@@ -22,7 +23,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 {
     [Command("CreatePerformanceMapFromTurboSetup", Namespace = "Turbo")]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup", "CreatePerformanceMap")]
-    public class CreatePerformanceMapFromTurboSetupCommand : ICommand
+    public partial class CreatePerformanceMapFromTurboSetupCommand : ICommand
     {
         #region Input Parameters
         [Parameter]

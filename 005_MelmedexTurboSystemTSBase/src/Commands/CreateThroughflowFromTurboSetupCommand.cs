@@ -20,7 +20,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     /// 
     [Command("CreateThroughflowFromTurboSetup", Namespace = "Turbo", Exposure = ExposureLevel.None)]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup", "CreateThroughflow")]
-    public class CreateThroughflowFromTurboSetupCommand : ICommand
+    public partial class CreateThroughflowFromTurboSetupCommand : ICommand
     {
         /// <summary>
         /// Container representing the Turbo Setup cell.

@@ -16,7 +16,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 {
     [Command("CreateTurboflowFromTurboSetup", Namespace = "Turbo", Exposure = ExposureLevel.Internal)]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Setup", "CreateTurboflow")]
-    public class CreateTurboflowFromTurboSetupCommand : ICommand
+    public partial class CreateTurboflowFromTurboSetupCommand : ICommand
     {
         [Parameter]
         public DataContainerReference Container;

@@ -14,7 +14,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 
     [Command("ImportBladeGenCase", Namespace = "CFX", Exposure = ExposureLevel.Public)]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Geometry", "Import")]
-    public class ImportBladeGenCaseCommand : ICommand
+    public partial class ImportBladeGenCaseCommand : ICommand
     {
         #region Properties
         [Parameter(DeprecatedAlias = "BladeDesign")]

@@ -22,8 +22,8 @@ namespace Melmedex.ProjectSchematic
             return Components(context).FirstOrDefault(c => c.Container == container);
         }
 
-        /// <summary>The containers feeding container: in its system, the earlier components whose template
-        /// outputs a type the container's template requires, by that type.</summary>
+        /// <summary>The containers feeding container: in its system, the earlier components (and those linked
+        /// in as sources) whose template outputs a type the container's template requires, by that type.</summary>
         public static SourceContainerDictionary Sources(IQueryContext context, DataContainerReference container)
         {
             var sources = new Dictionary<string, List<DataContainerReference>>();
@@ -31,7 +31,7 @@ namespace Melmedex.ProjectSchematic
             if (component == null) return new SourceContainerDictionary(sources);
             var system = context.Project.Bind<SystemEntity>(component.System);
             var required = RequiredTypes(Template(component.TemplateName));
-            foreach (var upstreamRef in system.Components.TakeWhile(c => c != component.GetDataReference()))
+            foreach (var upstreamRef in system.Components.TakeWhile(c => c != component.GetDataReference()).Concat(component.AddedSources))
             {
                 var upstream = context.Project.Bind<ComponentEntity>(upstreamRef);
                 var template = Template(upstream.TemplateName);

@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Melmedex.Core.Commands;
 using Melmedex.CFX.Foundation.CUEProtocol;
+using Melmedex.CFX.Foundation.Utils;
 using Protocol = Melmedex.CFX.Foundation.CUEProtocol.CUEProtocol;
 
 namespace Melmedex.CFX.Foundation.App
@@ -62,14 +63,6 @@ namespace Melmedex.CFX.Foundation.App
         }
 
         private class Block : IDisposable { public void Dispose() { } }
-    }
-
-    /// <summary>The command line of a program run.</summary>
-    public class CUEAppArgList
-    {
-        private readonly List<string> _args = new List<string>();
-        public void addArg(string arg) { _args.Add(arg); }
-        public override string ToString() { return string.Join(" ", _args); }
     }
 
     /// <summary>Runs a program to its end (a .exe through mono off Windows).</summary>

@@ -104,7 +104,7 @@ namespace Melmedex.Core.DataModel.DataObjects
             _objects.Add(dataObject); OnEntityCreated(dataObject);
         }
 
-        public ReadOnlyCollection<DataObject> GetAllDataObjects() { return _objects.AsReadOnly(); }
+        public DataObject[] GetAllDataObjects() { return _objects.ToArray(); }
 
         public ReadOnlyCollection<T> GetDataObjectsByType<T>() { return _objects.OfType<T>().ToList().AsReadOnly(); }
 

@@ -5,6 +5,6 @@ namespace Melmedex.Core.DataModel.ProjectSystem
     public partial interface IReadDataModel
     {
         string GetContainerType(DataContainerReference reference);
-        System.Collections.Generic.IList<DataContainerReference> GetContainers();
+        System.Collections.ObjectModel.ReadOnlyCollection<DataContainerReference> GetContainers();
     }
 }

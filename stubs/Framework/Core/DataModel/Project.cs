@@ -133,7 +133,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
             return entry != null && entry.IsSession;
         }
 
-        public IList<DataContainerReference> GetContainers() { return _containers.Select(e => e.Reference).ToList(); }
+        public System.Collections.ObjectModel.ReadOnlyCollection<DataContainerReference> GetContainers() { return _containers.Select(e => e.Reference).ToList().AsReadOnly(); }
 
         public System.Collections.ObjectModel.ReadOnlyCollection<DataContainerReference> GetContainersByType(string type)
         {

@@ -1,0 +1,20 @@
+using System.CodeDom.Compiler;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.ProjectSystem;
+
+// Invoke members written in the shape of the generated ones: the build's generator also writes an
+// Invoker class, which this class already has in its own file.
+namespace Melmedex.TurboSystem.TSBase.Commands
+{
+    public partial class CreateTurboflowFromTurboSetupCommand
+    {
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static DataReference InvokeAndWait(IProtectedContext context, DataContainerReference Container)
+        {
+            var command = new CreateTurboflowFromTurboSetupCommand { Container = Container, turboFlowRef = new Output<DataReference>() };
+            context.InvokeAsync(command).Wait();
+            return command.turboFlowRef.Get();
+        }
+    }
+}

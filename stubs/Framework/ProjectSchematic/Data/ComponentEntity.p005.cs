@@ -1,0 +1,13 @@
+// Host stand-in: members part 005 calls.
+using System.Collections.Generic;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataSpecs;
+
+namespace Melmedex.ProjectSchematic.Data
+{
+    public partial class ComponentEntity
+    {
+        /// <summary>Components of other systems linked in as sources (AddSourceToComponent).</summary>
+        [Spec] public List<DataReference> AddedSources = new List<DataReference>();
+    }
+}
