@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Melmedex.Core.DataModel.ProjectSystem;
 
 namespace Melmedex.Core.Commands
 {
@@ -22,6 +24,23 @@ namespace Melmedex.Core.Commands
             var valid = new ArgumentDictionary();
             foreach (var pair in arguments) if (names.Contains(pair.Key)) valid[pair.Key] = pair.Value;
             return InvokeAsync(name, valid);
+        }
+
+        public void InvokeMethodAndWait(DataContainerReference container, string methodName, ArgumentDictionary arguments)
+        {
+            string containerType = Project.GetContainerType(container);
+            var type = CommandManager.CommandNames.Select(CommandManager.Find).Distinct().FirstOrDefault(t => t.GetCustomAttributes<DataContainerMethodForJournalingAttribute>()
+                .Any(a => a.ContainerType == containerType && a.MethodName == methodName));
+            if (type == null) throw new InvalidOperationException(containerType + " has no method " + methodName);
+            var command = Activator.CreateInstance(type, true);
+            var args = arguments ?? new ArgumentDictionary();
+            args["Container"] = container;
+            foreach (var pair in args)
+            {
+                var member = Melmedex.Core.DataModel.DataObjects.DataObject.FindMember(type, pair.Key);
+                if (member != null) CommandManager.SetValue(member, command, ValueConverter.Convert(pair.Value, CommandManager.MemberType(member)));
+            }
+            InvokeAsync(command).Wait();
         }
     }
 }

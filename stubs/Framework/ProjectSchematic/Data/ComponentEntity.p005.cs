@@ -9,5 +9,8 @@ namespace Melmedex.ProjectSchematic.Data
     {
         /// <summary>Components of other systems linked in as sources (AddSourceToComponent).</summary>
         [Spec] public List<DataReference> AddedSources = new List<DataReference>();
+        /// <summary>The stand-in shares no component data between systems.</summary>
+        [Spec(IsPersistent = false)]
+        public ComponentShare DataSharing { get { return ComponentShare.None; } }
     }
 }
