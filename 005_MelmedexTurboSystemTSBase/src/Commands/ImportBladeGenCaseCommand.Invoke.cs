@@ -15,5 +15,13 @@ namespace Melmedex.TurboSystem.TSBase.Commands
             CurrentContext.AsCommandContext.InvokeAsync(command).Wait();
             return command.BladerowNames.Get();
         }
+
+        [GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]
+        public static string[] InvokeAndWait(IProtectedContext context, DataContainerReference Container, string FilePath)
+        {
+            var command = new ImportBladeGenCaseCommand { Container = Container, FilePath = FilePath, BladerowNames = new Output<string[]>() };
+            context.InvokeAsync(command).Wait();
+            return command.BladerowNames.Get();
+        }
     }
 }

@@ -185,6 +185,10 @@ namespace Melmedex.CFX.Foundation.Data
         protected CUESourceDataObject() { }
         protected CUESourceDataObject(string name, DataObjectContainer container) : base(name, container) { }
         public virtual void ForceProxyRelease() { ReleaseEditor(); }
+        /// <summary>CCL the editor runs first when the cell is (re)initialized; empty when the cell has none.</summary>
+        [Melmedex.Core.DataSpecs.Spec] public string InitCCL { get; set; }
+        /// <summary>Whether the cell has initialization CCL, so that an update goes through its editor.</summary>
+        public bool UseInitCCL { get { return !string.IsNullOrEmpty(InitCCL); } }
         /// <summary>The cell's external files by their key in the editor's data, each a file registration.</summary>
         public Dictionary<string, DataReference> ExternalFileMap { get; set; } = new Dictionary<string, DataReference>();
 
