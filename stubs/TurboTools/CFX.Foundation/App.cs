@@ -30,7 +30,7 @@ namespace Melmedex.CFX.Foundation.App
 
     public abstract class ApplicationProxy : IApplicationProxy
     {
-        public enum CommandResult { Sent, Done, Error, Timeout, NotRunning }
+        public enum CommandResult { Sent, Error, Timeout, NotRunning }
 
         public static int ApplicationResponseTimeout = 600000;
         public virtual string Name { get { return GetType().Name; } }
@@ -136,7 +136,7 @@ namespace Melmedex.CFX.Foundation.App
         private void ReadLoop()
         {
             Protocol.Message msg;
-            while ((msg = _channel.ReadMessage()) != null)
+            while ((msg = ReadOrNull()) != null)
             {
                 if (msg.Code == "DONE" || msg.Code == "ERRR")
                     lock (_sync) { _reply = msg; Monitor.PulseAll(_sync); }
@@ -144,6 +144,15 @@ namespace Melmedex.CFX.Foundation.App
                     ProcessMsg(msg);
             }
             lock (_sync) { _reply = new Protocol.Message("ERRR", "closed"); Monitor.PulseAll(_sync); }
+        }
+
+        /// <summary>The next message; null when the program closed the connection (or it broke).</summary>
+        private Protocol.Message ReadOrNull()
+        {
+            var channel = _channel;
+            try { return channel == null ? null : channel.ReadMessage(); }
+            catch (System.IO.IOException) { return null; }
+            catch (ObjectDisposedException) { return null; }
         }
 
         /// <summary>Handles a message the program sends of its own accord; false when not handled.</summary>
@@ -162,7 +171,7 @@ namespace Melmedex.CFX.Foundation.App
                 _channel.WriteMessage(new Protocol.Message(code, data));
                 while (_reply == null)
                     if (!Monitor.Wait(_sync, ApplicationResponseTimeout)) return CommandResult.Timeout;
-                return _reply.Code == "DONE" ? CommandResult.Done : CommandResult.Error;
+                return _reply.Code == "DONE" ? CommandResult.Sent : CommandResult.Error;
             }
         }
 

@@ -40,7 +40,7 @@ namespace Melmedex.CFX.Foundation.Utils
     /// <summary>Whether BladeGen is installed: its executable is found.</summary>
     public static class BGApp
     {
-        public static bool Installed { get { return File.Exists(new CFXAppInfo(".", "bladegen").GetExecutablePath(Environment.OSVersion.Platform)); } }
+        public static bool Installed { get { return File.Exists(new BGAppInfo(".", "BladeGen").GetExecutablePath(Environment.OSVersion.Platform)); } }
     }
 
     /// <summary>Where an external program of the CFX family lives: under the directory named by its
