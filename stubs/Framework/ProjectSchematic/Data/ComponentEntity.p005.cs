@@ -7,6 +7,10 @@ namespace Melmedex.ProjectSchematic.Data
 {
     public partial class ComponentEntity
     {
+        /// <summary>The stand-in shares no component data between systems.</summary>
+        [Spec(IsPersistent = false)]
+        public ComponentShare DataSharing { get { return ComponentShare.None; } }
+
         /// <summary>Components of other systems linked in as sources (AddSourceToComponent).</summary>
         [Spec] public List<DataReference> AddedSources = new List<DataReference>();
     }
