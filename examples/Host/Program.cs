@@ -17,7 +17,7 @@ namespace Melmedex.Host
         /// <summary>The add-in assemblies the host loads, in load order.</summary>
         public static readonly string[] AddinAssemblies =
         {
-            "Melmedex.EngineeringData.Commands", "Melmedex.Polyflow", "Melmedex.Rom", "Melmedex.RomSolver", "Melmedex.TurboSystem.TSBase", "Melmedex.TurboSystem.Gui",
+            "Melmedex.EngineeringData.Commands", "Melmedex.Polyflow", "Melmedex.Rom", "Melmedex.RomSolver", "Melmedex.TurboSystem.TSBase", "Melmedex.TurboSystem.Gui", "Melmedex.AnalysisSystems",
         };
 
         public static int Main(string[] args)
