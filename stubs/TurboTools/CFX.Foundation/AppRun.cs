@@ -14,6 +14,7 @@ namespace Melmedex.CFX.Foundation.Utils
     {
         private readonly List<string> _args = new List<string>();
         public void addArg(string arg) { _args.Add(arg); }
+        public void addArg(string name, string value) { _args.Add(name); _args.Add(value); }
         public override string ToString() { return string.Join(" ", _args); }
     }
 
