@@ -39,6 +39,17 @@ namespace Melmedex.Core.DataModel.DataObjects
                 if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(Dictionary<,>) || type.GetGenericTypeDefinition() == typeof(List<>))
                     && !(member is System.Reflection.PropertyInfo p && !p.CanWrite) && Commands.CommandManager.GetValue(member, dataObject) == null)
                     Commands.CommandManager.SetValue(member, dataObject, System.Activator.CreateInstance(type));
+                // (part 005) members the object left unset take their [Spec] Default, as the host gives them
+                var spec = member.GetCustomAttribute<Melmedex.Core.DataSpecs.SpecAttribute>(true);
+                if (spec.Default == null || member is System.Reflection.PropertyInfo q && !q.CanWrite) continue;
+                try  // this runs in the object's base constructor: a member whose accessors need the rest of the constructor keeps its value
+                {
+                    var value = Commands.CommandManager.GetValue(member, dataObject);
+                    if (value == null || type.IsValueType && value.Equals(System.Activator.CreateInstance(type)))
+                        Commands.CommandManager.SetValue(member, dataObject, Commands.ValueConverter.Convert(spec.Default, type));
+                }
+                catch (TargetInvocationException) { }
+                catch (System.NullReferenceException) { }
             }
             var manager = Events.EventManager.FrameworkInstance;
             var context = Commands.CurrentContext.AsWriteContext;
