@@ -52,8 +52,8 @@ namespace Melmedex.CFX.Foundation
                     if (pair.Value is SourceDataObject target) target.CopyInternals(context, (Melmedex.CFX.Foundation.Utils.ICustomDuplicate)pair.Key, upstreamContainerMap, systemID);
                     else foreach (var member in pair.Value.GetSpecMembers())
                         if (!(member is System.Reflection.PropertyInfo p && !p.CanWrite)) pair.Value.SetProperty(member.Name, pair.Key.GetProperty(member.Name));
-                    if (pair.Value is TransferDataObject transfer && transfer.DataSourceRef != null)
-                        transfer.DataSourceRef = new DataReference(copy.ContainerReference, transfer.DataSourceRef.Type, transfer.DataSourceRef.Name);
+                    if (pair.Value is TransferDataObject transfer && ((TransferDataObject)pair.Key).DataSourceRef is DataReference sourceRef)
+                        transfer.DataSourceRef = new DataReference(copy.ContainerReference, sourceRef.Type, sourceRef.Name);
                 }
             }
             foreach (var pair in pairs)

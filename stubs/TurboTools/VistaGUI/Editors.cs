@@ -11,8 +11,10 @@ namespace Melmedex.TurboSystem
         public object Design { get; private set; }
         public object Context { get; private set; }
         protected VistaEditorForm(object design, object context) { Design = design; Context = context; }
-        public DialogResult ShowDialog() { return DialogResult.OK; }
-        public DialogResult ShowDialog(IWin32Window owner) { return DialogResult.OK; }
+        /// <summary>The editor shown last.</summary>
+        public static VistaEditorForm LastShown { get; private set; }
+        public DialogResult ShowDialog() { LastShown = this; return DialogResult.OK; }
+        public DialogResult ShowDialog(IWin32Window owner) { LastShown = this; return DialogResult.OK; }
     }
 }
 

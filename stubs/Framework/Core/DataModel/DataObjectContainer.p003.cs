@@ -32,6 +32,18 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         partial void OnEntityCreated(DataObject dataObject)
         {
+            // (part 005) members the object left unset take their [Spec] Default, as the host gives them; this runs in the
+            // object's base constructor: a getter that needs the rest of the constructor counts as unset, a setter that does is skipped
+            foreach (var member in dataObject.GetSpecMembers())
+            {
+                var type = Commands.CommandManager.MemberType(member);
+                var spec = member.GetCustomAttribute<Melmedex.Core.DataSpecs.SpecAttribute>(true);
+                if (spec.Default == null || member is System.Reflection.PropertyInfo q && !q.CanWrite) continue;
+                object value = null;
+                try { value = Commands.CommandManager.GetValue(member, dataObject); } catch (TargetInvocationException) { }
+                if (value == null || type.IsValueType && value.Equals(System.Activator.CreateInstance(type)))
+                    try { Commands.CommandManager.SetValue(member, dataObject, Commands.ValueConverter.Convert(spec.Default, type)); } catch (TargetInvocationException) { }
+            }
             // [Spec] collections the object left null start empty, as the host gives them
             foreach (var member in dataObject.GetSpecMembers())
             {
@@ -39,17 +51,6 @@ namespace Melmedex.Core.DataModel.DataObjects
                 if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(Dictionary<,>) || type.GetGenericTypeDefinition() == typeof(List<>))
                     && !(member is System.Reflection.PropertyInfo p && !p.CanWrite) && Commands.CommandManager.GetValue(member, dataObject) == null)
                     Commands.CommandManager.SetValue(member, dataObject, System.Activator.CreateInstance(type));
-                // (part 005) members the object left unset take their [Spec] Default, as the host gives them
-                var spec = member.GetCustomAttribute<Melmedex.Core.DataSpecs.SpecAttribute>(true);
-                if (spec.Default == null || member is System.Reflection.PropertyInfo q && !q.CanWrite) continue;
-                try  // this runs in the object's base constructor: a member whose accessors need the rest of the constructor keeps its value
-                {
-                    var value = Commands.CommandManager.GetValue(member, dataObject);
-                    if (value == null || type.IsValueType && value.Equals(System.Activator.CreateInstance(type)))
-                        Commands.CommandManager.SetValue(member, dataObject, Commands.ValueConverter.Convert(spec.Default, type));
-                }
-                catch (TargetInvocationException) { }
-                catch (System.NullReferenceException) { }
             }
             var manager = Events.EventManager.FrameworkInstance;
             var context = Commands.CurrentContext.AsWriteContext;

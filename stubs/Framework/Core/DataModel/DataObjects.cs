@@ -156,7 +156,7 @@ namespace Melmedex.Core.DataModel.DataObjects
                 const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
                 var dataObject = (DataObject)(type.GetConstructor(all, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true)
                     : type.GetConstructors(all).Any(c => c.GetParameters().Length == 2 && c.GetParameters()[0].ParameterType == typeof(string))
-                        ? Activator.CreateInstance(type, all, null, new object[] { objectStorage.ReadString("object-name"), null }, null)
+                        ? CreateForLoad(type, objectStorage.ReadString("object-name"))
                         : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type));
                 dataObject.Name = objectStorage.ReadString("object-name");
                 dataObject.Container = this;

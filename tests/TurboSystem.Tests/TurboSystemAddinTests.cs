@@ -1,0 +1,185 @@
+// Tests of the TurboSystem add-in's load, its Vista cells' creation, property queries, applicability, editors,
+// duplication and the migration of an older project (issue 7, jobs 1, 2, 6, 15, 16, 17, 18).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Melmedex.CFX.Foundation;
+using Melmedex.CFX.Foundation.Data;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.Core.DataSpecs;
+using Melmedex.Core.Units;
+using Melmedex.TurboSystem;
+using Melmedex.TurboSystem.TSBase;
+using Melmedex.TurboSystem.TSBase.Data;
+using Xunit;
+
+namespace TurboSystem.Tests
+{
+    public class TurboSystemAddinTests
+    {
+        static readonly string[] WindowsSystems = { "VistaRTD", "VistaCCD", "VistaCCD (with CCM)", "VistaCPD", "VistaAFD", "TurboSetup", "PerformanceMap" };
+
+        [Fact]
+        public void LoadRegistersCommandsTemplatesFileTypesProxiesAndMigrationHandlers()
+        {
+            var host = new TurboSystemHost();
+            var commands = host.App.CommandManager.CommandNames.ToList();
+            Assert.Contains("CreateCPDBladeDesign", commands);
+            Assert.Contains("Turbo.DuplicateTSBaseContainer", commands);
+            Assert.All(WindowsSystems, name => Assert.True(host.App.TemplateRepository.SystemTemplates.Contains(name), name));
+            Assert.Equal(new[] { "bgd" }, host.App.FileTypeRepository.Templates["BladeGen"].Extensions);
+            Assert.Equal(new[] { "inf" }, host.App.FileTypeRepository.Templates["TurboSystemInfo"].Extensions);
+            Assert.Contains("Melmedex.TurboSystem.TSBase.TSBaseAddin:VistaRTDHandler.15.0.0.0", host.App.MigrationManager.HandlerNames);
+            Assert.Contains("Melmedex.TurboSystem.TSBase.TSBaseAddin:TurboMeshPropertiesHandler.12.1.0.0", host.App.MigrationManager.HandlerNames);
+            Assert.Equal("TGProxy", FoundationAddin.AppManager.GetProxy("ANSYStg", "nogui", null, host.App.RootContext).GetType().Name);
+            Assert.Equal("BGProxy", FoundationAddin.AppManager.GetProxy("ANSYSbg", "nogui", null, host.App.RootContext).GetType().Name);
+        }
+
+        [Fact]
+        public void WindowsOnlySystemsNeedAWindowsPlatformAndItsSolverLibraries()
+        {
+            var linux = new TurboSystemHost("Linux64");
+            Assert.All(WindowsSystems, name => Assert.False(linux.App.TemplateRepository.SystemTemplates.Contains(name), name));
+
+            string library = Path.Combine(Path.GetDirectoryName(typeof(TSBaseAddin).Assembly.Location), "CCM.dll");
+            File.Move(library, library + ".away");
+            try { Assert.Throws<UserReadableFailureException>(() => new TurboSystemHost()); }
+            finally { File.Move(library + ".away", library); }
+        }
+
+        [Fact]
+        public void CreateCommandsMakeEachVistaCellWithItsEntityAndProviders()
+        {
+            var host = new TurboSystemHost();
+            foreach (var cell in new[] { Tuple.Create("VistaRTD", "Blade Design", "VistaRTDBladeDesign"), Tuple.Create("VistaCCD", "Blade Design", "VistaCCDBladeDesign"),
+                Tuple.Create("VistaCCD (with CCM)", "Blade Design CCM", "VistaCCMBladeDesign"), Tuple.Create("VistaCPD", "Blade Design", "VistaCPDBladeDesign"),
+                Tuple.Create("VistaAFD", "Meanline", "VistaAFDMeanline"), Tuple.Create("VistaAFD", "Design", "VistaAFDDesign"), Tuple.Create("VistaAFD", "Analysis", "VistaAFDAnalysis") })
+            {
+                var container = host.CreateCell(cell.Item1, cell.Item2, cell.Item1 + cell.Item2.Replace(" ", ""));
+                Assert.Equal("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS " + cell.Item3.Replace("BladeDesign", ""), host.App.Project.GetContainerType(container));
+                var types = Objects(host, container).Select(o => o.TypeString).ToList();
+                Assert.Equal(cell.Item3, types[0]);
+                Assert.Contains("VistaAFDDesignProvider", types);
+                Assert.Contains("VistaCCDBladeDesignProvider", types);
+            }
+        }
+
+        [Fact]
+        public void PropertyQueriesFindEachCellsEntityWithItsSpecDefaults()
+        {
+            var host = new TurboSystemHost();
+            var cpd = (DataReference)host.Invoke("GetVistaCPDProperties", "Container", host.CreateCell("VistaCPD", "Blade Design"));
+            Assert.Equal("VistaCPDBladeDesign", cpd.Type);
+            Assert.Equal(1450.0, ((Quantity)host.Get(cpd, "Speed")).GetConvertedValue("rev min^-1"), 6);
+            var rtd = (DataReference)host.Invoke("GetVistaRTDProperties", "Container", host.CreateCell("VistaRTD", "Blade Design"));
+            Assert.Equal("VistaRTDBladeDesign", rtd.Type);
+            var design = host.CreateCell("VistaAFD", "Design", "AFD");
+            Assert.Equal("VistaAFDDesign", ((DataReference)host.Invoke("GetVistaAFDDesignProperties", "Container", design)).Type);
+            var ccm = (DataReference)host.Invoke("GetVistaCCMProperties", "Container", host.CreateCell("VistaCCD (with CCM)", "Blade Design CCM"));
+            Assert.Equal("VistaCCMBladeDesign", ccm.Type);
+            Assert.Equal("TurboSetupProperties", ((DataReference)host.Invoke("GetTurboSetupProperties", "Container", host.CreateCell("TurboSetup", "Turbo Setup"))).Type);
+        }
+
+        [Fact]
+        public void ApplicabilityHandlersShowAndHideMembersByOption()
+        {
+            var host = new TurboSystemHost();
+            var analysis = (DataReference)host.Invoke("GetVistaAFDAnalysisProperties", "Container", host.CreateCell("VistaAFD", "Analysis"));
+            var withVanes = (List<string>)host.Invoke("GetApplicableMembers", "Entity", analysis);
+            Assert.Contains("DevIGVMean", withVanes);
+            Assert.Contains("AlphaOGVHub", withVanes);
+            Assert.DoesNotContain("InnerIter", withVanes);
+            host.Set(analysis, "IGV", false);
+            var withoutInletVanes = (List<string>)host.Invoke("GetApplicableMembers", "Entity", analysis);
+            Assert.Equal(new[] { "DevIGVHub", "DevIGVMean" }, withVanes.Except(withoutInletVanes).OrderBy(n => n));
+
+            var design = (DataReference)host.Invoke("GetVistaAFDDesignProperties", "Container", host.CreateCell("VistaAFD", "Design", "AFD2"));
+            Assert.Contains("InnerIter", (List<string>)host.Invoke("GetApplicableMembers", "Entity", design));
+        }
+
+        [Fact]
+        public void EditCommandsOpenTheCellsEditor()
+        {
+            var host = new TurboSystemHost();
+            var container = host.CreateCell("VistaAFD", "Design");
+            host.Invoke("EditVistaToolsBladeDesign", "Container", container);
+            var design = host.App.Project.Bind<VistaAFDDesign>((DataReference)host.Invoke("GetVistaAFDDesignProperties", "Container", container));
+            Assert.IsType<Melmedex.TurboSystem.AFDGUI.DesignGUIForm>(VistaEditorForm.LastShown);
+            Assert.Same(design, VistaEditorForm.LastShown.Design);
+            Assert.False(design.PopupOpen);
+            Assert.EndsWith(": Design", design.VistaAFDTitle);
+        }
+
+        [Fact]
+        public void DuplicateCopiesTheCellsDataAndDropsItsUpstreamConnections()
+        {
+            var host = new TurboSystemHost();
+            var container = host.CreateCell("VistaAFD", "Design");
+            var design = (DataReference)host.Invoke("GetVistaAFDDesignProperties", "Container", container);
+            host.Set(design, "HtrIn", 0.55f);
+            host.App.Project.Bind<VistaAFDDesign>(design).MeanlineDataConnections[design] = Guid.NewGuid();
+            var created = new Output<DataContainerReference>();
+            host.Invoke("DuplicateTSBaseContainer", "Name", "Copy", "Container", container, "UpstreamContainerMap", new Dictionary<DataContainerReference, DataContainerReference>(),
+                "AllSystemProperties", null, "CreatedContainer", created);
+            var copy = (DataReference)host.Invoke("GetVistaAFDDesignProperties", "Container", created.Get());
+            Assert.NotEqual(design.Container, copy.Container);
+            Assert.Equal(0.55f, (float)host.Get(copy, "HtrIn"));
+            Assert.Empty((Dictionary<DataReference, Guid>)host.Get(copy, "MeanlineDataConnections"));
+            Assert.All(Objects(host, created.Get()).OfType<TransferDataObject>(), provider => Assert.Equal(copy, provider.DataSourceRef));
+        }
+
+        static IEnumerable<DataObject> Objects(TurboSystemHost host, DataContainerReference container)
+        {
+            return host.App.Project.GetContainerObjects(container).OfType<DataObjectContainer>().First().GetAllDataObjects();
+        }
+
+        [Fact]
+        public void OpeningAnOlderProjectRunsTheAddinsMigrationHandlers()
+        {
+            var host = new TurboSystemHost();
+            var rtd = (DataReference)host.Invoke("GetVistaRTDProperties", "Container", host.CreateCell("VistaRTD", "Blade Design"));
+            host.Set(rtd, "InletOption", "Swirl");
+            host.Set(rtd, "ImpellerLengthUser", 0.25f);
+            var setup = (DataReference)host.Invoke("GetTurboSetupProperties", "Container", host.CreateCell("TurboSetup", "Turbo Setup"));
+            host.Set(setup, "R160_NSpeeds", 1);
+            host.Set(setup, "R160_NFlow1", 3);
+            host.Set(setup, "Speed1MassFlow3", "2 [kg s^-1]");
+            host.Set(setup, "Speed1MassFlow4", "3 [kg s^-1]");
+
+            // A project saved by release 14.5: the properties under their old names (the inlet angle still stored), no migration applied yet.
+            string path = Path.Combine(host.Directory, Path.GetFileName(host.Directory) + ".wbpj");
+            host.App.Save(path);
+            var document = XDocument.Load(path);
+            document.Root.Elements("value").Where(v => (string)v.Attribute("key") == "applied-migrations").Remove();
+            document.Root.Add(new XElement("value", new XAttribute("key", "project-version"), "145"));
+            foreach (var data in document.Descendants("value").Where(v => (string)v.Attribute("key") == "member-data"))
+            {
+                var members = ScriptSyntaxHelper.ConvertStringToDictionary(data.Value);
+                if (members.Contains("InletOption")) members["InletAngle"] = "16 [degree]";  // persisted before 15.0
+                foreach (var rename in new[] { Tuple.Create("ImpellerLengthUser", "ImpellerLength"), Tuple.Create("R160_NSpeeds", "NSpeeds"), Tuple.Create("R160_NFlow1", "NFlow1") })
+                {
+                    if (!members.Contains(rename.Item1)) continue;
+                    var value = members[rename.Item1];
+                    members.Remove(rename.Item1);
+                    members.Remove(rename.Item2);
+                    members[rename.Item2] = value;
+                }
+                data.Value = ScriptSyntaxHelper.ConvertDictionaryToString(members);
+            }
+            document.Save(path);
+
+            host.App.Open(path);
+            Assert.Equal(0.25f, (float)host.Get(rtd, "ImpellerLengthUser"));
+            Assert.Equal(16.0, ((Quantity)host.Get(rtd, "Alpha2User")).GetConvertedValue("degree"), 6);
+            Assert.Equal(1, (int)host.Get(setup, "R160_NSpeeds"));
+            Assert.Equal(2.0, ((Quantity)host.Get(setup, "Speed1MassFlow3")).Value, 6);
+            Assert.Equal(0.0, ((Quantity)host.Get(setup, "Speed1MassFlow4")).Value, 6);
+            Assert.Equal(0.0, ((Quantity)host.Get(setup, "Speed2MassFlow1")).Value, 6);
+        }
+    }
+}
