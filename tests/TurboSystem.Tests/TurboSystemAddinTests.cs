@@ -133,6 +133,14 @@ namespace TurboSystem.Tests
             Assert.All(Objects(host, created.Get()).OfType<TransferDataObject>(), provider => Assert.Equal(copy, provider.DataSourceRef));
         }
 
+        [Fact]
+        public void TheTurboSystemJournalRunsFromTheStart()
+        {
+            var host = new TurboSystemHost();
+            var journal = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", "Journals", "turbo_system.py");
+            host.Run(File.ReadAllText(journal));
+        }
+
         static IEnumerable<DataObject> Objects(TurboSystemHost host, DataContainerReference container)
         {
             return host.App.Project.GetContainerObjects(container).OfType<DataObjectContainer>().First().GetAllDataObjects();

@@ -34,6 +34,9 @@ namespace TurboSystem.Tests
             return App.Invoke(name, dictionary);
         }
 
+        /// <summary>Runs a journal as examples/Host does.</summary>
+        public void Run(string journal) { Program.RunJournal(App, journal); }
+
         /// <summary>Creates a system from the template and gives the container of the named component.</summary>
         public DataContainerReference CreateCell(string template, string component, string name = null)
         {
