@@ -6,13 +6,12 @@ using Melmedex.Core.DataSpecs;
 namespace Melmedex.Graphics.Data
 {
     [DataEntity("ChartXY")]
-    public class ChartXY : DataObject
+    public class ChartXY : ChartBase
     {
         public ChartXY() { }
         public ChartXY(string name, DataObjectContainer container) : base(name, container) { }
         [Spec] public string Title { get; set; }
         [Spec] public DataReference XAxis { get; set; }
         [Spec] public DataReference YAxis { get; set; }
-        [Spec] public DataReferenceSet Variables { get; set; } = new DataReferenceSet();
     }
 }
