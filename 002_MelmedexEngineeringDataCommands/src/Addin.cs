@@ -618,6 +618,18 @@ namespace Melmedex.EngineeringData.Commands
                 MigrationHandler_19_0_0_100.UpdateProjectState(context.CommandContext);
             }
         }
+
+        /// <summary>
+        /// Called when the project is cleared before another one is opened. The managers' session containers belong to
+        /// the project being closed: they are emptied now and made again in the next project by the next initialization.
+        /// </summary>
+        /// <param name="context">The context.</param>
+        /// <param name="scope">The scope.</param>
+        public override void Clear(PersistenceContext context, PersistenceScope scope)
+        {
+            ResetSessionInformation(context.CommandContext);
+            hasInitialized = false;
+        }
         #endregion
         #region Public Static Methods
 

@@ -105,6 +105,7 @@ namespace Melmedex.Framework
         public void Open(string path)
         {
             var root = StorageObject.FromXml(XDocument.Load(path).Root);
+            foreach (var addin in Addins.OfType<PersistableAddinBase>()) addin.Clear(new PersistenceContext(RootContext, path), PersistenceScope.Project);
             NewProject(Path.GetDirectoryName(Path.GetFullPath(path)));
             var context = new PersistenceContext(RootContext, path);
             // a project saved before some handler was written is older: its add-ins also migrate their containers' scopes

@@ -62,7 +62,6 @@ namespace EngineeringData.Tests
         public void OgdenExponentIsFound()
         {
             var container = EngineeringDataHost.NewEngineeringDataContainer();
-            CurveFitManager.Instance.Initialize(EngineeringDataHost.App.RootContext);
             DataReference material, data;
             var test = TestData(container, "Ogden Rubber", l => 2 * 0.4e6 / 3 * (Math.Pow(l, 2) - Math.Pow(l, -2.5)), out material);
             var fit = SolvedFit(material, test, "Ogden", out data);
@@ -76,9 +75,6 @@ namespace EngineeringData.Tests
         public void ModelsAreFittedToTestDataCopiedAndRemoved()
         {
             var container = EngineeringDataHost.NewEngineeringDataContainer();
-            // the fit container is a session container of the project the add-in first initialized in; an earlier
-            // test may have opened another project since, so let the manager make it again in this one
-            CurveFitManager.Instance.Initialize(EngineeringDataHost.App.RootContext);
             // stress of a Neo-Hookean solid with mu = 1 MPa, plus a C01 term of 0.2 MPa that only Mooney-Rivlin can follow
             DataReference rubber;
             var test = TestData(container, "Rubber", l => 2 * (l - 1 / (l * l)) * (0.5e6 + 0.2e6 / l), out rubber);
