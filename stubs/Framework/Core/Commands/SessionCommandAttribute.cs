@@ -1,13 +1,11 @@
-// Host stand-in: marks a command that runs outside the project (not journaled).
+// Host stand-in: marks a command that runs outside the project (not journaled); registered like any command under its CommandName.
 using System;
 
 namespace Melmedex.Core.Commands
 {
     [AttributeUsage(AttributeTargets.Class)]
-    public class SessionCommandAttribute : Attribute
+    public class SessionCommandAttribute : CommandAttribute
     {
-        public string CommandName { get; set; }
-        public string Namespace { get; set; }
-        public Melmedex.Core.DataSpecs.ExposureLevel Exposure { get; set; }
+        public string CommandName { get { return Name; } set { Name = value; } }
     }
 }
