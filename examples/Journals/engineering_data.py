@@ -48,3 +48,46 @@ print("curve fit:", GetCurveFitQuery(MaterialPropertyData=nh) == fit)
 DeleteCurveFitting(CurveFitting=fit)
 DeletingContainer(Container=container)
 print("deleting container ok")
+import clr
+clr.AddReference("Melmedex.Framework")
+clr.AddReference("Melmedex.EngineeringData.Commands")
+from System.IO import File, Path
+from Melmedex.UI import OptionsHelper
+from Melmedex.EngineeringData.Commands.Deportment import DeportmentManager
+# charts: the chart plug-in the configuration names charts each property data table, one curve per dependent variable
+def chart(material, prop, table):
+    c = GetChartDataQuery(SourceData=GetMaterialPropertyData(MaterialProperty=GetMaterialProperty(Material=material, Name=prop), Name=table))
+    return dict((curve, dict((v, list(c[curve][v])) for v in c[curve].Keys)) for curve in c)
+system = CreateSystemFromTemplate(TemplateName="EngData")
+container = GetContainerForSystemComponent(System=system, ComponentName="Engineering Data")
+steel = GetMaterial(Container=container, Name="Structural Steel")
+print("density chart:", chart(steel, "Density", "Density"))
+print("elasticity chart:", chart(steel, "Isotropic Elasticity", "Elasticity"))
+# values shown in the project's units (tonne, mm, s, degree C): a new cell's charts are converted
+OptionsHelper.UseProjectUnit = True
+SetEntityProperty(Entity=GetProjectUnitSystem(), PropertyName="UnitSystemName", Value="Metric (tonne,mm,s,\u00b0C,mA,N,mV)")
+metric = GetMaterial(Container=GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="EngData"), ComponentName="Engineering Data"), Name="Structural Steel")
+print("density chart in project units:", chart(metric, "Density", "Density"))
+print("Young's modulus in project units:", chart(metric, "Isotropic Elasticity", "Elasticity")["Young's Modulus"])
+OptionsHelper.UseProjectUnit = False
+# preferences and metadata: the preference file, the toolbox categories read from their XML
+folder = Path.Combine(Path.GetTempPath(), "engineering-data-preferences")
+GenerateEngDataPreferenceFile(ExportDirectory=folder)
+print(File.ReadAllText(Path.Combine(folder, "EngDataPreferences.xml")))
+def categories(list, indent="  "):
+    for c in list:
+        print(indent + c.Name, "(" + "|".join(c.Target) + "):", [str(p) for p in c.Properties])
+        categories(c.SubCategories, indent + "  ")
+print("toolbox categories:")
+categories(DeportmentManager.Instance.GetCategories())
+print("toolbox index of Specific Heat, Constant Pressure:", DeportmentManager.Instance.GetDefinitionIndex("Specific Heat", "Constant Pressure", "", ""))
+# opening another project: the add-in's session containers (charts, curve fits, favourites) are made again in it
+project = Path.Combine(Path.GetTempPath(), "engineering-data-project.xml")
+Save(FilePath=project)
+Open(FilePath=project)
+steel = GetMaterial(Container=GetContainerForSystemComponent(System=system, ComponentName="Engineering Data"), Name="Structural Steel")
+print("after opening, density chart:", chart(steel, "Density", "Density"))
+rubber = CreateMaterial(EngDataContainer=GetContainerForSystemComponent(System=system, ComponentName="Engineering Data"), Name="Rubber")
+nh = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=rubber, Name="Neo-Hookean"), Name="Neo-Hookean")
+fit = CreateCurveFitting(MaterialPropertyData=nh, Type="Neo-Hookean", Definition="")
+print("after opening, curve fit:", GetCurveFitQuery(MaterialPropertyData=nh) == fit)
