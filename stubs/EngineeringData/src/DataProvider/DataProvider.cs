@@ -97,7 +97,10 @@ namespace Melmedex.EngineeringData.DataProvider
         public static void ResetManager() { Libraries.Clear(); }
         public static void ClearContextCache() { }
 
-        public static string CreateSourceString(string company, string providerName, string location) => providerName + ":" + company + ":" + location;
+        /// <summary>A relative disk location not found from the working folder names a library file shipped beside the add-in.</summary>
+        public static string CreateSourceString(string company, string providerName, string location)
+            => providerName + ":" + company + ":" + (providerName == DiskProvider && !string.IsNullOrEmpty(location) && !Path.IsPathRooted(location) && !File.Exists(location)
+                && File.Exists(Util.CheckAbsoluteFilePath(location)) ? Util.CheckAbsoluteFilePath(location) : location);
         public static string CreateSourceString(IDataSource source) => source?.SourceString ?? string.Empty;
 
         static string[] Split(string source)
