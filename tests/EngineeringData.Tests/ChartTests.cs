@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using Melmedex.Core.DataModel;
+using Melmedex.EngineeringData.Commands;
+using Melmedex.EngineeringData.Core;
+using Melmedex.EngineeringData.Material;
 using Melmedex.UI;
 using Xunit;
 
@@ -36,6 +40,28 @@ namespace EngineeringData.Tests
                 EngineeringDataHost.Invoke("SetEntityProperty", new Dictionary<string, object> {
                     { "Entity", EngineeringDataHost.Invoke("GetProjectUnitSystem", new Dictionary<string, object>()) }, { "PropertyName", "UnitSystemName" }, { "Value", "SI" } });
             }
+        }
+        static object Invoke(string name, params object[] args)
+        {
+            var d = new Dictionary<string, object>();
+            for (int i = 0; i < args.Length; i += 2) d[(string)args[i]] = args[i + 1];
+            return EngineeringDataHost.Invoke(name, d);
+        }
+
+        [Fact]
+        public void EachColumnIsChartedInOneUnitAndRowsWithoutXAreLeftOut()
+        {
+            var material = Invoke("CreateMaterial", "EngDataContainer", EngineeringDataHost.NewEngineeringDataContainer(), "Name", "Chart Alloy");
+            var data = (DataReference)Invoke("GetMaterialPropertyData", "MaterialProperty", Invoke("CreateMaterialProperty", "Material", material, "Name", "Density"), "Name", "Density");
+            var table = EngineeringDataHost.App.Project.TryBind<IMaterialPropertyData>(data);
+            IDataVariable t = table.GetVariableByType("Temperature"), rho = table.GetVariableByType("Density");
+            t.SetDatum(0, 20, "C", false); rho.SetDatum(0, 7800, "kg m^-3", false);
+            t.SetDatum(1, 86, "F", false); rho.SetDatum(1, 7.79, "g cm^-3", false);
+            rho.SetDatum(2, 7700, "kg m^-3", false);
+            GraphingManager.Instance.RegenerateChartsForDependents(EngineeringDataHost.App.RootContext, data, null, null);
+            var curve = (Dictionary<string, List<object>>)((Dictionary<string, object>)Invoke("GetChartDataQuery", "SourceData", data))["Density"];
+            Assert.Equal(new object[] { "293.15", "303.15" }, curve["Temperature"]); // the column's unit, K
+            Assert.Equal(new object[] { "7800", "7790" }, curve["Density"]);
         }
     }
 }

@@ -18,9 +18,8 @@ namespace Melmedex.EngineeringData.Charts
 {
     public class PropertyDataChart : IChartPlugin
     {
-        GraphDataFactory _factory;
-
-        public void SetGraphDataFactory(GraphDataFactory factory) { _factory = factory; }
+        /// <summary>The charts need no chart-data classes from the factory.</summary>
+        public void SetGraphDataFactory(GraphDataFactory factory) { }
 
         static IMaterialPropertyData Table(IQueryContext context, DataReference source)
         {
