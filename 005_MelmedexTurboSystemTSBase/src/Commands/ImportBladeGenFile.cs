@@ -7,6 +7,7 @@ using Melmedex.Core.DataSpecs;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.TurboSystem.TSBase.Data;
 using Melmedex.ProjectSchematic.Data;
+using Melmedex.CFX.Foundation.Commands;
 
 namespace Melmedex.TurboSystem.TSBase.Commands
 {
@@ -14,7 +15,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 
     [Command("ImportBladeGenCase", Namespace = "CFX", Exposure = ExposureLevel.Public)]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Geometry", "Import")]
-    public class ImportBladeGenCaseCommand : ICommand
+    public partial class ImportBladeGenCaseCommand : ICommand
     {
         #region Properties
         [Parameter(DeprecatedAlias = "BladeDesign")]
