@@ -97,7 +97,7 @@ namespace Melmedex.Framework
                 if (container != null) container.Save(storage, context);
             }
             foreach (var addin in Addins.OfType<PersistableAddinBase>())
-                addin.Save(root.Add("Addin", addin.GetType().FullName), context, PersistenceScope.Project);
+                addin.Save(WithVersion(root.Add("Addin", addin.GetType().FullName), addin), context, PersistenceScope.Project);
             new XDocument(root.ToXml()).Save(path);
         }
 
@@ -125,6 +125,7 @@ namespace Melmedex.Framework
             foreach (var addin in Addins.OfType<PersistableAddinBase>())
             {
                 var storage = root.Objects.FirstOrDefault(o => o.Name == "Addin" && o.SubName == addin.GetType().FullName);
+                addin.PersistedVersion = PersistedVersionOf(storage);
                 if (storage != null) addin.Load(storage, context, PersistenceScope.Project);
                 addin.Migrate(context, PersistenceScope.Project);
                 // then once for each other scope the add-in's containers persist in (a design point, a system instance, ...)

@@ -233,9 +233,12 @@ static class Program
         listing.Add("data file: " + dat);
         listing.Add("mesh file: " + mesh);
         var csv = new List<string> { "iteration,residual" };
+        // progress messages, where the add-in watches a running solve: temporary/polyflow/message_from_polyflow.<n>
+        string messages = Directory.CreateDirectory(Path.Combine("temporary", "polyflow")).FullName;
         for (int i = 1; i <= 3; i++)
         {
             double residual = Math.Pow(10, -2 * i);
+            File.WriteAllText(Path.Combine(messages, "message_from_polyflow." + i), string.Format("<text>iteration {0}</text><percen>{1}</percen>\n", i, 100 * i / 3));
             listing.Add(string.Format("iteration {0}  residual {1:E3}", i, residual));
             csv.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1:E3}", i, residual));
         }

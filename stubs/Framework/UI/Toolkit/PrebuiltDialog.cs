@@ -1,5 +1,6 @@
 // Host stand-in: a dialog with standard buttons around a control. No screen: ShowDialog answers with the
-// first of No, Cancel, OK the dialog has, so a question is declined.
+// first of No, Cancel, OK the dialog has, so a question is declined, unless "Yes" or "OK" was given beforehand
+// (Answers, a journal's Choice): then the dialog is accepted (OK).
 namespace Melmedex.UI.Toolkit
 {
     public class PrebuiltDialog : Dialog
@@ -10,7 +11,8 @@ namespace Melmedex.UI.Toolkit
 
         public new DialogResult ShowDialog()
         {
-            DialogResult = (Buttons & DialogButtons.No) != 0 ? DialogResult.No
+            DialogResult = Answers.Contains("Yes") || Answers.Contains("OK") ? DialogResult.OK
+                         : (Buttons & DialogButtons.No) != 0 ? DialogResult.No
                          : (Buttons & DialogButtons.Cancel) != 0 ? DialogResult.Cancel : DialogResult.OK;
             return DialogResult;
         }
