@@ -15,7 +15,7 @@ namespace Polyflow.Tests
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
 
-        static HostApplication Start()
+        internal static HostApplication Start()
         {
             Environment.SetEnvironmentVariable("AWP_ROOT", Path.Combine(Root, "stubs/Programs/polyflow/bin/Debug/awp"));
             var app = new HostApplication(Path.Combine(Path.GetTempPath(), "polyflow-jobs-" + Guid.NewGuid().ToString("N")));
@@ -23,12 +23,12 @@ namespace Polyflow.Tests
             return app;
         }
 
-        const string System = "system = CreateSystemFromTemplate(TemplateName='POLYFLOW')\n" +
+        internal const string System = "system = CreateSystemFromTemplate(TemplateName='POLYFLOW')\n" +
                               "setup = GetContainerForSystemComponent(System=system, ComponentName='Setup')\n" +
                               "solution = GetContainerForSystemComponent(System=system, ComponentName='Solution')\n" +
                               "UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))\n";
 
-        static string Setup(HostApplication app)
+        internal static string Setup(HostApplication app)
         {
             string mesh = Path.Combine(app.Project.FileManager.ProjectDirectory, "fluent.msh");
             File.WriteAllText(mesh, "fluent mesh\nnodes 4\n");
@@ -40,7 +40,7 @@ namespace Polyflow.Tests
                 "UpdateSetup(Container=setup)\n";
         }
 
-        static string WorkingDirectory(HostApplication app, string system)
+        internal static string WorkingDirectory(HostApplication app, string system)
         {
             return Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", system, "PFL");
         }
