@@ -28,7 +28,26 @@ StartListingViewer(SolutionContainer=solution, ListingFilePath="")
 StartCFDPost(SolutionContainer=solution)
 StartStatisticsTool(SolutionContainer=solution)
 StartCurveTool(SolutionContainer=solution)
-ClearTemporaryFiles(Container=setup)
+# housekeeping: the solver's temporary progress messages cleared; the development entries (shown with
+# MELMEDEX_FRAMEWORK_DEVELOPMENT set) write the system's generated files and content for the listing viewer
+print("context menu of the solution:", sorted(GetGuiOperations(Component=solution)["Enabled"]))
+ClearTemporaryFiles(Container=solution)
+System.Environment.SetEnvironmentVariable("MELMEDEX_FRAMEWORK_DEVELOPMENT", "1")
+for name in ["Info Generated files ... (Development)", "Info System Content... (Development)"]:
+    print("context menu entry", name, "->", InvokeGuiOperation(Name=name, Component=solution))
+System.Environment.SetEnvironmentVariable("MELMEDEX_FRAMEWORK_DEVELOPMENT", None)
+# GUI operations of the setup cell as a user chooses them: a UDF imported through its file dialog, the
+# editor started and stopped (the confirmation answered Yes)
+udf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_law.udf")
+System.IO.File.WriteAllText(udf, "udf\n")
+print("context menu of the setup:", sorted(GetGuiOperations(Component=setup)["Enabled"]))
+print("context menu entry Import Udf ... ->", InvokeGuiOperation(Name="Import Udf ...", Component=setup, FilePath=udf))
+System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "10")
+print("context menu entry Edit... ->", InvokeGuiOperation(Name="Edit...", Component=setup))
+System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", None)
+print("while editing:", sorted(GetGuiOperations(Component=setup)["Enabled"]))
+System.Threading.Thread.Sleep(2000)  # the editor has started and holds its lock file
+print("context menu entry Exit... ->", InvokeGuiOperation(Name="Exit...", Component=setup, Choice="Yes"))
 # input parameters read from an .upd file (id, name, value per parameter), then refreshed and deleted
 upd = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_templates.upd")
 System.IO.File.WriteAllText(upd, "ID1\nviscosity\n1.5\nID2\ndensity\n2.0\n")
