@@ -57,6 +57,14 @@ namespace Melmedex.Host
             engine.Execute("def _command(name):\n    def call(**arguments):\n        return _host.Invoke(name, arguments)\n    call.__name__ = name\n    return call\n", scope);
             foreach (var name in app.CommandManager.CommandNames.Where(n => !n.Contains(".")))
                 scope.SetVariable(name, engine.Execute<object>("_command('" + name + "')", scope));
+            // a command registered in a namespace is also <Namespace>.<Name> (where another command has its plain name)
+            engine.Execute("class _namespace(object): pass\n", scope);
+            foreach (var name in app.CommandManager.CommandNames.Where(n => n.IndexOf('.') > 0 && n.IndexOf('.') == n.LastIndexOf('.')))
+            {
+                string space = name.Substring(0, name.IndexOf('.'));
+                if (!scope.ContainsVariable(space)) scope.SetVariable(space, engine.Execute<object>("_namespace()", scope));
+                engine.Execute(space + "." + name.Substring(space.Length + 1) + " = _command('" + name + "')", scope);
+            }
             engine.CreateScriptSourceFromString(journal, path, Microsoft.Scripting.SourceCodeKind.File).Execute(scope);
         }
     }

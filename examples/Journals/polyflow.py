@@ -57,3 +57,82 @@ DeleteParameter(SetupContainer=setup, key="ID2")
 RefreshParameters(SetupContainer=setup, updfilename=upd)
 DeleteAllParameters(SetupContainer=setup)
 print("parameters after delete:", GetParameters(Container=setup).Count)
+
+# ---- a second POLYFLOW system: the other jobs of the cells, each printed with what it gave back ----
+tmp = System.IO.Path.GetTempPath()
+def f(name, text):
+    p = System.IO.Path.Combine(tmp, "polyflow_" + name); System.IO.File.WriteAllText(p, text); return p
+def run(label, fn):
+    r = fn()
+    print(label, "->", r)
+    return r
+system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
+setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
+solution = GetContainerForSystemComponent(System=system, ComponentName="Solution")
+UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))
+# job 5: preferences
+run("InitSetupPreferences", lambda: InitSetupPreferences(SetupContainer=setup))
+run("InitSolutionPreferences", lambda: InitSolutionPreferences(SolutionContainer=solution))
+run("StartPreferences", lambda: StartPreferences(Container=setup))
+run("Polyflow.LoadPreferences", lambda: Polyflow.LoadPreferences(Container=setup, FilePath=f("prefs.p3rc", "_Preferences_for_Polydata_\np3rc\n1\nGRAPHIC_MODE NONE\n")))
+# job 6: mesh
+run("ConvertGambitFile", lambda: ConvertGambitFile(SetupContainer=setup, NeutralFilePath=f("jobs.neu", "gambit\n")))
+run("ConvertPolycemFile", lambda: ConvertPolycemFile(SetupContainer=setup, NeutralFilePath=f("jobs.poly", "polycem\n")))
+run("ImportMesh", lambda: ImportMesh(SetupContainer=setup, FilePath=f("jobs.msh", "polyflow mesh\n")))
+run("SetMeshFile", lambda: SetMeshFile(SetupContainer=setup, FilePath=f("jobs2.msh", "polyflow mesh 2\n")))
+run("GetPolyflowMesh", lambda: GetPolyflowMesh(Container=setup))
+run("SetMeshPreferences", lambda: SetMeshPreferences(SetupContainer=setup, meshRestartMode="NoUpstreamMeshFile", meshKey="<undefined>"))
+# job 7: setup and udf import
+run("ImportSetup", lambda: ImportSetup(SetupContainer=setup, FilePath=f("jobs.dat", "BEGIN OPEN\nTASK_FEM\nMESH polyflow_jobs2.msh\nENDOF OPEN\n")))
+run("ImportUDF", lambda: ImportUDF(SetupContainer=setup, UdfFilePath=f("jobs.udf", "udf\n")))
+run("AddFile", lambda: AddFile(SetupContainer=setup, FilePath=f("jobs.txt", "any\n")))
+# job 4: editing
+System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "3")
+run("Edit", lambda: Edit(SetupContainer=setup))
+System.Threading.Thread.Sleep(1500)
+run("Exit", lambda: Exit(Container=setup))
+System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", None)
+run("EditSetupNoStop", lambda: EditSetupNoStop(SetupContainer=setup, templateMode=False, ConsoleFilePath=f("jobs.cons", "\nSTOP\n")))
+System.Threading.Thread.Sleep(3000)
+# job 2: setup cell
+run("UpdateSetup", lambda: UpdateSetup(Container=setup))
+run("GetSetupStatus", lambda: GetSetupStatus(Container=setup).State)
+run("RefreshSetup", lambda: RefreshSetup(Container=setup))
+run("GetSetupContainerDataPropertiesQuery", lambda: GetSetupContainerDataPropertiesQuery(Container=setup))
+# job 9: tools on the setup
+run("StartMaterialsTool", lambda: StartMaterialsTool(SetupContainer=setup))
+run("StartFuseTool", lambda: StartFuseTool(SetupContainer=setup))
+run("StartFuseToolInBatch", lambda: StartFuseToolInBatch(SetupContainer=setup, mergeMode=False, FilePath=f("jobs.fus", f("part1.msh", "p1\n") + "\n")))
+# job 3: solution
+run("UpdateSolution", lambda: UpdateSolution(Container=solution))
+run("GetSolutionStatus", lambda: GetSolutionStatus(Container=solution).State)
+run("GetSolutionContainerDataPropertiesQuery", lambda: GetSolutionContainerDataPropertiesQuery(Container=solution))
+run("StartDiagnosticsTool", lambda: StartDiagnosticsTool(SolutionContainer=solution))
+run("SetResultsPreferences", lambda: SetResultsPreferences(SolutionContainer=solution, solverRestartMode="NONE", resultKey="<undefined>", restartKey="<undefined>", csvKey="<undefined>"))
+# job 8: downstream
+post = run("GetPolyflowPost", lambda: GetPolyflowPost(Container=solution))
+run("GetExternalDataOutput", lambda: GetExternalDataOutput(Container=solution))
+run("GetExternalDataSetup", lambda: GetExternalDataSetup(Container=solution))
+key = run("AcquireSolutionConnection", lambda: AcquireSolutionConnection(Entity=post))
+run("RetrieveSolutionData", lambda: RetrieveSolutionData(Entity=post, ConnectionKey=key))
+run("ReleaseSolutionConnection", lambda: ReleaseSolutionConnection(Entity=post, ConnectionKey=key))
+run("ResetExternalDataOutput", lambda: ResetExternalDataOutput(Container=solution))
+run("RefreshSolution", lambda: RefreshSolution(Container=solution))
+run("Exit solution", lambda: Exit(Container=solution))
+# duplicate, reset, delete
+import clr
+clr.AddReference("Melmedex.Framework")
+from Melmedex.Core.DataModel.ProjectSystem import DataContainerReference
+from System.Collections.Generic import Dictionary
+from Melmedex.ProjectSchematic import SystemPropertyDictionary
+from System.Collections.Generic import List
+def props(d):
+    p = SystemPropertyDictionary(); p["UniqueSystemDirectoryName"] = List[str]([d]); return p
+run("DuplicateSetupContainer", lambda: DuplicateSetupContainer(Container=setup, Name="SYS 2", UpstreamContainerMap=Dictionary[DataContainerReference, DataContainerReference](), AllSystemProperties=props("SYS-2")))
+run("DuplicateSolutionContainer", lambda: DuplicateSolutionContainer(Container=solution, Name="SYS 3", UpstreamContainerMap=Dictionary[DataContainerReference, DataContainerReference](), AllSystemProperties=props("SYS-2")))
+run("AboutToResetSolution", lambda: AboutToResetSolution(Container=solution))
+run("ResetSolution", lambda: ResetSolution(Container=solution))
+run("AboutToResetSetup", lambda: AboutToResetSetup(Container=setup))
+run("ResetSetup", lambda: ResetSetup(Container=setup))
+run("DeleteSolution", lambda: DeleteSolution(Container=solution))
+run("DeleteSetup", lambda: DeleteSetup(Container=setup))
