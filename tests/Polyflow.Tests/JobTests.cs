@@ -91,6 +91,79 @@ namespace Polyflow.Tests
         }
 
         [Fact]
+        public void PreferencesAreWrittenByPolyprefSetAndLoadedFromAFile()
+        {
+            var app = Start();
+            string prefs = Path.Combine(app.Project.FileManager.ProjectDirectory, "user.p3rc"), work = WorkingDirectory(app, "SYS");
+            File.WriteAllText(prefs, "_Preferences_for_Polydata_\np3rc\n2\nGRAPHIC_MODE NONE\n");
+            Program.RunJournal(app, System + "InitSetupPreferences(SetupContainer=setup)\nInitSolutionPreferences(SolutionContainer=solution)\n" +
+                "m = GetPolyflowMesh(Container=setup)\n" +
+                "SetMeshPreferences(SetupContainer=setup, meshRestartMode='SingleMeshFile', meshKey='last mesh')\n" +
+                "assert str(GetEntityProperty(Entity=m, PropertyName='MeshRestartMode')) == 'SingleMeshFile' and GetEntityProperty(Entity=m, PropertyName='OldMeshFileKey') == 'last mesh'\n" +
+                "SetResultsPreferences(SolutionContainer=solution, solverRestartMode='SingleResultFile', resultKey='last result', restartKey='<undefined>', csvKey='<undefined>')\n" +
+                "s = GetPolyflowSolution(Container=solution)\n" +
+                "assert str(GetEntityProperty(Entity=s, PropertyName='SolverRestartMode')) == 'SingleResultFile' and GetEntityProperty(Entity=s, PropertyName='OldResultFileKey') == 'last result'\n" +
+                "Polyflow.LoadPreferences(Container=setup, FilePath=r'" + prefs + "')\n");
+            Assert.StartsWith("_Preferences_for_Polyflow_", File.ReadAllText(Path.Combine(work, "config_polyflow.p3rc")));
+            Assert.Equal(File.ReadAllText(prefs), File.ReadAllText(Path.Combine(work, "config_polydata.p3rc")));
+        }
+
+        [Fact]
+        public void MeshesAreConvertedByPolydataOrTakenAsTheyAre()
+        {
+            var app = Start();
+            string dir = app.Project.FileManager.ProjectDirectory, work = WorkingDirectory(app, "SYS");
+            File.WriteAllText(Path.Combine(dir, "part.neu"), "gambit mesh\n");
+            File.WriteAllText(Path.Combine(dir, "part.poly"), "polycem mesh\n");
+            File.WriteAllText(Path.Combine(dir, "my part.msh"), "polyflow mesh\n");
+            Program.RunJournal(app, System + "import System as S\n" +
+                "ConvertGambitFile(SetupContainer=setup, NeutralFilePath=r'" + dir + "/part.neu')\n" +
+                "assert 'SOURCE gambit' in S.IO.File.ReadAllText(r'" + work + "/convert.msh')\n" +
+                "ConvertPolycemFile(SetupContainer=setup, NeutralFilePath=r'" + dir + "/part.poly')\n" +
+                "assert 'SOURCE polycem' in S.IO.File.ReadAllText(r'" + work + "/convert.msh')\n" +
+                "SetMeshFile(SetupContainer=setup, FilePath=r'" + dir + "/my part.msh')\n" +
+                "assert GetPolyflowMesh(Container=setup) is not None\n");
+            // a space in the mesh's name would make the run fail: the setup takes a copy named without it
+            Assert.Equal("polyflow mesh\n", File.ReadAllText(Path.Combine(work, "my_part.msh")));
+        }
+
+        [Fact]
+        public void DownstreamCellsConnectToTheSolutionAndRetrieveItsData()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n" +
+                "post = GetPolyflowPost(Container=solution)\n" +
+                "key = AcquireSolutionConnection(Entity=post, DataType='PolyflowSolutionType')\n" +
+                "assert list(GetEntityProperty(Entity=post, PropertyName='DataConnections')['PolyflowSolutionType']) == [key]\n" +
+                "assert RetrieveSolutionData(Entity=post, ConnectionKey=key, DataType='PolyflowSolutionType') == post\n" +
+                "ReleaseSolutionConnection(Entity=post, ConnectionKey=key)\n" +
+                "assert GetEntityProperty(Entity=post, PropertyName='DataConnections')['PolyflowSolutionType'].Count == 0\n" +
+                "assert GetExternalDataOutput(Container=solution) is not None and GetExternalDataSetup(Container=solution) is not None\n" +
+                "ResetExternalDataOutput(Container=solution)\n" +
+                "try:\n    RetrieveSolutionData(Entity=post, ConnectionKey=key, DataType='Unknown')\n    assert False\n" +
+                "except Exception as e:\n    assert 'not supported' in str(e)\n");
+        }
+
+        [Fact]
+        public void DuplicatedCellsGetTheirOwnCopiesOfTheFiles()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n" +
+                "import clr\nclr.AddReference('Melmedex.Framework')\n" +
+                "from Melmedex.Core.DataModel.ProjectSystem import DataContainerReference\n" +
+                "from Melmedex.ProjectSchematic import SystemPropertyDictionary\n" +
+                "from System.Collections.Generic import Dictionary, List\n" +
+                "p = SystemPropertyDictionary()\np['UniqueSystemDirectoryName'] = List[str](['SYS-2'])\n" +
+                "m = Dictionary[DataContainerReference, DataContainerReference]()\n" +
+                "copy = DuplicateSetupContainer(Container=setup, Name='Copy', UpstreamContainerMap=m, AllSystemProperties=p)\n" +
+                "assert copy is not None and copy != setup\n" +
+                "DuplicateSolutionContainer(Container=solution, Name='Copy 1', UpstreamContainerMap=m, AllSystemProperties=p)\n");
+            string work = WorkingDirectory(app, "SYS"), copy = WorkingDirectory(app, "SYS-2");
+            foreach (var file in new[] { "polyflow.dat", "convert.msh", "polydata.pub", "config_polydata.p3rc" })
+                Assert.Equal(File.ReadAllText(Path.Combine(work, file)), File.ReadAllText(Path.Combine(copy, file)));
+        }
+
+        [Fact]
         public void ParametersOfTheUpdFileArePublishedRefreshedAndDeleted()
         {
             var app = Start();
