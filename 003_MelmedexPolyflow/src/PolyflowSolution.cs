@@ -708,7 +708,7 @@ namespace Melmedex.Polyflow
 
         public ReconnectResults OnTaskReconnect(SolverTask task, CommandCancellationStatus interruptStatus)
         {
-            OnSuccessfulUpdate(task, interruptStatus);
+            // the task registers the outputs (OnSuccessfulUpdate) unless the run was aborted
             return new ReconnectResults(true);
         }
 

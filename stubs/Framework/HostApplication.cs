@@ -78,6 +78,7 @@ namespace Melmedex.Framework
         /// <summary>Saves the project's containers and the add-ins' own data to one file.</summary>
         public void Save(string path)
         {
+            Project.FileManager.ProjectFile = Path.GetFullPath(path);
             var context = new PersistenceContext(RootContext, path);
             var root = new StorageObject("Project", null);
             root.WriteStringCollection("applied-migrations", MigrationManager.HandlerNames);
@@ -106,6 +107,7 @@ namespace Melmedex.Framework
         {
             var root = StorageObject.FromXml(XDocument.Load(path).Root);
             NewProject(Path.GetDirectoryName(Path.GetFullPath(path)));
+            Project.FileManager.ProjectFile = Path.GetFullPath(path);
             var context = new PersistenceContext(RootContext, path);
             // a project saved before some handler was written is older: its add-ins also migrate their containers' scopes
             bool older = MigrationManager.HandlerNames.Except((IEnumerable<string>)root.TryReadStringCollection("applied-migrations").ResultObject ?? new string[0]).Any();

@@ -1,6 +1,6 @@
 // Stand-in for the external polyflow programs: reads the files and arguments the Polyflow add-in
 // writes and writes the files it reads. The first argument names the program (the launcher scripts
-// pass it). POLYFLOW_STANDIN_HOLD=<seconds> keeps the interactive tools running that long.
+// pass it). POLYFLOW_STANDIN_HOLD=<seconds> keeps the interactive tools (and a solve) running that long.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -228,6 +228,7 @@ static class Program
             File.WriteAllLines(lst, listing);
             return 1;
         }
+        Hold();
         var setup = File.ReadAllLines(dat);
         string mesh = setup.Where(l => l.StartsWith("MESH ")).Select(l => l.Substring(5)).FirstOrDefault();
         listing.Add("data file: " + dat);
