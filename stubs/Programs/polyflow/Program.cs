@@ -1,6 +1,6 @@
 // Stand-in for the external polyflow programs: reads the files and arguments the Polyflow add-in
 // writes and writes the files it reads. The first argument names the program (the launcher scripts
-// pass it). POLYFLOW_STANDIN_HOLD=<seconds> keeps the interactive tools running that long.
+// pass it). POLYFLOW_STANDIN_HOLD=<seconds> keeps the interactive tools (and a solve) running that long.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -228,14 +228,18 @@ static class Program
             File.WriteAllLines(lst, listing);
             return 1;
         }
+        Hold();
         var setup = File.ReadAllLines(dat);
         string mesh = setup.Where(l => l.StartsWith("MESH ")).Select(l => l.Substring(5)).FirstOrDefault();
         listing.Add("data file: " + dat);
         listing.Add("mesh file: " + mesh);
         var csv = new List<string> { "iteration,residual" };
+        // progress messages, where the add-in watches a running solve: temporary/polyflow/message_from_polyflow.<n>
+        string messages = Directory.CreateDirectory(Path.Combine("temporary", "polyflow")).FullName;
         for (int i = 1; i <= 3; i++)
         {
             double residual = Math.Pow(10, -2 * i);
+            File.WriteAllText(Path.Combine(messages, "message_from_polyflow." + i), string.Format("<text>iteration {0}</text><percen>{1}</percen>\n", i, 100 * i / 3));
             listing.Add(string.Format("iteration {0}  residual {1:E3}", i, residual));
             csv.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1:E3}", i, residual));
         }
