@@ -40,6 +40,11 @@ for key, command in (("VistaRTD/Blade Design", EditVistaToolsBladeDesign), ("Vis
     command(Container=cells[key][0])
     print("edited", key)
 
+# the fan cells hand their inputs on: meanline -> design -> analysis (the design and analysis cells run the fan solver)
+for component in ("Meanline", "Design", "Analysis"):
+    UpdateVistaToolsBladeDesign(Container=cells["VistaAFD/" + component][0])
+print("AFD analysis after the chain:", [(n, str(GetEntityProperty(Entity=analysis, PropertyName=n))) for n in ("MassFlow", "Diameter", "Power", "EtaTT", "PhiMean")])
+
 # duplicating a cell copies its data objects into a new container (job 16)
 SetEntityProperty(Entity=cpd, PropertyName="Head", Value="32 [m]")
 created = Output[DataContainerReference]()

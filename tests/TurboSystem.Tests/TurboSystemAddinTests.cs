@@ -103,6 +103,25 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void TheFanDesignCellPassesTheMeanlineInputsAndItsSolverControlsToTheAnalysis()
+        {
+            var host = new TurboSystemHost();
+            var system = host.Invoke("CreateSystemFromTemplate", "TemplateName", "VistaAFD", "Name", "Fan");
+            var cells = new[] { "Meanline", "Design", "Analysis" }.Select(c => (DataContainerReference)host.Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", c)).ToArray();
+            var meanline = (DataReference)host.Invoke("GetVistaAFDMeanlineProperties", "Container", cells[0]);
+            var design = (DataReference)host.Invoke("GetVistaAFDDesignProperties", "Container", cells[1]);
+            var analysis = (DataReference)host.Invoke("GetVistaAFDAnalysisProperties", "Container", cells[2]);
+            host.Set(meanline, "MassFlow", "7.5 [kg s^-1]");
+            host.Set(design, "InnerIter", 4);
+            foreach (var cell in cells) host.Invoke("UpdateVistaToolsBladeDesign", "Container", cell);
+            Assert.Equal(7.5, ((Quantity)host.Get(design, "MassFlow")).GetConvertedValue("kg s^-1"), 4);
+            Assert.Equal(7.5, ((Quantity)host.Get(analysis, "MassFlow")).GetConvertedValue("kg s^-1"), 4);
+            Assert.Equal(4, (int)host.Get(analysis, "InnerIter"));
+            Assert.Equal(((Quantity)host.Get(design, "Power")).Value, ((Quantity)host.Get(analysis, "Power")).Value, 6);
+            Assert.True(((Quantity)host.Get(design, "Power")).Value > 0);
+        }
+
+        [Fact]
         public void EditCommandsOpenTheCellsEditor()
         {
             var host = new TurboSystemHost();

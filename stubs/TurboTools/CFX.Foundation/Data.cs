@@ -245,6 +245,9 @@ namespace Melmedex.CFX.Foundation.Data
     }
 
     /// <summary>Carries data (a transfer dictionary) from a source object to downstream cells.</summary>
+    [DataEntityMethod("AcquireDataConnection", typeof(Commands.AcquireTransferDataConnectionCommand))]
+    [DataEntityMethod("RetrieveData", typeof(Commands.RetrieveTransferDataCommand))]
+    [DataEntityMethod("ReleaseDataConnection", typeof(Commands.ReleaseTransferDataConnectionCommand))]
     public abstract class TransferDataObject : DataObject
     {
         protected TransferDataObject() { }
