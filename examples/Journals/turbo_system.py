@@ -51,3 +51,34 @@ created = Output[DataContainerReference]()
 DuplicateTSBaseContainer(Name="VistaCPD copy", Container=container, UpstreamContainerMap={}, AllSystemProperties=None, CreatedContainer=created)
 copied = GetVistaCPDProperties(Container=created.Get())
 print("duplicate:", copied, "Head", GetEntityProperty(Entity=copied, PropertyName="Head"))
+
+# a project saved by release 14.5 (the RTD inlet angle still stored, its impeller length under the old name, the RTD
+# migrations not applied) is opened: the add-in's migration handlers bring it to this release (job 17)
+clr.AddReference("System.Xml.Linq")
+from System.IO import Path, Directory
+from System.Xml.Linq import XDocument, XElement, XAttribute, XName
+from Melmedex.Core.DataSpecs import ScriptSyntaxHelper
+rtd = cells["VistaRTD/Blade Design"][1]
+SetEntityProperty(Entity=rtd, PropertyName="InletOption", Value="Swirl")
+SetEntityProperty(Entity=rtd, PropertyName="ImpellerLengthUser", Value=0.3)
+folder = Path.Combine(Path.GetTempPath(), "turbo_system_r145")
+Directory.CreateDirectory(folder)
+path = Path.Combine(folder, "turbo_system_r145.wbpj")
+Save(FilePath=path)
+document = XDocument.Load(path)
+for value in document.Root.Elements(XName.Get("value")):
+    if value.Attribute(XName.Get("key")).Value == "applied-migrations":
+        value.Value = "\n".join([name for name in value.Value.split("\n") if "VistaRTD" not in name])
+document.Root.Add(XElement(XName.Get("value"), XAttribute(XName.Get("key"), "project-version"), "145"))
+for value in document.Descendants(XName.Get("value")):
+    if value.Attribute(XName.Get("key")).Value == "member-data" and "InletOption" in value.Value:
+        members = ScriptSyntaxHelper.ConvertStringToDictionary(value.Value)
+        length = members["ImpellerLengthUser"]
+        members.Remove("ImpellerLengthUser")
+        members.Remove("ImpellerLength")
+        members["ImpellerLength"] = length
+        members["InletAngle"] = "16 [degree]"
+        value.Value = ScriptSyntaxHelper.ConvertDictionaryToString(members)
+document.Save(path)
+Open(FilePath=path)
+print("after migration: impeller length", GetEntityProperty(Entity=rtd, PropertyName="ImpellerLengthUser"), "inlet flow angle", GetEntityProperty(Entity=rtd, PropertyName="Alpha2User"))
