@@ -140,8 +140,12 @@ static class Program
             if (msg.Code == "CCL " || msg.Code == "CCLN")
             {
                 _ccl.Append(msg.Data);
-                foreach (var line in msg.Data.Split('\n').Where(l => l.Contains("Input Filename") || l.Contains("Blade File")))
-                    _geometry = line.Substring(line.IndexOf('=') + 1).Trim();
+                foreach (var line in msg.Data.Split('\n').Where(l => l.StartsWith("> readinf filename =")))
+                {
+                    // "> readinf filename = <path with \, for commas>[, ignoreBladeNames=true]": the INF is read now
+                    string file = System.Text.RegularExpressions.Regex.Split(line.Substring(20).Trim(), @"(?<!\\), ")[0].Replace("\\,", ",");
+                    _geometry = file + "\n" + string.Join("\n", File.ReadAllLines(file));
+                }
             }
             else if (msg.Code == "PTSK")
             {
@@ -155,7 +159,7 @@ static class Program
                 else if (task.StartsWith("save mesh, "))
                 {
                     string file = task.Substring(11).Split('?')[0].Trim();
-                    File.WriteAllText(file, "TurboGrid mesh (stand-in)\nGeometry: " + _geometry + "\n" + _ccl);
+                    File.WriteAllText(file, "TurboGrid mesh (stand-in)\nGeometry: " + _geometry + "\nCCL:\n" + _ccl);
                     channel.WriteMessage(new Protocol.Message("FILE", file));
                 }
             }

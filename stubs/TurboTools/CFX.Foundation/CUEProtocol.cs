@@ -1,5 +1,5 @@
 // Stand-in for the outside CFX Foundation library: the CUE protocol between an add-in and an
-// editor program over a local socket. A message is one line: a four-letter code, a space and the
+// editor program over a local socket. A message is one line: a four-character code, a space and the
 // data, with backslashes and line breaks in the data escaped.
 using System;
 using System.IO;
@@ -20,8 +20,8 @@ namespace Melmedex.CFX.Foundation.CUEProtocol
 
             public static Message Parse(string line)
             {
-                int sp = line.IndexOf(' ');
-                string code = sp < 0 ? line : line.Substring(0, sp), raw = sp < 0 ? "" : line.Substring(sp + 1);
+                // Codes are four characters ("CCL " ends in a space); the data follows after one space.
+                string code = line.Length < 4 ? line : line.Substring(0, 4), raw = line.Length > 5 ? line.Substring(5) : "";
                 var data = new StringBuilder();
                 for (int i = 0; i < raw.Length; i++)
                 {

@@ -175,7 +175,13 @@ namespace Melmedex.CFX.Foundation.Data
         public void DataSaved() { _editorTitle.Reset(); }
 
         public void IssueSignalModified(IProtectedContext context, bool propagate) { State = State.NeedsUpdate; }
-        public void IssueSignalRefreshed(IProtectedContext context, bool propagate) { State = State.NeedsUpdate; }
+        /// <summary>The cell took changed upstream data: its outputs no longer hold and are removed.</summary>
+        public void IssueSignalRefreshed(IProtectedContext context, bool propagate)
+        {
+            State = State.NeedsUpdate;
+            var full = context as IFullContext;
+            if (full != null) RemoveOutputs(full);
+        }
         public void IssueSignalOutputsGenerated(IProtectedContext context, bool propagate) { State = State.UpToDate; }
     }
 
@@ -227,11 +233,9 @@ namespace Melmedex.CFX.Foundation.Data
             }
         }
 
-        /// <summary>Throws when the editor is still loading data.</summary>
-        protected void CheckIfEditorBusy()
-        {
-            if (EditorOpen() && !_proxy.DataLoadingComplete) throw new UserReadableFailureException(Name + ": the editor is busy.");
-        }
+        /// <summary>Throws when the editor is busy with a command; the stand-in's editors answer each command before
+        /// the next is sent, so they never are.</summary>
+        protected void CheckIfEditorBusy() { }
 
         /// <summary>Updates the file dialogs of the editor with the project's folders (no dialogs headless).</summary>
         public void RefreshFileDialogParameters() { }

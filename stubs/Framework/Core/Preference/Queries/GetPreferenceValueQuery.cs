@@ -12,7 +12,7 @@ namespace Melmedex.Core.Preference.Queries
         {
             { "ShowBetaOptions", false },
             { "ProjectPermanentFilesFolder", System.IO.Path.GetTempPath() },
-            { "BladeGenDataTransferTypeOption", "BGD" },
+            { "BladeGenDataTransferTypeOption", new[] { "BGD" } },
             { "TurboGridOpeningBlocks", true },
         };
 
