@@ -95,3 +95,12 @@ print("RefreshMesh: mesh file after the refresh:", location(prop(turboMesh, "DEF
 EditMesh(Container=mesh, Interactive=False, TopologySuspended=False)
 print("EditMesh: the editor made a mesh again:", prop(turboMesh, "IsMeshAvailable"))
 ExitExternalApp(Container=mesh, ExitApp=True)
+ReinitializeTurboGridMesh(Container=mesh)
+print("ReinitializeTurboGridMesh: blade row", prop(turboMesh, "SelectedBladerowNum"), "mesh prefix", prop(turboMesh, "MeshNamePrefix"))
+
+inf = location(prop(geometry, "FileName"))
+loose = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="TurboGrid"), ComponentName="Turbo Mesh")
+ImportBladeGenInfoToTurboMesh(Container=loose, FileName=inf)
+print("ImportBladeGenInfoToTurboMesh:", Path.GetFileName(inf), "registered with the mesh cell:", [Path.GetFileName(location(f)) for f in GetFilesForContainer(Container=loose)])
+DuplicateTurboMeshUserData(Container=loose, SourceContainer=mesh)
+print("DuplicateTurboMeshUserData: inlet/outlet blocks", prop(GetTurboMeshEntity(Container=loose), "InletBlock"), prop(GetTurboMeshEntity(Container=loose), "OutletBlock"))
