@@ -104,3 +104,18 @@ ImportBladeGenInfoToTurboMesh(Container=loose, FileName=inf)
 print("ImportBladeGenInfoToTurboMesh:", Path.GetFileName(inf), "registered with the mesh cell:", [Path.GetFileName(location(f)) for f in GetFilesForContainer(Container=loose)])
 DuplicateTurboMeshUserData(Container=loose, SourceContainer=mesh)
 print("DuplicateTurboMeshUserData: inlet/outlet blocks", prop(GetTurboMeshEntity(Container=loose), "InletBlock"), prop(GetTurboMeshEntity(Container=loose), "OutletBlock"))
+
+# 005a: BladeGen export of a Vista design (WriteBGIFile through CreateBladeDesignFromVistaTools, WriteJScript through
+# CreateGeometryFromvistaTools) and geometry from a blade design. CreateGeometryFromBladeDesign runs the BladeGen model
+# checker through the Windows command shell: put the stand-in's cmd on PATH ($CFX_PROGRAMS_DIR/bin).
+rtd = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="VistaRTD", Name="RTD"), ComponentName="Blade Design")
+UpdateVistaToolsBladeDesign(Container=rtd)
+fromVista = CreateBladeDesignFromVistaTools(Container=rtd)
+case = File.ReadAllLines(location(prop(GetTurboGeometryProperties(Container=fromVista), "BGCaseFile")))
+print("CreateBladeDesignFromVistaTools: BladeGen cell", fromVista, "case with", [l.strip() for l in case if "NumMainBlades" in l or "DeviceType" in l])
+geometry = CreateGeometryFromvistaTools(Container=rtd)
+script = list(GetAnalysisCellProperties(Container=geometry)["Scripts"])[-1]
+print("CreateGeometryFromvistaTools: geometry cell", geometry, "ran a", len(script.splitlines()), "line script")
+CreateGeometryFromBladeDesign(Container=fromVista)
+script = list(GetAnalysisCellProperties(Container=GetContainerForSystemComponent(System=newest_system("Geometry"), ComponentName="Geometry"))["Scripts"])[-1]
+print("CreateGeometryFromBladeDesign: geometry script loads", [l.strip() for l in script.splitlines() if "CreateComponentByBGD" in l and not l.strip().startswith("//")])

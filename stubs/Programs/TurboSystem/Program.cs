@@ -5,6 +5,8 @@
 //   BladeGen -control-port N    the BladeGen editor: connects back to the add-in and answers its CUE messages
 //   cfxtg -control-port N       the TurboGrid editor: keeps the CCL it is sent, reports its state, writes the mesh
 //   cfx5gtmconv -def d -gtm g   writes the mesh file g from the state file d; cfx5export -cgns d writes d's CGNS mesh
+//   cmd [/S] /C "tool args"     the Windows command shell as the add-in calls it: runs the BladeGen user IO tools
+//                               GeomCompatCheck and VistaTFCompatCheck (-o case.bgd out.txt) named by any path
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -39,6 +41,16 @@ static class Program
                     string def = args[args.IndexOf("-cgns") + 1];
                     File.WriteAllText(Path.ChangeExtension(def, ".cgns"), "CGNS mesh (stand-in)\n" + File.ReadAllText(def));
                     return 0;
+                case "cmd":
+                    // Quotes are dropped and the command line split at blanks (the add-in's paths have none).
+                    // The program is known by the end of its path (the separators may come through as "\\", "/" or not at all).
+                    var line = string.Join(" ", args.SkipWhile(a => a.Length == 2 && a.StartsWith("/"))).Replace("\"", "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                    string program = new[] { "GeomCompatCheck", "VistaTFCompatCheck" }.FirstOrDefault(p => line[0].EndsWith(p)) ?? line[0];
+                    return Main(new[] { program }.Concat(line.Skip(1).TakeWhile(a => a != "<")).ToArray());
+                case "GeomCompatCheck":
+                case "VistaTFCompatCheck":
+                    File.WriteAllLines(args[2], CompatCheck(tool, File.ReadAllLines(args[1])).Select(n => n.ToString()));
+                    return 0;
                 default:
                     Console.Error.WriteLine("unknown program '{0}'", tool);
                     return 2;
@@ -63,6 +75,21 @@ static class Program
         while ((msg = channel.ReadMessage()) != null && answer(channel, msg)) { }
         channel.Close();
         return 0;
+    }
+
+    /// <summary>What a BladeGen case uses that the geometry editor or the throughflow code cannot take, as the
+    /// checkers report it: GeomCompatCheck gives the format version, then the counts of %Cam-vs-%Cam thickness
+    /// curves, End Angle angle curves, hub and shroud gap layers, hub and shroud offset layers; VistaTFCompatCheck
+    /// the counts of intermediate angle and thickness layers (beyond hub and shroud) and the two spanwise
+    /// distribution codes (0: general).</summary>
+    static int[] CompatCheck(string tool, string[] model)
+    {
+        int Count(string text) { return model.Count(l => l.Trim() == text); }
+        if (tool == "GeomCompatCheck")
+            return new[] { 1, Count("HorizDim=PercentCamber"), Count("DefinitionType=EndAngle"), Count("Begin HubGapLayer"),
+                Count("Begin ShroudGapLayer"), Count("Begin HubOffsetLayer"), Count("Begin ShroudOffsetLayer") };
+        return new[] { Math.Max(0, Count("Begin AngleCurve") - 2), Math.Max(0, Count("Begin ThicknessCurve") - 2),
+            Count("SpanwiseDistribution=Radial") > 0 ? 2 : 0, 0 };
     }
 
     /// <summary>The data points of a "Begin name" curve block of a BladeGen model, in order.</summary>

@@ -33,7 +33,8 @@ namespace Melmedex.TurboSystem.VistaCommonTools
         public enum ExitAngleType { Alpha3, Beta3, Swirl, Relative, ALPHA, BETA, AbsoluteFlow, RelativeFlow }
         public enum InletAngleType { Alpha2, Beta2, Swirl, Relative, Calculate, BETA, ALPHA, RelativeFlow, AbsoluteFlow, Both }
         public enum GasPropType { CONSTANT, TABLE_AIR, AFR_INPUT, UserValue, CommonGas, CombustionProducts }
-        public enum SpanwiseDistributionType { Radial, General, Model, Linear, GeneralCurveDefinition, RadialDefinition }
+        // One option under the names the export writers use: Linear (the default) and GeneralCurveDefinition are General, RadialDefinition is Radial.
+        public enum SpanwiseDistributionType { General, Radial, Model, Linear = General, GeneralCurveDefinition = General, RadialDefinition = Radial }
         public enum EtaCorrelType { BALJE, CORRELCR, CORRELCM, CORRELR, Wiesner, Johnson }
     }
 
