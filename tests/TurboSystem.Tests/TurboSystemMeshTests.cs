@@ -1,0 +1,158 @@
+// Tests of the TurboSystem add-in's BladeGen and TurboGrid cells through the host stand-in, with the programs
+// stand-in (stubs/Programs/TurboSystem) as their external programs (issue 7, jobs 5, 7, 8, 9, 10).
+using System;
+using System.IO;
+using System.Linq;
+using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.ProjectSystem;
+using Melmedex.TurboSystem.TSBase.Data;
+using Xunit;
+
+namespace TurboSystem.Tests
+{
+    public class TurboSystemMeshTests
+    {
+        static readonly string Case = string.Join("\n", "BladeGen case", "Begin Model", "\tNumMainBlades = 7", "\tGeometryUnits=MM", "End Model",
+            "Begin Meridional", "\tBegin HubCurve", "\t\t( 0, 10 )", "\t\t( 20, 12 )", "\tEnd HubCurve", "\tBegin ShroudCurve", "\t\t( 0, 30 )",
+            "\t\t( 20, 28 )", "\tEnd ShroudCurve", "\tBegin LeadingEdgeCurve", "\t\t( 2, 10 )", "\t\t( 2, 30 )", "\tEnd LeadingEdgeCurve", "End Meridional", "");
+
+        readonly TurboSystemHost host;
+
+        public TurboSystemMeshTests()
+        {
+            // The programs stand-in is built with the start (examples/Host); its cmd must be found on PATH.
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "Programs", "TurboSystem"))) dir = dir.Parent;
+            string programs = Path.Combine(dir.FullName, "stubs", "Programs", "TurboSystem", "bin", "Debug", "cfx");
+            Environment.SetEnvironmentVariable("CFX_PROGRAMS_DIR", programs);
+            if (!Environment.GetEnvironmentVariable("PATH").Contains(programs))
+                Environment.SetEnvironmentVariable("PATH", Path.Combine(programs, "bin") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            host = new TurboSystemHost();
+            // the Geometry system the geometry commands create downstream
+            Melmedex.Host.Program.LoadAddins(host.App, typeof(Melmedex.AnalysisSystems.Addin).Assembly);
+        }
+
+        string WriteCase(string text, string name = "rotor.bgd")
+        {
+            string file = Path.Combine(host.Directory, "input", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        string Location(DataReference entity, string fileProperty)
+        {
+            var file = (DataReference)host.Get(entity, fileProperty);
+            return file == null ? null : (string)host.Get(file, "Location");
+        }
+
+        DataReference Geometry(DataContainerReference blade) { return (DataReference)host.Invoke("GetTurboGeometryProperties", "Container", blade); }
+
+        DataContainerReference ImportedBlade()
+        {
+            var blade = host.CreateCell("BladeGen", "Blade Design");
+            Assert.Empty((string[])host.Invoke("ImportBladeGenCase", "Container", blade, "FilePath", WriteCase(Case)));
+            return blade;
+        }
+
+        DataContainerReference NewestMeshCell()
+        {
+            var project = host.App.RootContext.Project;
+            return project.GetContainers().Last(c => project.GetContainerType(c).EndsWith(":TS Mesh"));
+        }
+
+        [Fact]
+        public void ImportedCaseIsMeshedThroughItsInfFile()
+        {
+            var blade = ImportedBlade();
+            Assert.Equal("rotor.bgd", Path.GetFileName(Location(Geometry(blade), "BGCaseFile")));
+            host.Invoke("UpdateBladeDesign", "Container", blade);
+            host.Invoke("CreateNewBladeMesh", "Container", blade);
+            var mesh = NewestMeshCell();
+            host.Invoke("UpdateTurboGridMesh", "Container", mesh);
+            var turboMesh = (DataReference)host.Invoke("GetTurboMeshEntity", "Container", mesh);
+            var lines = File.ReadAllLines(Location(turboMesh, "DEFFile"));
+            // BladeGen wrote the INF of the case, TurboGrid read it and meshed its seven blades
+            Assert.EndsWith(".inf", lines[1]);
+            Assert.Contains("Number of Blade Sets: 7", lines);
+            Assert.Contains("Hub Data File: " + Path.GetFileNameWithoutExtension(lines[1].Substring(10)) + "_HubCurve.crv", lines);
+        }
+
+        [Fact]
+        public void ImportRefusesExistingDataAndUnknownFiles()
+        {
+            var blade = ImportedBlade();
+            var again = Assert.Throws<CommandFailedException>(() => host.Invoke("ImportBladeGenCase", "Container", blade, "FilePath", WriteCase(Case)));
+            Assert.Contains("data already exists", again.Message);
+            var other = host.CreateCell("BladeGen", "Blade Design", "Other");
+            var unknown = Assert.Throws<CommandFailedException>(() => host.Invoke("ImportBladeGenCase", "Container", other, "FilePath", WriteCase(Case, "rotor.txt")));
+            Assert.Contains("not recognized", unknown.Message);
+        }
+
+        [Fact]
+        public void BladeGenFileImportsToANewSystem()
+        {
+            host.Invoke("ImportBladeGenFileToNewSystemCommand", "FilePath", WriteCase(Case, "impeller.bgd"));
+            var project = host.App.RootContext.Project;
+            var blade = project.GetContainers().Single(c => project.GetContainerType(c).EndsWith(":TS Geometry"));
+            Assert.Equal(Case, File.ReadAllText(Location(Geometry(blade), "BGCaseFile")));
+        }
+
+        [Fact]
+        public void MeshCellLoadsAnInfFileOnlyWithoutUpstreamGeometry()
+        {
+            var blade = ImportedBlade();
+            host.Invoke("CreateNewBladeMesh", "Container", blade);
+            var linked = NewestMeshCell();
+            string inf = WriteCase("Number of Blade Sets: 3\n", "loose.inf");
+            var refused = Assert.Throws<CommandFailedException>(() => host.Invoke("ImportBladeGenInfoToTurboMesh", "Container", linked, "FileName", inf));
+            Assert.Contains("existing upstream geometry link", refused.Message);
+
+            var loose = host.CreateCell("TurboGrid", "Turbo Mesh", "Loose");
+            host.Invoke("ImportBladeGenInfoToTurboMesh", "Container", loose, "FileName", inf);
+            var files = (System.Collections.IEnumerable)host.Invoke("GetFilesForContainer", "Container", loose);
+            Assert.Contains(inf, files.Cast<DataReference>().Select(f => (string)host.Get(f, "Location")));
+        }
+
+        [Fact]
+        public void ReinitializeKeepsTheSelectedBladeRowAndNamesTheMeshAfterIt()
+        {
+            var mesh = host.CreateCell("TurboGrid", "Turbo Mesh");
+            var turboMesh = (DataReference)host.Invoke("GetTurboMeshEntity", "Container", mesh);
+            host.Set(turboMesh, "SelectedBladerowNum", 2);
+            host.Set(turboMesh, "InletBlock", false);
+            host.Invoke("ReinitializeTurboGridMesh", "Container", mesh);
+            Assert.Equal(2, host.Get(turboMesh, "SelectedBladerowNum"));
+            Assert.Equal("Row2", host.Get(turboMesh, "MeshNamePrefix"));
+            Assert.Equal(true, host.Get(turboMesh, "InletBlock"));
+        }
+
+        [Fact]
+        public void VistaDesignIsExportedToBladeGenAndToGeometry()
+        {
+            var rtd = host.CreateCell("VistaRTD", "Blade Design");
+            host.Invoke("UpdateVistaToolsBladeDesign", "Container", rtd);
+            var blade = (DataContainerReference)host.Invoke("CreateBladeDesignFromVistaTools", "Container", rtd);
+            var model = File.ReadAllLines(Location(Geometry(blade), "BGCaseFile"));
+            var design = (DataReference)host.Invoke("GetVistaRTDProperties", "Container", rtd);
+            Assert.Contains("\tNumMainBlades = " + host.Get(design, "ImpellerNumber"), model);
+            Assert.Contains("\tBegin HubCurve", model);
+
+            host.Invoke("CreateGeometryFromBladeDesign", "Container", blade);
+            var project = host.App.RootContext.Project;
+            var geometry = project.GetContainers().Last(c => c.BaseName == "Geometry");
+            var scripts = (System.Collections.Generic.List<string>)((System.Collections.Generic.Dictionary<string, object>)host.Invoke("GetAnalysisCellProperties", "Container", geometry))["Scripts"];
+            Assert.Contains("bg.CreateComponentByBGD(\"" + Location(Geometry(blade), "BGCaseFile") + "\");", scripts.Last());
+        }
+
+        [Fact]
+        public void GeometryRefusesCasesTheGeometryEditorCannotTake()
+        {
+            var blade = host.CreateCell("BladeGen", "Blade Design");
+            host.Invoke("ImportBladeGenCase", "Container", blade, "FilePath", WriteCase(Case.Replace("End Meridional", "End Meridional\nBegin Blade\n\tHorizDim=PercentCamber\nEnd Blade")));
+            var refused = Assert.Throws<CommandFailedException>(() => host.Invoke("CreateGeometryFromBladeDesign", "Container", blade));
+            Assert.Contains("%Cam vs %Cam", refused.Message);
+        }
+    }
+}
