@@ -105,6 +105,15 @@ print("ImportBladeGenInfoToTurboMesh:", Path.GetFileName(inf), "registered with 
 DuplicateTurboMeshUserData(Container=loose, SourceContainer=mesh)
 print("DuplicateTurboMeshUserData: inlet/outlet blocks", prop(GetTurboMeshEntity(Container=loose), "InletBlock"), prop(GetTurboMeshEntity(Container=loose), "OutletBlock"))
 
+# 005a: the VistaRTD block of a BladeGen file read into a Vista cell
+rtdFile = Path.Combine(work, "rtd.bgd")
+File.WriteAllText(rtdFile, "\n".join(["BladeGen case", "$$$VistaRTD", "15.0", "50000", "1100", "400", "3.5", "0.8", "0.7", "1.2", "# geometry", "0.3", "11",
+    "17", "1.5", "1.0", "0", "3", "1005", "287", "#True#", "40", "1", "0.85", "1", "-20", "70", ""]))
+imported = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="VistaRTD", Name="RTDImport"), ComponentName="Blade Design")
+ImportBladeGenFileToVistaTools(Container=imported, FileName=rtdFile)
+design = GetVistaRTDProperties(Container=imported)
+print("ImportBladeGenFileToVistaTools:", [(p, str(prop(design, p))) for p in ["Omega", "ImpellerNumber", "MassFlow", "EtaUser", "Alpha3User"]])
+
 # 005a: BladeGen export of a Vista design (WriteBGIFile through CreateBladeDesignFromVistaTools, WriteJScript through
 # CreateGeometryFromvistaTools) and geometry from a blade design. CreateGeometryFromBladeDesign runs the BladeGen model
 # checker through the Windows command shell: put the stand-in's cmd on PATH ($CFX_PROGRAMS_DIR/bin).

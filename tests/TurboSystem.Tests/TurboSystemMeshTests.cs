@@ -147,6 +147,26 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void VistaRtdBlockOfABladeGenFileBecomesTheDesignInputs()
+        {
+            var rtd = host.CreateCell("VistaRTD", "Blade Design");
+            string block = string.Join("\n", "BladeGen case", "$$$VistaRTD", "15.0", "50000", "1100", "400", "3.5", "0.8", "0.7", "1.2", "# geometry", "0.3", "11",
+                "17", "1.5", "1.0", "0", "3", "1005", "287", "#True#", "40", "1", "0.85", "1", "-20", "70", "");
+            host.Invoke("ImportBladeGenFileToVistaTools", "Container", rtd, "FileName", WriteCase(block));
+            var design = (DataReference)host.Invoke("GetVistaRTDProperties", "Container", rtd);
+            Assert.Equal(11, host.Get(design, "ImpellerNumber"));
+            Assert.Equal(1.2, ((Melmedex.Core.Units.Quantity)host.Get(design, "MassFlow")).GetConvertedValue("kg s^-1"), 6);
+            Assert.Equal(400000, ((Melmedex.Core.Units.Quantity)host.Get(design, "StagPressure")).GetConvertedValue("Pa"), 6);
+            Assert.Equal(70, ((Melmedex.Core.Units.Quantity)host.Get(design, "Alpha3User")).GetConvertedValue("degree"), 6);
+
+            var noBlock = Assert.Throws<CommandFailedException>(() => host.Invoke("ImportBladeGenFileToVistaTools", "Container", rtd, "FileName", WriteCase(Case, "plain.bgd")));
+            Assert.Contains("No VistaRTD data", noBlock.Message);
+            var oneVane = Assert.Throws<CommandFailedException>(() => host.Invoke("ImportBladeGenFileToVistaTools", "Container", rtd, "FileName", WriteCase(block.Replace("\n11\n", "\n1\n"), "vane.bgd")));
+            Assert.Contains("number of impeller vanes", oneVane.Message);
+            Assert.Equal(11, host.Get(design, "ImpellerNumber"));
+        }
+
+        [Fact]
         public void GeometryRefusesCasesTheGeometryEditorCannotTake()
         {
             var blade = host.CreateCell("BladeGen", "Blade Design");
