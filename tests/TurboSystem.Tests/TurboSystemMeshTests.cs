@@ -167,6 +167,32 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void MeshingAndSetupCclFollowTheDesignAndTheTurboSetup()
+        {
+            var project = host.App.RootContext.Project;
+            var setup = project.Bind<TurboSetup>((DataReference)host.Invoke("GetTurboSetupProperties", "Container", host.CreateCell("TurboSetup", "Turbo Setup")));
+            setup.MeshNodeCount = 250000;
+            setup.ComponentConfig = Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes.ComponentConfigType.Blade2P;
+            setup.UseTipClearance = true;
+            setup.TipConfig = Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes.ImpellerType.Unshrouded;
+            string ccl = setup.tgCCL();
+            Assert.Contains("Target Mesh Node Count = 250000\r\n", ccl);
+            // one tip clearance block per blade of the passage: main blade and two splitters
+            Assert.Equal(3, ccl.Split(new[] { "BLADE MESH DATA:Blade " }, StringSplitOptions.None).Length - 1);
+            setup.TipConfig = Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes.ImpellerType.Shrouded;
+            Assert.DoesNotContain("BLADE MESH DATA", setup.tgCCL());
+            setup.ComponentConfig = Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes.ComponentConfigType.Passage;
+            Assert.Throws<UserReadableFailureException>(() => setup.tgCCL());
+
+            var ccd = project.Bind<VistaCCDBladeDesign>((DataReference)host.Invoke("GetVistaCCDProperties", "Container", host.CreateCell("VistaCCD", "Blade Design")));
+            ccd.D5 = new Melmedex.Core.Units.Quantity(100, "mm");
+            Assert.Contains("Requested ART = 0.0 [mm],55.00 [mm],0.0 [degree]", ccd.tgCCL());
+            ccd.MassFlow = new Melmedex.Core.Units.Quantity(2, "kg s^-1");
+            ccd.NMain = 10;
+            Assert.Contains("Mass Flow Rate = 0.20000000 [kg s^-1]", ccd.cfxCCL());
+        }
+
+        [Fact]
         public void GeometryRefusesCasesTheGeometryEditorCannotTake()
         {
             var blade = host.CreateCell("BladeGen", "Blade Design");
