@@ -105,6 +105,21 @@ print("ImportBladeGenInfoToTurboMesh:", Path.GetFileName(inf), "registered with 
 DuplicateTurboMeshUserData(Container=loose, SourceContainer=mesh)
 print("DuplicateTurboMeshUserData: inlet/outlet blocks", prop(GetTurboMeshEntity(Container=loose), "InletBlock"), prop(GetTurboMeshEntity(Container=loose), "OutletBlock"))
 
+# 005a: a neutral data file (.ndf) of two blade rows: the import lists the rows, ImportSelectedBladerow takes one. The
+# converter NDFUserIO is found below the install root, here the programs stand-in's folder for these two calls.
+from System import Environment
+from Melmedex.Utilities import ApplicationConfiguration
+installRoot = ApplicationConfiguration.DefaultConfiguration.WorkbenchInstallRootDirectoryPath
+ApplicationConfiguration.DefaultConfiguration.WorkbenchInstallRootDirectoryPath = Environment.GetEnvironmentVariable("CFX_PROGRAMS_DIR")
+ndf = Path.Combine(work, "stage.ndf")
+File.WriteAllText(ndf, "NDF (stand-in)\nBladerow: rotor\n" + File.ReadAllText(bgd) + "End Bladerow\nBladerow: stator\n" + File.ReadAllText(bgd).replace("= 7", "= 11") + "End Bladerow\n")
+stage = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="BladeGen", Name="Stage"), ComponentName="Blade Design")
+rows = list(ImportBladeGenCase(Container=stage, FilePath=ndf))
+ImportSelectedBladerow(Container=stage, Filename=rows[1] + ".bgd")
+ApplicationConfiguration.DefaultConfiguration.WorkbenchInstallRootDirectoryPath = installRoot
+print("ImportBladeGenCase of", Path.GetFileName(ndf), "offers", rows, "; ImportSelectedBladerow took",
+    Path.GetFileName(location(prop(GetTurboGeometryProperties(Container=stage), "BGCaseFile"))), [l.strip() for l in File.ReadAllLines(location(prop(GetTurboGeometryProperties(Container=stage), "BGCaseFile"))) if "NumMainBlades" in l])
+
 # 005a: the VistaRTD block of a BladeGen file read into a Vista cell
 rtdFile = Path.Combine(work, "rtd.bgd")
 File.WriteAllText(rtdFile, "\n".join(["BladeGen case", "$$$VistaRTD", "15.0", "50000", "1100", "400", "3.5", "0.8", "0.7", "1.2", "# geometry", "0.3", "11",

@@ -100,6 +100,34 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void NeutralDataFileRowsAreOfferedAndTheSelectedOneImported()
+        {
+            var configuration = Melmedex.Utilities.ApplicationConfiguration.DefaultConfiguration;
+            string installRoot = configuration.WorkbenchInstallRootDirectoryPath;
+            // NDFUserIO is found below the install root (root + @"\aisol\bin\winx64\NDFUserIO.exe"; Mono takes the backslashes
+            // as separators): here a folder holding the programs stand-in's copy
+            string root = Path.Combine(host.Directory, "install");
+            Directory.CreateDirectory(Path.Combine(root, "aisol", "bin", "winx64"));
+            File.Copy(Path.Combine(Environment.GetEnvironmentVariable("CFX_PROGRAMS_DIR"), "aisol", "bin", "winx64", "NDFUserIO.exe"), Path.Combine(root, "aisol", "bin", "winx64", "NDFUserIO.exe"));
+            configuration.WorkbenchInstallRootDirectoryPath = root;
+            try
+            {
+                var blade = host.CreateCell("BladeGen", "Blade Design");
+                string ndf = WriteCase("NDF\nBladerow: rotor\n" + Case + "End Bladerow\nBladerow: stator\n" + Case.Replace("= 7", "= 11") + "End Bladerow\n", "stage.ndf");
+                var rows = (string[])host.Invoke("ImportBladeGenCase", "Container", blade, "FilePath", ndf);
+                Assert.Equal(new[] { "rotor", "stator" }, rows);
+                Assert.Null(host.Get(Geometry(blade), "BGCaseFile"));
+                host.Invoke("ImportSelectedBladerow", "Container", blade, "Filename", "stator.bgd");
+                Assert.Contains("\tNumMainBlades = 11", File.ReadAllLines(Location(Geometry(blade), "BGCaseFile")));
+
+                var single = host.CreateCell("BladeGen", "Blade Design", "Single");
+                Assert.Empty((string[])host.Invoke("ImportBladeGenCase", "Container", single, "FilePath", WriteCase("NDF\nBladerow: rotor\n" + Case + "End Bladerow\n", "rotor.ndf")));
+                Assert.Equal("rotor.bgd", Path.GetFileName(Location(Geometry(single), "BGCaseFile")));
+            }
+            finally { configuration.WorkbenchInstallRootDirectoryPath = installRoot; }
+        }
+
+        [Fact]
         public void MeshCellLoadsAnInfFileOnlyWithoutUpstreamGeometry()
         {
             var blade = ImportedBlade();

@@ -1,10 +1,11 @@
 // Stand-in for the external programs the TurboSystem add-in starts. The first argument names the program
-// (the launcher scripts pass it):
+// (the launcher scripts pass it), or the program's own file name does (NDFUserIO.exe):
 //   BladeBatch a.bgi a.bgd      converts a BladeGen input file into a case file (.bgd: a header and the model)
 //   BladeBatch a.bgd -TG dir n  writes the TurboGrid files of a case: dir/n.inf and the hub, shroud and profile curves
 //   BladeGen -control-port N    the BladeGen editor: connects back to the add-in and answers its CUE messages
 //   cfxtg -control-port N       the TurboGrid editor: keeps the CCL it is sent, reports its state, writes the mesh
 //   cfx5gtmconv -def d -gtm g   writes the mesh file g from the state file d; cfx5export -cgns d writes d's CGNS mesh
+//   NDFUserIO -o case.bgd n.ndf writes a case as a neutral data file; -i out.bgd n.ndf reads its blade rows back
 //   cmd [/S] /C "tool args"     the Windows command shell as the add-in calls it: runs the BladeGen user IO tools
 //                               GeomCompatCheck and VistaTFCompatCheck (-o case.bgd out.txt) named by any path
 using System;
@@ -20,8 +21,11 @@ static class Program
 {
     static int Main(string[] argv)
     {
-        string tool = argv.Length > 0 ? argv[0] : "";
-        var args = argv.Skip(1).ToList();
+        // A copy of the program under a tool's name (NDFUserIO.exe) is that tool; otherwise the first argument names it.
+        string self = Path.GetFileNameWithoutExtension(System.Reflection.Assembly.GetEntryAssembly().Location.Split('/', '\\').Last());
+        bool named = self == "TurboSystemPrograms";
+        string tool = !named ? self : argv.Length > 0 ? argv[0] : "";
+        var args = argv.Skip(named ? 1 : 0).ToList();
         Console.WriteLine("{0} (stand-in) {1}", tool, string.Join(" ", args));
         try
         {
@@ -32,8 +36,9 @@ static class Program
                     if (args.Count == 2) { File.WriteAllText(args[1], "BladeGen case (stand-in)\n" + File.ReadAllText(args[0])); return 0; }
                     Console.Error.WriteLine("usage: BladeBatch in.bgi out.bgd | case.bgd -TG dir name");
                     return 2;
-                case "BladeGen": return Serve(args, new BladeGen().Answer);
-                case "cfxtg": return Serve(args, new TurboGrid().Answer);
+                case "BladeGen":
+                case "cfxtg": return ServeEditor(tool, args);
+                case "NDFUserIO": return NdfUserIO(args);
                 case "cfx5gtmconv":
                     File.WriteAllText(args[args.IndexOf("-gtm") + 1], "TurboGrid mesh (stand-in)\n" + File.ReadAllText(args[args.IndexOf("-def") + 1]));
                     return 0;
@@ -61,6 +66,36 @@ static class Program
             Console.Error.WriteLine("{0}: {1}", tool, e.Message);
             return 1;
         }
+    }
+
+    /// <summary>The editors (only they need the CUE protocol's library; NDFUserIO runs where that is not found).</summary>
+    static int ServeEditor(string tool, List<string> args)
+    {
+        return tool == "BladeGen" ? Serve(args, new BladeGen().Answer) : Serve(args, new TurboGrid().Answer);
+    }
+
+    /// <summary>NDFUserIO -o case.bgd out.ndf writes the case as the one blade row of a neutral data file; -i out.bgd
+    /// in.ndf reads one back: a single row becomes out.bgd, several become one case per row beside out.bgd and the
+    /// list of their names in &lt;out&gt;_BladerowNames.txt for the user to choose from.</summary>
+    static int NdfUserIO(List<string> args)
+    {
+        if (args[0] == "-o")
+        {
+            File.WriteAllText(args[2], "NDF (stand-in)\nBladerow: " + Path.GetFileNameWithoutExtension(args[1]) + "\n" + File.ReadAllText(args[1]).TrimEnd('\n') + "\nEnd Bladerow\n");
+            return 0;
+        }
+        var rows = new List<KeyValuePair<string, List<string>>>();
+        foreach (var line in File.ReadAllLines(args[2]))
+        {
+            if (line.StartsWith("Bladerow: ")) rows.Add(new KeyValuePair<string, List<string>>(line.Substring(10).Trim(), new List<string>()));
+            else if (line != "End Bladerow" && rows.Count > 0) rows.Last().Value.Add(line);
+        }
+        if (rows.Count == 0) return 1;
+        string dir = Path.GetDirectoryName(Path.GetFullPath(args[1]));
+        if (rows.Count == 1) { File.WriteAllLines(args[1], rows[0].Value); return 0; }
+        foreach (var row in rows) File.WriteAllLines(Path.Combine(dir, row.Key + ".bgd"), row.Value);
+        File.WriteAllLines(Path.Combine(dir, Path.GetFileNameWithoutExtension(args[1]) + "_BladerowNames.txt"), rows.Select(r => r.Key));
+        return 0;
     }
 
     /// <summary>Connects to the add-in's control port and answers each message until QUIT or the add-in closes.</summary>
