@@ -23,7 +23,10 @@ namespace EngineeringData.Tests
                 "c = chart('Isotropic Elasticity', 'Elasticity')\n" +
                 "assert sorted(c) == ['Bulk Modulus', \"Poisson's Ratio\", 'Shear Modulus', \"Young's Modulus\"], c\n" +
                 "# a property asked for directly is charted through its one table\n" +
-                "assert GetChartDataQuery(SourceData=GetMaterialProperty(Material=steel, Name='Density'))['Density']['Density'][0] == '7850'\n");
+                "assert GetChartDataQuery(SourceData=GetMaterialProperty(Material=steel, Name='Density'))['Density']['Density'][0] == '7850'\n" +
+                "# a duplicated property is charted as a property\n" +
+                "copy = DuplicateMaterialProperty(MaterialProperty=GetMaterialProperty(Material=steel, Name='Isotropic Elasticity'), TargetMaterial=CreateMaterial(EngDataContainer=container, Name='Chart Copy'))\n" +
+                "assert GetChartDataQuery(SourceData=copy)[\"Young's Modulus\"][\"Young's Modulus\"][0] == '200000000000'\n");
             // values shown in the project's units: a new cell's charts are in tonne, mm, degree C
             OptionsHelper.UseProjectUnit = true;
             try

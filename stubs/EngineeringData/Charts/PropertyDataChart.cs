@@ -1,7 +1,8 @@
 // Engineering Data stand-in: the chart plug-in that EngineeringData.config names in GraphGenerators. It charts a property
-// data table: one x-y chart per table, one curve per dependent variable against the table's primary independent variable.
-// The curves read a copy of the table in the graph container whose columns each hold one unit: the unit of the project's
-// display unit system when values are shown in project units, else the column's own unit; rows without an x value are left out.
+// data table (a property through its first such table): one x-y chart per table, one curve per dependent variable against
+// the table's primary independent variable. The curves read a copy of the table in the graph container whose columns each
+// hold one unit: the unit of the project's display unit system when values are shown in project units, else the column's
+// own unit; rows without an x value are left out.
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Core.Commands;
@@ -23,6 +24,12 @@ namespace Melmedex.EngineeringData.Charts
 
         static IMaterialPropertyData Table(IQueryContext context, DataReference source)
         {
+            if (source != null && source.Type == "MaterialProperty")
+            {
+                // a property is charted through its first table that has an x and a y
+                var property = context.Project.TryBind<IMaterialProperty>(source);
+                return property == null ? null : property.MaterialPropertyDatas.Cast<IMaterialPropertyData>().FirstOrDefault(t => t.PrimaryIndependent != null && t.Dependents.Count > 0);
+            }
             return source != null && source.Type == "MaterialPropertyData" ? context.Project.TryBind<IMaterialPropertyData>(source) : null;
         }
 
