@@ -78,6 +78,7 @@ namespace Melmedex.Framework
         /// <summary>Saves the project's containers and the add-ins' own data to one file.</summary>
         public void Save(string path)
         {
+            Project.FileManager.ProjectFile = Path.GetFullPath(path);
             var context = new PersistenceContext(RootContext, path);
             var root = new StorageObject("Project", null);
             root.WriteStringCollection("applied-migrations", MigrationManager.HandlerNames);
@@ -97,7 +98,7 @@ namespace Melmedex.Framework
                 if (container != null) container.Save(storage, context);
             }
             foreach (var addin in Addins.OfType<PersistableAddinBase>())
-                addin.Save(root.Add("Addin", addin.GetType().FullName), context, PersistenceScope.Project);
+                addin.Save(WithVersion(root.Add("Addin", addin.GetType().FullName), addin), context, PersistenceScope.Project);
             new XDocument(root.ToXml()).Save(path);
         }
 
@@ -107,6 +108,7 @@ namespace Melmedex.Framework
             var root = StorageObject.FromXml(XDocument.Load(path).Root);
             foreach (var addin in Addins.OfType<PersistableAddinBase>()) addin.Clear(new PersistenceContext(RootContext, path), PersistenceScope.Project);
             NewProject(Path.GetDirectoryName(Path.GetFullPath(path)));
+            Project.FileManager.ProjectFile = Path.GetFullPath(path);
             var context = new PersistenceContext(RootContext, path);
             // a project saved before some handler was written is older: its add-ins also migrate their containers' scopes
             bool older = MigrationManager.HandlerNames.Except((IEnumerable<string>)root.TryReadStringCollection("applied-migrations").ResultObject ?? new string[0]).Any();
@@ -126,6 +128,7 @@ namespace Melmedex.Framework
             foreach (var addin in Addins.OfType<PersistableAddinBase>())
             {
                 var storage = root.Objects.FirstOrDefault(o => o.Name == "Addin" && o.SubName == addin.GetType().FullName);
+                addin.PersistedVersion = PersistedVersionOf(storage);
                 if (storage != null) addin.Load(storage, context, PersistenceScope.Project);
                 addin.Migrate(context, PersistenceScope.Project);
                 // then once for each other scope the add-in's containers persist in (a design point, a system instance, ...)
