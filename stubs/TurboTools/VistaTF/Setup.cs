@@ -7,7 +7,7 @@ namespace Melmedex.VistaTF.DataModel.Data
         /// <summary>The name a throughflow case uses for a machine type.</summary>
         public static string GetMachineTypeString(System.Enum machineType) { return machineType.ToString(); }
 
-        public enum RotationType { Negative, Clockwise, CounterClockWise, RightHanded }
+        public enum RotationType { Negative, Clockwise, CounterClockWise, RightHanded, LeftHanded }
         public enum FlowType { MassFlow, FlowRate, Full, FULL_2D }
         public enum FluidType { Gas, Ideal_Gas, CPERFECT, REALGAS, CustomGas, Water }
         public enum RealGas

@@ -18,6 +18,7 @@ namespace Melmedex.Core.DataModel.DataObjects
         protected DataObject(string name, DataObjectContainer container)
         {
             Name = name;
+            ApplySpecDefaults();
             if (container != null) container.AddDataObject(this);
         }
 

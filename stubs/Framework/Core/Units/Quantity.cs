@@ -89,6 +89,8 @@ namespace Melmedex.Core.Units
             foreach (var term in terms)
             {
                 var parts = term.Split('^');
+                var bare = parts.Length == 1 && !Units.ContainsKey(term) ? System.Text.RegularExpressions.Regex.Match(term, @"^(\D+?)(-?\d+)$") : null;
+                if (bare != null && bare.Success) parts = new[] { bare.Groups[1].Value, bare.Groups[2].Value };
                 UnitDef def;
                 if (!Units.TryGetValue(parts[0], out def)) throw new ArgumentException("Unknown unit '" + parts[0] + "' in '" + unit + "'.");
                 int power = parts.Length > 1 ? int.Parse(parts[1], CultureInfo.InvariantCulture) : 1;
