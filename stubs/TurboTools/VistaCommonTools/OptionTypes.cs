@@ -47,7 +47,10 @@ namespace Melmedex.TurboSystem.VistaCommonTools
 
     public static class TurboSetupTypes
     {
-        public enum ComponentConfigType { Passage, Blade, FullWheel, Full, Blade1P, Blade2P, Impeller, FullSetupAndSpecification, Analysis }
+        /// <summary>Blade rows modelled: one passage, a blade (main and splitter), the full wheel. The mesh script
+        /// (Full/Blade1P/Blade2P), the solver setup (Passage/Blade/FullWheel), the setup's default (Impeller) and the
+        /// CCD cell's case (Analysis without splitters, FullSetupAndSpecification with them) name the same three.</summary>
+        public enum ComponentConfigType { Passage = 0, Full = 0, Impeller = 0, Analysis = 0, Blade = 1, Blade1P = 1, FullSetupAndSpecification = 1, FullWheel = 2, Blade2P = 2 }
         public enum PreswirlType { Prescribed, Radial, Tangential, User, AXIAL, ZERO, EQUL, RATIO, Uniform, Zero, Vw_linearVariationRadius, Constant }
     }
 

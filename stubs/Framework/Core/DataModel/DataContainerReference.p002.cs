@@ -6,7 +6,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
     public partial class DataContainerReference
     {
         public bool IsAlive { get { var p = ProjectHolder.Current; return p != null && p.HasContainer(this); } }
-        public string BaseName { get { return Name; } }
+        public string BaseName { get { return Name == null ? null : System.Text.RegularExpressions.Regex.Replace(Name, @" \d+$", ""); } }
         public string FormatComponentDisplayName() { var p = ProjectHolder.Current; return (p == null ? null : p.GetContainerDisplayName(this)) ?? Name; }
     }
 }

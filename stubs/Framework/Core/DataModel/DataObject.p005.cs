@@ -16,13 +16,12 @@ namespace Melmedex.Core.DataModel.DataObjects
             {
                 var spec = member.GetCustomAttribute<SpecAttribute>(true);
                 if (spec == null || spec.Default == null || (member is PropertyInfo p && (!p.CanWrite || !p.CanRead))) continue;
-                try
-                {
-                    var type = CommandManager.MemberType(member);
-                    var current = CommandManager.GetValue(member, this);
-                    if (current != null && !(type.IsValueType && current.Equals(Activator.CreateInstance(type)))) continue;
-                    CommandManager.SetValue(member, this, ValueConverter.Convert(spec.Default, type));
-                }
+                var type = CommandManager.MemberType(member);
+                object current = null;
+                try { current = CommandManager.GetValue(member, this); }
+                catch (Exception) { }   // a getter over state the constructor has not made yet: unset
+                if (current != null && !(type.IsValueType && current.Equals(Activator.CreateInstance(type)))) continue;
+                try { CommandManager.SetValue(member, this, ValueConverter.Convert(spec.Default, type)); }
                 catch (Exception) { }
             }
         }

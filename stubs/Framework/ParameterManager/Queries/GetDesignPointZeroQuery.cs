@@ -1,4 +1,4 @@
-// Host stand-in: design point 0, the design point of the project itself.
+// Host stand-in: design point 0, the design point of the project itself (the base design point).
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
@@ -7,6 +7,6 @@ namespace Melmedex.ParameterManager.Queries
 {
     public static partial class GetDesignPointZeroQuery
     {
-        public static DataReference InvokeAndWait(IQueryContext context) { return new DataReference(new DataContainerReference("DesignPoints"), "DesignPoint", "DP0"); }
+        public static DataReference InvokeAndWait(IQueryContext context) { return GetBaseDesignPointQuery.InvokeAndWait(context); }
     }
 }
