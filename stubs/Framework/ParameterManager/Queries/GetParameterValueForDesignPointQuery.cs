@@ -20,11 +20,21 @@ namespace Melmedex.ParameterManager.Queries
         public void Execute(IQueryContext context)
         {
             var parameters = ParameterEntity.Parameters(context.Project);
-            string text;
-            if (!context.Project.Bind<DesignPointEntity>(DesignPoint).Values.TryGetValue(Parameter.Name, out text))
+            var values = context.Project.Bind<DesignPointEntity>(DesignPoint).Values;
+            // The design point's value, else the parameter's own expression; an expression naming another
+            // parameter (as "P3") takes that parameter's value.
+            string name = Parameter.Name, text = null;
+            for (int depth = 0; depth < 16 && name != null; depth++)
+            {
+                var parameter = parameters.GetDataObjectsByType<ParameterEntity>().FirstOrDefault(p => p.Name == name);
+                if (!values.TryGetValue(name, out text)) text = parameter == null ? null : parameter.Expression;
+                name = text != null && parameters.GetDataObjectsByType<ParameterEntity>().Any(p => p.Name == text.Trim()) ? text.Trim() : null;
+            }
+            if (text == null)
                 throw new CommandFailedException("The design point " + DesignPoint.Name + " has no value for " + Parameter.Name + ".");
             var quantity = new Quantity(text);
-            Result.Set(quantity.HasUnit ? (object)quantity : quantity.Value);
+            var entity = parameters.GetDataObjectsByType<ParameterEntity>().FirstOrDefault(p => p.Name == Parameter.Name);
+            Result.Set(quantity.HasUnit || (entity != null && entity.QuantityName != null) ? (object)quantity : quantity.Value);
         }
 
         public static object InvokeAndWait(IQueryContext context, DataReference DesignPoint, DataReference Parameter)
