@@ -42,9 +42,15 @@ namespace Melmedex.Core.DataModel.DataObjects
                 // (part 005) members the object left unset take their [Spec] Default, as the host gives them
                 var spec = member.GetCustomAttribute<Melmedex.Core.DataSpecs.SpecAttribute>(true);
                 if (spec.Default == null || member is System.Reflection.PropertyInfo q && !q.CanWrite) continue;
-                try  // this runs in the object's base constructor: a member whose accessors need the rest of the constructor keeps its value
+                // this runs in the object's base constructor: a getter over state the rest of the constructor makes
+                // counts as unset (TurboSetup's flow-rate setters keep the value in a field until then); a setter
+                // that needs that state leaves the member as it is
+                object value = null;
+                try { value = Commands.CommandManager.GetValue(member, dataObject); }
+                catch (TargetInvocationException) { }
+                catch (System.NullReferenceException) { }
+                try
                 {
-                    var value = Commands.CommandManager.GetValue(member, dataObject);
                     if (value == null || type.IsValueType && value.Equals(System.Activator.CreateInstance(type)))
                         Commands.CommandManager.SetValue(member, dataObject, Commands.ValueConverter.Convert(spec.Default, type));
                 }

@@ -18,7 +18,6 @@ namespace Melmedex.Core.DataModel.DataObjects
         protected DataObject(string name, DataObjectContainer container)
         {
             Name = name;
-            ApplySpecDefaults();
             if (container != null) container.AddDataObject(this);
         }
 
