@@ -32,19 +32,15 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         partial void OnEntityCreated(DataObject dataObject)
         {
-            // [Spec] collections the object left null start empty, as the host gives them
+            // (part 005) members the object left unset take their [Spec] Default, as the host gives them; this runs
+            // in the object's base constructor, before the collections below, so a member whose getter reads state
+            // the rest of the constructor makes counts as unset (TurboSetup's flow-rate setters keep the value in a
+            // field until then), and a member whose setter needs that state keeps its value
             foreach (var member in dataObject.GetSpecMembers())
             {
                 var type = Commands.CommandManager.MemberType(member);
-                if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(Dictionary<,>) || type.GetGenericTypeDefinition() == typeof(List<>))
-                    && !(member is System.Reflection.PropertyInfo p && !p.CanWrite) && Commands.CommandManager.GetValue(member, dataObject) == null)
-                    Commands.CommandManager.SetValue(member, dataObject, System.Activator.CreateInstance(type));
-                // (part 005) members the object left unset take their [Spec] Default, as the host gives them
                 var spec = member.GetCustomAttribute<Melmedex.Core.DataSpecs.SpecAttribute>(true);
                 if (spec.Default == null || member is System.Reflection.PropertyInfo q && !q.CanWrite) continue;
-                // this runs in the object's base constructor: a getter over state the rest of the constructor makes
-                // counts as unset (TurboSetup's flow-rate setters keep the value in a field until then); a setter
-                // that needs that state leaves the member as it is
                 object value = null;
                 try { value = Commands.CommandManager.GetValue(member, dataObject); }
                 catch (TargetInvocationException) { }
@@ -56,6 +52,14 @@ namespace Melmedex.Core.DataModel.DataObjects
                 }
                 catch (TargetInvocationException) { }
                 catch (System.NullReferenceException) { }
+            }
+            // [Spec] collections the object left null start empty, as the host gives them
+            foreach (var member in dataObject.GetSpecMembers())
+            {
+                var type = Commands.CommandManager.MemberType(member);
+                if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(Dictionary<,>) || type.GetGenericTypeDefinition() == typeof(List<>))
+                    && !(member is System.Reflection.PropertyInfo p && !p.CanWrite) && Commands.CommandManager.GetValue(member, dataObject) == null)
+                    Commands.CommandManager.SetValue(member, dataObject, System.Activator.CreateInstance(type));
             }
             var manager = Events.EventManager.FrameworkInstance;
             var context = Commands.CurrentContext.AsWriteContext;
