@@ -32,26 +32,17 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         partial void OnEntityCreated(DataObject dataObject)
         {
-            // (part 005) members the object left unset take their [Spec] Default, as the host gives them; this runs
-            // in the object's base constructor, before the collections below, so a member whose getter reads state
-            // the rest of the constructor makes counts as unset (TurboSetup's flow-rate setters keep the value in a
-            // field until then), and a member whose setter needs that state keeps its value
+            // (part 005) members the object left unset take their [Spec] Default, as the host gives them; this runs in the
+            // object's base constructor: a getter that needs the rest of the constructor counts as unset, a setter that does is skipped
             foreach (var member in dataObject.GetSpecMembers())
             {
                 var type = Commands.CommandManager.MemberType(member);
                 var spec = member.GetCustomAttribute<Melmedex.Core.DataSpecs.SpecAttribute>(true);
                 if (spec.Default == null || member is System.Reflection.PropertyInfo q && !q.CanWrite) continue;
                 object value = null;
-                try { value = Commands.CommandManager.GetValue(member, dataObject); }
-                catch (TargetInvocationException) { }
-                catch (System.NullReferenceException) { }
-                try
-                {
-                    if (value == null || type.IsValueType && value.Equals(System.Activator.CreateInstance(type)))
-                        Commands.CommandManager.SetValue(member, dataObject, Commands.ValueConverter.Convert(spec.Default, type));
-                }
-                catch (TargetInvocationException) { }
-                catch (System.NullReferenceException) { }
+                try { value = Commands.CommandManager.GetValue(member, dataObject); } catch (TargetInvocationException) { }
+                if (value == null || type.IsValueType && value.Equals(System.Activator.CreateInstance(type)))
+                    try { Commands.CommandManager.SetValue(member, dataObject, Commands.ValueConverter.Convert(spec.Default, type)); } catch (TargetInvocationException) { }
             }
             // [Spec] collections the object left null start empty, as the host gives them
             foreach (var member in dataObject.GetSpecMembers())
