@@ -128,3 +128,110 @@ print("CreateGeometryFromvistaTools: geometry cell", geometry, "ran a", len(scri
 CreateGeometryFromBladeDesign(Container=fromVista)
 script = list(GetAnalysisCellProperties(Container=GetContainerForSystemComponent(System=newest_system("Geometry"), ComponentName="Geometry"))["Scripts"])[-1]
 print("CreateGeometryFromBladeDesign: geometry script loads", [l.strip() for l in script.splitlines() if "CreateComponentByBGD" in l and not l.strip().startswith("//")])
+
+# 005c: systems made downstream of a design or a turbo setup (job 11) with the data their cells hand on, turbo setup
+# case files (12), operating points and parameters (13), performance map results (14), update and refresh (5).
+# The downstream systems (Geometry, Turbomachinery Fluid Flow, Vista TF, Throughflow) come from the AnalysisSystems
+# stand-in; the performance map copies a CFX report template into CFX_USER_TEMPLATES (default: the user's app data).
+import clr
+clr.AddReference("Melmedex.Framework")
+from System.IO import Path, File
+from Melmedex.Core.Commands import Output
+from Melmedex.Core.DataModel.ProjectSystem import DataContainerReference
+from Melmedex.Framework import HostApplication
+from Melmedex.ProjectSchematic.Queries import GetAllSystemsQuery
+
+def newest(template):
+    context = HostApplication.Current.RootContext
+    return [s for s in GetAllSystemsQuery.InvokeAndWait(context) if context.Project.Bind(s).TemplateName == template][-1]
+
+def cell(system, component):
+    return GetContainerForSystemComponent(System=system, ComponentName=component)
+
+def props(container):
+    return GetAnalysisCellProperties(Container=container)
+
+ccd = cell(CreateSystemFromTemplate(TemplateName="VistaCCD", Name="CCD"), "Blade Design")
+UpdateVistaToolsBladeDesign(Container=ccd)
+RefreshVistaToolsBladeDesign(Container=ccd)
+design = GetVistaCCDProperties(Container=ccd)
+print("UpdateVistaToolsBladeDesign: CCD impeller tip diameter", GetEntityProperty(Entity=design, PropertyName="D5"), "isentropic efficiency", GetEntityProperty(Entity=design, PropertyName="EtaIsen"))
+
+CreateThroughflowFromVistaTools(Container=ccd)
+throughflow = newest("Throughflow")
+tfSetup = props(cell(throughflow, "Setup"))
+print("CreateThroughflowFromVistaTools: throughflow setup takes", tfSetup["MassFlow"], tfSetup["RotationalSpeed"], tfSetup["FluidOption"],
+      "- geometry ran", len(props(cell(throughflow, "Geometry"))["Scripts"]), "script of the design")
+CreateTFFromVistaTools(Container=ccd)
+tf = newest("Vista TF")
+print("CreateTFFromVistaTools: Vista TF setup inlet", props(cell(tf, "Setup"))["InletPt"], props(cell(tf, "Setup"))["InletTt"],
+      "- its sources:", dict((pair.Key, [c.Name for c in pair.Value]) for pair in GetSourcesForContainer(Container=cell(tf, "Setup"))))
+
+ts = CreateTurboSetupFromVistaTools(Container=ccd)
+setup = GetTurboSetupProperties(Container=ts)
+print("CreateTurboSetupFromVistaTools: turbo setup", ts, "base duty", GetEntityProperty(Entity=setup, PropertyName="Omega"), GetEntityProperty(Entity=setup, PropertyName="MassFlow"))
+tfSetupCell = CreateThroughflowFromTurboSetup(Container=ts)
+print("CreateThroughflowFromTurboSetup: throughflow setup", tfSetupCell, "takes the gas constant", props(tfSetupCell)["RGas"])
+tff = CreateTurboflowFromTurboSetup(Container=ts)
+ccl = props(cell(tff, "Setup"))["InitCCL"]
+mesh = GetTurboMeshEntity(Container=cell(tff, "Turbo Mesh"))
+print("CreateTurboflowFromTurboSetup:", tff, "- CFX setup starts from", len(ccl.splitlines()), "lines of CCL, mesh prefix",
+      GetEntityProperty(Entity=mesh, PropertyName="MeshNamePrefix"), "- report", props(cell(tff, "Results"))["ReportName"])
+created = Output[DataContainerReference]()
+CreateMeshContainer(Name="Mesh", CreatedContainer=created)
+print("CreateMeshContainer:", created.Get(), GetTurboMeshEntity(Container=created.Get()))
+
+# turbo setup case files: a case with two speed lines read in and written out again (job 12)
+work = Path.Combine(Path.GetTempPath(), "turbo_system_journal")
+caseIn, caseOut = Path.Combine(work, "setup_in.xml"), Path.Combine(work, "setup_out.xml")
+File.WriteAllText(caseIn, """<?xml version="1.0" encoding="utf-8"?>
+<TurboSetup>
+  <StagnationProperties><InletStagnationTemperature>300 [K]</InletStagnationTemperature><InletStagnationPressure>1 [bar]</InletStagnationPressure></StagnationProperties>
+  <BaseDuty><RotationalSpeed>30000 [rev min^-1]</RotationalSpeed><MassFlowRate>1.2 [kg s^-1]</MassFlowRate></BaseDuty>
+  <Speedlines>
+    <RotationalSpeed value="100"><MinFlow>0.8 [kg s^-1]</MinFlow><MaxFlow>1.4 [kg s^-1]</MaxFlow><MassFlowRate>0.9 [kg s^-1]</MassFlowRate><MassFlowRate>1.1 [kg s^-1]</MassFlowRate><MassFlowRate>1.3 [kg s^-1]</MassFlowRate></RotationalSpeed>
+    <RotationalSpeed value="80"><MinFlow>0.6 [kg s^-1]</MinFlow><MaxFlow>1.1 [kg s^-1]</MaxFlow><MassFlowRate>0.7 [kg s^-1]</MassFlowRate><MassFlowRate>0.95 [kg s^-1]</MassFlowRate></RotationalSpeed>
+  </Speedlines>
+</TurboSetup>""")
+ReadTurboSetupFile(Container=ts, Filename=caseIn)
+WriteTurboSetupFile(Container=ts, Filename=caseOut)
+ReadTurboSetupFile(Container=ts, Filename=caseOut)
+print("ReadTurboSetupFile/WriteTurboSetupFile: speed lines", GetEntityProperty(Entity=setup, PropertyName="NSpeeds"), "flows",
+      GetEntityProperty(Entity=setup, PropertyName="NFlow1"), GetEntityProperty(Entity=setup, PropertyName="NFlow2"), "written back:",
+      [l.strip() for l in File.ReadAllLines(caseOut) if "RotationalSpeed value" in l or "<MassFlowRate>0.95" in l])
+UpdateTurboSetup(Container=ts)
+RefreshTurboSetup(Container=ts)
+
+# operating points and parameters (job 13): each flow point of the map becomes a design point
+WriteOperatingPointsToParameterManager(Container=ts)
+points = GetEntityProperty(Entity=setup, PropertyName="OperatingPts")
+print("WriteOperatingPointsToParameterManager: design points", [d.Name for d in GetAllDesignPoints()], "speed line 2:", [p.Name for p in points[1] if p])
+massParam = GetEntityProperty(Entity=setup, PropertyName="MassParam")
+SetParameterInDP(DesignPoint=points[1][0], Parameter=massParam, Expression="0.75 [kg s^-1]")
+ReadOperatingPointsFromParameterManager(Container=ts)
+print("SetParameterInDP + ReadOperatingPointsFromParameterManager: speed line 2, flow 1 now", GetEntityProperty(Entity=setup, PropertyName="Speed2MassFlow1"))
+iterations = CreateInputParameterForPerformanceMap(Container=ts, Property="MaxIterParam", Default="200", DisplayText="Max Iterations")
+dp = CreateDP()
+more = CreateDesignPoints(NumberOfPoints=2)
+SetParameterInDP(DesignPoint=dp, Parameter=iterations, Expression="500")
+print("CreateInputParameterForPerformanceMap/CreateDP/CreateDesignPoints:", iterations.Name, "is", GetParameterValueForDesignPoint(DesignPoint=dp, Parameter=iterations), "in", dp.Name, "- new", [d.Name for d in more])
+DeleteDP(DesignPoint=dp)
+for d in more:
+    DeleteDP(DesignPoint=d)
+print("DeleteDP: design points left", len(GetAllDesignPoints()))
+
+# performance map (jobs 11, 14): a flow system whose results are read back at each operating point
+perfMap = CreatePerformanceMapFromTurboSetup(Container=ts)
+results = GetResultsParameters(ResultsContainer=cell(perfMap, "Results"))
+print("CreatePerformanceMapFromTurboSetup:", perfMap, "- results", [GetEntityProperty(Entity=p, PropertyName="DisplayText") for p in results])
+print("GetTurboFluidFlowSystemsForTurboSetup:", GetTurboFluidFlowSystemsForTurboSetup(Container=ts))
+print("ReadPerformanceMapResults:", ReadPerformanceMapResults(Container=ts))
+def named(values):
+    return dict((GetEntityProperty(Entity=pair.Key, PropertyName="DisplayText"), str(pair.Value)) for pair in values)
+print("base duty results:", named(GetEntityProperty(Entity=setup, PropertyName="BaseDutyResults")[perfMap]))
+print("speed line 2, flow 1 results:", named(GetEntityProperty(Entity=setup, PropertyName="Results")[perfMap][1][0]))
+DisplayTurboSetupResults(Container=ts)
+perfMapCell = cell(CreateSystemFromTemplate(TemplateName="PerformanceMap", Name="PM"), "Performance Map")
+UpdatePerformanceMap(Container=perfMapCell)
+RefreshPerformanceMap(Container=perfMapCell)
+print("UpdatePerformanceMap/RefreshPerformanceMap:", GetPerformanceMapProperties(Container=perfMapCell))

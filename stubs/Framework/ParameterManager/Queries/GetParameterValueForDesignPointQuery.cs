@@ -21,13 +21,14 @@ namespace Melmedex.ParameterManager.Queries
         {
             var parameters = ParameterEntity.Parameters(context.Project);
             var values = context.Project.Bind<DesignPointEntity>(DesignPoint).Values;
-            // The design point's value, else the parameter's own expression; an expression naming another
-            // parameter (as "P3") takes that parameter's value.
+            var current = context.Project.Bind<DesignPointEntity>(GetBaseDesignPointQuery.InvokeAndWait(context)).Values;
+            // The design point's value, else the current one (of a parameter made after the design point), else the
+            // parameter's own expression; an expression naming another parameter (as "P3") takes that one's value.
             string name = Parameter.Name, text = null;
             for (int depth = 0; depth < 16 && name != null; depth++)
             {
                 var parameter = parameters.GetDataObjectsByType<ParameterEntity>().FirstOrDefault(p => p.Name == name);
-                if (!values.TryGetValue(name, out text)) text = parameter == null ? null : parameter.Expression;
+                if (!values.TryGetValue(name, out text) && !current.TryGetValue(name, out text)) text = parameter == null ? null : parameter.Expression;
                 name = text != null && parameters.GetDataObjectsByType<ParameterEntity>().Any(p => p.Name == text.Trim()) ? text.Trim() : null;
             }
             if (text == null)
