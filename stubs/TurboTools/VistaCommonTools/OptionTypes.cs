@@ -42,7 +42,9 @@ namespace Melmedex.TurboSystem.VistaCommonTools
     {
         public enum GasModelType { Ideal, ONE_ZONE, Constant_Cp, Variable_Cp, Air_Ideal, IDEAL_GAS, REAL_GAS, PerfectGasModel }
         public enum MaterialPropsType { User, USER_INPUT, MATERIAL_SELECTION, User_Defined, Database, Properties, Material, USER, IDEAL, UserDefined, MaterialLibrary, CpPolynomials }
-        public enum MaterialNamesList { Air, CO2, H2, CH4, N2, O2, pH2, C3H6, R123, R125, R134a, R141b, R142b, R245fa, H2O, user_defined, air_zabaras, benxene_argonne, ccl4_argonne, cycloxane_argonne, flutec15_argonne, hexane_argonne, methanol_argonne, n2_er, n2_zabaras, octane_argonne, pentane_argonne, r11_aga, speedway, water_2_phase, AIR, PH2, WATER, Air_Ideal, Hydrogen, Helium, Methane, CarbonMonoxide, Nitrogen, Oxygen, CarbonDioxide, Hydrogen_5_Methane_95, Hydrogen_10_Methane_90, Hydrogen_15_Methane_85, Hydrogen_20_Methane_80, Hydrogen_1_Carbon_Monoxide_99, Hydrogen_10_Carbon_Monoxide_90, Argon }
+        public enum MaterialNamesList { Air, CO2, H2, CH4, N2, O2, pH2, C3H6, R123, R125, R134a, R141b, R142b, R245fa, H2O, user_defined, air_zabaras, benxene_argonne, ccl4_argonne, cycloxane_argonne, flutec15_argonne, hexane_argonne, methanol_argonne, n2_er, n2_zabaras, octane_argonne, pentane_argonne, r11_aga, speedway, water_2_phase, Hydrogen, Helium, Methane, CarbonMonoxide, Nitrogen, Oxygen, CarbonDioxide, Hydrogen_5_Methane_95, Hydrogen_10_Methane_90, Hydrogen_15_Methane_85, Hydrogen_20_Methane_80, Hydrogen_1_Carbon_Monoxide_99, Hydrogen_10_Carbon_Monoxide_90, Argon,
+            // the CCD cell and the turbo setup spell some of the same library gases differently
+            AIR = Air, Air_Ideal = Air, PH2 = pH2, WATER = H2O }
         public enum ViscosityType { Sutherland, CONSTANT, Mu_User, Nu_User, SUTHERLAND, USER, ConstantValue, Kinematic }
     }
 
