@@ -42,13 +42,18 @@ namespace Melmedex.TurboSystem.VistaCommonTools
     {
         public enum GasModelType { Ideal, ONE_ZONE, Constant_Cp, Variable_Cp, Air_Ideal, IDEAL_GAS, REAL_GAS, PerfectGasModel }
         public enum MaterialPropsType { User, USER_INPUT, MATERIAL_SELECTION, User_Defined, Database, Properties, Material, USER, IDEAL, UserDefined, MaterialLibrary, CpPolynomials }
-        public enum MaterialNamesList { Air, CO2, H2, CH4, N2, O2, pH2, C3H6, R123, R125, R134a, R141b, R142b, R245fa, H2O, user_defined, air_zabaras, benxene_argonne, ccl4_argonne, cycloxane_argonne, flutec15_argonne, hexane_argonne, methanol_argonne, n2_er, n2_zabaras, octane_argonne, pentane_argonne, r11_aga, speedway, water_2_phase, AIR = Air, PH2 = pH2, WATER = H2O, Air_Ideal, Hydrogen, Helium, Methane, CarbonMonoxide, Nitrogen, Oxygen, CarbonDioxide, Hydrogen_5_Methane_95, Hydrogen_10_Methane_90, Hydrogen_15_Methane_85, Hydrogen_20_Methane_80, Hydrogen_1_Carbon_Monoxide_99, Hydrogen_10_Carbon_Monoxide_90, Argon }
+        public enum MaterialNamesList { Air, CO2, H2, CH4, N2, O2, pH2, C3H6, R123, R125, R134a, R141b, R142b, R245fa, H2O, user_defined, air_zabaras, benxene_argonne, ccl4_argonne, cycloxane_argonne, flutec15_argonne, hexane_argonne, methanol_argonne, n2_er, n2_zabaras, octane_argonne, pentane_argonne, r11_aga, speedway, water_2_phase, Hydrogen, Helium, Methane, CarbonMonoxide, Nitrogen, Oxygen, CarbonDioxide, Hydrogen_5_Methane_95, Hydrogen_10_Methane_90, Hydrogen_15_Methane_85, Hydrogen_20_Methane_80, Hydrogen_1_Carbon_Monoxide_99, Hydrogen_10_Carbon_Monoxide_90, Argon,
+            // the CCD cell and the turbo setup spell some of the same library gases differently
+            AIR = Air, Air_Ideal = Air, PH2 = pH2, WATER = H2O }
         public enum ViscosityType { Sutherland, CONSTANT, Mu_User, Nu_User, SUTHERLAND, USER, ConstantValue, Kinematic }
     }
 
     public static class TurboSetupTypes
     {
-        public enum ComponentConfigType { Passage, Blade, FullWheel, Full, Blade1P, Blade2P, Impeller, FullSetupAndSpecification, Analysis }
+        /// <summary>Blade rows modelled: one passage, a blade (main and splitter), the full wheel. The mesh script
+        /// (Full/Blade1P/Blade2P), the solver setup (Passage/Blade/FullWheel), the setup's default (Impeller) and the
+        /// CCD cell's case (Analysis without splitters, FullSetupAndSpecification with them) name the same three.</summary>
+        public enum ComponentConfigType { Passage = 0, Full = 0, Impeller = 0, Analysis = 0, Blade = 1, Blade1P = 1, FullSetupAndSpecification = 1, FullWheel = 2, Blade2P = 2 }
         public enum PreswirlType { Prescribed, Radial, Tangential, User, AXIAL, ZERO, EQUL, RATIO, Uniform, Zero, Vw_linearVariationRadius, Constant }
     }
 
