@@ -55,13 +55,14 @@ print("duplicate:", copied, "Head", GetEntityProperty(Entity=copied, PropertyNam
 # a project saved by release 14.5 (the RTD inlet angle still stored, its impeller length under the old name, the RTD
 # migrations not applied) is opened: the add-in's migration handlers bring it to this release (job 17)
 clr.AddReference("System.Xml.Linq")
+import System
 from System.IO import Path, Directory
 from System.Xml.Linq import XDocument, XElement, XAttribute, XName
 from Melmedex.Core.DataSpecs import ScriptSyntaxHelper
 rtd = cells["VistaRTD/Blade Design"][1]
 SetEntityProperty(Entity=rtd, PropertyName="InletOption", Value="Swirl")
 SetEntityProperty(Entity=rtd, PropertyName="ImpellerLengthUser", Value=0.3)
-folder = Path.Combine(Path.GetTempPath(), "turbo_system_r145")
+folder = Path.Combine(Path.GetTempPath(), "turbo_system_r145_" + System.Guid.NewGuid().ToString("N"))
 Directory.CreateDirectory(folder)
 path = Path.Combine(folder, "turbo_system_r145.wbpj")
 Save(FilePath=path)
