@@ -21,6 +21,7 @@ namespace TurboSystem.Tests
 
         public TurboSystemHost(string platform = "Win64")
         {
+            UseProgramsStandIn();
             ApplicationConfiguration.DefaultConfiguration.Platform = platform;
             Directory = Path.Combine(Path.GetTempPath(), "turbosystem-tests-" + Guid.NewGuid().ToString("N"));
             App = new HostApplication(Directory);
@@ -34,8 +35,25 @@ namespace TurboSystem.Tests
             return App.Invoke(name, dictionary);
         }
 
-        /// <summary>Runs a journal as examples/Host does.</summary>
-        public void Run(string journal) { Program.RunJournal(App, journal); }
+        /// <summary>Runs a journal as examples/Host does (with the add-in of the systems made downstream loaded too).</summary>
+        public void Run(string journal)
+        {
+            Program.LoadAddins(App, typeof(Melmedex.AnalysisSystems.Addin).Assembly);
+            Program.RunJournal(App, journal);
+        }
+
+        /// <summary>The add-in's external programs are the programs stand-in (built with examples/Host): CFX_PROGRAMS_DIR
+        /// names its folder (BladeGen is installed when found there, at load) and its cmd comes first on PATH.</summary>
+        public static string UseProgramsStandIn()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!System.IO.Directory.Exists(Path.Combine(dir.FullName, "stubs", "Programs", "TurboSystem"))) dir = dir.Parent;
+            string programs = Path.Combine(dir.FullName, "stubs", "Programs", "TurboSystem", "bin", "Debug", "cfx");
+            Environment.SetEnvironmentVariable("CFX_PROGRAMS_DIR", programs);
+            if (!Environment.GetEnvironmentVariable("PATH").Contains(programs))
+                Environment.SetEnvironmentVariable("PATH", Path.Combine(programs, "bin") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            return programs;
+        }
 
         /// <summary>Creates a system from the template and gives the container of the named component.</summary>
         public DataContainerReference CreateCell(string template, string component, string name = null)

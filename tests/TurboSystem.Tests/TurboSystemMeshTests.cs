@@ -21,13 +21,6 @@ namespace TurboSystem.Tests
 
         public TurboSystemMeshTests()
         {
-            // The programs stand-in is built with the start (examples/Host); its cmd must be found on PATH.
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "Programs", "TurboSystem"))) dir = dir.Parent;
-            string programs = Path.Combine(dir.FullName, "stubs", "Programs", "TurboSystem", "bin", "Debug", "cfx");
-            Environment.SetEnvironmentVariable("CFX_PROGRAMS_DIR", programs);
-            if (!Environment.GetEnvironmentVariable("PATH").Contains(programs))
-                Environment.SetEnvironmentVariable("PATH", Path.Combine(programs, "bin") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             host = new TurboSystemHost();
             // the Geometry system the geometry commands create downstream
             Melmedex.Host.Program.LoadAddins(host.App, typeof(Melmedex.AnalysisSystems.Addin).Assembly);
@@ -209,7 +202,7 @@ namespace TurboSystem.Tests
             Assert.Equal(3, ccl.Split(new[] { "BLADE MESH DATA:Blade " }, StringSplitOptions.None).Length - 1);
             setup.TipConfig = Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes.ImpellerType.Shrouded;
             Assert.DoesNotContain("BLADE MESH DATA", setup.tgCCL());
-            setup.ComponentConfig = Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes.ComponentConfigType.Passage;
+            setup.ComponentConfig = (Melmedex.TurboSystem.VistaCommonTools.TurboSetupTypes.ComponentConfigType)7;
             Assert.Throws<UserReadableFailureException>(() => setup.tgCCL());
 
             var ccd = project.Bind<VistaCCDBladeDesign>((DataReference)host.Invoke("GetVistaCCDProperties", "Container", host.CreateCell("VistaCCD", "Blade Design")));
