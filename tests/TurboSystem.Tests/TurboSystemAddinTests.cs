@@ -155,16 +155,8 @@ namespace TurboSystem.Tests
         [Fact]
         public void TheTurboSystemJournalRunsFromTheStart()
         {
-            // as the README starts it: every add-in examples/Host loads, the TurboSystem programs stand-in on PATH
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-            string programs = Path.Combine(root, "stubs", "Programs", "TurboSystem", "bin", "Debug", "cfx");
-            Environment.SetEnvironmentVariable("CFX_PROGRAMS_DIR", programs);
-            if (!Environment.GetEnvironmentVariable("PATH").Contains(programs))
-                Environment.SetEnvironmentVariable("PATH", Path.Combine(programs, "bin") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
-            Melmedex.Utilities.ApplicationConfiguration.DefaultConfiguration.Platform = "Win64";
-            var app = new Melmedex.Framework.HostApplication(Path.Combine(Path.GetTempPath(), "turbosystem-journal-" + Guid.NewGuid().ToString("N")));
-            foreach (var name in Melmedex.Host.Program.AddinAssemblies) Melmedex.Host.Program.LoadAddins(app, System.Reflection.Assembly.Load(name));
-            Melmedex.Host.Program.RunJournal(app, File.ReadAllText(Path.Combine(root, "examples", "Journals", "turbo_system.py")));
+            var host = new TurboSystemHost();
+            host.Run(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", "Journals", "turbo_system.py")));
         }
 
         static IEnumerable<DataObject> Objects(TurboSystemHost host, DataContainerReference container)
