@@ -41,6 +41,18 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void ThePreferenceSystemIsExportedWithItsCategoriesAndDefaults()
+        {
+            var host = new TurboSystemHost();
+            host.Invoke("CreateTSPreferences");
+            var system = XDocument.Load(Path.Combine(Path.GetTempPath(), "TurboSystemPreferences.xml")).Root;
+            Assert.Equal(new[] { "TurboSystem", "TurboGrid", "BladeGen" }, system.Elements("Category").Select(c => (string)c.Attribute("name")));
+            var preferences = system.Descendants("Preference").ToDictionary(p => (string)p.Attribute("name"), p => (string)p.Attribute("default"));
+            Assert.Equal("True", preferences["TurboGridOpeningBlocks"]);
+            Assert.Equal("BGD", preferences["BladeGenDataTransferTypeOption"]);
+        }
+
+        [Fact]
         public void WindowsOnlySystemsNeedAWindowsPlatformAndItsSolverLibraries()
         {
             var linux = new TurboSystemHost("Linux64");
