@@ -167,6 +167,10 @@ tf = newest("Vista TF")
 print("CreateTFFromVistaTools: Vista TF setup inlet", props(cell(tf, "Setup"))["InletPt"], props(cell(tf, "Setup"))["InletTt"],
       "- its sources:", dict((pair.Key, [c.Name for c in pair.Value]) for pair in GetSourcesForContainer(Container=cell(tf, "Setup"))))
 
+CreateTFFromVistaTools(Container=ccd, UseBladegen=True)   # through BladeGen's batch converter (the programs stand-in)
+print("CreateTFFromVistaTools with BladeGen: Vista TF setup sources",
+      dict((pair.Key, [c.Name for c in pair.Value]) for pair in GetSourcesForContainer(Container=cell(newest("Vista TF"), "Setup"))))
+
 ts = CreateTurboSetupFromVistaTools(Container=ccd)
 setup = GetTurboSetupProperties(Container=ts)
 print("CreateTurboSetupFromVistaTools: turbo setup", ts, "base duty", GetEntityProperty(Entity=setup, PropertyName="Omega"), GetEntityProperty(Entity=setup, PropertyName="MassFlow"))
