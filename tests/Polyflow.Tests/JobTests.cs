@@ -76,6 +76,38 @@ namespace Polyflow.Tests
         }
 
         [Fact]
+        public void ARunningSolveIsSwitchedToTheBackgroundAndReconnectedOrStopped()
+        {
+            var app = Start();
+            string project = Path.Combine(app.Project.FileManager.ProjectDirectory, "solve.wbpj");
+            Program.RunJournal(app, Setup(app) + "Save(FilePath=r'" + project + "')\n" +
+                "import System, clr\nclr.AddReference('Melmedex.Addins.Infrastructure')\nclr.AddReference('Melmedex.Framework')\n" +
+                "from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask\n" +
+                "from Melmedex.Core.DataModel.DataObjects import DataObjectContainer\n" +
+                "from Melmedex.Framework import HostApplication\n" +
+                // the solve runs on while the journal goes on (the solver stand-in is held running)
+                "def solving():\n" +
+                "    System.Environment.SetEnvironmentVariable('POLYFLOW_STANDIN_HOLD', '6')\n" +
+                "    t = System.Threading.Thread(System.Threading.ThreadStart(lambda: UpdateSolution(Container=solution)))\n" +
+                "    t.Start()\n    System.Threading.Thread.Sleep(2500)\n" +
+                "    System.Environment.SetEnvironmentVariable('POLYFLOW_STANDIN_HOLD', None)\n    return t\n" +
+                "t = solving()\n" +
+                "assert 'Switch Active Solution to Background' in GetGuiOperations(Component=solution)['Enabled']\n" +
+                "InvokeGuiOperation(Name='Switch Active Solution to Background', Component=solution)\n" +
+                "t.Join()\n" +
+                "task = SolverTask.GetSolverTaskDataObject([o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0])\n" +
+                "assert 'last result[formatted]' not in GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName='GeneratedFiles').Keys\n" +
+                "while task.IsRunning(): System.Threading.Thread.Sleep(200)\n" +
+                "SolverTaskReconnectCommand(Entity=task.GetDataReference())\n" +
+                "assert 'last result[formatted]' in GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName='GeneratedFiles').Keys\n" +
+                // stopped by the Abort entry or the Exit command: the solution is interrupted
+                "t = solving()\nInvokeGuiOperation(Name='Abort Update', Component=solution)\nt.Join()\n" +
+                "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n" +
+                "t = solving()\nExit(Container=solution)\nt.Join()\n" +
+                "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n");
+        }
+
+        [Fact]
         public void SolutionCellGivesItsObjectsAndStartsItsTools()
         {
             var app = Start();
