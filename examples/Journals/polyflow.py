@@ -58,6 +58,35 @@ RefreshParameters(SetupContainer=setup, updfilename=upd)
 DeleteAllParameters(SetupContainer=setup)
 print("parameters after delete:", GetParameters(Container=setup).Count)
 
+# job 4: a solve running on (the solver stand-in held 6 s) is switched to the background, which needs a saved
+# project, and its results are taken when the task is reconnected; a second one is stopped by the Abort entry
+import clr
+clr.AddReference("Melmedex.Addins.Infrastructure")
+clr.AddReference("Melmedex.Framework")
+from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask
+from Melmedex.Core.DataModel.DataObjects import DataObjectContainer
+from Melmedex.Framework import HostApplication
+Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+def solving():
+    System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "6")
+    t = System.Threading.Thread(System.Threading.ThreadStart(lambda: UpdateSolution(Container=solution)))
+    t.Start()
+    System.Threading.Thread.Sleep(2500)
+    System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", None)
+    return t
+t = solving()
+print("while solving:", sorted(GetGuiOperations(Component=solution)["Enabled"]))
+print("context menu entry Switch Active Solution to Background ->", InvokeGuiOperation(Name="Switch Active Solution to Background", Component=solution))
+t.Join()
+task = SolverTask.GetSolverTaskDataObject([o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0])
+while task.IsRunning(): System.Threading.Thread.Sleep(200)
+SolverTaskReconnectCommand(Entity=task.GetDataReference())
+print("after the background solve:", sorted(GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName="GeneratedFiles").Keys))
+t = solving()
+print("context menu entry Abort Update ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
+t.Join()
+print("solution state after abort:", GetSolutionStatus(Container=solution).State)
+
 # ---- a second POLYFLOW system: the other jobs of the cells, each printed with what it gave back ----
 tmp = System.IO.Path.GetTempPath()
 def f(name, text):
