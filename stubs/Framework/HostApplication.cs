@@ -106,6 +106,7 @@ namespace Melmedex.Framework
         public void Open(string path)
         {
             var root = StorageObject.FromXml(XDocument.Load(path).Root);
+            foreach (var addin in Addins.OfType<PersistableAddinBase>()) addin.Clear(new PersistenceContext(RootContext, path), PersistenceScope.Project);
             NewProject(Path.GetDirectoryName(Path.GetFullPath(path)));
             Project.FileManager.ProjectFile = Path.GetFullPath(path);
             var context = new PersistenceContext(RootContext, path);

@@ -7,6 +7,7 @@ namespace Melmedex.Utilities.Process
 {
     public static class ProcessUtilities
     {
+        public delegate void Notification(int processId);
         /// <summary>The processes the process started that still run (on Linux, listed under /proc/&lt;id&gt;/task/*/children); none elsewhere.</summary>
         public static IEnumerable<System.Diagnostics.Process> EnumerateProcesses(System.Diagnostics.Process process)
         {
