@@ -27,6 +27,8 @@ namespace Melmedex.Host
                 Console.Error.WriteLine("usage: Melmedex.Host.exe JOURNAL.py [PROJECT_DIRECTORY]");
                 return 2;
             }
+            // the host's folder is the install root the add-ins find the external programs below, as an installed host sets it
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("AWP_ROOT"))) Environment.SetEnvironmentVariable("AWP_ROOT", AppDomain.CurrentDomain.BaseDirectory);
             var app = new HostApplication(args.Length > 1 ? args[1] : Path.Combine(Path.GetTempPath(), "melmedex-" + Guid.NewGuid().ToString("N")));
             foreach (var name in AddinAssemblies) LoadAddins(app, Assembly.Load(name));
             try

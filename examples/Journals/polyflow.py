@@ -1,7 +1,8 @@
 # Polyflow journal: a POLYFLOW system, a Fluent mesh converted into the setup by polydata_core, the
-# setup written by polydata in batch, the setup updated, the solution cell's objects and tools.
-# Needs the polyflow programs stand-in built (stubs/Programs/polyflow) and AWP_ROOT pointing at its
-# bin/Debug/awp folder. The solve runs the polyflow stand-in through the infrastructure's solver task.
+# setup written by polydata in batch, the setup updated, the solution cell's objects and tools, the GUI
+# operations, then the other jobs of the cells. The external programs are the stand-in stubs/Programs/polyflow,
+# which the host's build puts below its folder, the install root (AWP_ROOT); the generated scripts run through
+# csh. The solve runs the polyflow stand-in through the infrastructure's solver task.
 import System
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")

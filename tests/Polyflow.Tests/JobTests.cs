@@ -17,7 +17,7 @@ namespace Polyflow.Tests
 
         internal static HostApplication Start()
         {
-            Environment.SetEnvironmentVariable("AWP_ROOT", Path.Combine(Root, "stubs/Programs/polyflow/bin/Debug/awp"));
+            Environment.SetEnvironmentVariable("AWP_ROOT", Path.Combine(Root, "stubs/Programs/polyflow/bin/Debug"));
             var app = new HostApplication(Path.Combine(Path.GetTempPath(), "polyflow-jobs-" + Guid.NewGuid().ToString("N")));
             Program.LoadAddins(app, typeof(Melmedex.Polyflow.Addin).Assembly);
             return app;
