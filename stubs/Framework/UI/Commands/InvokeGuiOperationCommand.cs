@@ -1,5 +1,6 @@
 // Host stand-in: what a user's choice of a context-menu entry does: selects the component (or file) and invokes the
-// GUI operation registered under that name on it. FilePath answers the file dialog it opens, Choice its list dialogs.
+// GUI operation registered under that name on it. FilePath answers the file dialog it opens, Choice its list dialogs
+// (several answers separated by ';').
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataSpecs;
 using Melmedex.UI.Toolkit;
@@ -19,7 +20,7 @@ namespace Melmedex.UI.Commands
         {
             var view = UIManager.Instance.Select(context, Component);
             FileDialog.ChosenFile = FilePath;
-            if (Choice != null) Dialog.Answers.Add(Choice);
+            if (Choice != null) Dialog.Answers.AddRange(Choice.Split(';'));
             try
             {
                 Operation.Set(UIManager.Instance.InvokeOperation(Name, view, context).GetType().Name);

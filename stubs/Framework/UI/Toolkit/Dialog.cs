@@ -21,12 +21,14 @@ namespace Melmedex.UI.Toolkit
 
         public DialogResult ShowDialog(object owner)
         {
-            foreach (var list in Controls.OfType<ComboBox>())
+            // its own controls, then those laid out in its content, in order (a list's choice may fill the next list)
+            var controls = Controls.Concat(Content is TableLayoutPanel ? ((TableLayoutPanel)Content).Controls : Enumerable.Empty<Control>()).ToList();
+            foreach (var list in controls.OfType<ComboBox>())
             {
                 int index = list.Items.FindIndex(item => Answers.Contains(item));
                 if (index >= 0) list.SelectedIndex = index;
             }
-            var ok = Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+            var ok = controls.OfType<Button>().FirstOrDefault(b => (b.Text ?? "").Replace("&", "") == "OK");
             if (ok != null) ok.PerformClick();
             return DialogResult;
         }
