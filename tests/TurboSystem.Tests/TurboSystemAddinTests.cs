@@ -95,6 +95,13 @@ namespace TurboSystem.Tests
             var ccm = (DataReference)host.Invoke("GetVistaCCMProperties", "Container", host.CreateCell("VistaCCD (with CCM)", "Blade Design CCM"));
             Assert.Equal("VistaCCMBladeDesign", ccm.Type);
             Assert.Equal("TurboSetupProperties", ((DataReference)host.Invoke("GetTurboSetupProperties", "Container", host.CreateCell("TurboSetup", "Turbo Setup"))).Type);
+            Assert.Equal("PerformanceMapProperties", ((DataReference)host.Invoke("GetPerformanceMapProperties", "Container", host.CreateCell("PerformanceMap", "Performance Map"))).Type);
+            Assert.Equal("TurboMeshProperties", ((DataReference)host.Invoke("GetTurboMeshProperties", "Container", host.CreateCell("TurboGrid", "Turbo Mesh"))).Type);
+            var blade = host.CreateCell("BladeGen", "Blade Design");
+            var geometry = new Output<DataReference>();
+            host.Invoke("GetGeometryProperties", "Container", blade, "PropertiesEntity", geometry);
+            Assert.Equal("TurboGeometryProperties", geometry.Get().Type);
+            Assert.Equal(geometry.Get(), host.Invoke("GetBladeDesignEntity", "Container", blade));
         }
 
         [Fact]
