@@ -45,6 +45,12 @@ for component in ("Meanline", "Design", "Analysis"):
     UpdateVistaToolsBladeDesign(Container=cells["VistaAFD/" + component][0])
 print("AFD analysis after the chain:", [(n, str(GetEntityProperty(Entity=analysis, PropertyName=n))) for n in ("MassFlow", "Diameter", "Power", "EtaTT", "PhiMean")])
 
+# the CCM blade design cell takes the meanline results of the CCD cell before it
+for component in ("Blade Design", "Blade Design CCM"):
+    UpdateVistaToolsBladeDesign(Container=cells["VistaCCD (with CCM)/" + component][0])
+ccm = cells["VistaCCD (with CCM)/Blade Design CCM"][1]
+print("CCM blade design from the CCD cell:", [(n, str(GetEntityProperty(Entity=ccm, PropertyName=n))) for n in ("D5", "B5", "BetaBlade5", "NMain", "NSplit")])
+
 # duplicating a cell copies its data objects into a new container (job 16)
 SetEntityProperty(Entity=cpd, PropertyName="Head", Value="32 [m]")
 created = Output[DataContainerReference]()

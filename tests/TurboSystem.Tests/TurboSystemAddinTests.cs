@@ -141,6 +141,22 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void TheCompressorBladeDesignCellTakesTheMeanlineResultsOfItsCcdCell()
+        {
+            var host = new TurboSystemHost();
+            var system = host.Invoke("CreateSystemFromTemplate", "TemplateName", "VistaCCD (with CCM)", "Name", "Compressor");
+            var ccd = (DataContainerReference)host.Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", "Blade Design");
+            var ccm = (DataContainerReference)host.Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", "Blade Design CCM");
+            host.Invoke("UpdateVistaToolsBladeDesign", "Container", ccd);
+            host.Invoke("UpdateVistaToolsBladeDesign", "Container", ccm);
+            var design = (DataReference)host.Invoke("GetVistaCCDProperties", "Container", ccd);
+            var blade = (DataReference)host.Invoke("GetVistaCCMProperties", "Container", ccm);
+            Assert.Equal(((Quantity)host.Get(design, "D5")).GetConvertedValue("m"), ((Quantity)host.Get(blade, "D5")).GetConvertedValue("m"), 4);
+            Assert.Equal(host.Get(design, "NMain"), host.Get(blade, "NMain"));
+            Assert.Equal("UpToDate", host.Get(blade, "State").ToString());
+        }
+
+        [Fact]
         public void EditCommandsOpenTheCellsEditor()
         {
             var host = new TurboSystemHost();

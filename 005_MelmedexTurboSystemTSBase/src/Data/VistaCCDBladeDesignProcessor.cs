@@ -94,7 +94,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                             fRGAS = (float)RUser.GetConvertedValue("J kg^-1 K^-1");
                             fGAM = GammaUser;
                             iViscosityType = ViscosityOption;
-                            fNU = (float)NuUser.GetConvertedValue("m^2 s-1");
+                            fNU = (float)NuUser.GetConvertedValue("m^2 s^-1");
                             fMU = (float)MuUser.GetConvertedValue("Pa s");
                             fPRC = (float)CriticalPressure.GetConvertedValue("Pa");
                             fTRC = (float)CriticalTemp.GetConvertedValue("K");
