@@ -100,6 +100,9 @@ print("RefreshMesh: mesh file after the refresh:", location(prop(turboMesh, "DEF
 EditMesh(Container=mesh, Interactive=False, TopologySuspended=False)
 print("EditMesh: the editor made a mesh again:", prop(turboMesh, "IsMeshAvailable"))
 ExitExternalApp(Container=mesh, ExitApp=True)
+SetEntityProperty(Entity=turboMesh, PropertyName="InitCCL", Value="MESH DATA:\n  Target Mesh Node Count = 250000\nEND\n")
+UpdateTurboGridMesh(Container=mesh)
+print("UpdateTurboGridMesh with initialization CCL (through the editor):", [l.strip() for l in File.ReadAllLines(location(prop(turboMesh, "DEFFile"))) if "Node Count" in l])
 ReinitializeTurboGridMesh(Container=mesh)
 print("ReinitializeTurboGridMesh: blade row", prop(turboMesh, "SelectedBladerowNum"), "mesh prefix", prop(turboMesh, "MeshNamePrefix"))
 

@@ -181,6 +181,9 @@ namespace Melmedex.AnalysisSystems
         {
             var setup = ((DataObjectContainer)context.Project.GetContainerObject(Container, Addin.Key)).GetDataObjectsByType<CFXSetup>().FirstOrDefault();
             if (setup != null) setup.InitCCL = Command;
+            // the TurboSystem's mesh cell keeps its initialization CCL on its own source object
+            else foreach (var data in context.Project.GetAllDataReferences(Container).Select(r => context.Project.Bind(r) as DataObject))
+                if (data != null && data.GetSpecMembers().Any(m => m.Name == "InitCCL")) { data.SetProperty("InitCCL", Command); break; }
         }
     }
 

@@ -73,6 +73,21 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void MeshWithInitializationCclIsUpdatedThroughItsEditor()
+        {
+            var blade = ImportedBlade();
+            host.Invoke("CreateNewBladeMesh", "Container", blade);
+            var mesh = NewestMeshCell();
+            // as a Turbomachinery Fluid Flow system made from a turbo setup initialises its mesh cell
+            host.Invoke("CFX.SetInitCCL", "Container", mesh, "Command", "MESH DATA:\n  Target Mesh Node Count = 250000\nEND\n");
+            host.Invoke("UpdateTurboGridMesh", "Container", mesh);
+            var turboMesh = (DataReference)host.Invoke("GetTurboMeshEntity", "Container", mesh);
+            Assert.Contains("  Target Mesh Node Count = 250000", File.ReadAllLines(Location(turboMesh, "DEFFile")));
+            // the editor opened for the update was closed again (the cell's Exit)
+            Assert.False(host.App.RootContext.Project.Bind<TurboMesh>(turboMesh).EditorOpen());
+        }
+
+        [Fact]
         public void ImportRefusesExistingDataAndUnknownFiles()
         {
             var blade = ImportedBlade();

@@ -173,6 +173,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     /// true): the cell lets go of the editor.
     /// </summary>
     [Command("ExitExternalApp", Namespace = "Turbo")]
+    [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Mesh", "Exit")] // the mesh cell's Exit after an update through its editor
     public partial class ExitExternalAppCommand : ICommand
     {
         [System.CodeDom.Compiler.GeneratedCode("Melmedex.Core.CodeGeneration", "0.0")]

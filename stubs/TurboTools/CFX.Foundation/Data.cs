@@ -102,12 +102,15 @@ namespace Melmedex.CFX.Foundation.Data
         }
 
         /// <summary>Opens the application editor of this object (batch when not interactive) and
-        /// loads the object's data into it.</summary>
+        /// loads the object's data into it, then a CUE cell's initialization CCL.</summary>
         public void OpenEditor(IFullContext context, bool interactive)
         {
             if (_proxy == null)
                 _proxy = FoundationAddin.AppManager.GetProxy(ProxyName, interactive ? "" : "nogui", this, context);
             LoadEditorData(context, interactive, interactive);
+            // a CUE cell's initialization CCL goes to its editor once the cell's own data is loaded
+            var cue = this as CUESourceDataObject;
+            if (cue != null && cue.UseInitCCL) cue.SendCCL(cue.InitCCL);
         }
 
         protected virtual void LoadEditorData(IFullContext context, bool interactive, bool dedicated) { }
