@@ -1,7 +1,8 @@
 # Polyflow journal: a POLYFLOW system, a Fluent mesh converted into the setup by polydata_core, the
-# setup written by polydata in batch, the setup updated, the solution cell's objects and tools.
-# Needs the polyflow programs stand-in built (stubs/Programs/polyflow) and AWP_ROOT pointing at its
-# bin/Debug/awp folder. The solve runs the polyflow stand-in through the infrastructure's solver task.
+# setup written by polydata in batch, the setup updated, the solution cell's objects and tools, the GUI
+# operations, then the other jobs of the cells. The external programs are the stand-in stubs/Programs/polyflow,
+# which the host's build puts below its folder, the install root (AWP_ROOT); the generated scripts run through
+# csh. The solve runs the polyflow stand-in through the infrastructure's solver task.
 import System
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
@@ -57,6 +58,35 @@ DeleteParameter(SetupContainer=setup, key="ID2")
 RefreshParameters(SetupContainer=setup, updfilename=upd)
 DeleteAllParameters(SetupContainer=setup)
 print("parameters after delete:", GetParameters(Container=setup).Count)
+
+# job 4: a solve running on (the solver stand-in held 6 s) is switched to the background, which needs a saved
+# project, and its results are taken when the task is reconnected; a second one is stopped by the Abort entry
+import clr
+clr.AddReference("Melmedex.Addins.Infrastructure")
+clr.AddReference("Melmedex.Framework")
+from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask
+from Melmedex.Core.DataModel.DataObjects import DataObjectContainer
+from Melmedex.Framework import HostApplication
+Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+def solving():
+    System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "6")
+    t = System.Threading.Thread(System.Threading.ThreadStart(lambda: UpdateSolution(Container=solution)))
+    t.Start()
+    System.Threading.Thread.Sleep(2500)
+    System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", None)
+    return t
+t = solving()
+print("while solving:", sorted(GetGuiOperations(Component=solution)["Enabled"]))
+print("context menu entry Switch Active Solution to Background ->", InvokeGuiOperation(Name="Switch Active Solution to Background", Component=solution))
+t.Join()
+task = SolverTask.GetSolverTaskDataObject([o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0])
+while task.IsRunning(): System.Threading.Thread.Sleep(200)
+SolverTaskReconnectCommand(Entity=task.GetDataReference())
+print("after the background solve:", sorted(GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName="GeneratedFiles").Keys))
+t = solving()
+print("context menu entry Abort Update ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
+t.Join()
+print("solution state after abort:", GetSolutionStatus(Container=solution).State)
 
 # ---- a second POLYFLOW system: the other jobs of the cells, each printed with what it gave back ----
 tmp = System.IO.Path.GetTempPath()
