@@ -15,7 +15,7 @@ using Melmedex.TurboSystem.TSBase.Data;
 namespace Melmedex.TurboSystem.TSBase.Commands
 {
     [Command("ReadTurboSetupFile", Namespace="Turbo", Exposure = ExposureLevel.Public)]
-    public class ReadTurboSetupFileCommand : ICommand
+    public partial class ReadTurboSetupFileCommand : ICommand
     {
         /// <summary>
         /// Container representing the cell to read the file into

@@ -18,7 +18,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 {
 	[Command("CreateGeometryFromBladeDesign", Namespace = "Turbo", Exposure = ExposureLevel.Private)]
 	[DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Geometry", "CreateGeometry")]	
-	public class CreateGeometryFromBladeDesignCommand : ICommand
+	public partial class CreateGeometryFromBladeDesignCommand : ICommand
 	{
 		/// <summary>
 		/// Container representing the BladeDesign cell.

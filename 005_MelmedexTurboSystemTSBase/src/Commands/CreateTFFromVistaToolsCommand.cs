@@ -14,7 +14,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     /// </summary>
     [Command("CreateTFFromVistaTools", Namespace = "Turbo")]
     [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaCCD", "CreateTF")]
-    public class CreateTFFromVistaToolsCommand : ICommand
+    public partial class CreateTFFromVistaToolsCommand : ICommand
     {
         /// <summary>
         /// Container representing the Blade Design cell.

@@ -33,7 +33,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
   [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaCCD", "CreateThroughflow")]
   [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaCPD", "CreateThroughflow")]
   [DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaRTD", "CreateThroughflow")]
-  public class CreateThroughflowFromVistaToolsCommand : ICommand
+  public partial class CreateThroughflowFromVistaToolsCommand : ICommand
   {
     /// <summary>
     /// Container representing the BladeDesign cell.

@@ -18,7 +18,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 	/// </summary>
 	[Command("CreateTurboflowFromVistaTools", Namespace = "Turbo", Exposure = ExposureLevel.Physics)]
 	[DataContainerMethodForJournaling("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS VistaCCD", "CreateTurboflow")]
-	public class CreateTurboflowFromVistaToolsCommand : ICommand
+	public partial class CreateTurboflowFromVistaToolsCommand : ICommand
 	{
 		/// <param name="Container">
 		/// Container representing the Blade Design cell.

@@ -18,7 +18,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
     ///   so that Automation will use blade row designs from the active/enabled TurboDesign cell
     /// </summary>
     [Command("ReinitializeTurboGridMesh", Namespace = "Turbo", Exposure = ExposureLevel.Private)]
-    public class ReinitializeTurboGridMeshCommand : ICommand
+    public partial class ReinitializeTurboGridMeshCommand : ICommand
     {
         [Parameter]
         public DataContainerReference Container;

@@ -16,7 +16,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 [Command(Name = "ImportSelectedBladerow", Namespace = "CFX", Exposure = ExposureLevel.Developer)]
 [DataContainerMethodForJournaling(ContainerType = "Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Geometry",
                                   MethodName = "ImportSelectedBladerow")]
-public class ImportSelectedBladerowCommand : ICommand
+public partial class ImportSelectedBladerowCommand : ICommand
 {
     [Parameter] public DataContainerReference Container;
     [Parameter] public string Filename;

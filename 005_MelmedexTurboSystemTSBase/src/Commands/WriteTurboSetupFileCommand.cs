@@ -9,7 +9,7 @@ using System.IO;
 namespace Melmedex.TurboSystem.TSBase.Commands
 {
     [Command("WriteTurboSetupFile", Namespace = "Turbo", Exposure = ExposureLevel.BridgeOnly)]
-    public class WriteTurboSetupFileCommand : ICommand
+    public partial class WriteTurboSetupFileCommand : ICommand
     {
         /// Container representing the cell to write the data from
         [Parameter]
