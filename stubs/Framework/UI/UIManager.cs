@@ -67,7 +67,8 @@ namespace Melmedex.UI
         }
 
         /// <summary>Invokes the operation of that name (its menu name, "Location/Name" or its class name) on the view's
-        /// selection: the first registered under that name whose entry shows and is enabled there.</summary>
+        /// selection: the first registered under that name whose entry shows and is enabled there. Named by its class, an
+        /// operation is called directly, as code calls the ones the menu never shows.</summary>
         public IGuiOperation InvokeOperation(string name, Views.View view, IFullContext context)
         {
             var named = operations.Keys.Where(t => typeof(IGuiOperation).IsAssignableFrom(t)
@@ -76,7 +77,7 @@ namespace Melmedex.UI
             foreach (var type in named)
             {
                 var state = GetItemState(type, view, context);
-                if (!state.Visible || !state.Enabled) continue;
+                if ((!state.Visible || !state.Enabled) && type.Name != name && type.FullName != name) continue;   // by class name: a direct call
                 var operation = (IGuiOperation)operations[type];
                 operation.Invoke(new GuiOperationContext(view, context));
                 return operation;
