@@ -10,6 +10,9 @@ from Melmedex.TurboSystem import VistaEditorForm
 from Melmedex.Core.Commands import CurrentContext
 
 project = CurrentContext.AsQueryContext.Project
+programs = System.Environment.GetEnvironmentVariable("CFX_PROGRAMS_DIR")
+if programs:   # the programs stand-in's cmd answers the geometry check a new Geometry system runs
+    System.Environment.SetEnvironmentVariable("PATH", Path.Combine(programs, "bin") + Path.PathSeparator + System.Environment.GetEnvironmentVariable("PATH"))
 work = Path.Combine(Path.GetTempPath(), "turbo_gui_journal")
 Directory.CreateDirectory(work)
 
@@ -43,6 +46,8 @@ rtdNew = cell("VistaRTD", "Blade Design")
 UpdateVistaToolsBladeDesign(Container=rtdNew)
 for entry in ("RTDtoNewBladeGen", "VistaToolsToNewThroughflow"):
     print("Create New/" + entry, "on VistaRTD ->", choose(entry, rtdNew))
+UpdateVistaToolsBladeDesign(Container=cpd)
+print("Create New/Volute on VistaCPD ->", choose("Create New/Volute", cpd), "mesh systems made from the pump:", len(project.GetContainersByType("Melmedex.AnalysisSystems.Addin:MeshData")))
 print("Create New from the Turbo Setup ->", choose("TurboSetupToNewThroughflow", setup), "/", choose("TurboSetupToNewTurboflow", setup))
 print("  BladeGen cells:", len(cells("TS Geometry")), "mesh cells:", len(cells("TS Mesh")), "setups:", len(cells("TS Setup")))
 
@@ -65,6 +70,12 @@ print("Import Existing Case... ->", choose("Import Existing Case...", blade, Fil
 print("entries on the BladeGen cell now:", list(GetGuiOperations(Component=blade)["Enabled"]))
 print("Edit... on BladeGen ->", choose("Edit...", blade))
 print("Create New Blade CFD Mesh ->", choose("Create New Blade CFD Mesh", blade), "mesh cells:", len(cells("TS Mesh")))
+print("Create New/Geometry on BladeGen ->", choose("BladeDesignToNewGeometry", blade))
+UpdateBladeDesign(Container=blade)
+UpdateTurboGridMesh(Container=cells("TS Mesh")[-1])
+inf = prop(prop(GetTurboGeometryProperties(Container=blade), "FileName"), "Location")
+loose = cell("TurboGrid", "Turbo Mesh")
+print("Load BladeGen (Beta) ->", choose("ImportBladeGenInfoToTurboMesh", loose, FilePath=inf), "files of the mesh cell:", [Path.GetFileName(prop(f, "Location")) for f in GetFilesForContainer(Container=loose)])
 
 # 4. Files and operating points of a Turbo Setup
 case = Path.Combine(work, "setup.tst")

@@ -1,5 +1,5 @@
 // Stand-in for the add-ins whose systems the TurboSystem add-in creates downstream of its cells. Each cell is a
-// container named after its role (Geometry, Setup, Solution, Results) holding one data object with the
+// container named after its role (Geometry, Mesh, Setup, Solution, Results) holding one data object with the
 // properties the TurboSystem commands set: the geometry keeps the script run on it, the CFX setup the CCL it
 // was initialised with, the throughflow setup the operating data it was handed, the results their report
 // settings. The "Turbo Mesh" cell of the Turbomachinery Fluid Flow system is the TurboSystem add-in's own.
@@ -38,6 +38,8 @@ namespace Melmedex.AnalysisSystems
                 .SetComponentNames("Setup", "Solution", "Results");
             templates.AddSystemTemplate("Throughflow").SetComponentTemplateNames("GeometryCell", "VistaTFSetupCell", "CFXSolutionCell", "CFXResultsCell")
                 .SetComponentNames("Geometry", "Setup", "Solution", "Results");
+            templates.AddComponentTemplate("MeshCell").SetCreatingCommand(typeof(CreateMeshCellCommand));
+            templates.AddSystemTemplate("Mesh").SetComponentTemplateNames("MeshCell").SetComponentNames("Mesh");
         }
 
         /// <summary>Makes a cell's container under its role's name with its data object of type T.</summary>
@@ -95,6 +97,16 @@ namespace Melmedex.AnalysisSystems
     {
         [Parameter(IsReturnValue = true)] public Output<DataContainerReference> Container;
         public void Execute(IFullContext context) { Container.Set(Addin.AddCell<GeometryData>(context, "Geometry")); }
+    }
+
+    [DataEntity("MeshData")]
+    public class MeshData : DataObject { }
+
+    [Command("CreateMeshCell")]
+    public class CreateMeshCellCommand : ICommand
+    {
+        [Parameter(IsReturnValue = true)] public Output<DataContainerReference> Container;
+        public void Execute(IFullContext context) { Container.Set(Addin.AddCell<MeshData>(context, "Mesh")); }
     }
 
     [Command("CreateCFXSetupCell")]
