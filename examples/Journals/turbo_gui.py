@@ -44,7 +44,7 @@ for entry in ("VistaToolsToNewTF", "VistaToolsToNewTFBG", "VistaToolsToNewTurbof
     print("Create New/" + entry, "->", choose(entry, ccd))
 rtdNew = cell("VistaRTD", "Blade Design")
 UpdateVistaToolsBladeDesign(Container=rtdNew)
-for entry in ("RTDtoNewBladeGen", "VistaToolsToNewThroughflow"):
+for entry in ("RTDtoNewBladeGen", "VistaToolsToNewThroughflow", "VistaToolsToNewThroughflowBG"):
     print("Create New/" + entry, "on VistaRTD ->", choose(entry, rtdNew))
 UpdateVistaToolsBladeDesign(Container=cpd)
 print("Create New/Volute on VistaCPD ->", choose("Create New/Volute", cpd), "mesh systems made from the pump:", len(project.GetContainersByType("Melmedex.AnalysisSystems.Addin:MeshData")))

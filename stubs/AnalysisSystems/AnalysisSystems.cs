@@ -38,6 +38,9 @@ namespace Melmedex.AnalysisSystems
                 .SetComponentNames("Setup", "Solution", "Results");
             templates.AddSystemTemplate("Throughflow").SetComponentTemplateNames("GeometryCell", "VistaTFSetupCell", "CFXSolutionCell", "CFXResultsCell")
                 .SetComponentNames("Geometry", "Setup", "Solution", "Results");
+            templates.AddComponentTemplate("BladeDesignCell").SetCreatingCommand(typeof(CreateBladeDesignCellCommand));
+            templates.AddSystemTemplate("ThroughflowBG").SetComponentTemplateNames("BladeDesignCell", "VistaTFSetupCell", "CFXSolutionCell", "CFXResultsCell")
+                .SetComponentNames("Blade Design", "Setup", "Solution", "Results");
             templates.AddComponentTemplate("MeshCell").SetCreatingCommand(typeof(CreateMeshCellCommand));
             templates.AddSystemTemplate("Mesh").SetComponentTemplateNames("MeshCell").SetComponentNames("Mesh");
         }
@@ -97,6 +100,18 @@ namespace Melmedex.AnalysisSystems
     {
         [Parameter(IsReturnValue = true)] public Output<DataContainerReference> Container;
         public void Execute(IFullContext context) { Container.Set(Addin.AddCell<GeometryData>(context, "Geometry")); }
+    }
+
+    /// <summary>The BladeGen cell of a throughflow system: the TurboSystem add-in's geometry cell, named after its role.</summary>
+    [Command("CreateBladeDesignCell")]
+    public class CreateBladeDesignCellCommand : ICommand
+    {
+        [Parameter(IsReturnValue = true)] public Output<DataContainerReference> Container;
+        public void Execute(IFullContext context)
+        {
+            var arguments = new ArgumentDictionary { { "Name", "Blade Design" }, { "CreatedContainer", Container } };
+            context.InvokeAsync("CreateGeometryContainer", arguments).Wait();
+        }
     }
 
     [DataEntity("MeshData")]
