@@ -41,6 +41,18 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void ThePreferenceSystemIsExportedWithItsCategoriesAndDefaults()
+        {
+            var host = new TurboSystemHost();
+            host.Invoke("CreateTSPreferences");
+            var system = XDocument.Load(Path.Combine(Path.GetTempPath(), "TurboSystemPreferences.xml")).Root;
+            Assert.Equal(new[] { "TurboSystem", "TurboGrid", "BladeGen" }, system.Elements("Category").Select(c => (string)c.Attribute("name")));
+            var preferences = system.Descendants("Preference").ToDictionary(p => (string)p.Attribute("name"), p => (string)p.Attribute("default"));
+            Assert.Equal("True", preferences["TurboGridOpeningBlocks"]);
+            Assert.Equal("BGD", preferences["BladeGenDataTransferTypeOption"]);
+        }
+
+        [Fact]
         public void WindowsOnlySystemsNeedAWindowsPlatformAndItsSolverLibraries()
         {
             var linux = new TurboSystemHost("Linux64");
@@ -83,6 +95,13 @@ namespace TurboSystem.Tests
             var ccm = (DataReference)host.Invoke("GetVistaCCMProperties", "Container", host.CreateCell("VistaCCD (with CCM)", "Blade Design CCM"));
             Assert.Equal("VistaCCMBladeDesign", ccm.Type);
             Assert.Equal("TurboSetupProperties", ((DataReference)host.Invoke("GetTurboSetupProperties", "Container", host.CreateCell("TurboSetup", "Turbo Setup"))).Type);
+            Assert.Equal("PerformanceMapProperties", ((DataReference)host.Invoke("GetPerformanceMapProperties", "Container", host.CreateCell("PerformanceMap", "Performance Map"))).Type);
+            Assert.Equal("TurboMeshProperties", ((DataReference)host.Invoke("GetTurboMeshProperties", "Container", host.CreateCell("TurboGrid", "Turbo Mesh"))).Type);
+            var blade = host.CreateCell("BladeGen", "Blade Design");
+            var geometry = new Output<DataReference>();
+            host.Invoke("GetGeometryProperties", "Container", blade, "PropertiesEntity", geometry);
+            Assert.Equal("TurboGeometryProperties", geometry.Get().Type);
+            Assert.Equal(geometry.Get(), host.Invoke("GetBladeDesignEntity", "Container", blade));
         }
 
         [Fact]
@@ -156,8 +175,7 @@ namespace TurboSystem.Tests
         public void TheTurboSystemJournalRunsFromTheStart()
         {
             var host = new TurboSystemHost();
-            var journal = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", "Journals", "turbo_system.py");
-            host.Run(File.ReadAllText(journal));
+            host.Run(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", "Journals", "turbo_system.py")));
         }
 
         static IEnumerable<DataObject> Objects(TurboSystemHost host, DataContainerReference container)
