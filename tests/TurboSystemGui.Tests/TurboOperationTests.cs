@@ -29,6 +29,7 @@ namespace TurboSystemGui.Tests
             app = new HostApplication(directory);
             Program.LoadAddins(app, typeof(Melmedex.TurboSystem.TSBase.TSBaseAddin).Assembly);
             Program.LoadAddins(app, typeof(Melmedex.TurboSystem.Gui.GuiAddin).Assembly);
+            Program.LoadAddins(app, typeof(Melmedex.AnalysisSystems.Addin).Assembly);
         }
 
         private object Invoke(string name, params object[] arguments)
@@ -68,6 +69,17 @@ namespace TurboSystemGui.Tests
                 Assert.IsType(form, VistaEditorForm.LastShown);
                 Assert.Equal(Entity(cell, type), ((Melmedex.Core.DataModel.DataObjects.DataObject)VistaEditorForm.LastShown.Design).GetDataReference());
             }
+        }
+
+        [Fact]
+        public void CreateNewMakesTheDownstreamSystemFedByTheSelectedCell()
+        {
+            var cpd = Cell("VistaCPD", "Blade Design");
+            Invoke("UpdateVistaToolsBladeDesign", "Container", cpd);
+            Assert.Equal("CPDtoNewVolute", Choose("Create New/Volute", cpd));
+            var mesh = app.Project.GetContainersByType("Melmedex.AnalysisSystems.Addin:MeshData").Single();
+            var sources = (Melmedex.ProjectSchematic.SourceContainerDictionary)Invoke("GetSourcesForContainer", "Container", mesh);
+            Assert.Contains(cpd, sources.Values.SelectMany(v => v));                    // the pump design feeds the new volute mesh
         }
 
         [Fact]
