@@ -300,3 +300,14 @@ perfMapCell = cell(CreateSystemFromTemplate(TemplateName="PerformanceMap", Name=
 UpdatePerformanceMap(Container=perfMapCell)
 RefreshPerformanceMap(Container=perfMapCell)
 print("UpdatePerformanceMap/RefreshPerformanceMap:", GetPerformanceMapProperties(Container=perfMapCell))
+
+# 005d: BladeGen geometry to Vista TF
+# The Vista TF system made with a BladeGen cell (CreateTFFromVistaTools with UseBladegen=True above) takes that cell's
+# geometry: updating its setup retrieves the cell's TFGeometryProvider data, which runs the BladeGen user IO tools
+# VistaTFCompatCheck and VistaTFUIO on the case (through the programs stand-in's cmd on PATH) and reads the .geo back.
+tfBG = [c for c in [cell(s, "Setup") for s in GetAllSystemsQuery.InvokeAndWait(HostApplication.Current.RootContext)
+        if HostApplication.Current.RootContext.Project.Bind(s).TemplateName == "Vista TF"] if "VistaGeometry" in GetSourcesForContainer(Container=c)][-1]
+UpdateVistaTFSetup(Container=tfBG)
+tfProps = props(tfBG)
+print("Vista TF from BladeGen: machine type", tfProps["MachineType"], "blade rows", tfProps["NumBladeRows"], "-", len(tfProps["GeoData"].splitlines()), "lines of .geo:",
+      [l for l in tfProps["GeoData"].splitlines()[:3]])

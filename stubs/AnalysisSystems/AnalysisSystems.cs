@@ -30,7 +30,7 @@ namespace Melmedex.AnalysisSystems
             templates.AddComponentTemplate("CFXSetupCell").SetCreatingCommand(typeof(CreateCFXSetupCellCommand));
             templates.AddComponentTemplate("CFXSolutionCell").SetCreatingCommand(typeof(CreateSolutionCellCommand));
             templates.AddComponentTemplate("CFXResultsCell").SetCreatingCommand(typeof(CreateResultsCellCommand));
-            templates.AddComponentTemplate("VistaTFSetupCell").SetCreatingCommand(typeof(CreateVistaTFSetupCellCommand));
+            templates.AddComponentTemplate("VistaTFSetupCell").SetCreatingCommand(typeof(CreateVistaTFSetupCellCommand)).SetUpdateCommand(typeof(UpdateVistaTFSetupCommand));
             templates.AddSystemTemplate("Geometry").SetComponentTemplateNames("GeometryCell").SetComponentNames("Geometry");
             templates.AddSystemTemplate("TurboFluidFlow").SetComponentTemplateNames(TurboMeshTemplate, "CFXSetupCell", "CFXSolutionCell", "CFXResultsCell")
                 .SetComponentNames("Turbo Mesh", "Setup", "Solution", "Results");
@@ -93,6 +93,38 @@ namespace Melmedex.AnalysisSystems
     {
         [Spec] public object RotationalDirection, RotationalSpeed, FlowOption, FluidOption, RealGasOption, RGas, CriticalPressure, CriticalTemp, CriticalVol,
             Acentric, CpMin, CpMax, CpCoeff, MassFlow, InletPt, InletTt, InletSwirlAngle, CpGas, GammaGas, DynamicViscosity, RhoFluid, RefDiameter;
+        /// <summary>The geometry taken from the upstream "VistaGeometry" provider: its .geo text, machine type, blade rows.</summary>
+        [Spec] public string GeoData, MachineType, NumBladeRows;
+    }
+
+    /// <summary>Updates a Vista TF setup: takes the geometry transfer data (GeoData, MachineType, NumBladeRows) of each
+    /// upstream "VistaGeometry" provider through a data connection (acquire, retrieve, release).</summary>
+    [Command("UpdateVistaTFSetup")]
+    public class UpdateVistaTFSetupCommand : ICommand
+    {
+        [Parameter] public DataContainerReference Container;
+
+        public void Execute(IFullContext context)
+        {
+            var setup = Addin.Get<VistaTFSetup>(context, Container);
+            List<DataContainerReference> sources;
+            if (!Melmedex.ProjectSchematic.Queries.GetSourcesForContainerQuery.InvokeAndWait(context, Container).TryGetValue("VistaGeometry", out sources)) return;
+            foreach (var provider in sources.SelectMany(c => context.Project.GetDataReferencesByType(c, "VistaGeometry")))
+            {
+                var key = new Output<System.Guid>();
+                context.InvokeMethodAndWait(provider, "AcquireDataConnection", new ArgumentDictionary { { "DataType", "VistaGeometry" }, { "ConnectionKey", key } });
+                var data = new Output<DataReference>();
+                context.InvokeMethodAndWait(provider, "RetrieveData", new ArgumentDictionary { { "ConnectionKey", key.Get() }, { "Data", data } });
+                context.InvokeMethodAndWait(provider, "ReleaseDataConnection", new ArgumentDictionary { { "ConnectionKey", key.Get() } });
+                var transfer = context.Project.GetProperty(data.Get(), "TransferData") as System.Collections.IEnumerable;
+                foreach (var row in (transfer ?? new object[0]).OfType<IDictionary<string, string>>())
+                {
+                    setup.GeoData = row["GeoData"];
+                    setup.MachineType = row["MachineType"];
+                    setup.NumBladeRows = row["NumBladeRows"];
+                }
+            }
+        }
     }
 
     [Command("CreateGeometryCell")]
