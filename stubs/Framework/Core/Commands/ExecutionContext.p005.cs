@@ -14,6 +14,8 @@ namespace Melmedex.Core.Commands
 
     public partial class ExecutionContext
     {
+        public bool AllowDataWrite { get { return true; } }
+
         /// <summary>Invokes the named command with those arguments that are its parameters; a command
         /// no loaded add-in registered (another product's) is skipped.</summary>
         public CommandAsyncResult InvokeWithValidArgs(string name, ArgumentDictionary arguments)
