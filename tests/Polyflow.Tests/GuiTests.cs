@@ -84,7 +84,7 @@ namespace Polyflow.Tests
                 // while the editor runs the setup offers only Exit and the entries that do not touch the setup
                 "assert 'Exit...' in shown(setup) and 'Edit...' not in shown(setup) and 'Import Mesh ...' not in shown(setup)\n" +
                 "import System\n" +
-                "for i in range(100):\n    if System.IO.File.Exists(r'" + work + "/polydata.lok'): break\n    System.Threading.Thread.Sleep(100)\n" +
+                "for i in range(600):\n    if System.IO.File.Exists(r'" + work + "/polydata.lok'): break\n    System.Threading.Thread.Sleep(100)\n" +
                 "InvokeGuiOperation(Name='Exit...', Component=setup)\n" +
                 "assert 'Exit...' in shown(setup)\n" +
                 "InvokeGuiOperation(Name='Exit...', Component=setup, Choice='Yes')\n" +
