@@ -1,6 +1,6 @@
 # TurboSystem GUI journal: the context-menu entries of a selected component or file, and the entries invoked on
-# them as a user's menu choice would (InvokeGuiOperation; FilePath and Choice answer the dialogs they open; an entry
-# named by its class is called directly, as code calls the ones the menu never shows).
+# them by their menu names as a user's menu choice would (InvokeGuiOperation; FilePath and Choice answer the dialogs
+# they open). Selecting a component raises the UI's selection event.
 # Run with MELMEDEX_PLATFORM=Win64 MONO_IOMAP=all CFX_PROGRAMS_DIR=$PWD/stubs/Programs/TurboSystem/bin/Debug/cfx
 import System, clr
 from System.IO import Path, File, Directory
@@ -33,22 +33,35 @@ for template, component in (("VistaCPD", "Blade Design"), ("TurboSetup", "Turbo 
 mesh = cell("TurboGrid", "Turbo Mesh")
 print("Edit... on TurboGrid ->", choose("Edit...", mesh), "/", choose("Edit with Topology Suspended...", mesh))
 
-# 2. Create New from a compressor design: a Turbo Setup system with the design's operating point
+# 2. Create New: each entry chosen by its menu name in the state its check enables. The host reports a cell's state:
+#    Unattempted before its update ran, UpToDate after, RefreshRequired when its upstream changed since.
+def state(container):
+    return GetComponentState(Component=GetComponentsForContainer(Container=container)[0])
+def created(container):
+    return [e for e in GetGuiOperations(Component=container)["Enabled"] if e.startswith("Create New/")]
+print("VistaCPD cell", state(cpd), "offers", created(cpd))
+for entry in ("Throughflow", "Throughflow (BladeGen)", "Geometry", "BladeGen"):
+    print("Create New/" + entry, "on VistaCPD ->", choose("Create New/" + entry, cpd))
 ccd = cell("VistaCCD", "Blade Design")
 UpdateVistaToolsBladeDesign(Container=ccd)
-print("Create New/Turbo Setup ->", choose("VistaToolsToNewTurboSetup", ccd))
+print("VistaCCD cell", state(ccd), "offers", created(ccd))
+print("Create New/Turbo Setup ->", choose("Create New/Turbo Setup", ccd))
 setup = cells("TS Setup")[-1]
 print("  new Turbo Setup speed:", prop(GetTurboSetupProperties(Container=setup), "Omega"), "(design:", prop(GetVistaCCDProperties(Container=ccd), "Omega"), ")")
-print("Create New/Geometry (BladeEditor) ->", choose("BladeEditor", ccd))
-for entry in ("VistaToolsToNewTF", "VistaToolsToNewTFBG", "VistaToolsToNewTurboflow", "VistaToolsToNewTurboflowBG"):
-    print("Create New/" + entry, "->", choose(entry, ccd))
-rtdNew = cell("VistaRTD", "Blade Design")
-UpdateVistaToolsBladeDesign(Container=rtdNew)
-for entry in ("RTDtoNewBladeGen", "VistaToolsToNewThroughflow", "VistaToolsToNewThroughflowBG"):
-    print("Create New/" + entry, "on VistaRTD ->", choose(entry, rtdNew))
+for entry in ("Turbomachinery Fluid Flow (BladeEditor)", "Turbomachinery Fluid Flow (BladeGen)"):
+    print("Create New/" + entry, "->", choose("Create New/" + entry, ccd))
+withCCM = CreateSystemFromTemplate(TemplateName="VistaCCD (with CCM)")
+design, ccm = [GetContainerForSystemComponent(System=withCCM, ComponentName=n) for n in ("Blade Design", "Blade Design CCM")]
+UpdateVistaToolsBladeDesign(Container=design)
+UpdateVistaToolsBladeDesign(Container=ccm)
+print("CCM cell after its update:", state(ccm), end="")
+UpdateVistaToolsBladeDesign(Container=design)
+print("; after its upstream design updated again:", state(ccm))
+fresh = cell("TurboSetup", "Turbo Setup")
+print("new Turbo Setup cell", state(fresh), "offers", created(fresh))
+print("Create New from it ->", choose("Create New/Throughflow", fresh), "/", choose("Create New/Turbomachinery Fluid Flow", fresh))
 UpdateVistaToolsBladeDesign(Container=cpd)
-print("Create New/Volute on VistaCPD ->", choose("Create New/Volute", cpd), "mesh systems made from the pump:", len(project.GetContainersByType("Melmedex.AnalysisSystems.Addin:MeshData")))
-print("Create New from the Turbo Setup ->", choose("TurboSetupToNewThroughflow", setup), "/", choose("TurboSetupToNewTurboflow", setup))
+print("VistaCPD cell", state(cpd), "; Create New/Volute needs the state Unknown, which the host reports for no cell: enabled", "Create New/Volute" in created(cpd))
 print("  BladeGen cells:", len(cells("TS Geometry")), "mesh cells:", len(cells("TS Mesh")), "setups:", len(cells("TS Setup")))
 
 # 3. Import: a BladeGen file's Vista block into a turbine design; a BladeGen file onto the schematic
@@ -70,27 +83,40 @@ print("Import Existing Case... ->", choose("Import Existing Case...", blade, Fil
 print("entries on the BladeGen cell now:", list(GetGuiOperations(Component=blade)["Enabled"]))
 print("Edit... on BladeGen ->", choose("Edit...", blade))
 print("Create New Blade CFD Mesh ->", choose("Create New Blade CFD Mesh", blade), "mesh cells:", len(cells("TS Mesh")))
-print("Create New/Geometry on BladeGen ->", choose("BladeDesignToNewGeometry", blade))
+print("Create New/Geometry of a BladeGen cell needs the state Unknown too: enabled", "Create New/Geometry" in created(blade))
 UpdateBladeDesign(Container=blade)
 UpdateTurboGridMesh(Container=cells("TS Mesh")[-1])
 inf = prop(prop(GetTurboGeometryProperties(Container=blade), "FileName"), "Location")
 loose = cell("TurboGrid", "Turbo Mesh")
-print("Load BladeGen (Beta) ->", choose("ImportBladeGenInfoToTurboMesh", loose, FilePath=inf), "files of the mesh cell:", [Path.GetFileName(prop(f, "Location")) for f in GetFilesForContainer(Container=loose)])
+from Melmedex.Core.Preference.Queries import GetPreferenceValueQuery
+GetPreferenceValueQuery.Values["ShowBetaOptions"] = True   # the user's preference that shows the beta entries
+print("Load BladeGen (Beta) ->", choose("Load BladeGen (Beta)", loose, FilePath=inf), "files of the mesh cell:", [Path.GetFileName(prop(f, "Location")) for f in GetFilesForContainer(Container=loose)])
 
 # 4. Files and operating points of a Turbo Setup
 case = Path.Combine(work, "setup.tst")
 print("Write Case File... ->", choose("Write Case File...", setup, FilePath=case), "wrote", System.IO.FileInfo(case).Length, "bytes")
 other = cell("TurboSetup", "Turbo Setup")
 print("Read Case File... ->", choose("Read Case File...", other, FilePath=case), "speed read:", prop(GetTurboSetupProperties(Container=other), "Omega"))
-print("Write Operating Points ->", choose("WriteOperatingPointsToParameterManager", setup), "parameters:", len(GetAllParameters()))
-print("Read Operating Points ->", choose("ReadOperatingPointsFromParameterManager", setup))
-print("Read Results ->", choose("ReadPerformanceMapResults", setup))
+# the entries Write/Read Operating Points (Beta) and Read Results (Beta) are never shown: their commands run them
+WriteOperatingPointsToParameterManager(Container=setup)
+print("Write Operating Points: parameters:", len(GetAllParameters()))
+ReadOperatingPointsFromParameterManager(Container=setup)
+print("Read Results: fluid flow systems read:", len(ReadPerformanceMapResults(Container=setup)))
 
-# 5. Reinitialize a Turbo Mesh
-meshProps = project.GetAllDataReferences(mesh)[0]
+# 5. Reinitialize the Turbo Mesh of the fluid flow system made from the Turbo Setup (its mesh has initialization CCL)
+flowMesh = [m for m in cells("TS Mesh") if prop(project.GetAllDataReferences(m)[0], "InitCCL")][-1]
+meshProps = project.GetAllDataReferences(flowMesh)[0]
 SetEntityProperty(Entity=meshProps, PropertyName="SelectedBladerowNum", Value=2)
-print("Reinitialize ->", choose("ReinitializeTurboMesh", mesh), "mesh prefix:", prop(meshProps, "MeshNamePrefix"))
+print("Reinitialize ->", choose("Reinitialize", flowMesh), "mesh prefix:", prop(meshProps, "MeshNamePrefix"))
 print("Create New submenu (holds Clear Old Solution Data) ->", choose("Create New", mesh))
+
+# 6. Selecting a Turbo Mesh (here through its context menu) raises the selection event: the GUI add-in attaches its
+#    property translator to the cell (it makes the property table's flow path and blade row records)
+from Melmedex.UI import DataReferenceTableModel
+newMesh = cell("TurboGrid", "Turbo Mesh")
+print("property translator of a new mesh cell:", DataReferenceTableModel.GetPropertyTranslator(newMesh), end="")
+GetGuiOperations(Component=newMesh)
+print("; once selected:", DataReferenceTableModel.GetPropertyTranslator(newMesh).GetType().Name)
 
 # 3b. A BladeGen file in the Files view: Import File (the submenu) and Import onto Schematic make a BladeGen system of it
 file = RegisterFile(FilePath=bgd, FileType=GetFileType(FileTypeName="BladeGen"))

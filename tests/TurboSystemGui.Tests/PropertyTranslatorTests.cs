@@ -1,7 +1,6 @@
 // The mesh property translator: attached by GuiAddin when a TS Mesh component is selected, then asked by the property table.
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
@@ -13,16 +12,6 @@ namespace TurboSystemGui.Tests
 {
     public class PropertyTranslatorTests
     {
-        /// <summary>What the GUI add-in receives when the user selects a component on the schematic (headless, the host
-        /// raises no selection events, so its handler is called as the event would call it).</summary>
-        private static void Select(GuiHost host, DataReference component)
-        {
-            var addin = host.App.Addins.OfType<Melmedex.TurboSystem.Gui.GuiAddin>().Single();
-            var arguments = new Melmedex.Addins.Infrastructure.Events.FrameworkEventArgs();
-            typeof(Melmedex.Addins.Infrastructure.Events.FrameworkEventArgs).GetProperty("EventInformation").SetValue(arguments, new UISelectionEvent(UIManager.Instance.Select(host.App.RootContext, component)));
-            typeof(Melmedex.TurboSystem.Gui.GuiAddin).GetMethod("UIEvents_SelectionChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(addin, new object[] { null, arguments });
-        }
-
         [Fact]
         public void FlowPathAndBladeRowRecordsOfferTheMeshFlowPathsAndNumberedRows()
         {
@@ -32,7 +21,7 @@ namespace TurboSystemGui.Tests
             var entity = host.App.Project.GetDataReferencesByType(mesh, "TurboMeshProperties").Single();
             var properties = host.App.Project.Bind<TurboMeshPropertiesTest>(entity);
             var context = host.App.RootContext;
-            Select(host, host.App.Project.GetDataReferencesByType(host.App.Project.GetStaticContainer(Melmedex.ProjectSchematic.Commands.CreateSchematicCommand.StaticID), "Component").Single());
+            host.Invoke("GetGuiOperations", "Component", mesh);                       // selecting the mesh raises the selection event
             Assert.IsType<TurboMeshEntityPropertyTranslator>(DataReferenceTableModel.GetPropertyTranslator(mesh));
 
             Assert.Null(DataReferenceTableModel.GetPropertyRecord(context, entity, "CADSelectedBladeRow"));   // no flow path yet

@@ -9,6 +9,8 @@ using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.Units;
 using Melmedex.Framework;
 using Melmedex.Host;
+using Melmedex.ProjectSchematic;
+using Melmedex.ProjectSchematic.Queries;
 using Melmedex.TurboSystem;
 using Melmedex.Utilities;
 using Xunit;
@@ -71,26 +73,31 @@ namespace TurboSystemGui.Tests
             }
         }
 
-        [Fact]
-        public void CreateNewMakesTheDownstreamSystemFedByTheSelectedCell()
+        private State StateOf(DataContainerReference cell)
         {
-            var cpd = Cell("VistaCPD", "Blade Design");
-            Invoke("UpdateVistaToolsBladeDesign", "Container", cpd);
-            Assert.Equal("CPDtoNewVolute", Choose("Create New/Volute", cpd));
-            var mesh = app.Project.GetContainersByType("Melmedex.AnalysisSystems.Addin:MeshData").Single();
-            var sources = (Melmedex.ProjectSchematic.SourceContainerDictionary)Invoke("GetSourcesForContainer", "Container", mesh);
-            Assert.Contains(cpd, sources.Values.SelectMany(v => v));                    // the pump design feeds the new volute mesh
+            return ((ComponentState)Invoke("GetComponentState", "Component", ((IEnumerable<DataReference>)Invoke("GetComponentsForContainer", "Container", cell)).First())).State;
         }
 
         [Fact]
-        public void CreateNewTurboSetupTakesTheCompressorsOperatingPoint()
+        public void CreateNewEntriesAreChosenByNameInTheStateTheirChecksNeed()
         {
-            var ccd = Cell("VistaCCD", "Blade Design");
+            var cpd = Cell("VistaCPD", "Blade Design");
+            Assert.Equal(State.Unattempted, StateOf(cpd));
+            Assert.Equal("BladeEditor", Choose("Create New/Geometry", cpd));           // offered before the design's update
+
+            var system = Invoke("CreateSystemFromTemplate", "TemplateName", "VistaCCD (with CCM)");
+            var ccd = (DataContainerReference)Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", "Blade Design");
+            var ccm = (DataContainerReference)Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", "Blade Design CCM");
+            Assert.Contains("not available", Assert.ThrowsAny<Exception>(() => Choose("Create New/Turbo Setup", ccd)).Message);
             Invoke("UpdateVistaToolsBladeDesign", "Container", ccd);
-            Assert.Empty(Cells("TS Setup"));
-            Assert.Equal("VistaToolsToNewTurboSetup", Choose("VistaToolsToNewTurboSetup", ccd));
+            Invoke("UpdateVistaToolsBladeDesign", "Container", ccm);
+            Assert.Equal(State.UpToDate, StateOf(ccm));
+            Assert.Equal("VistaToolsToNewTurboSetup", Choose("Create New/Turbo Setup", ccd));   // offered once it is up to date
             var setup = Entity(Cells("TS Setup").Single(), "TurboSetupProperties");
             Assert.Equal(((Quantity)Get(Entity(ccd, "VistaCCDBladeDesign"), "Omega")).GetConvertedValue("rev min^-1"), ((Quantity)Get(setup, "Omega")).GetConvertedValue("rev min^-1"), 3);
+
+            Invoke("UpdateVistaToolsBladeDesign", "Container", ccd);
+            Assert.Equal(State.RefreshRequired, StateOf(ccm));                           // its upstream changed since its update
         }
 
         [Fact]
@@ -112,7 +119,7 @@ namespace TurboSystemGui.Tests
         {
             var ccd = Cell("VistaCCD", "Blade Design");
             Invoke("UpdateVistaToolsBladeDesign", "Container", ccd);
-            Choose("VistaToolsToNewTurboSetup", ccd);
+            Choose("Create New/Turbo Setup", ccd);
             var setup = Cells("TS Setup").Single();
             string file = Path.Combine(directory, "setup.tst");
             Choose("Write Case File...", setup, file);
@@ -124,18 +131,19 @@ namespace TurboSystemGui.Tests
                          ((Quantity)Get(Entity(other, "TurboSetupProperties"), "Omega")).GetConvertedValue("rev min^-1"), 3);
 
             Assert.DoesNotContain("Write Operating Points (Beta)", ((dynamic)Invoke("GetGuiOperations", "Component", setup))["Visible"]);
-            Choose("WriteOperatingPointsToParameterManager", setup);                  // hidden: code calls it by its class
+            Invoke("WriteOperatingPointsToParameterManager", "Container", setup);      // the entry is never shown: its command
             Assert.NotEmpty((System.Collections.IEnumerable)Invoke("GetAllParameters"));
-            Assert.Equal("ReadOperatingPointsFromParameterManager", Choose("ReadOperatingPointsFromParameterManager", setup));
+            Invoke("ReadOperatingPointsFromParameterManager", "Container", setup);
         }
 
         [Fact]
         public void ReinitializeKeepsTheMeshsBladeRow()
         {
-            var mesh = Cell("TurboGrid", "Turbo Mesh");
+            Choose("Create New/Turbomachinery Fluid Flow", Cell("TurboSetup", "Turbo Setup"));   // its mesh has initialization CCL
+            var mesh = Cells("TS Mesh").Single();
             var properties = app.Project.GetAllDataReferences(mesh)[0];
             app.Project.SetProperty(properties, "SelectedBladerowNum", 2);
-            Choose("ReinitializeTurboMesh", mesh);
+            Choose("Reinitialize", mesh);
             Assert.Equal("Row2", Get(properties, "MeshNamePrefix"));
             Assert.Equal(true, Get(properties, "IgnoreBladeNamesInINF"));
         }

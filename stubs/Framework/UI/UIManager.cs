@@ -15,10 +15,12 @@ namespace Melmedex.UI
     {
         private static readonly UIManager instance = new UIManager();
         public static UIManager Instance { get { return instance; } }
-        public static bool IsRunningInteractively { get { return false; } }
+        /// <summary>The host runs its user interface (headless): a journal drives it as a user would, selecting and choosing entries.</summary>
+        public static bool IsRunningInteractively { get { return true; } }
         public MainWindow MainWindow { get; } = new MainWindow();
         public UIEventSource UIEventSource { get; } = new UIEventSource();
-        public Melmedex.Core.Events.EventManager EventManager { get { return Melmedex.Core.Events.EventManager.FrameworkInstance; } }
+        /// <summary>The UI's own event manager (selection and other UI events).</summary>
+        public Melmedex.Core.Events.EventManager EventManager { get; } = new Melmedex.Core.Events.EventManager();
         public void InvokeOperation(string name, System.Action operation, bool wait) { operation(); }
         public void InvokeOperation(string name, System.Delegate operation, bool wait) { operation.DynamicInvoke(); }
         public void InvokeAsync(string name, System.Action operation) { operation(); }
@@ -66,18 +68,17 @@ namespace Melmedex.UI
             return information;
         }
 
-        /// <summary>Invokes the operation of that name (its menu name, "Location/Name" or its class name) on the view's
-        /// selection: the first registered under that name whose entry shows and is enabled there. Named by its class, an
-        /// operation is called directly, as code calls the ones the menu never shows.</summary>
+        /// <summary>Invokes the operation of that name (its menu name or "Location/Name") on the view's selection: the first
+        /// registered under that name whose entry shows and is enabled there.</summary>
         public IGuiOperation InvokeOperation(string name, Views.View view, IFullContext context)
         {
             var named = operations.Keys.Where(t => typeof(IGuiOperation).IsAssignableFrom(t)
-                && (GetOperationName(t) == name || GetOperationName(t).EndsWith("/" + name) || t.Name == name || t.FullName == name)).ToList();
+                && (GetOperationName(t) == name || GetOperationName(t).EndsWith("/" + name))).ToList();
             if (named.Count == 0) throw new ArgumentException(string.Format("No GUI operation is registered as '{0}'.", name));
             foreach (var type in named)
             {
                 var state = GetItemState(type, view, context);
-                if ((!state.Visible || !state.Enabled) && type.Name != name && type.FullName != name) continue;   // by class name: a direct call
+                if (!state.Visible || !state.Enabled) continue;
                 var operation = (IGuiOperation)operations[type];
                 operation.Invoke(new GuiOperationContext(view, context));
                 return operation;
@@ -94,7 +95,7 @@ namespace Melmedex.UI
 
         /// <summary>The view a selection of the item is made in: a component (or its container) in the project schematic,
         /// any other entity (a file) in the Files view. The schematic selects the component, its container and the
-        /// component selection.</summary>
+        /// component selection, and raises the selection event.</summary>
         public Views.View Select(IQueryContext context, object item)
         {
             var component = item as Melmedex.Core.DataModel.DataReference;
@@ -107,6 +108,7 @@ namespace Melmedex.UI
             if (container != null && component != null) view.SelectedItems.Add(new Melmedex.ProjectSchematic.ComponentSelection(component));
             if (component != null) view.SelectedItems.Add(component);
             if (container != null) view.SelectedItems.Add(container);
+            EventManager.Publish(new UISelectionEvent(view));
             return view;
         }
     }

@@ -157,6 +157,7 @@ namespace Melmedex.Core.Commands
                     try { method.Invoke(command, new object[] { child }); }
                     catch (TargetInvocationException e) { throw e.InnerException; }
                 }
+                Melmedex.ProjectSchematic.ComponentStates.CommandRan(child, command);
                 return new CommandAsyncResult(command, null);
             }
             catch (Exception e)

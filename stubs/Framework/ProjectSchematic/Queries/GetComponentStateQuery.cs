@@ -1,4 +1,4 @@
-// Host stand-in: a component's state, from its template's status query.
+// Host stand-in: a component's state, from its template's status query, else from what the host knows of it (ComponentStates).
 using System;
 using System.Linq;
 using Melmedex.Core.Commands;
@@ -20,7 +20,7 @@ namespace Melmedex.ProjectSchematic.Queries
             var template = Schematic.Template(component.TemplateName);
             if (template == null || template.StatusQuery == null || component.Container == null)
             {
-                State.Set(new ComponentState(Melmedex.ProjectSchematic.State.Unknown, null));
+                State.Set(new ComponentState(component.Container == null ? Melmedex.ProjectSchematic.State.Unknown : ComponentStates.Of(context, component.Container), null));
                 return;
             }
             var query = Activator.CreateInstance(template.StatusQuery, true);

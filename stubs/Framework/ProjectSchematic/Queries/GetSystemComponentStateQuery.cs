@@ -1,4 +1,4 @@
-// Host stand-in: the state of a system component (up to date in the stand-in, which updates at once).
+// Host stand-in: the state of a system component, as GetComponentState reports it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,7 @@ namespace Melmedex.ProjectSchematic.Queries
     {
         [Parameter] public DataReference Component;
         [Parameter(IsReturnValue = true)] public Output<ComponentState> State;
-        public void Execute(IQueryContext context) { State.Set(new ComponentState(Melmedex.ProjectSchematic.State.UpToDate, null)); }
+        public void Execute(IQueryContext context) { State.Set(GetComponentStateQuery.InvokeAndWait(context, Component)); }
         public static ComponentState InvokeAndWait(IQueryContext context, DataReference Component)
         {
             var q = new GetSystemComponentStateQuery { Component = Component };
