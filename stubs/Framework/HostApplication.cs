@@ -78,6 +78,8 @@ namespace Melmedex.Framework
         /// <summary>Saves the project's containers and the add-ins' own data to one file.</summary>
         public void Save(string path)
         {
+            HostEvents.Publish("ProjectAboutToSave", "Project", "SaveCommand");
+            bool saveAs = Project.FileManager.ProjectFile != Path.GetFullPath(path);
             Project.FileManager.ProjectFile = Path.GetFullPath(path);
             var context = new PersistenceContext(RootContext, path);
             var root = new StorageObject("Project", null);
@@ -100,12 +102,14 @@ namespace Melmedex.Framework
             foreach (var addin in Addins.OfType<PersistableAddinBase>())
                 addin.Save(WithVersion(root.Add("Addin", addin.GetType().FullName), addin), context, PersistenceScope.Project);
             new XDocument(root.ToXml()).Save(path);
+            HostEvents.Publish("ProjectSaved", "Project", "SaveCommand", "IsSaveAs", saveAs);
         }
 
         /// <summary>Opens a saved project: runs the migration handlers it has not had, then lets each add-in make and load its containers.</summary>
         public void Open(string path)
         {
             var root = StorageObject.FromXml(XDocument.Load(path).Root);
+            HostEvents.Publish("ProjectReplaceRequested", "Project", "OpenCommand");
             foreach (var addin in Addins.OfType<PersistableAddinBase>()) addin.Clear(new PersistenceContext(RootContext, path), PersistenceScope.Project);
             NewProject(Path.GetDirectoryName(Path.GetFullPath(path)));
             Project.FileManager.ProjectFile = Path.GetFullPath(path);
@@ -136,6 +140,7 @@ namespace Melmedex.Framework
                     .Select(addin.GetContainerPersistenceScope).Where(s => s != PersistenceScope.Project).Distinct().ToList())
                     addin.Migrate(context, scope);
             }
+            HostEvents.Publish("ProjectReplaced", "Project", "OpenCommand");
         }
     }
 }

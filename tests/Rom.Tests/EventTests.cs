@@ -26,29 +26,24 @@ namespace Rom.Tests
             // An updated design point refreshes the outputs cached for its inputs.
             var output = (DataReference)host.Invoke("GetParameter", "Name", "MaxTemperature");
             host.Invoke("SetParametersInDesignPoint", "DesignPoint", host.BaseDesignPoint, "Values", new Dictionary<DataReference, string> { { output, "999 [K]" } });
-            var updated = new StandardEvent("DesignPointUpdated", "DesignPoint", "ParameterContainer");
-            updated.AddData("DesignPoint", host.BaseDesignPoint);
-            host.App.EventManager.PublishAndWait(updated);
+            host.Invoke("UpdateDesignPoint", "DesignPoint", host.BaseDesignPoint);
             var cache = new SnapshotCache();
             cache.Resume((string)host.App.Project.GetProperty((DataReference)host.Invoke("GetSnapshotCacheFileQuery", "SolverSystemId", id), "Location"));
             Assert.Equal(999.0, cache.Entries.Single().OutputPoint.Values.Values.Single(), 9);
+            // a remote update is refused while a system produces
+            host.Invoke("UpdateDesignPoint", "DesignPoint", host.BaseDesignPoint, "IsRemoteUpdate", true);
+            Assert.Contains(host.App.EventManager.Messages, m => m.Name.EndsWith("ProductionUnsupported"));
 
-            // A non-parametric change outdates the system's data until it is approved.
-            var change = new StandardEvent("DesignPointsOutdatedNonParametrically", "DesignPoint", "ParameterContainer");
-            change.AddData("ActiveDesignPointOnly", false);
-            change.AddData("AffectedParameters", new List<DataReference> { (DataReference)host.Invoke("GetParameter", "Name", "Length") });
-            host.App.EventManager.PublishAndWait(change);
+            // A non-parametric change (the parameter's own expression) outdates the system's data until it is approved.
+            host.Invoke("SetParameter", "Parameter", host.Invoke("GetParameter", "Name", "Length"), "Expression", "120 [mm]");
             Assert.Equal(new[] { id }, ((IEnumerable<string>)host.Invoke("GetSolverSystemsWithOutdatedDataQuery")).ToArray());
             Assert.Contains("SolverSystemDataStatusChanged", events.Names);
             host.Invoke("ApproveAllData");
             Assert.Empty((IEnumerable<string>)host.Invoke("GetSolverSystemsWithOutdatedDataQuery"));
             Assert.Equal(new[] { id }, ((IEnumerable<string>)host.Invoke("GetSolverSystemsWithApprovedGeneratedDataQuery")).ToArray());
 
-            // Deleting the setup's container unregisters the system.
-            var setup = (DataReference)host.Invoke("GetSolverSetupQuery", "SolverSystemId", id);
-            var deleted = new StandardEvent("ContainerDeleted", "Project", "Project");
-            deleted.AddData("Container", new ProtectedContainerAccessor(setup.Container));
-            host.App.EventManager.PublishAndWait(deleted);
+            // Deleting the system (with the setup's container) unregisters it.
+            host.Invoke("DeleteSystem", "System", host.Invoke("GetSystemForUniqueSystemDirectoryName", "UniqueSystemDirectoryName", id));
             Assert.Empty((IEnumerable<string>)host.Invoke("GetRegisteredSolverSystemsQuery"));
             Assert.Contains("ProducingSolverSystemRemoved", events.Names);
         }

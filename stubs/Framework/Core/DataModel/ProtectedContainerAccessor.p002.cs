@@ -4,6 +4,6 @@ namespace Melmedex.Core.DataModel
     public partial class ProtectedContainerAccessor
     {
         /// <summary>The type of the container (read before it is gone).</summary>
-        public string GetContainerType() { var p = ProjectSystem.ProjectHolder.Current; return p == null || Container == null ? null : p.GetContainerType(Container); }
+        public string GetContainerType() { return _type; }
     }
 }

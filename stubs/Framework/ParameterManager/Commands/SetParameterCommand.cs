@@ -1,7 +1,9 @@
 // Host stand-in: the command setting a parameter's expression.
+using System.Collections.Generic;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
+using Melmedex.Core.Events;
 using Melmedex.ParameterManager.Data;
 
 namespace Melmedex.ParameterManager.Commands
@@ -17,6 +19,8 @@ namespace Melmedex.ParameterManager.Commands
             var parameter = context.Project.Bind<ParameterEntity>(Parameter);
             parameter.Expression = Expression;
             parameter.ExpressionType = ExpressionType.Expression;
+            // the parameter's own expression is its value in every design point that sets none
+            HostEvents.Publish("DesignPointsOutdatedNonParametrically", "DesignPoint", "ParameterContainer", "ActiveDesignPointOnly", false, "AffectedParameters", new List<DataReference> { Parameter });
         }
 
         public static void InvokeAndWait(IProtectedContext context, DataReference Parameter, string Expression)

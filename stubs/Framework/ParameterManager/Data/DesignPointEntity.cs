@@ -13,5 +13,7 @@ namespace Melmedex.ParameterManager.Data
         public DesignPointEntity(string name, DataObjectContainer container) : base(name, container) { }
 
         [Spec] public Dictionary<string, string> Values = new Dictionary<string, string>();
+        /// <summary>Set on the design point made the base one (else the first design point is).</summary>
+        [Spec] public bool IsBase;
     }
 }

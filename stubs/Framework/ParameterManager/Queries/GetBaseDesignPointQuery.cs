@@ -19,7 +19,7 @@ namespace Melmedex.ParameterManager.Queries
         public void Execute(IQueryContext context)
         {
             var parameters = ParameterEntity.Parameters(context.Project);
-            var dp = parameters.GetDataObjectsByType<DesignPointEntity>().FirstOrDefault() ?? new DesignPointEntity("DP0", parameters);
+            var dp = parameters.GetDataObjectsByType<DesignPointEntity>().OrderByDescending(d => d.IsBase).FirstOrDefault() ?? new DesignPointEntity("DP0", parameters);
             Result.Set(dp.GetDataReference());
         }
 

@@ -1,19 +1,53 @@
-// Host stand-in: deletes a system of the schematic with its components.
+// Host stand-in: deletes a system of the schematic with its components: the add-ins are told first, each component's
+// template deleting command runs on its container, the containers go, and the deletions are published.
+using System;
+using System.Linq;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
+using Melmedex.Core.DataModel.DataObjects;
+using Melmedex.Core.DataSpecs;
+using Melmedex.Core.Events;
+using Melmedex.ProjectSchematic.Data;
 
 namespace Melmedex.ProjectSchematic.Commands
 {
-    public static class DeleteSystemCommand
+    [Command("DeleteSystem", Exposure = ExposureLevel.Public)]
+    public partial class DeleteSystemCommand : ICommand
     {
-        public static void InvokeAndWait(IProtectedContext context, DataReference system)
+        [Parameter] public DataReference System;
+
+        public void Execute(IFullContext context)
         {
             var schematic = context.Project.GetStaticContainer(CreateSchematicCommand.StaticID);
-            var container = context.Project.GetContainerObject(schematic, CreateSchematicCommand.StaticID) as Melmedex.Core.DataModel.DataObjects.DataObjectContainer;
-            var entity = context.Project.TryBind<Melmedex.ProjectSchematic.Data.SystemEntity>(system);
+            var container = context.Project.GetContainerObject(schematic, CreateSchematicCommand.StaticID) as DataObjectContainer;
+            var entity = context.Project.TryBind<SystemEntity>(System);
             if (container == null || entity == null) return;
+            var components = entity.Components.Select(c => context.Project.Bind<ComponentEntity>(c)).Where(c => c.Container != null).ToList();
+            HostEvents.Publish("SystemAboutToDelete", "Project", "Project", "System", System, "DataContainers", components.Select(c => c.Container).ToList().AsReadOnly());
+            foreach (var component in components)
+            {
+                ComponentTemplateRecord template;
+                var deleting = Melmedex.Framework.HostApplication.Current.TemplateRepository.ComponentTemplates.TryGetValue(component.TemplateName ?? "", out template) ? template.Get("DeletingCommand") as Type : null;
+                if (deleting != null)
+                {
+                    var command = Activator.CreateInstance(deleting, true);
+                    var parameter = CommandManager.GetParameters(deleting).FirstOrDefault(p => p.Name == "Container");
+                    if (parameter != null) CommandManager.SetValue(parameter, command, component.Container);
+                    context.InvokeAsync(command).Wait();
+                }
+                var accessor = new ProtectedContainerAccessor(component.Container);
+                context.Project.RemoveContainer(component.Container);
+                HostEvents.Publish(new StandardDataEvent("ContainerDeleted", "Project"), "Container", accessor);
+            }
+            var deleted = entity.Components.Concat(new[] { System }).ToList();
             foreach (var c in entity.Components) container.DeleteDataObject(c);
-            container.DeleteDataObject(system);
+            container.DeleteDataObject(System);
+            HostEvents.Publish(new StandardDataEvent("EntitiesDeleted", "Project", deleted), "Container", schematic);
+        }
+
+        public static void InvokeAndWait(IProtectedContext context, DataReference system)
+        {
+            context.InvokeAsync(new DeleteSystemCommand { System = system }).Wait();
         }
     }
 }
