@@ -67,6 +67,11 @@ clr.AddReference("Melmedex.Framework")
 from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask
 from Melmedex.Core.DataModel.DataObjects import DataObjectContainer
 from Melmedex.Framework import HostApplication
+# the host switches the base design point (the cells are exited and their tools stopped first) and back; saving
+# the project backs up the solution's files
+dp0 = GetBaseDesignPoint()
+SetBaseDesignPoint(DesignPoint=CreateDesignPoint(Name="DP1"))
+SetBaseDesignPoint(DesignPoint=dp0)
 Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
 def solving():
     System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "6")
@@ -164,5 +169,6 @@ run("AboutToResetSolution", lambda: AboutToResetSolution(Container=solution))
 run("ResetSolution", lambda: ResetSolution(Container=solution))
 run("AboutToResetSetup", lambda: AboutToResetSetup(Container=setup))
 run("ResetSetup", lambda: ResetSetup(Container=setup))
-run("DeleteSolution", lambda: DeleteSolution(Container=solution))
-run("DeleteSetup", lambda: DeleteSetup(Container=setup))
+# deleting the system runs the cells' deleting commands (DeleteSolution, DeleteSetup) and removes their containers
+run("DeleteSystem", lambda: DeleteSystem(System=system))
+print("containers left of the system:", [c for c in (setup, solution) if HostApplication.Current.Project.HasContainer(c)])

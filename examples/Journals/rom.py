@@ -49,3 +49,12 @@ from Melmedex.Rom.Interop.Snapshot import Snapshot
 evaluated = Snapshot()
 evaluated.Resume(snapshot)
 print("evaluated T at x = 0, 1, 2 for 125 mm:", list(evaluated.GetComponentData("T", "nodes").Values)[:3])
+
+# the host's events: linking the imported ROM's parameters set the producer's input parameter (a non-parametric
+# change), so its data are outdated; updating DP1 clears them and caches the design point anew; deleting the
+# producing system unregisters it
+print("outdated after the import:", list(GetSolverSystemsWithOutdatedData()))
+UpdateDesignPoint(DesignPoint=dp1)
+print("outdated after updating DP1:", list(GetSolverSystemsWithOutdatedData()))
+DeleteSystem(System=system)
+print("registered after deleting the producer:", list(GetRegisteredSolverSystems()))

@@ -253,13 +253,8 @@ namespace Polyflow.Tests
             Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
             string work = WorkingDirectory(app, "SYS");
             File.WriteAllText(Path.Combine(work, "polydata.lok"), "");
-            foreach (var name in new[] { "DesignPointAboutToChange", "DesignPointChanged", "ProjectAboutToSave", "ProjectSaved" })
-            {
-                var e = new Melmedex.Core.Events.StandardEvent(name, name.StartsWith("Design") ? "DesignPoint" : "Project", "test");
-                e.AddData("CommandContext", app.RootContext);
-                e.AddData("ChangeBaseDesignPoint", true);
-                Melmedex.Core.Events.EventManager.FrameworkInstance.PublishAndWait(e);
-            }
+            Program.RunJournal(app, "SetBaseDesignPoint(DesignPoint=CreateDesignPoint(Name='DP1'))\n" +
+                "Save(FilePath='" + Path.Combine(app.Project.FileManager.ProjectDirectory, "events.wbpj") + "')\n");
             // leaving the base design point stops the editor; a saved project gets the solution's files backed up
             Assert.True(File.Exists(Path.Combine(work, "polydata.killed")));
             Assert.NotEmpty(Directory.GetFiles(Melmedex.Core.FileManagement.FileManager.GetProjectBackupDirectory(app.Project.FileManager.GetProjectFilePath()), "polyflow.lst.*"));
