@@ -820,7 +820,7 @@ namespace Melmedex.Polyflow
                 System.Console.WriteLine("Simulation returned mesh entity: " + meshSource.Name);
 
                 // check whether Entity is Polyflow Cell or regular mesher cell
-                if (meshSource.Name == "PolyflowSolutionType")
+                if (meshSource.Type == "PolyflowSolutionType")
                 {
                     PolyflowPost upstreamPost = (PolyflowPost)(Utilities.GetPolyflowPostObject(
                         meshSource.Container, context));

@@ -7,8 +7,6 @@ import System
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
 solution = GetContainerForSystemComponent(System=system, ComponentName="Solution")
-# the host announces the solution's new source (the setup) to the solution cell
-UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))
 
 mesh = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_fluent.msh")
 System.IO.File.WriteAllText(mesh, "fluent mesh\nnodes 4\n")
@@ -25,6 +23,13 @@ print("solution entity:", GetPolyflowSolution(Container=solution))
 print("solution state:", GetSolutionStatus(Container=solution).State)
 UpdateSolution(Container=solution)
 print("solution state after solve:", GetSolutionStatus(Container=solution).State)
+# the solve settings' members as the property view shows them, through the add-in's applicability evaluator
+print("solve settings shown:", sorted(GetApplicableMembers(Entity=Polyflow.GetSolutionSettings(Container=solution))))
+# a second system's setup linked to this solution's mesh data: the host tells the setup of its new source
+linked = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="POLYFLOW", Name="LINKED"), ComponentName="Setup")
+AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=solution)[0], TargetComponent=GetComponentsForContainer(Container=linked)[0])
+print("linked setup's sources:", list(GetSourcesForContainer(Container=linked).Keys))
+print("linked setup offers the mesh transfer:", "Preferences.../mesh transfer" in GetGuiOperations(Component=linked)["Enabled"])
 StartListingViewer(SolutionContainer=solution, ListingFilePath="")
 StartCFDPost(SolutionContainer=solution)
 StartStatisticsTool(SolutionContainer=solution)
@@ -99,7 +104,6 @@ def run(label, fn):
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
 solution = GetContainerForSystemComponent(System=system, ComponentName="Solution")
-UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))
 # job 5: preferences
 run("InitSetupPreferences", lambda: InitSetupPreferences(SetupContainer=setup))
 run("InitSolutionPreferences", lambda: InitSolutionPreferences(SolutionContainer=solution))

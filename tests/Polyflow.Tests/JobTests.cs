@@ -25,8 +25,7 @@ namespace Polyflow.Tests
 
         internal const string System = "system = CreateSystemFromTemplate(TemplateName='POLYFLOW')\n" +
                               "setup = GetContainerForSystemComponent(System=system, ComponentName='Setup')\n" +
-                              "solution = GetContainerForSystemComponent(System=system, ComponentName='Solution')\n" +
-                              "UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))\n";
+                              "solution = GetContainerForSystemComponent(System=system, ComponentName='Solution')\n";
 
         internal static string Setup(HostApplication app)
         {
@@ -105,6 +104,26 @@ namespace Polyflow.Tests
                 "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n" +
                 "t = solving()\nExit(Container=solution)\nt.Join()\n" +
                 "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n");
+        }
+
+        [Fact]
+        public void ASetupLinkedToAnotherSystemsSolutionTakesTheMeshItsSolveWrote()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n" +
+                "assert str(GetSolutionStatus(Container=solution).State) == 'UpToDate'\n" +
+                "linked = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName='POLYFLOW', Name='LINKED'), ComponentName='Setup')\n" +
+                "AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=solution)[0], TargetComponent=GetComponentsForContainer(Container=linked)[0])\n" +
+                "assert GetEntityProperty(Entity=GetPolyflowMesh(Container=linked), PropertyName='OldMeshFileKey') == 'last mesh[formatted]'\n" +
+                "assert 'Preferences.../mesh transfer' in GetGuiOperations(Component=linked)['Enabled']\n");
+        }
+
+        [Fact]
+        public void SolveSettingsShowTheMembersThePolyflowEvaluatorLeaves()
+        {
+            var app = Start();
+            Program.RunJournal(app, System + "shown = GetApplicableMembers(Entity=Polyflow.GetSolutionSettings(Container=solution))\n" +
+                "assert 'UpdateOption' in shown and 'ExecutionMode' not in shown and 'ConfiguredQueue' not in shown\n");
         }
 
         [Fact]

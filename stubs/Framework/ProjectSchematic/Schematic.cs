@@ -23,7 +23,7 @@ namespace Melmedex.ProjectSchematic
         }
 
         /// <summary>The containers feeding container: in its system, the earlier components (and those linked
-        /// in as sources) whose template outputs a type the container's template requires, by that type.</summary>
+        /// in as sources) whose template outputs (itself or through its transfer components) a type the container's template requires, by that type.</summary>
         public static SourceContainerDictionary Sources(IQueryContext context, DataContainerReference container)
         {
             var sources = new Dictionary<string, List<DataContainerReference>>();
@@ -36,7 +36,7 @@ namespace Melmedex.ProjectSchematic
                 var upstream = context.Project.Bind<ComponentEntity>(upstreamRef);
                 var template = Template(upstream.TemplateName);
                 if (upstream.Container == null || template == null) continue;
-                foreach (var type in (template.Get("OutputTypes") as string[]) ?? new string[0])
+                foreach (var type in ((template.Get("OutputTypes") as string[]) ?? new string[0]).Concat(template.TransferComponents.Values.SelectMany(t => t.Value)))
                 {
                     if (required != null && !required.Contains(type)) continue;
                     if (!sources.ContainsKey(type)) sources[type] = new List<DataContainerReference>();

@@ -15,7 +15,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
     /// Since the DataEntity is created directly and not through a provider, it is important
     /// that the created DataEntity has its SpecUsage set correctly.
     /// </remarks>
-    [DataEntity(Usage = SpecUsage.Internal,
+    [DataEntity(HiddenPollingComponentSolveSettingsEntity.Type, Usage = SpecUsage.Internal,
         IsDesignPointInvariant = true, Exposure = ExposureLevel.Published)]
     public sealed class HiddenPollingComponentSolveSettingsEntity : ComponentSolveSettingsForAddinEntity
     {

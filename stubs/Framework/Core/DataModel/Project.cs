@@ -152,7 +152,9 @@ namespace Melmedex.Core.DataModel.ProjectSystem
 
         public System.Collections.ObjectModel.ReadOnlyCollection<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
         {
-            return DataObjects(reference).Where(o => o.TypeString == type).Select(o => o.GetDataReference()).ToList().AsReadOnly();
+            // objects of that entity type, or of a type derived from it
+            return DataObjects(reference).Where(o => o.TypeString == type).Union(GetContainerObjects(reference).OfType<DataObjectContainer>().SelectMany(c => c.GetDataObjectsByType(type)))
+                .Select(o => o.GetDataReference()).ToList().AsReadOnly();
         }
 
         public object TryBind(DataReference reference)

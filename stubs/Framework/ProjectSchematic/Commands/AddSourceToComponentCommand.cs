@@ -16,6 +16,7 @@ namespace Melmedex.ProjectSchematic.Commands
         {
             var target = context.Project.Bind<ComponentEntity>(TargetComponent);
             if (!target.AddedSources.Contains(SourceComponent)) target.AddedSources.Add(SourceComponent);
+            SchematicLinks.SourcesChanged(context, target);
         }
 
         public static void InvokeAndWait(IProtectedContext context, DataReference SourceComponent, DataReference TargetComponent)

@@ -43,8 +43,11 @@ namespace Melmedex.ProjectSchematic.Commands
                     throw new ArgumentException("No component template named '" + template.ComponentTemplateNames[i] + "'.");
                 var component = new ComponentEntity(componentName, schematic) { DisplayText = componentName, TemplateName = componentTemplate.Name, System = system.GetDataReference() };
                 component.Container = CreateContainer(context, componentTemplate.CreatingCommand, system.Name);
+                SchematicLinks.CreateTransferOutputs(context, componentTemplate, component.Container);
                 system.Components.Add(component.GetDataReference());
             }
+            foreach (var component in system.Components.Select(c => context.Project.Bind<ComponentEntity>(c)).Where(c => Schematic.Sources(context, c.Container).Count > 0))
+                SchematicLinks.SourcesChanged(context, component);
             System.Set(system.GetDataReference());
         }
 
