@@ -92,6 +92,8 @@ namespace EngineeringData.Tests
                     Invoke("CopyCurveFittingCoefficients", "CurveFitting", fit, "Destination", data);
                     var target = EngineeringDataHost.App.Project.TryBind<IMaterialPropertyData>(data);
                     Assert.Equal(0.2e6, target.GetVariableByType("Material Constant C01").GetDatum(0, false).Value, 0);
+                    // the coefficient carries the project unit system's unit of its quantity (Stress), so asked for in MPa it comes in MPa
+                    Assert.Equal(0.2, ((List<double>)Invoke("GetValues", "thisObject", data, "variableOutputs", "Material Constant C01: [MPa]"))[0], 6);
                     // fits stay registered with the add-in for the session: delete it so later tests do not meet it
                     Invoke("DeleteCurveFitting", "CurveFitting", fit);
                 }

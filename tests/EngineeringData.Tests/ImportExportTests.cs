@@ -15,7 +15,12 @@ namespace EngineeringData.Tests
             EngineeringDataHost.Run(EngineeringDataHost.Prologue +
                 "WriteMaterials(MaterialList=GetMaterials(Container=container), FilePath=r'" + file + "', Format='MatML31', UnitSystem='SI', OverwriteTarget=True)\n" +
                 "ReadMaterials(Container=container, Source='General_Materials.xml')\n" +
-                "assert 'Aluminum Alloy' in names(container), names(container)\n");
+                "assert 'Aluminum Alloy' in names(container), names(container)\n" +
+                // the file imported into a new Engineering Data system made from the template the schematic lists
+                "ImportEngineeringData(FilePath=r'" + file + "')\n" +
+                "import clr\nclr.AddReference('Melmedex.Framework')\nfrom Melmedex.ProjectSchematic.Queries import GetAllSystemsQuery\n" +
+                "imported = [s for s in GetAllSystemsQuery.InvokeAndWait() if s.Name == 'Engineering Data'][0]\n" +
+                "assert names(GetContainerForSystemComponent(System=imported, ComponentName='Engineering Data')) == ['Structural Steel']\n");
             var written = XDocument.Load(file).Descendants("Material").Select(m => m.Element("BulkDetails").Element("Name").Value).ToList();
             Assert.Equal(new[] { "Structural Steel" }, written);
         }

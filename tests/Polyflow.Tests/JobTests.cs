@@ -50,10 +50,18 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, Setup(app) + "assert str(GetSetupStatus(Container=setup).State) == 'COMPONENTUPTODATE'\n");
-            string work = WorkingDirectory(app, "SYS");
+            string work = WorkingDirectory(app, "PFL");
             Assert.Contains("SOURCE fluent", File.ReadAllText(Path.Combine(work, "convert.msh")));
             Assert.Contains("MESH convert.msh", File.ReadAllText(Path.Combine(work, "polyflow.dat")));
             Assert.True(File.Exists(Path.Combine(work, "config_polydata.p3rc")));
+        }
+
+        [Fact]
+        public void AnExtrusionSystemIsNamedAfterItsTemplateAndItsSetupWrittenForExtrusion()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app).Replace("'POLYFLOW'", "'POLYFLOW - Extrusion'"));
+            Assert.Contains("MODE EXTRUSION", File.ReadAllText(Path.Combine(WorkingDirectory(app, "PFL-EX"), "polyflow.dat")));
         }
 
         [Fact]
@@ -61,7 +69,7 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
-            string work = WorkingDirectory(app, "SYS");
+            string work = WorkingDirectory(app, "PFL");
             Assert.Contains("-ID polyflow.dat -OUT polyflow.lst", File.ReadAllText(Path.Combine(work, "polyflow.lst")));
             Assert.True(File.Exists(Path.Combine(work, "Outputs", "cfx.res")));
             var post = app.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSolution")[0];
@@ -119,14 +127,14 @@ namespace Polyflow.Tests
                 "StartCurveTool(SolutionContainer=solution)\n" +
                 "StartDiagnosticsTool(SolutionContainer=solution)\n" +
                 "ResetSolution(Container=solution)\n");
-            Assert.True(File.Exists(Path.Combine(WorkingDirectory(app, "SYS"), "config_polyflow.p3rc")));
+            Assert.True(File.Exists(Path.Combine(WorkingDirectory(app, "PFL"), "config_polyflow.p3rc")));
         }
 
         [Fact]
         public void PreferencesAreWrittenByPolyprefSetAndLoadedFromAFile()
         {
             var app = Start();
-            string prefs = Path.Combine(app.Project.FileManager.ProjectDirectory, "user.p3rc"), work = WorkingDirectory(app, "SYS");
+            string prefs = Path.Combine(app.Project.FileManager.ProjectDirectory, "user.p3rc"), work = WorkingDirectory(app, "PFL");
             File.WriteAllText(prefs, "_Preferences_for_Polydata_\np3rc\n2\nGRAPHIC_MODE NONE\n");
             Program.RunJournal(app, System + "InitSetupPreferences(SetupContainer=setup)\nInitSolutionPreferences(SolutionContainer=solution)\n" +
                 "m = GetPolyflowMesh(Container=setup)\n" +
@@ -144,7 +152,7 @@ namespace Polyflow.Tests
         public void MeshesAreConvertedByPolydataOrTakenAsTheyAre()
         {
             var app = Start();
-            string dir = app.Project.FileManager.ProjectDirectory, work = WorkingDirectory(app, "SYS");
+            string dir = app.Project.FileManager.ProjectDirectory, work = WorkingDirectory(app, "PFL");
             File.WriteAllText(Path.Combine(dir, "part.neu"), "gambit mesh\n");
             File.WriteAllText(Path.Combine(dir, "part.poly"), "polycem mesh\n");
             File.WriteAllText(Path.Combine(dir, "my part.msh"), "polyflow mesh\n");
@@ -190,7 +198,7 @@ namespace Polyflow.Tests
                 "copy = DuplicateSetupContainer(Container=setup, Name='Copy', UpstreamContainerMap=m, AllSystemProperties=p)\n" +
                 "assert copy is not None and copy != setup\n" +
                 "DuplicateSolutionContainer(Container=solution, Name='Copy 1', UpstreamContainerMap=m, AllSystemProperties=p)\n");
-            string work = WorkingDirectory(app, "SYS"), copy = WorkingDirectory(app, "SYS-2");
+            string work = WorkingDirectory(app, "PFL"), copy = WorkingDirectory(app, "SYS-2");
             foreach (var file in new[] { "polyflow.dat", "convert.msh", "polydata.pub", "config_polydata.p3rc" })
                 Assert.Equal(File.ReadAllText(Path.Combine(work, file)), File.ReadAllText(Path.Combine(copy, file)));
         }
@@ -225,7 +233,7 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, Setup(app));
-            string work = WorkingDirectory(app, "SYS"), path = Path.Combine(app.Project.FileManager.ProjectDirectory, "old.wbpj");
+            string work = WorkingDirectory(app, "PFL"), path = Path.Combine(app.Project.FileManager.ProjectDirectory, "old.wbpj");
             app.Save(path);
             // the older form: hashes in MD5, an old reading mode apart, a mesh state not yet worked out, no inputs object, the 21.1 handlers not applied
             string xml = File.ReadAllText(path);
@@ -233,7 +241,7 @@ namespace Polyflow.Tests
             xml = Regex.Replace(xml, "\nMelmedex.Polyflow.Addin:Polyflow\\w+.21.1.0.0", "")
                 .Replace(mesh, Utilities.getMd5Hash(Path.Combine(work, "convert.msh"))).Replace(rc, Utilities.getMd5Hash(Path.Combine(work, "config_polydata.p3rc")))
                 .Replace("\"OldMeshReadingMode\": \"Direct\", \"State\": \"UpToDate\"", "\"OldMeshReadingMode\": \"Convert\", \"State\": \"Unknown\"");
-            xml = Regex.Replace(xml, "<Object sub-name=\"SYS/PolyflowInputs:[^>]*>.*?</Object>", "", RegexOptions.Singleline);
+            xml = Regex.Replace(xml, "<Object sub-name=\"PFL/PolyflowInputs:[^>]*>.*?</Object>", "", RegexOptions.Singleline);
             File.WriteAllText(path, xml);
             var opened = Start();
             opened.Open(path);
@@ -251,7 +259,7 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
-            string work = WorkingDirectory(app, "SYS");
+            string work = WorkingDirectory(app, "PFL");
             File.WriteAllText(Path.Combine(work, "polydata.lok"), "");
             foreach (var name in new[] { "DesignPointAboutToChange", "DesignPointChanged", "ProjectAboutToSave", "ProjectSaved" })
             {

@@ -83,6 +83,8 @@ namespace Melmedex.Core.DataModel.ProjectSystem
             entry.Objects[id] = container;
             container.ContainerReference = entry.Reference;
             _containers.Add(entry);
+            if (id == Melmedex.ProjectSchematic.Commands.CreateSchematicCommand.StaticID && Melmedex.Framework.HostApplication.Current != null)
+                foreach (var template in Melmedex.Framework.HostApplication.Current.TemplateRepository.SystemTemplates) new Melmedex.ProjectSchematic.Data.TemplateEntity(template.Name, container);
             return entry.Reference;
         }
 

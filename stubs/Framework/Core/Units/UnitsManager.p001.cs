@@ -17,7 +17,7 @@ namespace Melmedex.Core.Units
         {
             Dictionary<string, string> units;
             string unit;
-            return unitSystems.TryGetValue(unitSystemName, out units) && units.TryGetValue(quantityName, out unit) ? unit : "";
+            return unitSystems.TryGetValue(unitSystemName, out units) && units.TryGetValue(quantityName, out unit) ? unit : Melmedex.Units.UnitSystems.GetUnit(unitSystemName, quantityName);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Melmedex.ProjectSchematic.Commands
             if (!repository.SystemTemplates.TryGetValue(TemplateName ?? "", out template))
                 throw new ArgumentException("No system template named '" + TemplateName + "'.");
             var schematic = (DataObjectContainer)context.Project.GetContainerObject(context.Project.GetStaticContainer(CreateSchematicCommand.StaticID), CreateSchematicCommand.StaticID);
-            var system = new SystemEntity(string.IsNullOrEmpty(Name) ? "SYS" : Name, schematic) { DisplayText = template.DefaultSystemName, TemplateName = TemplateName };
+            var system = new SystemEntity(!string.IsNullOrEmpty(Name) ? Name : (template.Get("SystemTypeAbbreviation") as string) ?? "SYS", schematic) { DisplayText = template.DefaultSystemName, TemplateName = TemplateName };
             for (int i = 0; i < template.ComponentTemplateNames.Length; i++)
             {
                 string componentName = i < template.ComponentNames.Length ? template.ComponentNames[i] : template.ComponentTemplateNames[i];

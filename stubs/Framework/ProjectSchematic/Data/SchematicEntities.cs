@@ -1,4 +1,4 @@
-// Host stand-in: the project schematic's systems and their components, kept in the schematic's static container.
+// Host stand-in: the project schematic's systems, their components and the registered system templates, kept in the schematic's static container.
 using System.Collections.Generic;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.DataObjects;
@@ -26,5 +26,13 @@ namespace Melmedex.ProjectSchematic.Data
         [Spec] public string TemplateName;
         [Spec] public DataReference System;
         [Spec] public DataContainerReference Container;
+    }
+
+    /// <summary>A registered system template, listed in the schematic under the template's name.</summary>
+    [DataEntity("Template")]
+    public partial class TemplateEntity : DataObject
+    {
+        protected TemplateEntity() { }
+        public TemplateEntity(string name, DataObjectContainer container) : base(name, container) { }
     }
 }
