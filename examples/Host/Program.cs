@@ -8,6 +8,7 @@ using System.Reflection;
 using IronPython.Hosting;
 using IronPython.Runtime;
 using Melmedex.Core.Addins;
+using Melmedex.Core.Persistence.Migration;
 using Melmedex.Framework;
 
 namespace Melmedex.Host
@@ -53,6 +54,7 @@ namespace Melmedex.Host
         /// <summary>Runs a journal: every registered command and query is a function taking keyword arguments.</summary>
         public static void RunJournal(HostApplication app, string journal, string path = "<journal>")
         {
+            ScriptMigration.Version = null;
             var engine = Python.CreateEngine();
             var scope = engine.CreateScope();
             scope.SetVariable("_host", new JournalHost(app));
@@ -80,7 +82,9 @@ namespace Melmedex.Host
 
         public object Invoke(string name, IDictionary<object, object> arguments)
         {
-            var result = _app.Invoke(name, arguments.ToDictionary(p => (string)p.Key, p => p.Value));
+            // a journal of an older version has its calls migrated as the middle tier does on each invoke
+            var call = ScriptMigration.Migrate(_app.MigrationManager, name, arguments.ToDictionary(p => (string)p.Key, p => p.Value), _app.RootContext);
+            var result = _app.Invoke(call.CommandName, call.NamedArguments);
             if (result is Dictionary<string, object> several)
             {
                 var dictionary = new PythonDictionary();

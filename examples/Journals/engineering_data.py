@@ -53,6 +53,7 @@ clr.AddReference("Melmedex.Framework")
 clr.AddReference("Melmedex.EngineeringData.Commands")
 from System.IO import File, Path
 from Melmedex.UI import OptionsHelper
+from Melmedex.Framework import HostApplication
 from Melmedex.EngineeringData.Commands.Deportment import DeportmentManager
 # charts: the chart plug-in the configuration names charts each property data table, one curve per dependent variable
 def chart(material, prop, table):
@@ -91,3 +92,8 @@ rubber = CreateMaterial(EngDataContainer=GetContainerForSystemComponent(System=s
 nh = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=rubber, Name="Neo-Hookean"), Name="Neo-Hookean")
 fit = CreateCurveFitting(MaterialPropertyData=nh, Type="Neo-Hookean", Definition="")
 print("after opening, curve fit:", GetCurveFitQuery(MaterialPropertyData=nh) == fit)
+# a journal written by version 17.0: its calls pass through the script migration handlers of later versions, so
+# the temperature field variable gets the default data, units and limits it has had since
+SetScriptVersion(Version="17.0")
+v = CreatePropertyDataVariable(PropertyData=nh, Name="Temperature", CustomData={"Independent": "True"}, Qualifiers={"Field Variable": "Temperature"})
+print("17.0 field variable qualifiers:", sorted((q.Name, q.Qualification) for q in HostApplication.Current.Project.TryBind(v).AdaptedObject.QualifierColl))

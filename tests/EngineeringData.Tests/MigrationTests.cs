@@ -40,5 +40,17 @@ namespace EngineeringData.Tests
             // the trimmed entry finds the material again and gives it its name in the source
             Assert.Equal("Alloy 1998", Invoke("GetEntityProperty", "Entity", alloy, "PropertyName", "NameInSource"));
         }
+
+        [Fact]
+        public void OlderJournalHasItsCallsMigrated()
+        {
+            // a 17.0 journal's temperature field variable gets the default data and units later versions give it
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "import clr\nclr.AddReference('Melmedex.Framework')\nfrom Melmedex.Framework import HostApplication\n" +
+                "d = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=CreateMaterial(EngDataContainer=container, Name='Script Alloy'), Name='Density'), Name='Density')\n" +
+                "SetScriptVersion(Version='17.0')\n" +
+                "v = CreatePropertyDataVariable(PropertyData=d, Name='Temperature', CustomData={'Independent': 'True'}, Qualifiers={'Field Variable': 'Temperature'})\n" +
+                "assert HostApplication.Current.Project.TryBind(v).AdaptedObject.QualifierColl.GetByName('Field Units').Qualification == 'C'\n");
+        }
     }
 }
