@@ -640,7 +640,7 @@ namespace Melmedex.EngineeringData.Commands
                 }
                 else
                 {
-                    materialProperty = material.IncludeProperty2(Addin.masterMaterial, propertyName, qualifierList, useDefinitionMethodInName);
+                    materialProperty = material.IncludeProperty2(Addin.masterMaterial, propertyName, qualifierList, useDefinitionMethodInName) ?? throw new Exception(Locale.FailedToIncludeProperty(propertyName));
                 }
 
                 List<IMaterialPropertyData> redundantPropertyDataColl = new List<IMaterialPropertyData>();

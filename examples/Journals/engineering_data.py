@@ -62,13 +62,13 @@ system = CreateSystemFromTemplate(TemplateName="EngData")
 container = GetContainerForSystemComponent(System=system, ComponentName="Engineering Data")
 steel = GetMaterial(Container=container, Name="Structural Steel")
 print("density chart:", chart(steel, "Density", "Density"))
-print("elasticity chart:", chart(steel, "Isotropic Elasticity", "Elasticity"))
+print("elasticity chart:", chart(steel, "Elasticity", "Elasticity"))
 # values shown in the project's units (tonne, mm, s, degree C): a new cell's charts are converted
 OptionsHelper.UseProjectUnit = True
 SetEntityProperty(Entity=GetProjectUnitSystem(), PropertyName="UnitSystemName", Value="Metric (tonne,mm,s,\u00b0C,mA,N,mV)")
 metric = GetMaterial(Container=GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="EngData"), ComponentName="Engineering Data"), Name="Structural Steel")
 print("density chart in project units:", chart(metric, "Density", "Density"))
-print("Young's modulus in project units:", chart(metric, "Isotropic Elasticity", "Elasticity")["Young's Modulus"])
+print("Young's modulus in project units:", chart(metric, "Elasticity", "Elasticity")["Young's Modulus"])
 OptionsHelper.UseProjectUnit = False
 # preferences and metadata: the preference file, the toolbox categories read from their XML
 folder = Path.Combine(Path.GetTempPath(), "engineering-data-preferences")

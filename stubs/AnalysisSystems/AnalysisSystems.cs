@@ -43,6 +43,8 @@ namespace Melmedex.AnalysisSystems
                 .SetComponentNames("Blade Design", "Setup", "Solution", "Results");
             templates.AddComponentTemplate("MeshCell").SetCreatingCommand(typeof(CreateMeshCellCommand));
             templates.AddSystemTemplate("Mesh").SetComponentTemplateNames("MeshCell").SetComponentNames("Mesh");
+            templates.AddComponentTemplate("MatMLSourceCell").SetCreatingCommand(typeof(CreateMatMLSourceCellCommand)).SetOutputTypes("MatML31");
+            templates.AddSystemTemplate("MatMLSource").SetComponentTemplateNames("MatMLSourceCell").SetComponentNames("Materials");
         }
 
         /// <summary>Makes a cell's container under its role's name with its data object of type T.</summary>

@@ -20,12 +20,12 @@ namespace EngineeringData.Tests
             EngineeringDataHost.Run(EngineeringDataHost.Prologue + Steel +
                 "c = chart('Density', 'Density')\n" +
                 "assert list(c) == ['Density'] and list(c['Density']['Temperature']) == ['22'] and list(c['Density']['Density']) == ['7850'], c\n" +
-                "c = chart('Isotropic Elasticity', 'Elasticity')\n" +
+                "c = chart('Elasticity', 'Elasticity')\n" +
                 "assert sorted(c) == ['Bulk Modulus', \"Poisson's Ratio\", 'Shear Modulus', \"Young's Modulus\"], c\n" +
                 "# a property asked for directly is charted through its one table\n" +
                 "assert GetChartDataQuery(SourceData=GetMaterialProperty(Material=steel, Name='Density'))['Density']['Density'][0] == '7850'\n" +
                 "# a duplicated property is charted as a property\n" +
-                "copy = DuplicateMaterialProperty(MaterialProperty=GetMaterialProperty(Material=steel, Name='Isotropic Elasticity'), TargetMaterial=CreateMaterial(EngDataContainer=container, Name='Chart Copy'))\n" +
+                "copy = DuplicateMaterialProperty(MaterialProperty=GetMaterialProperty(Material=steel, Name='Elasticity'), TargetMaterial=CreateMaterial(EngDataContainer=container, Name='Chart Copy'))\n" +
                 "assert GetChartDataQuery(SourceData=copy)[\"Young's Modulus\"][\"Young's Modulus\"][0] == '200000000000'\n");
             // values shown in the project's units: a new cell's charts are in tonne, mm, degree C
             OptionsHelper.UseProjectUnit = true;
@@ -35,7 +35,7 @@ namespace EngineeringData.Tests
                     "SetEntityProperty(Entity=GetProjectUnitSystem(), PropertyName='UnitSystemName', Value='Metric (tonne,mm,s,\u00b0C,mA,N,mV)')\n" +
                     EngineeringDataHost.Prologue + Steel +
                     "assert float(chart('Density', 'Density')['Density']['Density'][0]) == 7.85e-9\n" +
-                    "assert list(chart('Isotropic Elasticity', 'Elasticity')[\"Young's Modulus\"][\"Young's Modulus\"]) == ['200000']\n");
+                    "assert list(chart('Elasticity', 'Elasticity')[\"Young's Modulus\"][\"Young's Modulus\"]) == ['200000']\n");
             }
             finally
             {

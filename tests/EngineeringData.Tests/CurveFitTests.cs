@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Melmedex.Core.DataModel;
 using Melmedex.EngineeringData.Commands;
 using Melmedex.EngineeringData.DataModel;
@@ -9,7 +10,8 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 13: hyperelastic models fitted to uniaxial test data by the curve-fit plug-in the config names.</summary>
+    /// <summary>Job 13: hyperelastic models fitted to uniaxial test data by the curve-fit plug-in the config names; test data
+    /// imported from a delimited file and given to a response function.</summary>
     public class CurveFitTests
     {
         static object Invoke(string name, params object[] args)
@@ -56,6 +58,26 @@ namespace EngineeringData.Tests
             Invoke("AddCurveFittingTestData", "CurveFitting", fit, "TestData", test);
             Invoke("SolveCurveFitting", "CurveFitting", fit);
             return fit;
+        }
+
+        [Fact]
+        public void TestDataIsImportedFromADelimitedFileAndGivenToAResponseFunction()
+        {
+            var file = Path.Combine(EngineeringDataHost.NewDirectory("ed-delimited"), "uniaxial.csv");
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "with open(r'" + file + "', 'w') as f: f.write('Strain [m m^-1],Stress [MPa]\\n0.1,0.5\\n0.2,0.9\\n')\n" +
+                "rubber = CreateMaterial(EngDataContainer=container, Name='Delimited Rubber')\n" +
+                "test = CreateMaterialProperty(Material=rubber, Name='Uniaxial Test Data')\n" +
+                "data = GetMaterialPropertyData(MaterialProperty=test, Name='Uniaxial Test Data')\n" +
+                "dp = CreateDataProvider(MaterialPropertyData=data, Format='Delimited Text')\n" +
+                "SetEntityProperty(Entity=dp, PropertyName='FileName', Value=r'" + file + "')\n" +
+                "ImportDelimitedText(DelimitedText=dp)\n" +
+                "column = lambda n: list(GetEntityProperty(Entity=GetMaterialVariable(MaterialPropertyData=data, Name=n), PropertyName='AdaptedObject').DatumColl)\n" +
+                "assert [(d.Value, d.Unit) for d in column('Stress')] == [(0.5, 'MPa'), (0.9, 'MPa')], column('Stress')\n" +
+                "response = CreateMaterialProperty(Material=rubber, Name='Response Function')\n" +
+                "AddResponseTestData(ResponseFunction=response, TestData=test)\n" +
+                "# uniaxial test data brings the volumetric part with it\n" +
+                "assert list(GetValues(thisObject=GetMaterialPropertyData(MaterialProperty=response, Name='Experimental Data'))) == [1, 0, 0, 1, 0]\n");
         }
 
         [Fact]

@@ -21,5 +21,16 @@ namespace EngineeringData.Tests
                 "UnlinkMaterialFromSource(Material=steel)\n" +
                 "assert GetEntityProperty(Entity=steel, PropertyName='NameInSource') == ''\n");
         }
+
+        [Fact]
+        public void ProjectDefaultsAreReadIntoNewCells()
+        {
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "cell = lambda: GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName='EngData'), ComponentName='Engineering Data')\n" +
+                "AddToProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
+                "try:\n    assert names(cell()) == ['Aluminum Alloy', 'Structural Steel'], names(cell())\n" +
+                "finally:\n    RemoveFromProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
+                "assert names(cell()) == ['Structural Steel'], names(cell())\n");
+        }
     }
 }

@@ -30,6 +30,8 @@ namespace EngineeringData.Tests
                     {
                         _app = new HostApplication(NewDirectory("ed-tests"));
                         Program.LoadAddins(_app, typeof(Melmedex.EngineeringData.Commands.Addin).Assembly);
+                        // the analysis systems' stand-in: the materials source an Engineering Data cell reads from
+                        Program.LoadAddins(_app, typeof(Melmedex.AnalysisSystems.Addin).Assembly);
                     }
                     return _app;
                 }

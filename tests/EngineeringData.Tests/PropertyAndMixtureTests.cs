@@ -2,7 +2,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Beyond jobs 1, 2, 3 and 7: first steps of jobs 4 (properties), 5 (tables), 6 (validation) and 9 (mixtures).</summary>
+    /// <summary>Beyond jobs 1, 2, 3 and 7: first steps of jobs 4 (properties, Hooke's law, options), 5 (tables), 6 (validation) and 9 (mixtures).</summary>
     public class PropertyAndMixtureTests
     {
         [Fact]
@@ -23,6 +23,24 @@ namespace EngineeringData.Tests
                 "assert CreatePropertyDataVariable(PropertyData=d, Name='Temperature') is not None\n" +
                 "DeleteMaterialProperty(MaterialProperty=p)\n" +
                 "assert ValidateMaterial(Material=m)\n");
+        }
+
+        [Fact]
+        public void HookesLawUnknownPropertiesAndOptions()
+        {
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "m = CreateMaterial(EngDataContainer=container, Name='Hooke Alloy')\n" +
+                "d = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=m, Name='Elasticity', Behavior='Isotropic'), Name='Elasticity')\n" +
+                "usage = lambda v: str(GetEntityProperty(Entity=GetMaterialVariable(MaterialPropertyData=d, Name=v), PropertyName='TypeSpec').Usage)\n" +
+                "# derived from Young's modulus and Poisson's ratio: the bulk and shear moduli are not entered\n" +
+                "assert [usage(v) for v in [\"Young's Modulus\", \"Poisson's Ratio\", 'Bulk Modulus', 'Shear Modulus']] == ['InputOutputOptional'] * 2 + ['Hidden'] * 2\n" +
+                "try:\n    CreateMaterialProperty(Material=m, Name='No Such Property')\n    assert False, 'accepted'\n" +
+                "except Exception as e:\n    assert 'Failed to include property No Such Property' in str(e), e\n" +
+                "assert [GetEntityProperty(Entity=p, PropertyName='TypeName') for p in GetEntityProperty(Entity=m, PropertyName='MaterialProperties')] == ['Appearance', 'Elasticity']\n" +
+                "tc = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=m, Name='Isotropic Thermal Conductivity'), Name='Thermal Conductivity')\n" +
+                "opt = GetMaterialVariable(MaterialPropertyData=tc, Name='Interpolation Options')\n" +
+                "SetOption(DrVaraible=opt, OptionName='AlgorithmType', OptionValue='Linear Multivariate (Qhull)')\n" +
+                "assert GetEntityProperty(Entity=opt, PropertyName='AdaptedObject').GetQualifierByName('AlgorithmType').Qualification == 'Linear Multivariate (Qhull)'\n");
         }
 
         [Fact]

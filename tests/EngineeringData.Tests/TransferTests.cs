@@ -7,7 +7,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 12: the cell's materials handed to a consumer through a transfer connection.</summary>
+    /// <summary>Job 12: the cell's materials handed to a consumer through a transfer connection, and read from an upstream source.</summary>
     public class TransferTests
     {
         static object Invoke(string name, params object[] args)
@@ -39,6 +39,23 @@ namespace EngineeringData.Tests
             var other = new DataReference(new Melmedex.Core.DataModel.ProjectSystem.DataContainerReference("Templates"), "ComponentTemplate", "EngDataCellTemplate");
             Assert.Empty((IEnumerable<string>)Invoke("EngineeringDataCanUseTransferData", "SourceComponentTemplate", results, "TargetComponentTemplate", other, "SourceSystemProperties", null, "TargetSystemProperties", null, "TransferDataTypes", offered));
             Assert.Equal(offered, Invoke("EngineeringDataCanUseTransferData", "SourceComponentTemplate", other, "TargetComponentTemplate", other, "SourceSystemProperties", null, "TargetSystemProperties", null, "TransferDataTypes", offered));
+        }
+
+        [Fact]
+        public void MaterialsComeInFromALinkedMatMLSource()
+        {
+            var file = Path.Combine(EngineeringDataHost.NewDirectory("ed-upstream"), "upstream.xml");
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "lib = CreateLibrary(Name='Upstream', FilePath=r'" + file + "')\n" +
+                "CreateMaterial(EngDataContainer=lib, Name='Upstream Alloy')\n" +
+                "SaveLibrary(Library=lib, FilePath=r'" + file + "')\n" +
+                "CloseLibrary(Library=lib)\n" +
+                "source = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName='MatMLSource'), ComponentName='Materials')\n" +
+                "SetMatMLSourceFile(Container=source, FilePath=r'" + file + "')\n" +
+                "AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=source)[0], TargetComponent=GetComponentsForContainer(Container=container)[0])\n" +
+                "UpdateEngineeringDataLibrary(Container=container)\n" +
+                "assert names(container) == ['Structural Steel', 'Upstream Alloy'], names(container)\n" +
+                "DeletingContainer(Container=container)\n");
         }
     }
 }

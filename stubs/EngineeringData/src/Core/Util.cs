@@ -89,11 +89,11 @@ namespace Melmedex.EngineeringData.Core
         /// <summary>Quantities, units and unit systems the material data uses, with real conversion factors.</summary>
         public static class UnitsManagerWrapper
         {
-            // unit -> (quantity, factor to SI, offset to SI)
-            static readonly Dictionary<string, Tuple<string, double, double>> Units = new Dictionary<string, Tuple<string, double, double>>();
+            // (quantity, unit, factor to SI, offset to SI); a unit may serve several quantities (Pa: Stress and Pressure)
+            static readonly List<Tuple<string, string, double, double>> Units = new List<Tuple<string, string, double, double>>();
             static readonly Dictionary<string, Dictionary<string, string>> Systems = new Dictionary<string, Dictionary<string, string>>();
 
-            static void U(string q, string unit, double f, double o = 0) { Units[unit] = Tuple.Create(q, f, o); }
+            static void U(string q, string unit, double f, double o = 0) { Units.Add(Tuple.Create(q, unit, f, o)); }
 
             static UnitsManagerWrapper()
             {
@@ -109,18 +109,19 @@ namespace Melmedex.EngineeringData.Core
                 U("Thermal Expansion", "K^-1", 1); U("Thermal Expansion", "C^-1", 1); U("Thermal Expansion", "F^-1", 1.8);
                 U("Dynamic Viscosity", "Pa s", 1); U("Dynamic Viscosity", "kg m^-1 s^-1", 1);
                 U("Electrical Resistivity", "ohm m", 1);
+                U("Strain", "m m^-1", 1); U("Strain", "mm mm^-1", 1); U("Inverse Stress", "Pa^-1", 1); U("Inverse Stress", "MPa^-1", 1e-6);
                 U("Dimensionless", "", 1);
                 Systems["SI"] = Systems["DS_SOLV_MKS"] = new Dictionary<string, string> {
                     { "Stress", "Pa" }, { "Pressure", "Pa" }, { "Density", "kg m^-3" }, { "Temperature", "K" }, { "Length", "m" }, { "Time", "s" }, { "Mass", "kg" }, { "Force", "N" },
-                    { "Specific Heat", "J kg^-1 K^-1" }, { "Thermal Conductivity", "W m^-1 K^-1" }, { "Thermal Expansion", "K^-1" }, { "Dynamic Viscosity", "Pa s" }, { "Electrical Resistivity", "ohm m" }, { "Dimensionless", "" } };
+                    { "Specific Heat", "J kg^-1 K^-1" }, { "Thermal Conductivity", "W m^-1 K^-1" }, { "Thermal Expansion", "K^-1" }, { "Dynamic Viscosity", "Pa s" }, { "Electrical Resistivity", "ohm m" }, { "Strain", "m m^-1" }, { "Inverse Stress", "Pa^-1" }, { "Dimensionless", "" } };
                 Systems["Metric (kg,m,s,°C,A,N,V)"] = new Dictionary<string, string>(Systems["SI"]) { ["Temperature"] = "C", ["Specific Heat"] = "J kg^-1 C^-1", ["Thermal Conductivity"] = "W m^-1 C^-1", ["Thermal Expansion"] = "C^-1" };
-                Systems["Metric (tonne,mm,s,°C,mA,N,mV)"] = new Dictionary<string, string>(Systems["Metric (kg,m,s,°C,A,N,V)"]) { ["Stress"] = "MPa", ["Pressure"] = "MPa", ["Density"] = "tonne mm^-3", ["Length"] = "mm", ["Mass"] = "tonne", ["Specific Heat"] = "mJ tonne^-1 K^-1", ["Thermal Conductivity"] = "W mm^-1 K^-1" };
+                Systems["Metric (tonne,mm,s,°C,mA,N,mV)"] = new Dictionary<string, string>(Systems["Metric (kg,m,s,°C,A,N,V)"]) { ["Stress"] = "MPa", ["Pressure"] = "MPa", ["Density"] = "tonne mm^-3", ["Length"] = "mm", ["Mass"] = "tonne", ["Specific Heat"] = "mJ tonne^-1 K^-1", ["Thermal Conductivity"] = "W mm^-1 K^-1", ["Strain"] = "mm mm^-1", ["Inverse Stress"] = "MPa^-1" };
             }
 
             public static List<string> GetUnitSystemNames() => Systems.Keys.ToList();
-            public static bool IsValidQuantityName(string quantity) => !string.IsNullOrEmpty(quantity) && Units.Values.Any(u => u.Item1 == quantity);
-            public static bool IsValidQuantityUnit(string quantity, string unit) => unit != null && Units.TryGetValue(unit, out var u) && (u.Item1 == quantity || string.IsNullOrEmpty(quantity));
-            public static List<string> GetQuantityNamesForUnit(string unit) => Units.Where(kv => kv.Key == unit).Select(kv => kv.Value.Item1).ToList();
+            public static bool IsValidQuantityName(string quantity) => !string.IsNullOrEmpty(quantity) && Units.Any(u => u.Item1 == quantity);
+            public static bool IsValidQuantityUnit(string quantity, string unit) => unit != null && Units.Any(u => u.Item2 == unit && (u.Item1 == quantity || string.IsNullOrEmpty(quantity)));
+            public static List<string> GetQuantityNamesForUnit(string unit) => Units.Where(u => u.Item2 == unit).Select(u => u.Item1).ToList();
             public static string GetUserUnitForQuantity(string quantity) => GetQuantityUnitForUnitSystem("SI", quantity);
 
             public static string GetQuantityUnitForUnitSystem(string unitSystem, string quantity)
@@ -134,9 +135,10 @@ namespace Melmedex.EngineeringData.Core
             public static double Convert(double value, string fromUnit, string toUnit)
             {
                 if (fromUnit == toUnit || string.IsNullOrEmpty(toUnit) || string.IsNullOrEmpty(fromUnit)) return value;
-                if (!Units.TryGetValue(fromUnit, out var f) || !Units.TryGetValue(toUnit, out var t)) return value;
-                double si = value * f.Item2 + f.Item3;
-                return (si - t.Item3) / t.Item2;
+                var f = Units.FirstOrDefault(u => u.Item2 == fromUnit); var t = Units.FirstOrDefault(u => u.Item2 == toUnit);
+                if (f == null || t == null) return value;
+                double si = value * f.Item3 + f.Item4;
+                return (si - t.Item4) / t.Item3;
             }
         }
     }

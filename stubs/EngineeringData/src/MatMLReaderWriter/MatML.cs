@@ -96,7 +96,9 @@ namespace Melmedex.EngineeringData.MatMLReaderWriter
                         foreach (XmlNode pv in pd.SelectNodes("ParameterValue"))
                         {
                             XmlNode det = pars.TryGetValue(pv.Attributes["parameter"]?.Value ?? "", out var d) ? d : null;
-                            var v = new MaterialVariableClass { TypeName = det?.SelectSingleNode("Name")?.InnerText ?? string.Empty, DefaultUnits = det?.SelectSingleNode("Units/Unit/Name")?.InnerText ?? string.Empty, Owner = table };
+                            // a variable whose qualifiers offer options (e.g. the interpolation options) is an options variable
+                            MaterialVariableClass v = pv.SelectSingleNode("Qualifier[@options]") == null ? new MaterialVariableClass() : new OptionsVariableClass();
+                            v.TypeName = det?.SelectSingleNode("Name")?.InnerText ?? string.Empty; v.DefaultUnits = det?.SelectSingleNode("Units/Unit/Name")?.InnerText ?? string.Empty; v.Owner = table;
                             ReadQualifiers(pv, (QualifierCollClass)v.QualifierColl);
                             v.Dependent = v.QualifierColl.GetByName("Variable Type")?.Qualification != "Independent";
                             v.QuantityType = v.QualifierColl.GetByName("Quantity Type")?.Qualification ?? string.Empty;

@@ -151,20 +151,18 @@ namespace Melmedex.EngineeringData.Material
 
         /// <summary>
         /// Adds the property of that name from the master material (its tables whose qualifiers hold the given
-        /// definition and behavior), or returns the material's own property of that name when it has one.
+        /// definition and behavior), or returns the material's own property of that name when it has one; null when the
+        /// master defines no property of that name.
         /// </summary>
         public IMaterialProperty IncludeProperty2(IMaterial master, string propertyName, IQualifierColl qualifiers, bool useDefinitionMethodInName)
         {
             IMaterialProperty existing = GetPropertyByType(propertyName);
             if (existing != null) return existing;
             IMaterialProperty source = master?.GetPropertyByType(propertyName);
-            var p = new MaterialPropertyClass(propertyName);
-            if (source != null)
-            {
-                p.Glossary = source.Glossary;
-                foreach (IMaterialPropertyData d in (IEnumerable<IMaterialPropertyData>)source.MaterialPropertyDatas)
-                    if (MaterialPropertyClass.Matches(d.QualifierColl, OnlyDefinitionAndBehavior(qualifiers), true)) p.MaterialPropertyDatas.Add(d.Clone());
-            }
+            if (source == null) return null;
+            var p = new MaterialPropertyClass(propertyName) { Glossary = source.Glossary };
+            foreach (IMaterialPropertyData d in (IEnumerable<IMaterialPropertyData>)source.MaterialPropertyDatas)
+                if (MaterialPropertyClass.Matches(d.QualifierColl, OnlyDefinitionAndBehavior(qualifiers), true)) p.MaterialPropertyDatas.Add(d.Clone());
             if (qualifiers != null) p.QualifierColl = QualifierCollHelper.CreateQualifierColl(qualifiers);
             p.DefinitionMethod = qualifiers?.GetByName(QualifierCollHelper.DefinitionName)?.Qualification ?? p.MaterialPropertyDatas.Select(d => d.DefinitionMethod).FirstOrDefault() ?? string.Empty;
             p.Behavior = qualifiers?.GetByName(QualifierCollHelper.BehaviorName)?.Qualification ?? p.MaterialPropertyDatas.Select(d => d.Behavior).FirstOrDefault() ?? string.Empty;

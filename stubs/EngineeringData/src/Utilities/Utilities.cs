@@ -9,10 +9,12 @@ using Melmedex.EngineeringData.UtilsHelper;
 
 namespace Melmedex.EngineeringData.Utilities
 {
+    /// <summary>EngineeringDataTypeX is another name of X. Of two names of one value ToString gives the one the runtime's
+    /// sorted lookup meets first; this order makes it the short name the favourites file and ItemType use.</summary>
     public enum EngineeringDataType
     {
-        Material, Materials, Mixture, Mixtures, Load, BeamSection,
-        EngineeringDataTypeMaterial, EngineeringDataTypeLoad, EngineeringDataTypeBeamSection, MaterialType_General, Solid
+        Material, EngineeringDataTypeMaterial = Material, Materials, Mixture, Mixtures, Load, EngineeringDataTypeLoad = Load,
+        MaterialType_General, BeamSection, EngineeringDataTypeBeamSection = BeamSection, Solid
     }
 
     public static class VersionUtils
