@@ -91,3 +91,43 @@ rubber = CreateMaterial(EngDataContainer=GetContainerForSystemComponent(System=s
 nh = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=rubber, Name="Neo-Hookean"), Name="Neo-Hookean")
 fit = CreateCurveFitting(MaterialPropertyData=nh, Type="Neo-Hookean", Definition="")
 print("after opening, curve fit:", GetCurveFitQuery(MaterialPropertyData=nh) == fit)
+# Hooke's law: Young's modulus and Poisson's ratio are entered, the bulk and shear moduli derived (hidden); unknown properties are refused
+container = GetContainerForSystemComponent(System=system, ComponentName="Engineering Data")
+alloy = CreateMaterial(EngDataContainer=container, Name="Hooke Alloy")
+elasticity = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=alloy, Name="Elasticity", Behavior="Isotropic"), Name="Elasticity")
+print("elasticity inputs:", [(v, str(GetEntityProperty(Entity=GetMaterialVariable(MaterialPropertyData=elasticity, Name=v), PropertyName="TypeSpec").Usage)) for v in ["Young's Modulus", "Bulk Modulus"]])
+try:
+    CreateMaterialProperty(Material=alloy, Name="No Such Property")
+except Exception as e:
+    print("refused:", e)
+# a table's interpolation options
+options = GetMaterialVariable(MaterialPropertyData=GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=alloy, Name="Isotropic Thermal Conductivity"), Name="Thermal Conductivity"), Name="Interpolation Options")
+SetOption(DrVaraible=options, OptionName="AlgorithmType", OptionValue="Linear Multivariate (Qhull)")
+print("interpolation:", GetEntityProperty(Entity=options, PropertyName="AdaptedObject").GetQualifierByName("AlgorithmType").Qualification)
+# uniaxial test data imported from a delimited file and given to a response function
+csv = Path.Combine(Path.GetTempPath(), "engineering-data-uniaxial.csv")
+File.WriteAllText(csv, "Strain [m m^-1],Stress [MPa]\n0.1,0.5\n0.2,0.9\n")
+rubber = CreateMaterial(EngDataContainer=container, Name="Test Rubber")
+test = CreateMaterialProperty(Material=rubber, Name="Uniaxial Test Data")
+provider = CreateDataProvider(MaterialPropertyData=GetMaterialPropertyData(MaterialProperty=test, Name="Uniaxial Test Data"), Format="Delimited Text")
+SetEntityProperty(Entity=provider, PropertyName="FileName", Value=csv)
+ImportDelimitedText(DelimitedText=provider)
+print("uniaxial test data:", list(GetValues(thisObject=GetMaterialPropertyData(MaterialProperty=test, Name="Uniaxial Test Data"))))
+response = CreateMaterialProperty(Material=rubber, Name="Response Function")
+AddResponseTestData(ResponseFunction=response, TestData=test)
+print("response function test data:", list(GetValues(thisObject=GetMaterialPropertyData(MaterialProperty=response, Name="Experimental Data"))))
+# a project default is read into each new cell
+AddToProjectDefaults(Name="Aluminum Alloy", Source="General_Materials.xml")
+print("new cell:", sorted(name(m) for m in GetMaterials(Container=GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="EngData"), ComponentName="Engineering Data"))))
+RemoveFromProjectDefaults(Name="Aluminum Alloy", Source="General_Materials.xml")
+# materials read from an upstream MatML source linked to the cell
+upstream = Path.Combine(Path.GetTempPath(), "engineering-data-upstream.xml")
+lib = CreateLibrary(Name="Upstream", FilePath=upstream)
+CreateMaterial(EngDataContainer=lib, Name="Upstream Alloy")
+SaveLibrary(Library=lib, FilePath=upstream)
+CloseLibrary(Library=lib)
+source = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="MatMLSource"), ComponentName="Materials")
+SetMatMLSourceFile(Container=source, FilePath=upstream)
+AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=source)[0], TargetComponent=GetComponentsForContainer(Container=container)[0])
+UpdateEngineeringDataLibrary(Container=container)
+print("after linking the MatML source:", sorted(name(m) for m in GetMaterials(Container=container)))
