@@ -15,7 +15,7 @@ using Melmedex.EngineeringData.Core;
 using Melmedex.EngineeringData.DataModel;
 using Melmedex.EngineeringData.Material;
 using Melmedex.EngineeringData.Utilities.Locking;
-using Melmedex.WBDBMigrate.Addin;
+using static Melmedex.WBDBMigrate.Addin;
 using Melmedex.WBDBMigrate.DataModel;
 using Melmedex.WBDBMigrate.Parameters;
 #endregion

@@ -142,7 +142,8 @@ namespace Melmedex.TurboSystem.TSBase
       
       // The Manager is null when the legacy project migration add-in is absent; in that case old
       // project items are not imported by this add-in.
-      Melmedex.WBDBMigrate.Addin.Manager.RegisterCallback(WBProjectItemImport);
+      if (Melmedex.WBDBMigrate.Addin.Manager != null)
+        Melmedex.WBDBMigrate.Addin.Manager.RegisterCallback(WBProjectItemImport);
 
       TranslationFile.LoadTranslation(@"Addins/TurboSystem");
 

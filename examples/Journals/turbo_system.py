@@ -1,8 +1,8 @@
 # TurboSystem journal (part 005). Start the host with MELMEDEX_PLATFORM=Win64 (the Vista, Setup and PerformanceMap
 # templates and the Windows code paths need it), placeholder sc90c68.dll and CCM.dll beside the add-in (Load only
-# checks they exist) and MONO_IOMAP=all. Helpers 005a/005c add their jobs below under their own "# 005x:" headers.
+# checks they exist) and the programs stand-in's settings the README gives (CFX_PROGRAMS_DIR, its cmd on PATH).
 
-# 005b: the Vista blade-design systems and their cells; property queries; applicability; editors; duplicating a cell
+# The Vista blade-design systems and their cells; property queries; applicability; editors; duplicating a cell
 import clr
 clr.AddReference("Melmedex.Framework")
 from Melmedex.Core.Commands import Output
@@ -33,6 +33,10 @@ before = GetApplicableMembers(Entity=analysis)
 SetEntityProperty(Entity=analysis, PropertyName="OGV", Value=False)
 after = GetApplicableMembers(Entity=analysis)
 print("AFD analysis without OGV hides:", sorted(set(before) - set(after)))
+SetEntityProperty(Entity=cpd, PropertyName="EfficiencyOption", Value="USERVOLUMETRIC")   # the volumetric efficiency follows from the others
+SetEntityProperty(Entity=cpd, PropertyName="PumpEffUser", Value=0.7)
+print("CPD user efficiencies shown:", [m for m in GetApplicableMembers(Entity=cpd) if m.endswith("EffUser")], "correlations:", GetEntityProperty(Entity=cpd, PropertyName="EffCorrel"),
+      "volumetric:", GetEntityProperty(Entity=cpd, PropertyName="VolEffUser"))
 
 # editors (job 6): each Edit command opens the object's editor (headless: the form returns at once)
 for key, command in (("VistaRTD/Blade Design", EditVistaToolsBladeDesign), ("VistaAFD/Design", EditVistaToolsBladeDesign), ("VistaCCD (with CCM)/Blade Design CCM", EditVistaToolsBladeDesign),
@@ -57,6 +61,9 @@ created = Output[DataContainerReference]()
 DuplicateTSBaseContainer(Name="VistaCPD copy", Container=container, UpstreamContainerMap={}, AllSystemProperties=None, CreatedContainer=created)
 copied = GetVistaCPDProperties(Container=created.Get())
 print("duplicate:", copied, "Head", GetEntityProperty(Entity=copied, PropertyName="Head"))
+setupCell = cells["TurboSetup/Turbo Setup"][0]
+DuplicateTSBaseContainer(Name="TurboSetup copy", Container=setupCell, UpstreamContainerMap={}, AllSystemProperties=None, CreatedContainer=created)
+print("duplicate of a turbo setup:", GetTurboSetupProperties(Container=created.Get()), "speed", GetEntityProperty(Entity=GetTurboSetupProperties(Container=created.Get()), PropertyName="Omega"))
 
 # a project saved by release 14.5 (the RTD inlet angle still stored, its impeller length under the old name, the RTD
 # migrations not applied) is opened: the add-in's migration handlers bring it to this release (job 17)
@@ -90,7 +97,7 @@ document.Save(path)
 Open(FilePath=path)
 print("after migration: impeller length", GetEntityProperty(Entity=rtd, PropertyName="ImpellerLengthUser"), "inlet flow angle", GetEntityProperty(Entity=rtd, PropertyName="Alpha2User"))
 
-# 005a: BladeGen import, blade design update, TurboGrid mesh (create, update, refresh, edit, reinitialize, INF import,
+# BladeGen import, blade design update, TurboGrid mesh (create, update, refresh, edit, reinitialize, INF import,
 # user data duplication). Needs the TurboSystem programs stand-in: CFX_PROGRAMS_DIR=$PWD/stubs/Programs/TurboSystem/bin/Debug/cfx
 import clr
 clr.AddReference("Melmedex.Framework")
@@ -149,9 +156,10 @@ loose = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateN
 ImportBladeGenInfoToTurboMesh(Container=loose, FileName=inf)
 print("ImportBladeGenInfoToTurboMesh:", Path.GetFileName(inf), "registered with the mesh cell:", [Path.GetFileName(location(f)) for f in GetFilesForContainer(Container=loose)])
 DuplicateTurboMeshUserData(Container=loose, SourceContainer=mesh)
-print("DuplicateTurboMeshUserData: inlet/outlet blocks", prop(GetTurboMeshEntity(Container=loose), "InletBlock"), prop(GetTurboMeshEntity(Container=loose), "OutletBlock"))
+print("DuplicateTurboMeshUserData: inlet/outlet blocks", prop(GetTurboMeshEntity(Container=loose), "InletBlock"), prop(GetTurboMeshEntity(Container=loose), "OutletBlock"),
+      "- the editor's state:", len((prop(GetTurboMeshEntity(Container=loose), "GeneralState") or "").splitlines()), "lines of CCL")
 
-# 005a: a neutral data file (.ndf) of two blade rows: the import lists the rows, ImportSelectedBladerow takes one. The
+# A neutral data file (.ndf) of two blade rows: the import lists the rows, ImportSelectedBladerow takes one. The
 # converter NDFUserIO is found below the install root, here the programs stand-in's folder for these two calls.
 from System import Environment
 from Melmedex.Utilities import ApplicationConfiguration
@@ -161,12 +169,12 @@ ndf = Path.Combine(work, "stage.ndf")
 File.WriteAllText(ndf, "NDF (stand-in)\nBladerow: rotor\n" + File.ReadAllText(bgd) + "End Bladerow\nBladerow: stator\n" + File.ReadAllText(bgd).replace("= 7", "= 11") + "End Bladerow\n")
 stage = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="BladeGen", Name="Stage"), ComponentName="Blade Design")
 rows = list(ImportBladeGenCase(Container=stage, FilePath=ndf))
-ImportSelectedBladerow(Container=stage, Filename=rows[1] + ".bgd")
+ImportSelectedBladerow(Container=stage, Filename="stage_" + rows[1] + ".bgd")   # the converter wrote one <case>_<row>.bgd per row
 ApplicationConfiguration.DefaultConfiguration.WorkbenchInstallRootDirectoryPath = installRoot
 print("ImportBladeGenCase of", Path.GetFileName(ndf), "offers", rows, "; ImportSelectedBladerow took",
     Path.GetFileName(location(prop(GetTurboGeometryProperties(Container=stage), "BGCaseFile"))), [l.strip() for l in File.ReadAllLines(location(prop(GetTurboGeometryProperties(Container=stage), "BGCaseFile"))) if "NumMainBlades" in l])
 
-# 005a: the VistaRTD block of a BladeGen file read into a Vista cell
+# The VistaRTD block of a BladeGen file read into a Vista cell
 rtdFile = Path.Combine(work, "rtd.bgd")
 File.WriteAllText(rtdFile, "\n".join(["BladeGen case", "$$$VistaRTD", "15.0", "50000", "1100", "400", "3.5", "0.8", "0.7", "1.2", "# geometry", "0.3", "11",
     "17", "1.5", "1.0", "0", "3", "1005", "287", "#True#", "40", "1", "0.85", "1", "-20", "70", ""]))
@@ -175,7 +183,7 @@ ImportBladeGenFileToVistaTools(Container=imported, FileName=rtdFile)
 design = GetVistaRTDProperties(Container=imported)
 print("ImportBladeGenFileToVistaTools:", [(p, str(prop(design, p))) for p in ["Omega", "ImpellerNumber", "MassFlow", "EtaUser", "Alpha3User"]])
 
-# 005a: BladeGen export of a Vista design (WriteBGIFile through CreateBladeDesignFromVistaTools, WriteJScript through
+# BladeGen export of a Vista design (WriteBGIFile through CreateBladeDesignFromVistaTools, WriteJScript through
 # CreateGeometryFromvistaTools) and geometry from a blade design. CreateGeometryFromBladeDesign runs the BladeGen model
 # checker through the Windows command shell: put the stand-in's cmd on PATH ($CFX_PROGRAMS_DIR/bin).
 rtd = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="VistaRTD", Name="RTD"), ComponentName="Blade Design")
@@ -190,7 +198,7 @@ CreateGeometryFromBladeDesign(Container=fromVista)
 script = list(GetAnalysisCellProperties(Container=GetContainerForSystemComponent(System=newest_system("Geometry"), ComponentName="Geometry"))["Scripts"])[-1]
 print("CreateGeometryFromBladeDesign: geometry script loads", [l.strip() for l in script.splitlines() if "CreateComponentByBGD" in l and not l.strip().startswith("//")])
 
-# 005c: systems made downstream of a design or a turbo setup (job 11) with the data their cells hand on, turbo setup
+# Systems made downstream of a design or a turbo setup (job 11) with the data their cells hand on, turbo setup
 # case files (12), operating points and parameters (13), performance map results (14), update and refresh (5).
 # The downstream systems (Geometry, Turbomachinery Fluid Flow, Vista TF, Throughflow) come from the AnalysisSystems
 # stand-in; the performance map copies a CFX report template into CFX_USER_TEMPLATES (default: the user's app data).
@@ -295,14 +303,20 @@ def named(values):
     return dict((GetEntityProperty(Entity=pair.Key, PropertyName="DisplayText"), str(pair.Value)) for pair in values)
 print("base duty results:", named(GetEntityProperty(Entity=setup, PropertyName="BaseDutyResults")[perfMap]))
 print("speed line 2, flow 1 results:", named(GetEntityProperty(Entity=setup, PropertyName="Results")[perfMap][1][0]))
+ts2 = cell(CreateSystemFromTemplate(TemplateName="TurboSetup", Name="TS2"), "Turbo Setup")   # a second setup (base duty 0.8 kg/s) with its own map
+File.WriteAllText(caseOut, File.ReadAllText(caseIn).replace("<MassFlowRate>1.2", "<MassFlowRate>0.8"))
+ReadTurboSetupFile(Container=ts2, Filename=caseOut)
+WriteOperatingPointsToParameterManager(Container=ts2)
+perfMap2 = CreatePerformanceMapFromTurboSetup(Container=ts2)
+ReadPerformanceMapResults(Container=ts2)
+print("second map's base duty results:", named(GetEntityProperty(Entity=GetTurboSetupProperties(Container=ts2), PropertyName="BaseDutyResults")[perfMap2]))
 DisplayTurboSetupResults(Container=ts)
 perfMapCell = cell(CreateSystemFromTemplate(TemplateName="PerformanceMap", Name="PM"), "Performance Map")
 UpdatePerformanceMap(Container=perfMapCell)
 RefreshPerformanceMap(Container=perfMapCell)
 print("UpdatePerformanceMap/RefreshPerformanceMap:", GetPerformanceMapProperties(Container=perfMapCell))
 
-# 005d: BladeGen geometry to Vista TF
-# The Vista TF system made with a BladeGen cell (CreateTFFromVistaTools with UseBladegen=True above) takes that cell's
+# BladeGen geometry to Vista TF: the Vista TF system made with a BladeGen cell (CreateTFFromVistaTools with UseBladegen=True above) takes that cell's
 # geometry: updating its setup retrieves the cell's TFGeometryProvider data, which runs the BladeGen user IO tools
 # VistaTFCompatCheck and VistaTFUIO on the case (through the programs stand-in's cmd on PATH) and reads the .geo back.
 tfBG = [c for c in [cell(s, "Setup") for s in GetAllSystemsQuery.InvokeAndWait(HostApplication.Current.RootContext)

@@ -122,6 +122,21 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void PumpEfficiencyOptionShowsTheGivenEfficienciesAndUpdateUsesThem()
+        {
+            var host = new TurboSystemHost();
+            var cpd = (DataReference)host.Invoke("GetVistaCPDProperties", "Container", host.CreateCell("VistaCPD", "Blade Design"));
+            host.Set(cpd, "EfficiencyOption", Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes.EffType.USERVOLUMETRIC);
+            Assert.False((bool)host.Get(cpd, "EffCorrel"));
+            var shown = (List<string>)host.Invoke("GetApplicableMembers", "Entity", cpd);
+            Assert.Equal(new[] { "HydEffUser", "MechEffUser", "PumpEffUser" }, shown.Where(n => n.EndsWith("EffUser")).OrderBy(n => n));
+            host.Set(cpd, "PumpEffUser", 0.7f);                                          // the volumetric efficiency follows from the others
+            host.Invoke("UpdateVistaToolsBladeDesign", "Container", cpd.Container);
+            Assert.Equal(0.7f, (float)host.Get(cpd, "PumpEff"));
+            Assert.Equal(Math.Round(0.7 / ((float)host.Get(cpd, "HydEffUser") * (float)host.Get(cpd, "MechEffUser")), 3), (float)host.Get(cpd, "VolEffUser"), 3);
+        }
+
+        [Fact]
         public void TheFanDesignCellPassesTheMeanlineInputsAndItsSolverControlsToTheAnalysis()
         {
             var host = new TurboSystemHost();
@@ -185,6 +200,32 @@ namespace TurboSystem.Tests
             Assert.Equal(0.55f, (float)host.Get(copy, "HtrIn"));
             Assert.Empty((Dictionary<DataReference, Guid>)host.Get(copy, "MeanlineDataConnections"));
             Assert.All(Objects(host, created.Get()).OfType<TransferDataObject>(), provider => Assert.Equal(copy, provider.DataSourceRef));
+        }
+
+        [Fact]
+        public void DuplicatingATurboSetupCopiesItsWritableData()
+        {
+            var host = new TurboSystemHost();
+            var container = host.CreateCell("TurboSetup", "Turbo Setup");
+            host.Set((DataReference)host.Invoke("GetTurboSetupProperties", "Container", container), "Omega", "12000 [rev min^-1]");
+            var created = new Output<DataContainerReference>();
+            host.Invoke("DuplicateTSBaseContainer", "Name", "Copy", "Container", container, "UpstreamContainerMap", new Dictionary<DataContainerReference, DataContainerReference>(),
+                "AllSystemProperties", null, "CreatedContainer", created);
+            var copy = (DataReference)host.Invoke("GetTurboSetupProperties", "Container", created.Get());
+            Assert.Equal(12000, ((Quantity)host.Get(copy, "Omega")).GetConvertedValue("rev min^-1"), 3);
+        }
+
+        [Fact]
+        public void TheAddinLoadsWithoutTheLegacyImportAddin()
+        {
+            var manager = Melmedex.WBDBMigrate.Addin.Manager;
+            Melmedex.WBDBMigrate.Addin.Manager = null;
+            try
+            {
+                var host = new TurboSystemHost();
+                Assert.NotNull(host.Invoke("GetVistaCPDProperties", "Container", host.CreateCell("VistaCPD", "Blade Design")));
+            }
+            finally { Melmedex.WBDBMigrate.Addin.Manager = manager; }
         }
 
         [Fact]

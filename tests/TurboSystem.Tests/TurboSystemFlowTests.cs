@@ -194,6 +194,21 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void EachPerformanceMapReadsItsOwnSystemsMassFlow()
+        {
+            DataReference first, second;
+            var one = Setup(out first, new[] { 100, 0.9 });
+            host.Invoke("WriteOperatingPointsToParameterManager", "Container", one);
+            host.Invoke("CreatePerformanceMapFromTurboSetup", "Container", one);
+            var two = Setup(out second, new[] { 100, 0.5 });
+            host.Invoke("WriteOperatingPointsToParameterManager", "Container", two);
+            var map = (DataReference)host.Invoke("CreatePerformanceMapFromTurboSetup", "Container", two);
+            host.Invoke("ReadPerformanceMapResults", "Container", two);
+            var results = ((Dictionary<DataReference, List<List<Dictionary<DataReference, Quantity>>>>)host.Get(second, "Results"))[map];
+            Assert.Equal(0.5, results[0][0].Single(p => (string)host.Get(p.Key, "DisplayText") == "Mass Flow").Value.GetConvertedValue("kg s^-1"), 6);
+        }
+
+        [Fact]
         public void UpdatesRunTheCellsAndMarkThemUpdated()
         {
             var ccd = host.CreateCell("VistaCCD", "Blade Design", "CCD");

@@ -88,6 +88,18 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void DuplicatedMeshUserDataHoldsTheEditorsStates()
+        {
+            var blade = ImportedBlade();
+            host.Invoke("CreateNewBladeMesh", "Container", blade);
+            var mesh = NewestMeshCell();
+            host.Invoke("UpdateTurboGridMesh", "Container", mesh);
+            var target = host.CreateCell("TurboGrid", "Turbo Mesh", "Target");
+            host.Invoke("DuplicateTurboMeshUserData", "Container", target, "SourceContainer", mesh);
+            Assert.Contains("> readinf filename = ", (string)host.Get((DataReference)host.Invoke("GetTurboMeshEntity", "Container", target), "GeneralState"));
+        }
+
+        [Fact]
         public void ImportRefusesExistingDataAndUnknownFiles()
         {
             var blade = ImportedBlade();
@@ -125,7 +137,7 @@ namespace TurboSystem.Tests
                 var rows = (string[])host.Invoke("ImportBladeGenCase", "Container", blade, "FilePath", ndf);
                 Assert.Equal(new[] { "rotor", "stator" }, rows);
                 Assert.Null(host.Get(Geometry(blade), "BGCaseFile"));
-                host.Invoke("ImportSelectedBladerow", "Container", blade, "Filename", "stator.bgd");
+                host.Invoke("ImportSelectedBladerow", "Container", blade, "Filename", "stage_stator.bgd");   // <case>_<row>.bgd, as 006 names it
                 Assert.Contains("\tNumMainBlades = 11", File.ReadAllLines(Location(Geometry(blade), "BGCaseFile")));
 
                 var single = host.CreateCell("BladeGen", "Blade Design", "Single");

@@ -108,6 +108,26 @@ namespace TurboSystemGui.Tests
         }
 
         [Fact]
+        public void ImportExistingCaseTakesTheChosenRowOfANeutralDataFile()
+        {
+            var configuration = ApplicationConfiguration.DefaultConfiguration;
+            string installRoot = configuration.WorkbenchInstallRootDirectoryPath;
+            configuration.WorkbenchInstallRootDirectoryPath = Environment.GetEnvironmentVariable("CFX_PROGRAMS_DIR");   // where NDFUserIO is found
+            try
+            {
+                var blade = Cell("BladeGen", "Blade Design");
+                Directory.CreateDirectory(directory);
+                string ndf = Path.Combine(directory, "stage.ndf");
+                File.WriteAllText(ndf, "NDF\nBladerow: rotor\n\tNumMainBlades = 7\nEnd Bladerow\nBladerow: stator\n\tNumMainBlades = 11\nEnd Bladerow\n");
+                Invoke("InvokeGuiOperation", "Name", "Import Existing Case...", "Component", blade, "FilePath", ndf, "Choice", "stator");
+                string caseFile = (string)Get((DataReference)Get(Entity(blade, "TurboGeometryProperties"), "BGCaseFile"), "Location");
+                Assert.Contains("\tNumMainBlades = 11", File.ReadAllLines(caseFile));
+                Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(caseFile), "stage_rotor.bgd")));   // the row not chosen is deleted
+            }
+            finally { configuration.WorkbenchInstallRootDirectoryPath = installRoot; }
+        }
+
+        [Fact]
         public void CaseFileAndOperatingPointsGoOutOfAndBackIntoATurboSetup()
         {
             var ccd = Cell("VistaCCD", "Blade Design");

@@ -82,7 +82,7 @@ static class Program
     }
 
     /// <summary>NDFUserIO -o case.bgd out.ndf writes the case as the one blade row of a neutral data file; -i out.bgd
-    /// in.ndf reads one back: a single row becomes out.bgd, several become one case per row beside out.bgd and the
+    /// in.ndf reads one back: a single row becomes out.bgd, several become one case per row beside out.bgd, out_&lt;row&gt;.bgd, and the
     /// list of their names in &lt;out&gt;_BladerowNames.txt for the user to choose from.</summary>
     static int NdfUserIO(List<string> args)
     {
@@ -100,7 +100,7 @@ static class Program
         if (rows.Count == 0) return 1;
         string dir = Path.GetDirectoryName(Path.GetFullPath(args[1]));
         if (rows.Count == 1) { File.WriteAllLines(args[1], rows[0].Value); return 0; }
-        foreach (var row in rows) File.WriteAllLines(Path.Combine(dir, row.Key + ".bgd"), row.Value);
+        foreach (var row in rows) File.WriteAllLines(Path.Combine(dir, Path.GetFileNameWithoutExtension(args[1]) + "_" + row.Key + ".bgd"), row.Value);
         File.WriteAllLines(Path.Combine(dir, Path.GetFileNameWithoutExtension(args[1]) + "_BladerowNames.txt"), rows.Select(r => r.Key));
         return 0;
     }
@@ -334,8 +334,8 @@ static class Program
         }
     }
 
-    /// <summary>The TurboGrid editor: keeps the CCL and geometry it is sent, makes a mesh on request, reports its
-    /// state (the CCL it holds) and writes the mesh file with its FILE message.</summary>
+    /// <summary>The TurboGrid editor: keeps the CCL and geometry it is sent, makes a mesh on request (each a change it
+    /// notes with SCHG), reports its state (the CCL it holds) and writes the mesh file with its FILE message.</summary>
     class TurboGrid
     {
         readonly StringBuilder _ccl = new StringBuilder();
@@ -348,6 +348,7 @@ static class Program
             if (msg.Code == "CCL " || msg.Code == "CCLN")
             {
                 _ccl.Append(msg.Data);
+                channel.WriteMessage(new Protocol.Message("SCHG", ""));
                 foreach (var line in msg.Data.Split('\n').Where(l => l.StartsWith("> readinf filename =")))
                 {
                     // "> readinf filename = <path with \, for commas>[, ignoreBladeNames=true]": the INF is read now
@@ -358,7 +359,7 @@ static class Program
             else if (msg.Code == "PTSK")
             {
                 string task = msg.Data;
-                if (task == "generate mesh") _mesh = true;
+                if (task == "generate mesh") { _mesh = true; channel.WriteMessage(new Protocol.Message("SCHG", "")); }
                 else if (task == "delete mesh") _mesh = false;
                 else if (task.StartsWith("save state, "))
                     channel.WriteMessage(new Protocol.Message("PTSK", "TG State " + task.Substring(12) + "," + (task.EndsWith("general") ? _ccl.ToString() : "")));

@@ -141,7 +141,11 @@ namespace Melmedex.CFX.Foundation.App
                 if (msg.Code == "DONE" || msg.Code == "ERRR")
                     lock (_sync) { _reply = msg; Monitor.PulseAll(_sync); }
                 else
+                {
+                    // The editor reports each change of its data (CCL run, mesh generated) with a state-change notice.
+                    if (msg.Code == "SCHG" && AcquiredData is CUESourceDataObject) ((CUESourceDataObject)AcquiredData).DataChanged = true;
                     ProcessMsg(msg);
+                }
             }
             lock (_sync) { _reply = new Protocol.Message("ERRR", "closed"); Monitor.PulseAll(_sync); }
         }

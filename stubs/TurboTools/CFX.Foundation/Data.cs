@@ -167,7 +167,7 @@ namespace Melmedex.CFX.Foundation.Data
             var src = source as DataObject;
             if (src == null) return;
             foreach (var member in GetSpecMembers())
-                SetProperty(member.Name, src.GetProperty(member.Name));
+                if ((member as System.Reflection.PropertyInfo)?.CanWrite != false) SetProperty(member.Name, src.GetProperty(member.Name));
         }
 
         public virtual void PostDuplicate(IFullContext context, DataObjectContainer sourceContainer, Dictionary<DataContainerReference, DataContainerReference> upstreamContainerMap, string systemID) { }
@@ -202,7 +202,7 @@ namespace Melmedex.CFX.Foundation.Data
         public Dictionary<string, DataReference> ExternalFileMap { get; set; } = new Dictionary<string, DataReference>();
 
         /// <summary>Whether the editor changed the data since it was last saved.</summary>
-        protected bool DataChanged { get; set; }
+        protected internal bool DataChanged { get; set; }
 
         /// <summary>Sends CCL to the open editor.</summary>
         public ApplicationProxy.CommandResult SendCCL(string ccl) { return _proxy == null ? ApplicationProxy.CommandResult.NotRunning : _proxy.SendCCL(ccl); }

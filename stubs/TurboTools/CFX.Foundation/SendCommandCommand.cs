@@ -6,6 +6,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Melmedex.Core.Commands;
+using Melmedex.Core.DataModel;
 using Melmedex.Core.DataModel.ProjectSystem;
 using Melmedex.Core.DataSpecs;
 using Melmedex.ParameterManager.Data;
@@ -30,12 +31,13 @@ namespace Melmedex.CFX.Foundation.Commands
                 if (all.Any(p => p.OwnerContainer == Container && p.DisplayText == name)) continue;
                 bool input = field.Groups[1].Value == "INPUT";
                 // An input starts at its "WB Parameter Value"; a response is the CEL expression it names
-                // (its value from the LIBRARY block, or the input parameter of that name).
+                // (its value from the LIBRARY block, or the input parameter of that name in the cell's own system).
                 var given = Regex.Match(body, input ? @"WB Parameter Value\s*=\s*(.+?)\s*$" : @"Expression Name\s*=\s*(.+?)\s*$", RegexOptions.Multiline);
                 string expression = null;
                 if (given.Success && input) expression = given.Groups[1].Value;
                 else if (given.Success && !expressions.TryGetValue(given.Groups[1].Value, out expression))
-                    expression = all.Where(p => p.Usage == ParameterUsage.Input && p.DisplayText == given.Groups[1].Value).Select(p => p.Name).FirstOrDefault();
+                    expression = all.Where(p => p.Usage == ParameterUsage.Input && p.DisplayText == given.Groups[1].Value && Equals(SystemOf(context, p.OwnerContainer), SystemOf(context, Container)))
+                        .Select(p => p.Name).FirstOrDefault();
                 int n = all.Count + 1;
                 while (all.Any(p => p.Name == "P" + n)) n++;
                 new ParameterEntity("P" + n, parameters)
@@ -48,6 +50,8 @@ namespace Melmedex.CFX.Foundation.Commands
                 };
             }
         }
+
+        static DataReference SystemOf(IFullContext context, DataContainerReference container) { return Melmedex.ProjectSchematic.Schematic.ComponentOf(context, container)?.System; }
 
         public static void InvokeAndWait(IProtectedContext context, DataContainerReference Container, string Command)
         {

@@ -6,7 +6,10 @@ namespace Melmedex.TurboSystem.VistaCommonTools
     {
         public enum BMunitsType { Millimeter, Inch }
         public enum ImpellerExportType { DEFAULT, USER, Impeller, centrifugal, semiVaneless }
-        public enum EffType { Correlations, POWERCORRELATION, ImpPumpUserDefined, USERPUMP, HydVolMechUserDefined, USERHYDRAULIC, HydVolUserDefined, USERVOLUMETRIC, HydMechUserDefined, USERMECHANICAL }
+        /// <summary>Which efficiency is found from the other three: 005's setters and its applicability handler name each
+        /// option otherwise, paired by the efficiency each derives (the setters) or hides (the handler), with equal values.</summary>
+        public enum EffType { Correlations, POWERCORRELATION = Correlations, ImpPumpUserDefined, USERHYDRAULIC = ImpPumpUserDefined, HydVolMechUserDefined, USERPUMP = HydVolMechUserDefined,
+            HydVolUserDefined, USERVOLUMETRIC = HydVolUserDefined, HydMechUserDefined, USERMECHANICAL = HydMechUserDefined }
         public enum VoluteType { ELLIPTICCIRCULAR, ELLIPTICAL, CIRC, CIRC_RECT, RECTANGULAR }
     }
 }
