@@ -12,6 +12,7 @@ using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
 using Melmedex.Addins.Infrastructure.Solving.SolverTaskObjects;
 using Melmedex.Addins.Infrastructure.Solving.TaskDefinitions;
 using Melmedex.Addins.Infrastructure.Solving.Updating;
+using Melmedex.Addins.Infrastructure.Solving.Xml;
 using Melmedex.Addins.Infrastructure.Threading;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
@@ -25,6 +26,7 @@ using Melmedex.JobManager.Data;
 using Melmedex.ProjectSchematic;
 using Melmedex.ProjectSchematic.Queries;
 using Melmedex.ProjectSchematic.Update;
+using Melmedex.Rsm.Client.CommandsXml;
 
 namespace Melmedex.Polyflow
 {
@@ -36,7 +38,7 @@ namespace Melmedex.Polyflow
     [DataEntity(PolyflowSolution.Type, MemberApplicabilityHandler = typeof(
         PolyflowSolutionMemberApplicabilityHandler),
         Exposure = ExposureLevel.Basic)]
-    public class PolyflowSolution : RunablePFLDataObject, ISolvableDataObject, ISandboxHookDataObject, ICanStartSolverBackgroundTask
+    public class PolyflowSolution : RunablePFLDataObject, ISolvableDataObject, ISandboxHookDataObject, ICanStartSolverBackgroundTask, ICanStartSolverRsmTask
     {
         public const string Type = "PolyflowSolution";
 
@@ -691,6 +693,23 @@ namespace Melmedex.Polyflow
             info.EnvironmentVariables["OMP_NUM_THREADS"] = tag.NumThreads.ToString();
             return info;
         }
+
+        #region ICanStartSolverRsmTask
+
+        /// <summary>
+        /// The remote job runs the solve scripts written into the task's working directory
+        /// (PolyScriptFile): the Windows wrapper, or the Unix script through the shell.
+        /// </summary>
+        public CommandsXmlFileWrapper CreateCommandsXmlFile(SolverTask task, SolverTaskStartTag startTag, ISolutionSettingsEntityProvider solutionSettings)
+        {
+            PolySolverTaskStartTag tag = (PolySolverTaskStartTag)startTag;
+            PolyScriptFile.WriteRsmScriptFiles(task.WorkingDirectory, tag.NumThreads, tag.Arguments);
+            return new CommandsXmlFileWrapper("Polyflow", solutionSettings,
+                new[] { new Application(RSMUtilities.WindowsBatchFileName, Platforms.AllWindows), new Application("/bin/sh", Platforms.AllLinux) },
+                new[] { new Argument(RSMUtilities.UnixBatchFileName, Platforms.AllLinux) });
+        }
+
+        #endregion
 
         public ComponentSolveSettingsEntity GetComponentSolveSettingsEntity(SolverTask task, SolverTaskStartTag startTag)
         {

@@ -88,6 +88,22 @@ print("context menu entry Abort Update ->", InvokeGuiOperation(Name="Abort Updat
 t.Join()
 print("solution state after abort:", GetSolutionStatus(Container=solution).State)
 
+# expert properties reach the solver's input (a reserved name is refused); then a remote solve (the remote
+# update option) runs as a job of the solve scripts, and its results are taken when the task is reconnected
+from Melmedex.JobManager.Data import JobRunMode
+data = [o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0]
+expert = data.GetDataObjectsByType("ExpertProperties")[0].GetDataReference()
+SetEntityProperty(Entity=expert, PropertyName="ExpertPropertiesString", Value="input:Application=other")
+try: UpdateSolution(Container=solution)
+except Exception as e: print("expert properties:", e)
+SetEntityProperty(Entity=expert, PropertyName="ExpertPropertiesString", Value="")
+SetEntityProperty(Entity=data.GetDataObjectsByType("ComponentSolveSettingsForAddin")[0].GetDataReference(), PropertyName="UpdateOption", Value=JobRunMode.SchedulerRsm)
+UpdateSolution(Container=solution)
+task = SolverTask.GetSolverTaskDataObject(data)
+while task.IsRunning(): System.Threading.Thread.Sleep(200)
+SolverTaskReconnectCommand(Entity=task.GetDataReference())
+print("after the remote solve:", sorted(GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName="GeneratedFiles").Keys))
+
 # ---- a second POLYFLOW system: the other jobs of the cells, each printed with what it gave back ----
 tmp = System.IO.Path.GetTempPath()
 def f(name, text):

@@ -75,6 +75,38 @@ namespace Polyflow.Tests
             Assert.False(File.Exists(Path.Combine(work, "polyflow.p_res")));
         }
 
+        internal const string SolutionObjects = "import System, clr\nclr.AddReference('Melmedex.Addins.Infrastructure')\nclr.AddReference('Melmedex.Framework')\n" +
+            "from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask\n" +
+            "from Melmedex.Core.DataModel.DataObjects import DataObjectContainer\n" +
+            "from Melmedex.Framework import HostApplication\n" +
+            "data = [o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0]\n";
+
+        [Fact]
+        public void ExpertPropertiesOfTheSolutionReachTheSolverInput()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + SolutionObjects +
+                "SetEntityProperty(Entity=data.GetDataObjectsByType('ExpertProperties')[0].GetDataReference(), PropertyName='ExpertPropertiesString', Value='input:Application=other')\n" +
+                "try:\n    UpdateSolution(Container=solution)\n    raise AssertionError('solved')\n" +
+                "except Exception as e:\n    assert 'Application is reserved' in str(e), str(e)\n");
+        }
+
+        [Fact]
+        public void ARemoteSolveRunsAsAJobOfItsScriptsAndIsReconnected()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + SolutionObjects + "from Melmedex.JobManager.Data import JobRunMode\n" +
+                "SetEntityProperty(Entity=data.GetDataObjectsByType('ComponentSolveSettingsForAddin')[0].GetDataReference(), PropertyName='UpdateOption', Value=JobRunMode.SchedulerRsm)\n" +
+                "UpdateSolution(Container=solution)\n" +
+                "task = SolverTask.GetSolverTaskDataObject(data)\n" +
+                "while task.IsRunning(): System.Threading.Thread.Sleep(200)\n" +
+                "SolverTaskReconnectCommand(Entity=task.GetDataReference())\n" +
+                "assert 'last result[formatted]' in GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName='GeneratedFiles').Keys\n");
+            string work = WorkingDirectory(app, "SYS");
+            Assert.Contains("polyflowUnix.bat", File.ReadAllText(Path.Combine(work, "commands.xml")));
+            Assert.Contains("-ID polyflow.dat -OUT polyflow.lst", File.ReadAllText(Path.Combine(work, "polyflow.lst")));
+        }
+
         [Fact]
         public void ARunningSolveIsSwitchedToTheBackgroundAndReconnectedOrStopped()
         {

@@ -23,10 +23,10 @@ namespace Melmedex.Addins.Infrastructure.Migration
         private readonly string containerType;
 
         /// <summary>
-        /// Sets the default supporting runmodes to LocalSolve, LocalBatch, RemoteSolve.
+        /// Sets the default supporting runmodes to the ones the solver tasks report: Foreground, ForegroundJob, RSM.
         /// </summary>
         public AddExpertPropertiesToContainerMigrationHandler(string containerType)
-            : this(containerType, JobRunMode.LocalSolve | JobRunMode.LocalBatch | JobRunMode.RemoteSolve)
+            : this(containerType, JobRunMode.Foreground | JobRunMode.ForegroundJob | JobRunMode.RSM)
         {
         }
 

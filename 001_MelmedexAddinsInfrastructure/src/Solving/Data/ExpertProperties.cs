@@ -33,7 +33,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
 			"EnableDebug", "EnableValidation", "EnableTesting", "EnableErrorReporting", "EnableWarningReporting",
 			"EnableInfoReporting", "EnableFileBasedCommunication", "EnableSocketCommunication", "EnableFailureCauseReporting");
 
-		private JobRunMode supportedRunModes = JobRunMode.LocalSolve | JobRunMode.LocalBatch | JobRunMode.RemoteSolve;
+		private JobRunMode supportedRunModes = JobRunMode.Foreground | JobRunMode.ForegroundJob | JobRunMode.RSM;
 
 		public ExpertProperties(string name, DataObjectContainer container)
 			: base(name, container)
