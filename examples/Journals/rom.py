@@ -42,6 +42,7 @@ RegisterSolverSystem(Setup=GetRomSolverSetup(Container=GetContainerForSystemComp
 print("solver files:", list(ImportRomArchive(SolverSystemId=consumer.Name, ArchivePath=archive)))
 SwitchSolverSystemToConsumptionMode(SolverSystemId=consumer.Name)
 print("consuming:", list(GetConsumingSolverSystems()))
+print("the producer's Length in DP1 after the switch:", GetParameterValueForDesignPoint(DesignPoint=dp1, Parameter=GetParameter(Name="Length")))
 SetParametersInDesignPoint(DesignPoint=dp0, Values={GetParameter(Name="Length"): "125 [mm]"})
 snapshot = CreateEvaluationSnapshot(SolverSystemId=consumer.Name, DesignPoint=dp0)
 clr.AddReference("Melmedex.Rom.Interop")
@@ -49,3 +50,11 @@ from Melmedex.Rom.Interop.Snapshot import Snapshot
 evaluated = Snapshot()
 evaluated.Resume(snapshot)
 print("evaluated T at x = 0, 1, 2 for 125 mm:", list(evaluated.GetComponentData("T", "nodes").Values)[:3])
+
+# An older project names the setup's units as the solver does (its result in kelvin); opened, the solver
+# add-in's migration converts them to the names the ROM add-in knows.
+older = Path.Combine(directory, "older.wbpj")
+Save(FilePath=older)
+File.WriteAllText(older, File.ReadAllText(older).Replace("RomSolverUnits", "").Replace('"Unit": "K"', '"Unit": "kelvin"'))
+Open(FilePath=older)
+print("unit of the setup's result after opening:", GetEntityProperty(Entity=GetSolverSetup(SolverSystemId=sid), PropertyName="Setup").Results[0].Unit)

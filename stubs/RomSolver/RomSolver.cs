@@ -2,6 +2,7 @@
 // holds a ROM setup (a 2x1x1 block of two hexahedra; result "Temperature" with component "T" on the nodes) and
 // two parameters: input P1 "Length" and output P2 "MaxTemperature". Solving a design point gives
 // T(node) = 300 K + P1[m] * 1000 * x[m], and P2 = max T; the mesh and snapshot go where the ROM add-in asks.
+// An older project names the setup's units as the solver does (metre, kelvin): a migration handler converts them when opened.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -36,10 +37,22 @@ namespace Melmedex.RomSolver
             context.TemplateRepository.AddSystemTemplate("RomSolver").SetComponentTemplateNames("RomSolverSetup").SetComponentNames("Setup");
             Templates.SetGetSolverFilesQuery(Solver, typeof(GetRomSolverFilesQuery));
             Templates.SetGetParametersSolverIdsQuery(Solver, typeof(GetRomSolverParameterIdsQuery));
+            // an older project holds the setup's units by the solver's own names
+            Templates.SetUnitConversionMethod(Solver, unit => SolverUnitNames.ContainsKey(unit) ? SolverUnitNames[unit] : unit);
+            context.MigrationManager.RegisterMigrationHandler(new Melmedex.Rom.Migration.ConvertSolverUnitMigrationHandler("RomSolverUnits", Solver, new[] { ContainerType }));
         }
+
+        /// <summary>The solver's own unit names and the names the ROM add-in knows them by.</summary>
+        private static readonly Dictionary<string, string> SolverUnitNames = new Dictionary<string, string> { { "metre", "m" }, { "kelvin", "K" } };
 
         /// <summary>Node coordinates of the block, 1-based ids, x fastest.</summary>
         public static readonly double[][] Nodes = Enumerable.Range(0, 12).Select(i => new double[] { i % 3, (i / 3) % 2, i / 6 }).ToArray();
+
+        /// <summary>The container of a registered system's ROM setup.</summary>
+        public static DataContainerReference GetContainer(IQueryContext context, string solverSystemId)
+        {
+            return GetSolverSetupInvoker.InvokeAndWait(context, solverSystemId).Container;
+        }
 
         public static SetupDataObject GetSetup(IQueryContext context, DataContainerReference container)
         {
@@ -109,7 +122,7 @@ namespace Melmedex.RomSolver
             var input = Path.Combine(context.Project.FileManager.ProjectDirectory, SolverSystemId, "solver.inp");
             Directory.CreateDirectory(Path.GetDirectoryName(input));
             File.WriteAllText(input, "Length " + lengthSI + "\n");
-            RegisterFileCommand.InvokeAndWait(context, input);
+            RegisterFileCommand.InvokeAndWait(context, input, Addin.GetContainer(context, SolverSystemId), null);
 
             var meshRequest = GetMeshProductionRequestInvoker.InvokeAndWait(context, SolverSystemId);
             if (meshRequest != null)
@@ -183,7 +196,7 @@ namespace Melmedex.RomSolver
     {
         public override void DoExecute(IQueryContext context)
         {
-            var files = context.Project.GetAllDataReferences(context.Project.GetStaticContainer("Files"))
+            var files = Melmedex.Core.FileManagement.Queries.GetFilesForContainerQuery.InvokeAndWait(context, Addin.GetContainer(context, SolverSystemId))
                 .Where(f => context.Project.Bind<Melmedex.Core.FileManagement.FileReference>(f).FileName.StartsWith("solver"));
             FileReferences.Set(new DataReferenceSet(files));
         }
@@ -195,7 +208,7 @@ namespace Melmedex.RomSolver
     {
         public override void DoExecute(IQueryContext context)
         {
-            ParametersSolverIds.Set(GetAllParametersQuery.InvokeAndWait(context)
+            ParametersSolverIds.Set(GetAllParametersForContainerQuery.InvokeAndWait(context, Addin.GetContainer(context, SolverSystemId))
                 .ToDictionary(p => p, p => context.Project.Bind<ParameterEntity>(p).DisplayText));
         }
     }

@@ -36,9 +36,6 @@ namespace Rom.Tests
         {
             var host = new RomHost();
             var id = host.ProduceBaseDesignPoint();
-            var solverFile = Path.Combine(host.Directory, "solver.dat");
-            File.WriteAllText(solverFile, "solver input");
-            host.Invoke("RegisterFile", "FilePath", solverFile);
             var romFiles = new DataReferenceSet(new[] { WriteRomProject(host, id) });
             var archive = Path.Combine(host.Directory, "model.romzip");
 
@@ -47,7 +44,7 @@ namespace Rom.Tests
             using (var zip = new ZipFile(archive))
             {
                 var names = zip.Cast<ZipEntry>().Select(e => e.Name).ToList();
-                Assert.Contains("Solver/solver.dat", names);
+                Assert.Contains("Solver/solver.inp", names);
                 Assert.Contains("ROM/model.romprj", names);
                 Assert.Contains("ROM/mesh.rommsh", names);
                 Assert.Contains("bin/Win64/Melmedex.Rom.Interop.dll", names);

@@ -15,14 +15,19 @@ namespace Rom.Tests
         [Fact]
         public void SolverQueriesAreCalledByNameAndMustDeriveFromTheirBase()
         {
+            // each of two systems answers with the files and parameters of its own container
             var host = new RomHost();
-            var id = host.RegisterSystem();
-            var solverFile = Path.Combine(host.Directory, "solver.dat");
-            File.WriteAllText(solverFile, "");
-            var registered = host.Invoke("RegisterFile", "FilePath", solverFile);
-            Assert.Equal(new[] { registered }, ((DataReferenceSet)host.Invoke("GetSolverFilesForResumeQuery", "SolverSystemId", id)).Cast<object>());
-            var ids = (Dictionary<DataReference, string>)host.Invoke("GetParametersSolverIdsQuery", "SolverSystemId", id);
-            Assert.Equal(new[] { "Length", "MaxTemperature" }, ids.Values.OrderBy(v => v));
+            foreach (var id in new[] { host.RegisterSystem(), host.RegisterSystem() })
+            {
+                var container = ((DataReference)host.Invoke("GetSolverSetup", "SolverSystemId", id)).Container;
+                var solverFile = Path.Combine(host.Directory, id, "solver.dat");
+                Directory.CreateDirectory(Path.GetDirectoryName(solverFile));
+                File.WriteAllText(solverFile, "");
+                var registered = host.Invoke("RegisterFile", "FilePath", solverFile, "Container", container);
+                Assert.Equal(new[] { registered }, ((DataReferenceSet)host.Invoke("GetSolverFilesForResumeQuery", "SolverSystemId", id)).Cast<object>());
+                var ids = (Dictionary<DataReference, string>)host.Invoke("GetParametersSolverIdsQuery", "SolverSystemId", id);
+                Assert.Equal(new[] { "Length", "MaxTemperature" }, ids.Values.OrderBy(v => v));
+            }
             Assert.Throws<ArgumentException>(() => Templates.SetGetSolverFilesQuery("Other", typeof(Melmedex.RomSolver.GetRomSolverParameterIdsQuery)));
             Assert.Throws<ArgumentException>(() => Templates.SetGetParametersSolverIdsQuery("Other", typeof(Melmedex.RomSolver.GetRomSolverFilesQuery)));
         }
