@@ -105,8 +105,12 @@ namespace Melmedex.Core.DataModel.ProjectSystem
         {
             var entry = Find(reference);
             IDataContainer container = null;
-            if (entry != null && !entry.Objects.TryGetValue(key, out container) && key is string)
+            if (entry != null && !entry.Objects.TryGetValue(key, out container))
+            {
+                // an add-in's key that the container is not held under: the container is another add-in's
+                if (!(key is string)) throw new ArgumentException(string.Format("The container {0} is not held under that key.", reference));
                 container = entry.Objects.Values.FirstOrDefault();
+            }
             return container;
         }
 
