@@ -1,4 +1,4 @@
-// Host stand-in: the active design point; the stand-in has one, design point 0.
+// Host stand-in: the active design point: the base design point (SetBaseDesignPoint switches it).
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 
