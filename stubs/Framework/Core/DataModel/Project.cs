@@ -107,6 +107,8 @@ namespace Melmedex.Core.DataModel.ProjectSystem
             IDataContainer container = null;
             if (entry != null && !entry.Objects.TryGetValue(key, out container) && key is string)
                 container = entry.Objects.Values.FirstOrDefault();
+            // a container that another add-in's key owns is refused, as the host does
+            else if (entry != null && container == null && entry.Objects.Count > 0) throw new ArgumentException("The container is not owned by this key.", "key");
             return container;
         }
 
