@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using Melmedex.Core.DataModel;
+using Melmedex.EngineeringData.Commands;
+using Melmedex.EngineeringData.Material;
 using Xunit;
 
 namespace EngineeringData.Tests
@@ -20,6 +24,17 @@ namespace EngineeringData.Tests
                 "RemoveFromProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
                 "UnlinkMaterialFromSource(Material=steel)\n" +
                 "assert GetEntityProperty(Entity=steel, PropertyName='NameInSource') == ''\n");
+        }
+
+        [Fact]
+        public void SetAsDefaultSolidWithoutDefaultSetsIt()
+        {
+            var container = EngineeringDataHost.NewEngineeringDataContainer();
+            var steel = (DataReference)EngineeringDataHost.Invoke("GetMaterial", new Dictionary<string, object> { { "Container", container }, { "Name", "Structural Steel" } });
+            EngineeringDataHost.Invoke("SetAsDefaultSolidForModel", new Dictionary<string, object> { { "Material", steel }, { "Default", false } });
+            // Default is declared true: left out, it sets the default
+            EngineeringDataHost.Invoke("SetAsDefaultSolidForModel", new Dictionary<string, object> { { "Material", steel } });
+            Assert.Equal(EngineeringDataHost.App.Project.Bind<IMaterial>(steel).DataTransferID, Util.GetEDContainer(EngineeringDataHost.App.Project, container).DefaultSolidMaterial);
         }
     }
 }

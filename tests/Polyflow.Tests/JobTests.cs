@@ -89,7 +89,8 @@ namespace Polyflow.Tests
                 "def solving():\n" +
                 "    System.Environment.SetEnvironmentVariable('POLYFLOW_STANDIN_HOLD', '6')\n" +
                 "    t = System.Threading.Thread(System.Threading.ThreadStart(lambda: UpdateSolution(Container=solution)))\n" +
-                "    t.Start()\n    System.Threading.Thread.Sleep(2500)\n" +
+                // the menu asked all the while the solve starts
+                "    t.Start()\n    w = System.Diagnostics.Stopwatch.StartNew()\n    while w.ElapsedMilliseconds < 2500: GetGuiOperations(Component=solution)\n" +
                 "    System.Environment.SetEnvironmentVariable('POLYFLOW_STANDIN_HOLD', None)\n    return t\n" +
                 "t = solving()\n" +
                 "assert 'Switch Active Solution to Background' in GetGuiOperations(Component=solution)['Enabled']\n" +
@@ -104,7 +105,11 @@ namespace Polyflow.Tests
                 "t = solving()\nInvokeGuiOperation(Name='Abort Update', Component=solution)\nt.Join()\n" +
                 "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n" +
                 "t = solving()\nExit(Container=solution)\nt.Join()\n" +
-                "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n");
+                "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n" +
+                // a project saved after a background solve was aborted opens again
+                "t = solving()\nInvokeGuiOperation(Name='Switch Active Solution to Background', Component=solution)\nt.Join()\n" +
+                "InvokeGuiOperation(Name='Abort Update', Component=solution)\n" +
+                "Save(FilePath=r'" + project + "')\nOpen(FilePath=r'" + project + "')\n");
         }
 
         [Fact]
@@ -115,6 +120,7 @@ namespace Polyflow.Tests
                 "assert GetPolyflowSolution(Container=solution) is not None\n" +
                 "assert GetPolyflowPost(Container=solution) is not None\n" +
                 "assert GetExternalDataOutput(Container=solution) is not None\n" +
+                "assert Polyflow.GetSolutionSettings(Container=solution) is not None\n" +
                 "StartStatisticsTool(SolutionContainer=solution)\n" +
                 "StartCurveTool(SolutionContainer=solution)\n" +
                 "StartDiagnosticsTool(SolutionContainer=solution)\n" +
@@ -224,13 +230,13 @@ namespace Polyflow.Tests
         public void AnOlderProjectIsMigratedWhenOpened()
         {
             var app = Start();
-            Program.RunJournal(app, Setup(app));
+            Program.RunJournal(app, Setup(app) + "SetEntityProperty(Entity=Polyflow.GetExpertProperties(Container=solution), PropertyName='EnableFileBasedCommunication', Value=True)\n");
             string work = WorkingDirectory(app, "SYS"), path = Path.Combine(app.Project.FileManager.ProjectDirectory, "old.wbpj");
             app.Save(path);
             // the older form: hashes in MD5, an old reading mode apart, a mesh state not yet worked out, no inputs object, the 21.1 handlers not applied
             string xml = File.ReadAllText(path);
             string mesh = Regex.Match(xml, "\"OldMshHashCode\": \"(\\w+)\"").Groups[1].Value, rc = Regex.Match(xml, "\"OldHashCode\": \"(\\w+)\"").Groups[1].Value;
-            xml = Regex.Replace(xml, "\nMelmedex.Polyflow.Addin:Polyflow\\w+.21.1.0.0", "")
+            xml = Regex.Replace(xml, "\nMelmedex.Polyflow.Addin(:Polyflow\\w+.21.1.0.0|.ChangeEnableFileBasedCommunicationFromTrueToFalse)", "")
                 .Replace(mesh, Utilities.getMd5Hash(Path.Combine(work, "convert.msh"))).Replace(rc, Utilities.getMd5Hash(Path.Combine(work, "config_polydata.p3rc")))
                 .Replace("\"OldMeshReadingMode\": \"Direct\", \"State\": \"UpToDate\"", "\"OldMeshReadingMode\": \"Convert\", \"State\": \"Unknown\"");
             xml = Regex.Replace(xml, "<Object sub-name=\"SYS/PolyflowInputs:[^>]*>.*?</Object>", "", RegexOptions.Singleline);
@@ -244,6 +250,8 @@ namespace Polyflow.Tests
             Assert.Equal("UpToDate", opened.Project.GetProperty(meshObject, "State").ToString());
             Assert.Equal("Direct", opened.Project.GetProperty(meshObject, "OldMeshReadingMode").ToString());
             Assert.Equal("UpToDate", opened.Project.GetProperty(opened.Project.GetDataReferencesByType(setup, "PolyflowInputs")[0], "State").ToString());
+            var solution = opened.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSolution")[0];
+            Assert.False((bool)opened.Project.GetProperty(opened.Project.GetDataReferencesByType(solution, "ExpertProperties")[0], "EnableFileBasedCommunication"));
         }
 
         [Fact]

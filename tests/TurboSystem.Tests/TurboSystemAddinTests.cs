@@ -242,5 +242,21 @@ namespace TurboSystem.Tests
             Assert.Equal(0.0, ((Quantity)host.Get(setup, "Speed1MassFlow4")).Value, 6);
             Assert.Equal(0.0, ((Quantity)host.Get(setup, "Speed2MassFlow1")).Value, 6);
         }
+
+        [Fact]
+        public void AnOlderProjectThatRecordsNoReleaseOpens()
+        {
+            var host = new TurboSystemHost();
+            var rtd = (DataReference)host.Invoke("GetVistaRTDProperties", "Container", host.CreateCell("VistaRTD", "Blade Design"));
+            host.Set(rtd, "ImpellerLengthUser", 0.25f);
+            string path = Path.Combine(host.Directory, "old.wbpj");
+            host.App.Save(path);
+            var document = XDocument.Load(path);
+            var applied = document.Root.Elements("value").Single(v => (string)v.Attribute("key") == "applied-migrations");
+            applied.Value = applied.Value.Replace("Melmedex.TurboSystem.TSBase.TSBaseAddin:VistaRTDHandler.16.0.0.0", "");
+            document.Save(path);
+            host.App.Open(path);
+            Assert.Equal(0.25f, (float)host.Get(rtd, "ImpellerLengthUser"));
+        }
     }
 }

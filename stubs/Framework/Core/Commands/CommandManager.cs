@@ -111,7 +111,7 @@ namespace Melmedex.Core.Commands
                 }
                 else if (typeof(IOutput).IsAssignableFrom(memberType))
                     SetValue(member, command, Activator.CreateInstance(memberType));
-                else if (attribute.Default != null && GetValue(member, command) == null)
+                else if (attribute.Default != null)
                     SetValue(member, command, ValueConverter.Convert(attribute.Default, memberType));
                 else if (!attribute.IsOptional && !attribute.IsReturnValue && attribute.Default == null && GetValue(member, command) == null)
                     throw new CommandFailedException(string.Format("{0}: the required argument '{1}' is missing.", name, member.Name));

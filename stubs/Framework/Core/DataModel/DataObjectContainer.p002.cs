@@ -9,8 +9,8 @@ namespace Melmedex.Core.DataModel.DataObjects
     public partial class DataObjectContainer
     {
 
-        public DataObject GetDataObject(string name) { return _objects.FirstOrDefault(o => o.Name == name); }
-        public T GetDataObject<T>(string name) where T : class { return _objects.OfType<T>().FirstOrDefault(o => ((DataObject)(object)o).Name == name); }
+        public DataObject GetDataObject(string name) { lock (_objects) return _objects.FirstOrDefault(o => o.Name == name); }
+        public T GetDataObject<T>(string name) where T : class { lock (_objects) return _objects.OfType<T>().FirstOrDefault(o => ((DataObject)(object)o).Name == name); }
 
         public bool TryGetDataObject<T>(DataReference reference, ref T dataObject) where T : class
         {
@@ -25,7 +25,7 @@ namespace Melmedex.Core.DataModel.DataObjects
         {
             if (reference != null) dataObject.Name = reference.Name;
             dataObject.Container = this;
-            if (!_objects.Contains(dataObject)) _objects.Add(dataObject);
+            lock (_objects) if (!_objects.Contains(dataObject)) _objects.Add(dataObject);
         }
 
     }

@@ -11,7 +11,7 @@ namespace Melmedex.Core.DataModel.DataObjects
         public string GetTypeString() { return TypeString; }
 
         /// <summary>True when the object's entity type, or the entity type of one of its base classes, has that name.</summary>
-        static bool IsOfEntityType(DataObject dataObject, string type)
+        internal static bool IsOfEntityType(DataObject dataObject, string type)
         {
             for (var t = dataObject.GetType(); t != null && t != typeof(DataObject); t = t.BaseType)
                 if (DataEntityAttribute.GetTypeName(t) == type) return true;

@@ -1,5 +1,6 @@
 // Host stand-in: members part 005 calls.
 using System;
+using System.Linq;
 using System.Reflection;
 
 namespace Melmedex.Core.DataModel.DataObjects
@@ -11,11 +12,14 @@ namespace Melmedex.Core.DataModel.DataObjects
         private DataObject CreateForLoad(Type type, string name)
         {
             const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            try { return (DataObject)Activator.CreateInstance(type, all, null, new object[] { name, null }, null); }
+            // the (name, container) one where the type has other (string, X) constructors too
+            var constructor = type.GetConstructors(all).Where(c => c.GetParameters().Length == 2 && c.GetParameters()[0].ParameterType == typeof(string))
+                .OrderBy(c => c.GetParameters()[1].ParameterType.IsAssignableFrom(GetType()) ? 0 : 1).First();
+            try { return (DataObject)constructor.Invoke(new object[] { name, null }); }
             catch (TargetInvocationException)
             {
-                var dataObject = (DataObject)Activator.CreateInstance(type, all, null, new object[] { name, this }, null);
-                _objects.Remove(dataObject);
+                var dataObject = (DataObject)constructor.Invoke(new object[] { name, this });
+                DeleteDataObject(dataObject);
                 return dataObject;
             }
         }

@@ -92,27 +92,31 @@ namespace Melmedex.Core.DataModel.DataObjects
         public void AddDataObject(DataObject dataObject)
         {
             dataObject.Container = this;
-            if (string.IsNullOrEmpty(dataObject.Name) || _objects.Any(o => o.TypeString == dataObject.TypeString && o.Name == dataObject.Name))
+            lock (_objects)
             {
-                string baseName = string.IsNullOrEmpty(dataObject.Name) ? dataObject.TypeString : dataObject.Name;
-                int n = 0;
-                string name;
-                do { name = n == 0 && !string.IsNullOrEmpty(dataObject.Name) ? baseName : baseName + " " + (n + 1); n++; }
-                while (_objects.Any(o => o.TypeString == dataObject.TypeString && o.Name == name));
-                dataObject.Name = name;
+                if (string.IsNullOrEmpty(dataObject.Name) || _objects.Any(o => o.TypeString == dataObject.TypeString && o.Name == dataObject.Name))
+                {
+                    string baseName = string.IsNullOrEmpty(dataObject.Name) ? dataObject.TypeString : dataObject.Name;
+                    int n = 0;
+                    string name;
+                    do { name = n == 0 && !string.IsNullOrEmpty(dataObject.Name) ? baseName : baseName + " " + (n + 1); n++; }
+                    while (_objects.Any(o => o.TypeString == dataObject.TypeString && o.Name == name));
+                    dataObject.Name = name;
+                }
+                _objects.Add(dataObject);
             }
-            _objects.Add(dataObject); OnEntityCreated(dataObject);
+            OnEntityCreated(dataObject);
         }
 
-        public DataObject[] GetAllDataObjects() { return _objects.ToArray(); }
+        public DataObject[] GetAllDataObjects() { lock (_objects) return _objects.ToArray(); }
 
-        public ReadOnlyCollection<T> GetDataObjectsByType<T>() { return _objects.OfType<T>().ToList().AsReadOnly(); }
+        public ReadOnlyCollection<T> GetDataObjectsByType<T>() { lock (_objects) return _objects.OfType<T>().ToList().AsReadOnly(); }
 
-        public ReadOnlyCollection<DataObject> GetDataObjectsByType(string type) { return _objects.Where(o => IsOfEntityType(o, type)).ToList().AsReadOnly(); }
+        public ReadOnlyCollection<DataObject> GetDataObjectsByType(string type) { lock (_objects) return _objects.Where(o => IsOfEntityType(o, type)).ToList().AsReadOnly(); }
 
         public DataObject GetDataObject(DataIdentifier identifier)
         {
-            return _objects.FirstOrDefault(o => o.TypeString == identifier.Type && o.Name == identifier.Name);
+            lock (_objects) return _objects.FirstOrDefault(o => o.TypeString == identifier.Type && o.Name == identifier.Name);
         }
 
         public DataObject GetDataObject(DataReference reference) { return reference == null ? null : GetDataObject(reference.DataIdentifier); }
@@ -121,14 +125,14 @@ namespace Melmedex.Core.DataModel.DataObjects
 
         public T GetDataObject<T>(DataReference reference) where T : class { return GetDataObject(reference) as T; }
 
-        public void DeleteDataObject(DataObject dataObject) { _objects.Remove(dataObject); }
+        public void DeleteDataObject(DataObject dataObject) { lock (_objects) _objects.Remove(dataObject); }
 
         public void DeleteDataObject(DataReference reference) { DeleteDataObject(GetDataObject(reference)); }
 
         /// <summary>Writes each data object under an "Object" sub-object: its persistent [Spec] values as the script-syntax "member-data" text.</summary>
         public virtual void Save(IStorageObjectWriter storage, PersistenceContext context)
         {
-            foreach (var dataObject in _objects.Where(o => o.IsPersistentObject))
+            foreach (var dataObject in GetAllDataObjects().Where(o => o.IsPersistentObject))
             {
                 var objectStorage = storage.ReadSubObjectForWrites("Object", dataObject.GetDataReference().DataIdentifier.ToString());
                 objectStorage.WriteString("class-type", dataObject.GetType().AssemblyQualifiedName);
@@ -139,8 +143,9 @@ namespace Melmedex.Core.DataModel.DataObjects
                     var spec = member.GetCustomAttribute<SpecAttribute>(true);
                     if (!spec.IsPersistent || member is PropertyInfo p && !p.CanWrite) continue;
                     string text;
-                    if (ValueText.TryWrite(CommandManager.GetValue(member, dataObject), out text))
-                        members[member.Name] = text;
+                    var value = CommandManager.GetValue(member, dataObject);
+                    if (ValueText.TryWrite(value, out text))
+                        members[member.Name] = value.GetType().IsPrimitive ? value : text;
                 }
                 objectStorage.WriteString("member-data", ScriptSyntaxHelper.ConvertDictionaryToString(members));
             }
@@ -160,7 +165,7 @@ namespace Melmedex.Core.DataModel.DataObjects
                         : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type));
                 dataObject.Name = objectStorage.ReadString("object-name");
                 dataObject.Container = this;
-                _objects.Add(dataObject);
+                lock (_objects) _objects.Add(dataObject);
                 string memberData = objectStorage.TryReadString("member-data");
                 var members = string.IsNullOrEmpty(memberData) ? new System.Collections.Specialized.OrderedDictionary() : ScriptSyntaxHelper.ConvertStringToDictionary(memberData);
                 foreach (var member in dataObject.GetSpecMembers())

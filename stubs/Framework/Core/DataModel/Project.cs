@@ -152,7 +152,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
 
         public System.Collections.ObjectModel.ReadOnlyCollection<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
         {
-            return DataObjects(reference).Where(o => o.TypeString == type).Select(o => o.GetDataReference()).ToList().AsReadOnly();
+            return DataObjects(reference).Where(o => o.TypeString == type || DataObjectContainer.IsOfEntityType(o, type)).Select(o => o.GetDataReference()).ToList().AsReadOnly();
         }
 
         public object TryBind(DataReference reference)

@@ -40,7 +40,7 @@ namespace Melmedex.Core.DataSpecs
         private static string Quote(object value)
         {
             string text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) ?? "";
-            return text.StartsWith("{") || text.StartsWith("[") ? text : "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+            return value != null && value.GetType().IsPrimitive && !(value is char) || text.StartsWith("{") || text.StartsWith("[") ? text : "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
 
         private static string Unquote(string text)

@@ -13,7 +13,8 @@ namespace Melmedex.Core.Persistence.Queries
         public static string InvokeAndWait(string projectFilePath)
         {
             if (string.IsNullOrEmpty(projectFilePath) || !File.Exists(projectFilePath)) return CurrentVersion;
-            return StorageObject.FromXml(XDocument.Load(projectFilePath).Root).TryReadString("project-version") ?? CurrentVersion;
+            var version = StorageObject.FromXml(XDocument.Load(projectFilePath).Root).TryReadString("project-version");
+            return version.Success ? version.ResultObject : CurrentVersion;
         }
     }
 }
