@@ -61,6 +61,12 @@ def chart(material, prop, table):
 system = CreateSystemFromTemplate(TemplateName="EngData")
 container = GetContainerForSystemComponent(System=system, ComponentName="Engineering Data")
 steel = GetMaterial(Container=container, Name="Structural Steel")
+# the cell's default solid unset, then set again with Default left out (declared True)
+from Melmedex.EngineeringData.Commands import Util
+from Melmedex.Framework import HostApplication
+SetAsDefaultSolidForModel(Material=steel, Default=False)
+SetAsDefaultSolidForModel(Material=steel)
+print("default solid set:", Util.GetEDContainer(HostApplication.Current.Project, container).DefaultSolidMaterial != "")
 print("density chart:", chart(steel, "Density", "Density"))
 print("elasticity chart:", chart(steel, "Isotropic Elasticity", "Elasticity"))
 # values shown in the project's units (tonne, mm, s, degree C): a new cell's charts are converted

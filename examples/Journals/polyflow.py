@@ -23,6 +23,7 @@ print("setup state after edit:", GetSetupStatus(Container=setup).State)
 
 print("solution entity:", GetPolyflowSolution(Container=solution))
 print("solution state:", GetSolutionStatus(Container=solution).State)
+print("solution settings:", Polyflow.GetSolutionSettings(Container=solution))
 UpdateSolution(Container=solution)
 print("solution state after solve:", GetSolutionStatus(Container=solution).State)
 StartListingViewer(SolutionContainer=solution, ListingFilePath="")
@@ -87,6 +88,14 @@ t = solving()
 print("context menu entry Abort Update ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
 t.Join()
 print("solution state after abort:", GetSolutionStatus(Container=solution).State)
+# a solve switched to the background and aborted there: the project saved then opens again
+t = solving()
+InvokeGuiOperation(Name="Switch Active Solution to Background", Component=solution)
+t.Join()
+print("context menu entry Abort Update (background) ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
+Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+Open(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+print("opened again after the aborted background solve")
 
 # ---- a second POLYFLOW system: the other jobs of the cells, each printed with what it gave back ----
 tmp = System.IO.Path.GetTempPath()

@@ -89,6 +89,15 @@ for value in document.Descendants(XName.Get("value")):
 document.Save(path)
 Open(FilePath=path)
 print("after migration: impeller length", GetEntityProperty(Entity=rtd, PropertyName="ImpellerLengthUser"), "inlet flow angle", GetEntityProperty(Entity=rtd, PropertyName="Alpha2User"))
+# a project that records no release (as this host saves it) is of this release: opened with an RTD handler not applied
+Save(FilePath=path)
+document = XDocument.Load(path)
+for value in document.Root.Elements(XName.Get("value")):
+    if value.Attribute(XName.Get("key")).Value == "applied-migrations":
+        value.Value = value.Value.replace("Melmedex.TurboSystem.TSBase.TSBaseAddin:VistaRTDHandler.16.0.0.0", "")
+document.Save(path)
+Open(FilePath=path)
+print("without a recorded release: impeller length", GetEntityProperty(Entity=rtd, PropertyName="ImpellerLengthUser"))
 
 # 005a: BladeGen import, blade design update, TurboGrid mesh (create, update, refresh, edit, reinitialize, INF import,
 # user data duplication). Needs the TurboSystem programs stand-in: CFX_PROGRAMS_DIR=$PWD/stubs/Programs/TurboSystem/bin/Debug/cfx

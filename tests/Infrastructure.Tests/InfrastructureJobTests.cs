@@ -176,7 +176,7 @@ namespace Infrastructure.Tests
             var stored = Assert.Single(container.Objects);
             Assert.Equal("Setup/NewSettings:Settings", stored.SubName);
             Assert.Equal("{\"Mode\": \"Parallel\", \"Cores\": \"2\"}", stored.ReadString("member-data"));
-            Assert.Contains("\"NewSettings\": \"12\"", container.ReadString("outputs-generated-by-type"));
+            Assert.Contains("\"NewSettings\": 12", container.ReadString("outputs-generated-by-type"));
             Assert.Equal(new DataIdentifier("Setup", "NewSettings", "Settings"), manager.ChangedDataIdentifiers[new DataIdentifier("Setup", "OldSettings", "Settings")]);
 
             var other = StoredContainer("Mesh", "OldSettings", "{\"Mode\": \"Serial\"}");
