@@ -21,6 +21,7 @@ print("setup state after edit:", GetSetupStatus(Container=setup).State)
 
 print("solution entity:", GetPolyflowSolution(Container=solution))
 print("solution state:", GetSolutionStatus(Container=solution).State)
+print("solution settings:", Polyflow.GetSolutionSettings(Container=solution))
 UpdateSolution(Container=solution)
 print("solution state after solve:", GetSolutionStatus(Container=solution).State)
 # the solve settings' members as the property view shows them, through the add-in's applicability evaluator
@@ -97,6 +98,14 @@ t = solving()
 print("context menu entry Abort Update ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
 t.Join()
 print("solution state after abort:", GetSolutionStatus(Container=solution).State)
+# a solve switched to the background and aborted there: the project saved then opens again
+t = solving()
+InvokeGuiOperation(Name="Switch Active Solution to Background", Component=solution)
+t.Join()
+print("context menu entry Abort Update (background) ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
+Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+Open(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+print("opened again after the aborted background solve")
 
 # expert properties reach the solver's input (a reserved name is refused); then a remote solve (the remote
 # update option) runs as a job of the solve scripts, and its results are taken when the task is reconnected

@@ -157,7 +157,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
         public System.Collections.ObjectModel.ReadOnlyCollection<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
         {
             // objects of that entity type, or of a type derived from it
-            return DataObjects(reference).Where(o => o.TypeString == type).Union(GetContainerObjects(reference).OfType<DataObjectContainer>().SelectMany(c => c.GetDataObjectsByType(type)))
+            return DataObjects(reference).Where(o => o.TypeString == type || DataObjectContainer.IsOfEntityType(o, type)).Union(GetContainerObjects(reference).OfType<DataObjectContainer>().SelectMany(c => c.GetDataObjectsByType(type)))
                 .Select(o => o.GetDataReference()).ToList().AsReadOnly();
         }
 
