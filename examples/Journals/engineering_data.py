@@ -46,6 +46,29 @@ AddCurveFittingTestData(CurveFitting=fit, TestData=test)
 SolveCurveFitting(CurveFitting=fit)
 print("curve fit:", GetCurveFitQuery(MaterialPropertyData=nh) == fit)
 DeleteCurveFitting(CurveFitting=fit)
+# a Mooney-Rivlin fit of test data (entered through the data model, as the table editor would) copied into its
+# property: the coefficients carry the project's stress unit, so asked for in MPa they come in MPa
+import clr
+clr.AddReference("Melmedex.Framework")
+clr.AddReference("Melmedex.EngineeringData")
+from Melmedex.Framework import HostApplication
+from Melmedex.EngineeringData.Material import IMaterialPropertyData
+data = HostApplication.Current.Project.TryBind[IMaterialPropertyData](GetMaterialPropertyData(MaterialProperty=test, Name="Uniaxial Test Data"))
+for i, e in enumerate([0.1, 0.2, 0.4, 0.6, 0.8, 1.0]):
+    for v, x, u in [("Temperature", 22, "C"), ("Strain", e, "m m^-1"), ("Stress", 2 * (1 + e - (1 + e) ** -2) * (0.5e6 + 0.2e6 / (1 + e)), "Pa")]:
+        data.GetVariableByType(v).SetDatum(i, x, u, False)
+mr = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=rubber, Name="Mooney-Rivlin"), Name="Mooney-Rivlin")
+fit = CreateCurveFitting(MaterialPropertyData=mr, Type="Mooney-Rivlin", Definition="")
+AddCurveFittingTestData(CurveFitting=fit, TestData=test)
+SolveCurveFitting(CurveFitting=fit)
+CopyCurveFittingCoefficients(CurveFitting=fit, Destination=mr)
+print("Mooney-Rivlin C10, C01 in MPa:", list(GetValues(thisObject=mr, variableOutputs="Material Constant C10: [MPa];Material Constant C01: [MPa]")))
+DeleteCurveFitting(CurveFitting=fit)
+# the library written above imported as a new Engineering Data system, made from the template the schematic lists
+from Melmedex.ProjectSchematic.Queries import GetAllSystemsQuery
+ImportEngineeringData(FilePath="/tmp/engineering-data-mylib.xml")
+imported = [s for s in GetAllSystemsQuery.InvokeAndWait() if s.Name == "Engineering Data"][0]
+print("imported:", [name(m) for m in GetMaterials(Container=GetContainerForSystemComponent(System=imported, ComponentName="Engineering Data"))])
 DeletingContainer(Container=container)
 print("deleting container ok")
 import clr

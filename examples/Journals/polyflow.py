@@ -166,3 +166,12 @@ run("AboutToResetSetup", lambda: AboutToResetSetup(Container=setup))
 run("ResetSetup", lambda: ResetSetup(Container=setup))
 run("DeleteSolution", lambda: DeleteSolution(Container=solution))
 run("DeleteSetup", lambda: DeleteSetup(Container=setup))
+# a POLYFLOW - Extrusion system is named after its template's abbreviation (PFL-EX), so its setup cell runs polydata
+# in extrusion mode
+extrusion = CreateSystemFromTemplate(TemplateName="POLYFLOW - Extrusion")
+ex, exSolution = [GetContainerForSystemComponent(System=extrusion, ComponentName=c) for c in ["Setup", "Solution"]]
+UpdateSolutionSources(Container=exSolution, SourceContainers=GetSourcesForContainer(Container=exSolution))
+ConvertFluentFile(SetupContainer=ex, FluentFilePath=mesh)
+EditSetup(SetupContainer=ex, templateMode=False, ConsoleFilePath=console)
+dat = System.IO.Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "dp0", "PFL-EX", "PFL", "polyflow.dat")
+print("extrusion setup:", [l for l in System.IO.File.ReadAllLines(dat) if l.startswith("MODE")])
