@@ -25,8 +25,7 @@ namespace Polyflow.Tests
 
         internal const string System = "system = CreateSystemFromTemplate(TemplateName='POLYFLOW')\n" +
                               "setup = GetContainerForSystemComponent(System=system, ComponentName='Setup')\n" +
-                              "solution = GetContainerForSystemComponent(System=system, ComponentName='Solution')\n" +
-                              "UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))\n";
+                              "solution = GetContainerForSystemComponent(System=system, ComponentName='Solution')\n";
 
         internal static string Setup(HostApplication app)
         {
@@ -83,6 +82,38 @@ namespace Polyflow.Tests
             Assert.False(File.Exists(Path.Combine(work, "polyflow.p_res")));
         }
 
+        internal const string SolutionObjects = "import System, clr\nclr.AddReference('Melmedex.Addins.Infrastructure')\nclr.AddReference('Melmedex.Framework')\n" +
+            "from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask\n" +
+            "from Melmedex.Core.DataModel.DataObjects import DataObjectContainer\n" +
+            "from Melmedex.Framework import HostApplication\n" +
+            "data = [o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0]\n";
+
+        [Fact]
+        public void ExpertPropertiesOfTheSolutionReachTheSolverInput()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + SolutionObjects +
+                "SetEntityProperty(Entity=data.GetDataObjectsByType('ExpertProperties')[0].GetDataReference(), PropertyName='ExpertPropertiesString', Value='input:Application=other')\n" +
+                "try:\n    UpdateSolution(Container=solution)\n    raise AssertionError('solved')\n" +
+                "except Exception as e:\n    assert 'Application is reserved' in str(e), str(e)\n");
+        }
+
+        [Fact]
+        public void ARemoteSolveRunsAsAJobOfItsScriptsAndIsReconnected()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + SolutionObjects + "from Melmedex.JobManager.Data import JobRunMode\n" +
+                "SetEntityProperty(Entity=data.GetDataObjectsByType('ComponentSolveSettingsForAddin')[0].GetDataReference(), PropertyName='UpdateOption', Value=JobRunMode.SchedulerRsm)\n" +
+                "UpdateSolution(Container=solution)\n" +
+                "task = SolverTask.GetSolverTaskDataObject(data)\n" +
+                "while task.IsRunning(): System.Threading.Thread.Sleep(200)\n" +
+                "SolverTaskReconnectCommand(Entity=task.GetDataReference())\n" +
+                "assert 'last result[formatted]' in GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName='GeneratedFiles').Keys\n");
+            string work = WorkingDirectory(app, "PFL");
+            Assert.Contains("polyflowUnix.bat", File.ReadAllText(Path.Combine(work, "commands.xml")));
+            Assert.Contains("-ID polyflow.dat -OUT polyflow.lst", File.ReadAllText(Path.Combine(work, "polyflow.lst")));
+        }
+
         [Fact]
         public void ARunningSolveIsSwitchedToTheBackgroundAndReconnectedOrStopped()
         {
@@ -113,6 +144,26 @@ namespace Polyflow.Tests
                 "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n" +
                 "t = solving()\nExit(Container=solution)\nt.Join()\n" +
                 "assert str(GetSolutionStatus(Container=solution).State) == 'Interrupted'\n");
+        }
+
+        [Fact]
+        public void ASetupLinkedToAnotherSystemsSolutionTakesTheMeshItsSolveWrote()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n" +
+                "assert str(GetSolutionStatus(Container=solution).State) == 'UpToDate'\n" +
+                "linked = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName='POLYFLOW', Name='LINKED'), ComponentName='Setup')\n" +
+                "AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=solution)[0], TargetComponent=GetComponentsForContainer(Container=linked)[0])\n" +
+                "assert GetEntityProperty(Entity=GetPolyflowMesh(Container=linked), PropertyName='OldMeshFileKey') == 'last mesh[formatted]'\n" +
+                "assert 'Preferences.../mesh transfer' in GetGuiOperations(Component=linked)['Enabled']\n");
+        }
+
+        [Fact]
+        public void SolveSettingsShowTheMembersThePolyflowEvaluatorLeaves()
+        {
+            var app = Start();
+            Program.RunJournal(app, System + "shown = GetApplicableMembers(Entity=Polyflow.GetSolutionSettings(Container=solution))\n" +
+                "assert 'UpdateOption' in shown and 'ExecutionMode' not in shown and 'ConfiguredQueue' not in shown\n");
         }
 
         [Fact]
@@ -261,13 +312,8 @@ namespace Polyflow.Tests
             Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
             string work = WorkingDirectory(app, "PFL");
             File.WriteAllText(Path.Combine(work, "polydata.lok"), "");
-            foreach (var name in new[] { "DesignPointAboutToChange", "DesignPointChanged", "ProjectAboutToSave", "ProjectSaved" })
-            {
-                var e = new Melmedex.Core.Events.StandardEvent(name, name.StartsWith("Design") ? "DesignPoint" : "Project", "test");
-                e.AddData("CommandContext", app.RootContext);
-                e.AddData("ChangeBaseDesignPoint", true);
-                Melmedex.Core.Events.EventManager.FrameworkInstance.PublishAndWait(e);
-            }
+            Program.RunJournal(app, "SetBaseDesignPoint(DesignPoint=CreateDesignPoint(Name='DP1'))\n" +
+                "Save(FilePath='" + Path.Combine(app.Project.FileManager.ProjectDirectory, "events.wbpj") + "')\n");
             // leaving the base design point stops the editor; a saved project gets the solution's files backed up
             Assert.True(File.Exists(Path.Combine(work, "polydata.killed")));
             Assert.NotEmpty(Directory.GetFiles(Melmedex.Core.FileManagement.FileManager.GetProjectBackupDirectory(app.Project.FileManager.GetProjectFilePath()), "polyflow.lst.*"));
