@@ -201,3 +201,12 @@ run("ResetSetup", lambda: ResetSetup(Container=setup))
 # deleting the system runs the cells' deleting commands (DeleteSolution, DeleteSetup) and removes their containers
 run("DeleteSystem", lambda: DeleteSystem(System=system))
 print("containers left of the system:", [c for c in (setup, solution) if HostApplication.Current.Project.HasContainer(c)])
+# a POLYFLOW - Extrusion system is named after its template's abbreviation (PFL-EX), so its setup cell runs polydata
+# in extrusion mode
+extrusion = CreateSystemFromTemplate(TemplateName="POLYFLOW - Extrusion")
+ex, exSolution = [GetContainerForSystemComponent(System=extrusion, ComponentName=c) for c in ["Setup", "Solution"]]
+UpdateSolutionSources(Container=exSolution, SourceContainers=GetSourcesForContainer(Container=exSolution))
+ConvertFluentFile(SetupContainer=ex, FluentFilePath=mesh)
+EditSetup(SetupContainer=ex, templateMode=False, ConsoleFilePath=console)
+dat = System.IO.Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "dp0", "PFL-EX", "PFL", "polyflow.dat")
+print("extrusion setup:", [l for l in System.IO.File.ReadAllLines(dat) if l.startswith("MODE")])
