@@ -19,7 +19,8 @@ namespace Melmedex.ProjectSchematic.Commands
         public void Execute(IFullContext context) { context.Project.GetStaticContainer(StaticID); }
     }
 
-    /// <summary>Creates a system: each component's container is made by its template's creating command.</summary>
+    /// <summary>Creates a system: each component's container is made by its template's creating command (with the output
+    /// objects of its transfer components); then each component with sources runs its template's source-changed command.</summary>
     [Command("CreateSystemFromTemplate", Exposure = ExposureLevel.Public)]
     public partial class CreateSystemFromTemplate : ICommand
     {
