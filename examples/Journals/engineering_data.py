@@ -53,6 +53,7 @@ clr.AddReference("Melmedex.Framework")
 clr.AddReference("Melmedex.EngineeringData.Commands")
 from System.IO import File, Path
 from Melmedex.UI import OptionsHelper
+from Melmedex.Framework import HostApplication
 from Melmedex.EngineeringData.Commands.Deportment import DeportmentManager
 # charts: the chart plug-in the configuration names charts each property data table, one curve per dependent variable
 def chart(material, prop, table):
@@ -62,13 +63,13 @@ system = CreateSystemFromTemplate(TemplateName="EngData")
 container = GetContainerForSystemComponent(System=system, ComponentName="Engineering Data")
 steel = GetMaterial(Container=container, Name="Structural Steel")
 print("density chart:", chart(steel, "Density", "Density"))
-print("elasticity chart:", chart(steel, "Isotropic Elasticity", "Elasticity"))
+print("elasticity chart:", chart(steel, "Elasticity", "Elasticity"))
 # values shown in the project's units (tonne, mm, s, degree C): a new cell's charts are converted
 OptionsHelper.UseProjectUnit = True
 SetEntityProperty(Entity=GetProjectUnitSystem(), PropertyName="UnitSystemName", Value="Metric (tonne,mm,s,\u00b0C,mA,N,mV)")
 metric = GetMaterial(Container=GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="EngData"), ComponentName="Engineering Data"), Name="Structural Steel")
 print("density chart in project units:", chart(metric, "Density", "Density"))
-print("Young's modulus in project units:", chart(metric, "Isotropic Elasticity", "Elasticity")["Young's Modulus"])
+print("Young's modulus in project units:", chart(metric, "Elasticity", "Elasticity")["Young's Modulus"])
 OptionsHelper.UseProjectUnit = False
 # preferences and metadata: the preference file, the toolbox categories read from their XML
 folder = Path.Combine(Path.GetTempPath(), "engineering-data-preferences")
@@ -91,3 +92,48 @@ rubber = CreateMaterial(EngDataContainer=GetContainerForSystemComponent(System=s
 nh = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=rubber, Name="Neo-Hookean"), Name="Neo-Hookean")
 fit = CreateCurveFitting(MaterialPropertyData=nh, Type="Neo-Hookean", Definition="")
 print("after opening, curve fit:", GetCurveFitQuery(MaterialPropertyData=nh) == fit)
+# Hooke's law: Young's modulus and Poisson's ratio are entered, the bulk and shear moduli derived (hidden); unknown properties are refused
+container = GetContainerForSystemComponent(System=system, ComponentName="Engineering Data")
+alloy = CreateMaterial(EngDataContainer=container, Name="Hooke Alloy")
+elasticity = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=alloy, Name="Elasticity", Behavior="Isotropic"), Name="Elasticity")
+print("elasticity inputs:", [(v, str(GetEntityProperty(Entity=GetMaterialVariable(MaterialPropertyData=elasticity, Name=v), PropertyName="TypeSpec").Usage)) for v in ["Young's Modulus", "Bulk Modulus"]])
+try:
+    CreateMaterialProperty(Material=alloy, Name="No Such Property")
+except Exception as e:
+    print("refused:", e)
+# a table's interpolation options
+options = GetMaterialVariable(MaterialPropertyData=GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=alloy, Name="Isotropic Thermal Conductivity"), Name="Thermal Conductivity"), Name="Interpolation Options")
+SetOption(DrVaraible=options, OptionName="AlgorithmType", OptionValue="Linear Multivariate (Qhull)")
+print("interpolation:", GetEntityProperty(Entity=options, PropertyName="AdaptedObject").GetQualifierByName("AlgorithmType").Qualification)
+# uniaxial test data imported from a delimited file and given to a response function
+csv = Path.Combine(Path.GetTempPath(), "engineering-data-uniaxial.csv")
+File.WriteAllText(csv, "Strain [m m^-1],Stress [MPa]\n0.1,0.5\n0.2,0.9\n")
+rubber = CreateMaterial(EngDataContainer=container, Name="Test Rubber")
+test = CreateMaterialProperty(Material=rubber, Name="Uniaxial Test Data")
+provider = CreateDataProvider(MaterialPropertyData=GetMaterialPropertyData(MaterialProperty=test, Name="Uniaxial Test Data"), Format="Delimited Text")
+SetEntityProperty(Entity=provider, PropertyName="FileName", Value=csv)
+ImportDelimitedText(DelimitedText=provider)
+print("uniaxial test data:", list(GetValues(thisObject=GetMaterialPropertyData(MaterialProperty=test, Name="Uniaxial Test Data"))))
+response = CreateMaterialProperty(Material=rubber, Name="Response Function")
+AddResponseTestData(ResponseFunction=response, TestData=test)
+print("response function test data:", list(GetValues(thisObject=GetMaterialPropertyData(MaterialProperty=response, Name="Experimental Data"))))
+# a project default is read into each new cell
+AddToProjectDefaults(Name="Aluminum Alloy", Source="General_Materials.xml")
+print("new cell:", sorted(name(m) for m in GetMaterials(Container=GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="EngData"), ComponentName="Engineering Data"))))
+RemoveFromProjectDefaults(Name="Aluminum Alloy", Source="General_Materials.xml")
+# materials read from an upstream MatML source linked to the cell
+upstream = Path.Combine(Path.GetTempPath(), "engineering-data-upstream.xml")
+lib = CreateLibrary(Name="Upstream", FilePath=upstream)
+CreateMaterial(EngDataContainer=lib, Name="Upstream Alloy")
+SaveLibrary(Library=lib, FilePath=upstream)
+CloseLibrary(Library=lib)
+source = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="MatMLSource"), ComponentName="Materials")
+SetMatMLSourceFile(Container=source, FilePath=upstream)
+AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=source)[0], TargetComponent=GetComponentsForContainer(Container=container)[0])
+UpdateEngineeringDataLibrary(Container=container)
+print("after linking the MatML source:", sorted(name(m) for m in GetMaterials(Container=container)))
+# a journal written by version 17.0: its calls pass through the script migration handlers of later versions, so
+# the temperature field variable gets the default data, units and limits it has had since
+SetScriptVersion(Version="17.0")
+v = CreatePropertyDataVariable(PropertyData=nh, Name="Temperature", CustomData={"Independent": "True"}, Qualifiers={"Field Variable": "Temperature"})
+print("17.0 field variable qualifiers:", sorted((q.Name, q.Qualification) for q in HostApplication.Current.Project.TryBind(v).AdaptedObject.QualifierColl))

@@ -72,6 +72,11 @@ clr.AddReference("Melmedex.Framework")
 from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask
 from Melmedex.Core.DataModel.DataObjects import DataObjectContainer
 from Melmedex.Framework import HostApplication
+# the host switches the base design point (the cells are exited and their tools stopped first) and back; saving
+# the project backs up the solution's files
+dp0 = GetBaseDesignPoint()
+SetBaseDesignPoint(DesignPoint=CreateDesignPoint(Name="DP1"))
+SetBaseDesignPoint(DesignPoint=dp0)
 Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
 def solving():
     System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "6")
@@ -92,6 +97,22 @@ t = solving()
 print("context menu entry Abort Update ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
 t.Join()
 print("solution state after abort:", GetSolutionStatus(Container=solution).State)
+
+# expert properties reach the solver's input (a reserved name is refused); then a remote solve (the remote
+# update option) runs as a job of the solve scripts, and its results are taken when the task is reconnected
+from Melmedex.JobManager.Data import JobRunMode
+data = [o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0]
+expert = data.GetDataObjectsByType("ExpertProperties")[0].GetDataReference()
+SetEntityProperty(Entity=expert, PropertyName="ExpertPropertiesString", Value="input:Application=other")
+try: UpdateSolution(Container=solution)
+except Exception as e: print("expert properties:", e)
+SetEntityProperty(Entity=expert, PropertyName="ExpertPropertiesString", Value="")
+SetEntityProperty(Entity=data.GetDataObjectsByType("ComponentSolveSettingsForAddin")[0].GetDataReference(), PropertyName="UpdateOption", Value=JobRunMode.SchedulerRsm)
+UpdateSolution(Container=solution)
+task = SolverTask.GetSolverTaskDataObject(data)
+while task.IsRunning(): System.Threading.Thread.Sleep(200)
+SolverTaskReconnectCommand(Entity=task.GetDataReference())
+print("after the remote solve:", sorted(GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName="GeneratedFiles").Keys))
 
 # ---- a second POLYFLOW system: the other jobs of the cells, each printed with what it gave back ----
 tmp = System.IO.Path.GetTempPath()
@@ -168,5 +189,6 @@ run("AboutToResetSolution", lambda: AboutToResetSolution(Container=solution))
 run("ResetSolution", lambda: ResetSolution(Container=solution))
 run("AboutToResetSetup", lambda: AboutToResetSetup(Container=setup))
 run("ResetSetup", lambda: ResetSetup(Container=setup))
-run("DeleteSolution", lambda: DeleteSolution(Container=solution))
-run("DeleteSetup", lambda: DeleteSetup(Container=setup))
+# deleting the system runs the cells' deleting commands (DeleteSolution, DeleteSetup) and removes their containers
+run("DeleteSystem", lambda: DeleteSystem(System=system))
+print("containers left of the system:", [c for c in (setup, solution) if HostApplication.Current.Project.HasContainer(c)])

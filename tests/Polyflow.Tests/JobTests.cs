@@ -49,10 +49,18 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, Setup(app) + "assert str(GetSetupStatus(Container=setup).State) == 'COMPONENTUPTODATE'\n");
-            string work = WorkingDirectory(app, "SYS");
+            string work = WorkingDirectory(app, "PFL");
             Assert.Contains("SOURCE fluent", File.ReadAllText(Path.Combine(work, "convert.msh")));
             Assert.Contains("MESH convert.msh", File.ReadAllText(Path.Combine(work, "polyflow.dat")));
             Assert.True(File.Exists(Path.Combine(work, "config_polydata.p3rc")));
+        }
+
+        [Fact]
+        public void AnExtrusionSystemIsNamedAfterItsTemplateAndItsSetupWrittenForExtrusion()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app).Replace("'POLYFLOW'", "'POLYFLOW - Extrusion'"));
+            Assert.Contains("MODE EXTRUSION", File.ReadAllText(Path.Combine(WorkingDirectory(app, "PFL-EX"), "polyflow.dat")));
         }
 
         [Fact]
@@ -60,7 +68,7 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
-            string work = WorkingDirectory(app, "SYS");
+            string work = WorkingDirectory(app, "PFL");
             Assert.Contains("-ID polyflow.dat -OUT polyflow.lst", File.ReadAllText(Path.Combine(work, "polyflow.lst")));
             Assert.True(File.Exists(Path.Combine(work, "Outputs", "cfx.res")));
             var post = app.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSolution")[0];
@@ -72,6 +80,38 @@ namespace Polyflow.Tests
             app.Invoke("ResetSetup", new System.Collections.Generic.Dictionary<string, object> { { "Container", app.Project.GetContainersByType("Melmedex.Polyflow.Addin:PolyflowSetup")[0] } });
             app.Invoke("DeleteSolution", new System.Collections.Generic.Dictionary<string, object> { { "Container", post } });
             Assert.False(File.Exists(Path.Combine(work, "polyflow.p_res")));
+        }
+
+        internal const string SolutionObjects = "import System, clr\nclr.AddReference('Melmedex.Addins.Infrastructure')\nclr.AddReference('Melmedex.Framework')\n" +
+            "from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask\n" +
+            "from Melmedex.Core.DataModel.DataObjects import DataObjectContainer\n" +
+            "from Melmedex.Framework import HostApplication\n" +
+            "data = [o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0]\n";
+
+        [Fact]
+        public void ExpertPropertiesOfTheSolutionReachTheSolverInput()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + SolutionObjects +
+                "SetEntityProperty(Entity=data.GetDataObjectsByType('ExpertProperties')[0].GetDataReference(), PropertyName='ExpertPropertiesString', Value='input:Application=other')\n" +
+                "try:\n    UpdateSolution(Container=solution)\n    raise AssertionError('solved')\n" +
+                "except Exception as e:\n    assert 'Application is reserved' in str(e), str(e)\n");
+        }
+
+        [Fact]
+        public void ARemoteSolveRunsAsAJobOfItsScriptsAndIsReconnected()
+        {
+            var app = Start();
+            Program.RunJournal(app, Setup(app) + SolutionObjects + "from Melmedex.JobManager.Data import JobRunMode\n" +
+                "SetEntityProperty(Entity=data.GetDataObjectsByType('ComponentSolveSettingsForAddin')[0].GetDataReference(), PropertyName='UpdateOption', Value=JobRunMode.SchedulerRsm)\n" +
+                "UpdateSolution(Container=solution)\n" +
+                "task = SolverTask.GetSolverTaskDataObject(data)\n" +
+                "while task.IsRunning(): System.Threading.Thread.Sleep(200)\n" +
+                "SolverTaskReconnectCommand(Entity=task.GetDataReference())\n" +
+                "assert 'last result[formatted]' in GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName='GeneratedFiles').Keys\n");
+            string work = WorkingDirectory(app, "SYS");
+            Assert.Contains("polyflowUnix.bat", File.ReadAllText(Path.Combine(work, "commands.xml")));
+            Assert.Contains("-ID polyflow.dat -OUT polyflow.lst", File.ReadAllText(Path.Combine(work, "polyflow.lst")));
         }
 
         [Fact]
@@ -138,14 +178,14 @@ namespace Polyflow.Tests
                 "StartCurveTool(SolutionContainer=solution)\n" +
                 "StartDiagnosticsTool(SolutionContainer=solution)\n" +
                 "ResetSolution(Container=solution)\n");
-            Assert.True(File.Exists(Path.Combine(WorkingDirectory(app, "SYS"), "config_polyflow.p3rc")));
+            Assert.True(File.Exists(Path.Combine(WorkingDirectory(app, "PFL"), "config_polyflow.p3rc")));
         }
 
         [Fact]
         public void PreferencesAreWrittenByPolyprefSetAndLoadedFromAFile()
         {
             var app = Start();
-            string prefs = Path.Combine(app.Project.FileManager.ProjectDirectory, "user.p3rc"), work = WorkingDirectory(app, "SYS");
+            string prefs = Path.Combine(app.Project.FileManager.ProjectDirectory, "user.p3rc"), work = WorkingDirectory(app, "PFL");
             File.WriteAllText(prefs, "_Preferences_for_Polydata_\np3rc\n2\nGRAPHIC_MODE NONE\n");
             Program.RunJournal(app, System + "InitSetupPreferences(SetupContainer=setup)\nInitSolutionPreferences(SolutionContainer=solution)\n" +
                 "m = GetPolyflowMesh(Container=setup)\n" +
@@ -163,7 +203,7 @@ namespace Polyflow.Tests
         public void MeshesAreConvertedByPolydataOrTakenAsTheyAre()
         {
             var app = Start();
-            string dir = app.Project.FileManager.ProjectDirectory, work = WorkingDirectory(app, "SYS");
+            string dir = app.Project.FileManager.ProjectDirectory, work = WorkingDirectory(app, "PFL");
             File.WriteAllText(Path.Combine(dir, "part.neu"), "gambit mesh\n");
             File.WriteAllText(Path.Combine(dir, "part.poly"), "polycem mesh\n");
             File.WriteAllText(Path.Combine(dir, "my part.msh"), "polyflow mesh\n");
@@ -209,7 +249,7 @@ namespace Polyflow.Tests
                 "copy = DuplicateSetupContainer(Container=setup, Name='Copy', UpstreamContainerMap=m, AllSystemProperties=p)\n" +
                 "assert copy is not None and copy != setup\n" +
                 "DuplicateSolutionContainer(Container=solution, Name='Copy 1', UpstreamContainerMap=m, AllSystemProperties=p)\n");
-            string work = WorkingDirectory(app, "SYS"), copy = WorkingDirectory(app, "SYS-2");
+            string work = WorkingDirectory(app, "PFL"), copy = WorkingDirectory(app, "SYS-2");
             foreach (var file in new[] { "polyflow.dat", "convert.msh", "polydata.pub", "config_polydata.p3rc" })
                 Assert.Equal(File.ReadAllText(Path.Combine(work, file)), File.ReadAllText(Path.Combine(copy, file)));
         }
@@ -244,7 +284,7 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, Setup(app));
-            string work = WorkingDirectory(app, "SYS"), path = Path.Combine(app.Project.FileManager.ProjectDirectory, "old.wbpj");
+            string work = WorkingDirectory(app, "PFL"), path = Path.Combine(app.Project.FileManager.ProjectDirectory, "old.wbpj");
             app.Save(path);
             // the older form: hashes in MD5, an old reading mode apart, a mesh state not yet worked out, no inputs object, the 21.1 handlers not applied
             string xml = File.ReadAllText(path);
@@ -252,7 +292,7 @@ namespace Polyflow.Tests
             xml = Regex.Replace(xml, "\nMelmedex.Polyflow.Addin:Polyflow\\w+.21.1.0.0", "")
                 .Replace(mesh, Utilities.getMd5Hash(Path.Combine(work, "convert.msh"))).Replace(rc, Utilities.getMd5Hash(Path.Combine(work, "config_polydata.p3rc")))
                 .Replace("\"OldMeshReadingMode\": \"Direct\", \"State\": \"UpToDate\"", "\"OldMeshReadingMode\": \"Convert\", \"State\": \"Unknown\"");
-            xml = Regex.Replace(xml, "<Object sub-name=\"SYS/PolyflowInputs:[^>]*>.*?</Object>", "", RegexOptions.Singleline);
+            xml = Regex.Replace(xml, "<Object sub-name=\"PFL/PolyflowInputs:[^>]*>.*?</Object>", "", RegexOptions.Singleline);
             File.WriteAllText(path, xml);
             var opened = Start();
             opened.Open(path);
@@ -270,15 +310,10 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n");
-            string work = WorkingDirectory(app, "SYS");
+            string work = WorkingDirectory(app, "PFL");
             File.WriteAllText(Path.Combine(work, "polydata.lok"), "");
-            foreach (var name in new[] { "DesignPointAboutToChange", "DesignPointChanged", "ProjectAboutToSave", "ProjectSaved" })
-            {
-                var e = new Melmedex.Core.Events.StandardEvent(name, name.StartsWith("Design") ? "DesignPoint" : "Project", "test");
-                e.AddData("CommandContext", app.RootContext);
-                e.AddData("ChangeBaseDesignPoint", true);
-                Melmedex.Core.Events.EventManager.FrameworkInstance.PublishAndWait(e);
-            }
+            Program.RunJournal(app, "SetBaseDesignPoint(DesignPoint=CreateDesignPoint(Name='DP1'))\n" +
+                "Save(FilePath='" + Path.Combine(app.Project.FileManager.ProjectDirectory, "events.wbpj") + "')\n");
             // leaving the base design point stops the editor; a saved project gets the solution's files backed up
             Assert.True(File.Exists(Path.Combine(work, "polydata.killed")));
             Assert.NotEmpty(Directory.GetFiles(Melmedex.Core.FileManagement.FileManager.GetProjectBackupDirectory(app.Project.FileManager.GetProjectFilePath()), "polyflow.lst.*"));

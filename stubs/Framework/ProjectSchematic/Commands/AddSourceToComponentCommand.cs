@@ -1,4 +1,5 @@
-// Host stand-in: links a component (of any system) as a source of another component, whose container then takes its outputs.
+// Host stand-in: links a component (of any system) as a source of another component, whose container then takes its outputs;
+// the target's data-source-list-changed command then runs with its new sources.
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
