@@ -1,7 +1,7 @@
 # TurboSystem GUI journal: the context-menu entries of a selected component or file, and the entries invoked on
 # them as a user's menu choice would (InvokeGuiOperation; FilePath and Choice answer the dialogs they open; an entry
 # named by its class is called directly, as code calls the ones the menu never shows).
-# Run with MELMEDEX_PLATFORM=Win64 MONO_IOMAP=all CFX_PROGRAMS_DIR=$PWD/stubs/Programs/TurboSystem/bin/Debug/cfx
+# Run with MELMEDEX_PLATFORM=Win64 CFX_PROGRAMS_DIR=$PWD/stubs/Programs/TurboSystem/bin/Debug/cfx
 import System, clr
 from System.IO import Path, File, Directory
 clr.AddReference("Melmedex.TurboSystem.VistaGUI")
@@ -68,6 +68,15 @@ File.WriteAllText(bgd, "\n".join(["BladeGen case", "Begin Model", "\tNumMainBlad
 blade = cell("BladeGen", "Blade Design")
 print("Import Existing Case... ->", choose("Import Existing Case...", blade, FilePath=bgd), "case file:", prop(GetTurboGeometryProperties(Container=blade), "BGCaseFile"))
 print("entries on the BladeGen cell now:", list(GetGuiOperations(Component=blade)["Enabled"]))
+from Melmedex.Utilities import ApplicationConfiguration
+configuration = ApplicationConfiguration.DefaultConfiguration
+installRoot, configuration.WorkbenchInstallRootDirectoryPath = configuration.WorkbenchInstallRootDirectoryPath, programs   # NDFUserIO is found below it
+ndf = Path.Combine(work, "stage.ndf")
+File.WriteAllText(ndf, "NDF\nBladerow: rotor\n" + File.ReadAllText(bgd) + "End Bladerow\nBladerow: stator\n" + File.ReadAllText(bgd).replace("= 7", "= 11") + "End Bladerow\n")
+stage = cell("BladeGen", "Blade Design")
+print("Import Existing Case... of a two-row NDF, row stator chosen ->", choose("Import Existing Case...", stage, FilePath=ndf, Choice="stator"), "case:",
+      [l.strip() for l in File.ReadAllLines(prop(prop(GetTurboGeometryProperties(Container=stage), "BGCaseFile"), "Location")) if "NumMainBlades" in l])
+configuration.WorkbenchInstallRootDirectoryPath = installRoot
 print("Edit... on BladeGen ->", choose("Edit...", blade))
 print("Create New Blade CFD Mesh ->", choose("Create New Blade CFD Mesh", blade), "mesh cells:", len(cells("TS Mesh")))
 print("Create New/Geometry on BladeGen ->", choose("BladeDesignToNewGeometry", blade))

@@ -1,6 +1,6 @@
 # TurboSystem meanline journal (issue 7, jobs 3 and 4): updating each Vista blade-design cell converts its inputs, runs
 # its meanline core (the pump core of part 007, the turbine, compressor and fan cores of stubs/TurboTools) and stores
-# the results as its properties. Run with MELMEDEX_PLATFORM=Win64 MONO_IOMAP=all.
+# the results as its properties. Run with MELMEDEX_PLATFORM=Win64.
 def cell(system, component):
     return GetContainerForSystemComponent(System=system, ComponentName=component)
 def show(label, entity, names):
