@@ -7,8 +7,6 @@ import System
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
 solution = GetContainerForSystemComponent(System=system, ComponentName="Solution")
-# the host announces the solution's new source (the setup) to the solution cell
-UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))
 
 mesh = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_fluent.msh")
 System.IO.File.WriteAllText(mesh, "fluent mesh\nnodes 4\n")
@@ -25,6 +23,13 @@ print("solution entity:", GetPolyflowSolution(Container=solution))
 print("solution state:", GetSolutionStatus(Container=solution).State)
 UpdateSolution(Container=solution)
 print("solution state after solve:", GetSolutionStatus(Container=solution).State)
+# the solve settings' members as the property view shows them, through the add-in's applicability evaluator
+print("solve settings shown:", sorted(GetApplicableMembers(Entity=Polyflow.GetSolutionSettings(Container=solution))))
+# a second system's setup linked to this solution's mesh data: the host tells the setup of its new source
+linked = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="POLYFLOW", Name="LINKED"), ComponentName="Setup")
+AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=solution)[0], TargetComponent=GetComponentsForContainer(Container=linked)[0])
+print("linked setup's sources:", list(GetSourcesForContainer(Container=linked).Keys))
+print("linked setup offers the mesh transfer:", "Preferences.../mesh transfer" in GetGuiOperations(Component=linked)["Enabled"])
 StartListingViewer(SolutionContainer=solution, ListingFilePath="")
 StartCFDPost(SolutionContainer=solution)
 StartStatisticsTool(SolutionContainer=solution)
@@ -67,6 +72,11 @@ clr.AddReference("Melmedex.Framework")
 from Melmedex.Addins.Infrastructure.Solving.Data import SolverTask
 from Melmedex.Core.DataModel.DataObjects import DataObjectContainer
 from Melmedex.Framework import HostApplication
+# the host switches the base design point (the cells are exited and their tools stopped first) and back; saving
+# the project backs up the solution's files
+dp0 = GetBaseDesignPoint()
+SetBaseDesignPoint(DesignPoint=CreateDesignPoint(Name="DP1"))
+SetBaseDesignPoint(DesignPoint=dp0)
 Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
 def solving():
     System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "6")
@@ -88,6 +98,22 @@ print("context menu entry Abort Update ->", InvokeGuiOperation(Name="Abort Updat
 t.Join()
 print("solution state after abort:", GetSolutionStatus(Container=solution).State)
 
+# expert properties reach the solver's input (a reserved name is refused); then a remote solve (the remote
+# update option) runs as a job of the solve scripts, and its results are taken when the task is reconnected
+from Melmedex.JobManager.Data import JobRunMode
+data = [o for o in HostApplication.Current.Project.GetContainerObjects(solution) if isinstance(o, DataObjectContainer)][0]
+expert = data.GetDataObjectsByType("ExpertProperties")[0].GetDataReference()
+SetEntityProperty(Entity=expert, PropertyName="ExpertPropertiesString", Value="input:Application=other")
+try: UpdateSolution(Container=solution)
+except Exception as e: print("expert properties:", e)
+SetEntityProperty(Entity=expert, PropertyName="ExpertPropertiesString", Value="")
+SetEntityProperty(Entity=data.GetDataObjectsByType("ComponentSolveSettingsForAddin")[0].GetDataReference(), PropertyName="UpdateOption", Value=JobRunMode.SchedulerRsm)
+UpdateSolution(Container=solution)
+task = SolverTask.GetSolverTaskDataObject(data)
+while task.IsRunning(): System.Threading.Thread.Sleep(200)
+SolverTaskReconnectCommand(Entity=task.GetDataReference())
+print("after the remote solve:", sorted(GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName="GeneratedFiles").Keys))
+
 # ---- a second POLYFLOW system: the other jobs of the cells, each printed with what it gave back ----
 tmp = System.IO.Path.GetTempPath()
 def f(name, text):
@@ -99,7 +125,6 @@ def run(label, fn):
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
 solution = GetContainerForSystemComponent(System=system, ComponentName="Solution")
-UpdateSolutionSources(Container=solution, SourceContainers=GetSourcesForContainer(Container=solution))
 # job 5: preferences
 run("InitSetupPreferences", lambda: InitSetupPreferences(SetupContainer=setup))
 run("InitSolutionPreferences", lambda: InitSolutionPreferences(SolutionContainer=solution))
@@ -164,5 +189,6 @@ run("AboutToResetSolution", lambda: AboutToResetSolution(Container=solution))
 run("ResetSolution", lambda: ResetSolution(Container=solution))
 run("AboutToResetSetup", lambda: AboutToResetSetup(Container=setup))
 run("ResetSetup", lambda: ResetSetup(Container=setup))
-run("DeleteSolution", lambda: DeleteSolution(Container=solution))
-run("DeleteSetup", lambda: DeleteSetup(Container=setup))
+# deleting the system runs the cells' deleting commands (DeleteSolution, DeleteSetup) and removes their containers
+run("DeleteSystem", lambda: DeleteSystem(System=system))
+print("containers left of the system:", [c for c in (setup, solution) if HostApplication.Current.Project.HasContainer(c)])

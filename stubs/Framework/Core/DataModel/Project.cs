@@ -83,6 +83,8 @@ namespace Melmedex.Core.DataModel.ProjectSystem
             entry.Objects[id] = container;
             container.ContainerReference = entry.Reference;
             _containers.Add(entry);
+            if (id == Melmedex.ProjectSchematic.Commands.CreateSchematicCommand.StaticID && Melmedex.Framework.HostApplication.Current != null)
+                foreach (var template in Melmedex.Framework.HostApplication.Current.TemplateRepository.SystemTemplates) new Melmedex.ProjectSchematic.Data.TemplateEntity(template.Name, container);
             return entry.Reference;
         }
 
@@ -152,7 +154,9 @@ namespace Melmedex.Core.DataModel.ProjectSystem
 
         public System.Collections.ObjectModel.ReadOnlyCollection<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
         {
-            return DataObjects(reference).Where(o => o.TypeString == type).Select(o => o.GetDataReference()).ToList().AsReadOnly();
+            // objects of that entity type, or of a type derived from it
+            return DataObjects(reference).Where(o => o.TypeString == type).Union(GetContainerObjects(reference).OfType<DataObjectContainer>().SelectMany(c => c.GetDataObjectsByType(type)))
+                .Select(o => o.GetDataReference()).ToList().AsReadOnly();
         }
 
         public object TryBind(DataReference reference)
