@@ -182,3 +182,10 @@ run("AboutToResetSetup", lambda: AboutToResetSetup(Container=setup))
 run("ResetSetup", lambda: ResetSetup(Container=setup))
 run("DeleteSolution", lambda: DeleteSolution(Container=solution))
 run("DeleteSetup", lambda: DeleteSetup(Container=setup))
+
+# the analysis systems: the Polyflow cells with Geometry, Mesh and Results cells of other add-ins (their stand-in)
+for name in ["Fluid Flow (POLYFLOW)", "Fluid Flow - Extrusion (POLYFLOW)", "Fluid Flow - Blow Molding (POLYFLOW)"]:
+    system = CreateSystemFromTemplate(TemplateName=name)
+    setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
+    UpdateSetupSources(Container=setup, SourceContainers=GetSourcesForContainer(Container=setup))
+    print(name, "->", system.Name, "setup sources:", list(GetSourcesForContainer(Container=setup).Keys), "setup state:", GetSetupStatus(Container=setup).State)

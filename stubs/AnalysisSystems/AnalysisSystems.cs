@@ -1,4 +1,5 @@
-// Stand-in for the add-ins whose systems the TurboSystem add-in creates downstream of its cells. Each cell is a
+// Stand-in for the add-ins whose systems the TurboSystem add-in creates downstream of its cells, and whose Geometry,
+// Mesh and Results cells the Polyflow add-in's analysis systems hold. Each cell is a
 // container named after its role (Geometry, Mesh, Setup, Solution, Results) holding one data object with the
 // properties the TurboSystem commands set: the geometry keeps the script run on it, the CFX setup the CCL it
 // was initialised with, the throughflow setup the operating data it was handed, the results their report
@@ -43,6 +44,10 @@ namespace Melmedex.AnalysisSystems
                 .SetComponentNames("Blade Design", "Setup", "Solution", "Results");
             templates.AddComponentTemplate("MeshCell").SetCreatingCommand(typeof(CreateMeshCellCommand));
             templates.AddSystemTemplate("Mesh").SetComponentTemplateNames("MeshCell").SetComponentNames("Mesh");
+            // the Geometry, Mesh and Results cells of the Polyflow add-in's analysis systems ("Fluid Flow (POLYFLOW)" ...)
+            templates.AddComponentTemplate("GeometryCellTemplate").SetCreatingCommand(typeof(CreateGeometryCellCommand)).SetOutputTypes("Geometry");
+            templates.AddComponentTemplate("SimulationMeshingModelCellTemplate").SetCreatingCommand(typeof(CreateMeshCellCommand)).SetOutputTypes("SimulationGeneratedMesh");
+            templates.AddComponentTemplate("CFDPostTemplate").SetCreatingCommand(typeof(CreateResultsCellCommand));
         }
 
         /// <summary>Makes a cell's container under its role's name with its data object of type T.</summary>

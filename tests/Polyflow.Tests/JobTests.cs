@@ -108,6 +108,18 @@ namespace Polyflow.Tests
         }
 
         [Fact]
+        public void FluidFlowSystemsAreMadeWithGeometryMeshAndResultsCells()
+        {
+            var app = Start();
+            Program.LoadAddins(app, global::System.Reflection.Assembly.Load("Melmedex.AnalysisSystems"));
+            Program.RunJournal(app, Setup(app).Replace("TemplateName='POLYFLOW'", "TemplateName='Fluid Flow (POLYFLOW)'") +
+                "assert str(GetSetupStatus(Container=setup).State) == 'COMPONENTUPTODATE'\n" +
+                "assert 'SimulationGeneratedMesh' in GetSourcesForContainer(Container=setup).Keys\n" +
+                "for name in ['Fluid Flow - Extrusion (POLYFLOW)', 'Fluid Flow - Blow Molding (POLYFLOW)']:\n" +
+                "    assert GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName=name), ComponentName='Results')\n");
+        }
+
+        [Fact]
         public void ARunningSolveIsSwitchedToTheBackgroundAndReconnectedOrStopped()
         {
             var app = Start();
