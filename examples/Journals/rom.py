@@ -58,3 +58,12 @@ Save(FilePath=older)
 File.WriteAllText(older, File.ReadAllText(older).Replace("RomSolverUnits", "").Replace('"Unit": "K"', '"Unit": "kelvin"'))
 Open(FilePath=older)
 print("unit of the setup's result after opening:", GetEntityProperty(Entity=GetSolverSetup(SolverSystemId=sid), PropertyName="Setup").Results[0].Unit)
+
+# the host's events: linking the imported ROM's parameters set the producer's input parameter (a non-parametric
+# change), so its data are outdated; updating DP1 clears them and caches the design point anew; deleting the
+# producing system unregisters it
+print("outdated after the import:", list(GetSolverSystemsWithOutdatedData()))
+UpdateDesignPoint(DesignPoint=dp1)
+print("outdated after updating DP1:", list(GetSolverSystemsWithOutdatedData()))
+DeleteSystem(System=system)
+print("registered after deleting the producer:", list(GetRegisteredSolverSystems()))

@@ -48,6 +48,8 @@ namespace Melmedex.AnalysisSystems
             templates.AddComponentTemplate("GeometryCellTemplate").SetCreatingCommand(typeof(CreateGeometryCellCommand)).SetOutputTypes("Geometry");
             templates.AddComponentTemplate("SimulationMeshingModelCellTemplate").SetCreatingCommand(typeof(CreateMeshCellCommand)).SetOutputTypes("SimulationGeneratedMesh");
             templates.AddComponentTemplate("CFDPostTemplate").SetCreatingCommand(typeof(CreateResultsCellCommand));
+            templates.AddComponentTemplate("MatMLSourceCell").SetCreatingCommand(typeof(CreateMatMLSourceCellCommand)).SetOutputTypes("MatML31");
+            templates.AddSystemTemplate("MatMLSource").SetComponentTemplateNames("MatMLSourceCell").SetComponentNames("Materials");
         }
 
         /// <summary>Makes a cell's container under its role's name with its data object of type T.</summary>

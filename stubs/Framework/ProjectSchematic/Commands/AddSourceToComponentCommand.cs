@@ -1,4 +1,5 @@
-// Host stand-in: links a component (of any system) as a source of another component, whose container then takes its outputs.
+// Host stand-in: links a component (of any system) as a source of another component, whose container then takes its outputs;
+// the target's data-source-list-changed command then runs with its new sources.
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
 using Melmedex.Core.DataSpecs;
@@ -16,6 +17,7 @@ namespace Melmedex.ProjectSchematic.Commands
         {
             var target = context.Project.Bind<ComponentEntity>(TargetComponent);
             if (!target.AddedSources.Contains(SourceComponent)) target.AddedSources.Add(SourceComponent);
+            SchematicLinks.SourcesChanged(context, target);
         }
 
         public static void InvokeAndWait(IProtectedContext context, DataReference SourceComponent, DataReference TargetComponent)

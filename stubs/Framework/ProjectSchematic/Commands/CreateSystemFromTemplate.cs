@@ -34,7 +34,7 @@ namespace Melmedex.ProjectSchematic.Commands
             if (!repository.SystemTemplates.TryGetValue(TemplateName ?? "", out template))
                 throw new ArgumentException("No system template named '" + TemplateName + "'.");
             var schematic = (DataObjectContainer)context.Project.GetContainerObject(context.Project.GetStaticContainer(CreateSchematicCommand.StaticID), CreateSchematicCommand.StaticID);
-            var system = new SystemEntity(string.IsNullOrEmpty(Name) ? "SYS" : Name, schematic) { DisplayText = template.DefaultSystemName, TemplateName = TemplateName };
+            var system = new SystemEntity(!string.IsNullOrEmpty(Name) ? Name : (template.Get("SystemTypeAbbreviation") as string) ?? "SYS", schematic) { DisplayText = template.DefaultSystemName, TemplateName = TemplateName };
             for (int i = 0; i < template.ComponentTemplateNames.Length; i++)
             {
                 string componentName = i < template.ComponentNames.Length ? template.ComponentNames[i] : template.ComponentTemplateNames[i];
@@ -43,8 +43,11 @@ namespace Melmedex.ProjectSchematic.Commands
                     throw new ArgumentException("No component template named '" + template.ComponentTemplateNames[i] + "'.");
                 var component = new ComponentEntity(componentName, schematic) { DisplayText = componentName, TemplateName = componentTemplate.Name, System = system.GetDataReference() };
                 component.Container = CreateContainer(context, componentTemplate.CreatingCommand, system.Name);
+                SchematicLinks.CreateTransferOutputs(context, componentTemplate, component.Container);
                 system.Components.Add(component.GetDataReference());
             }
+            foreach (var component in system.Components.Select(c => context.Project.Bind<ComponentEntity>(c)).Where(c => Schematic.Sources(context, c.Container).Count > 0))
+                SchematicLinks.SourcesChanged(context, component);
             System.Set(system.GetDataReference());
         }
 
