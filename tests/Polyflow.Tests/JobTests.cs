@@ -109,7 +109,7 @@ namespace Polyflow.Tests
                 "while task.IsRunning(): System.Threading.Thread.Sleep(200)\n" +
                 "SolverTaskReconnectCommand(Entity=task.GetDataReference())\n" +
                 "assert 'last result[formatted]' in GetEntityProperty(Entity=GetPolyflowPost(Container=solution), PropertyName='GeneratedFiles').Keys\n");
-            string work = WorkingDirectory(app, "SYS");
+            string work = WorkingDirectory(app, "PFL");
             Assert.Contains("polyflowUnix.bat", File.ReadAllText(Path.Combine(work, "commands.xml")));
             Assert.Contains("-ID polyflow.dat -OUT polyflow.lst", File.ReadAllText(Path.Combine(work, "polyflow.lst")));
         }
