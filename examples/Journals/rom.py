@@ -51,19 +51,19 @@ evaluated = Snapshot()
 evaluated.Resume(snapshot)
 print("evaluated T at x = 0, 1, 2 for 125 mm:", list(evaluated.GetComponentData("T", "nodes").Values)[:3])
 
+# the host's events: linking the imported ROM's parameters sets the consumer's own input parameter (a
+# non-parametric change), so the producer's data stay up to date; updating DP1 caches the design point anew;
+# deleting the producing system unregisters it
+print("outdated after the import:", list(GetSolverSystemsWithOutdatedData()))
+UpdateDesignPoint(DesignPoint=dp1)
+print("outdated after updating DP1:", list(GetSolverSystemsWithOutdatedData()))
+DeleteSystem(System=system)
+print("registered after deleting the producer:", list(GetRegisteredSolverSystems()))
+
 # An older project names the setup's units as the solver does (its result in kelvin); opened, the solver
 # add-in's migration converts them to the names the ROM add-in knows.
 older = Path.Combine(directory, "older.wbpj")
 Save(FilePath=older)
 File.WriteAllText(older, File.ReadAllText(older).Replace("RomSolverUnits", "").Replace('"Unit": "K"', '"Unit": "kelvin"'))
 Open(FilePath=older)
-print("unit of the setup's result after opening:", GetEntityProperty(Entity=GetSolverSetup(SolverSystemId=sid), PropertyName="Setup").Results[0].Unit)
-
-# the host's events: linking the imported ROM's parameters set the producer's input parameter (a non-parametric
-# change), so its data are outdated; updating DP1 clears them and caches the design point anew; deleting the
-# producing system unregisters it
-print("outdated after the import:", list(GetSolverSystemsWithOutdatedData()))
-UpdateDesignPoint(DesignPoint=dp1)
-print("outdated after updating DP1:", list(GetSolverSystemsWithOutdatedData()))
-DeleteSystem(System=system)
-print("registered after deleting the producer:", list(GetRegisteredSolverSystems()))
+print("unit of the setup's result after opening:", GetEntityProperty(Entity=GetSolverSetup(SolverSystemId=consumer.Name), PropertyName="Setup").Results[0].Unit)
