@@ -57,8 +57,6 @@ print("evaluated T at x = 0, 1, 2 for 125 mm:", list(evaluated.GetComponentData(
 print("outdated after the import:", list(GetSolverSystemsWithOutdatedData()))
 UpdateDesignPoint(DesignPoint=dp1)
 print("outdated after updating DP1:", list(GetSolverSystemsWithOutdatedData()))
-DeleteSystem(System=system)
-print("registered after deleting the producer:", list(GetRegisteredSolverSystems()))
 
 # An older project names the setup's units as the solver does (its result in kelvin); opened, the solver
 # add-in's migration converts them to the names the ROM add-in knows.
@@ -66,4 +64,7 @@ older = Path.Combine(directory, "older.wbpj")
 Save(FilePath=older)
 File.WriteAllText(older, File.ReadAllText(older).Replace("RomSolverUnits", "").Replace('"Unit": "K"', '"Unit": "kelvin"'))
 Open(FilePath=older)
-print("unit of the setup's result after opening:", GetEntityProperty(Entity=GetSolverSetup(SolverSystemId=consumer.Name), PropertyName="Setup").Results[0].Unit)
+print("unit of the setup's result after opening:", GetEntityProperty(Entity=GetSolverSetup(SolverSystemId=sid), PropertyName="Setup").Results[0].Unit)
+
+DeleteSystem(System=system)
+print("registered after deleting the producer:", list(GetRegisteredSolverSystems()))
