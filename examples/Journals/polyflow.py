@@ -205,8 +205,13 @@ print("containers left of the system:", [c for c in (setup, solution) if HostApp
 # in extrusion mode
 extrusion = CreateSystemFromTemplate(TemplateName="POLYFLOW - Extrusion")
 ex, exSolution = [GetContainerForSystemComponent(System=extrusion, ComponentName=c) for c in ["Setup", "Solution"]]
-UpdateSolutionSources(Container=exSolution, SourceContainers=GetSourcesForContainer(Container=exSolution))
 ConvertFluentFile(SetupContainer=ex, FluentFilePath=mesh)
 EditSetup(SetupContainer=ex, templateMode=False, ConsoleFilePath=console)
 dat = System.IO.Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "dp0", "PFL-EX", "PFL", "polyflow.dat")
 print("extrusion setup:", [l for l in System.IO.File.ReadAllLines(dat) if l.startswith("MODE")])
+
+# the analysis systems: the Polyflow cells with Geometry, Mesh and Results cells of other add-ins (their stand-in)
+for name in ["Fluid Flow (POLYFLOW)", "Fluid Flow - Extrusion (POLYFLOW)", "Fluid Flow - Blow Molding (POLYFLOW)"]:
+    system = CreateSystemFromTemplate(TemplateName=name)
+    setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
+    print(name, "->", system.Name, "setup sources:", list(GetSourcesForContainer(Container=setup).Keys), "setup state:", GetSetupStatus(Container=setup).State)
