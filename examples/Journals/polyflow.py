@@ -21,6 +21,7 @@ print("setup state after edit:", GetSetupStatus(Container=setup).State)
 
 print("solution entity:", GetPolyflowSolution(Container=solution))
 print("solution state:", GetSolutionStatus(Container=solution).State)
+print("solution settings:", Polyflow.GetSolutionSettings(Container=solution))
 UpdateSolution(Container=solution)
 print("solution state after solve:", GetSolutionStatus(Container=solution).State)
 # the solve settings' members as the property view shows them, through the add-in's applicability evaluator
@@ -97,6 +98,14 @@ t = solving()
 print("context menu entry Abort Update ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
 t.Join()
 print("solution state after abort:", GetSolutionStatus(Container=solution).State)
+# a solve switched to the background and aborted there: the project saved then opens again
+t = solving()
+InvokeGuiOperation(Name="Switch Active Solution to Background", Component=solution)
+t.Join()
+print("context menu entry Abort Update (background) ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
+Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+Open(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+print("opened again after the aborted background solve")
 
 # expert properties reach the solver's input (a reserved name is refused); then a remote solve (the remote
 # update option) runs as a job of the solve scripts, and its results are taken when the task is reconnected
@@ -192,3 +201,17 @@ run("ResetSetup", lambda: ResetSetup(Container=setup))
 # deleting the system runs the cells' deleting commands (DeleteSolution, DeleteSetup) and removes their containers
 run("DeleteSystem", lambda: DeleteSystem(System=system))
 print("containers left of the system:", [c for c in (setup, solution) if HostApplication.Current.Project.HasContainer(c)])
+# a POLYFLOW - Extrusion system is named after its template's abbreviation (PFL-EX), so its setup cell runs polydata
+# in extrusion mode
+extrusion = CreateSystemFromTemplate(TemplateName="POLYFLOW - Extrusion")
+ex, exSolution = [GetContainerForSystemComponent(System=extrusion, ComponentName=c) for c in ["Setup", "Solution"]]
+ConvertFluentFile(SetupContainer=ex, FluentFilePath=mesh)
+EditSetup(SetupContainer=ex, templateMode=False, ConsoleFilePath=console)
+dat = System.IO.Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "dp0", "PFL-EX", "PFL", "polyflow.dat")
+print("extrusion setup:", [l for l in System.IO.File.ReadAllLines(dat) if l.startswith("MODE")])
+
+# the analysis systems: the Polyflow cells with Geometry, Mesh and Results cells of other add-ins (their stand-in)
+for name in ["Fluid Flow (POLYFLOW)", "Fluid Flow - Extrusion (POLYFLOW)", "Fluid Flow - Blow Molding (POLYFLOW)"]:
+    system = CreateSystemFromTemplate(TemplateName=name)
+    setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
+    print(name, "->", system.Name, "setup sources:", list(GetSourcesForContainer(Container=setup).Keys), "setup state:", GetSetupStatus(Container=setup).State)
