@@ -105,12 +105,10 @@ namespace Melmedex.Core.DataModel.ProjectSystem
         {
             var entry = Find(reference);
             IDataContainer container = null;
-            if (entry != null && !entry.Objects.TryGetValue(key, out container))
-            {
-                // an add-in's key that the container is not held under: the container is another add-in's
-                if (!(key is string)) throw new ArgumentException(string.Format("The container {0} is not held under that key.", reference));
+            if (entry != null && !entry.Objects.TryGetValue(key, out container) && key is string)
                 container = entry.Objects.Values.FirstOrDefault();
-            }
+            // a container that another add-in's key owns is refused, as the host does
+            else if (entry != null && container == null && entry.Objects.Count > 0) throw new ArgumentException("The container is not owned by this key.", "key");
             return container;
         }
 
@@ -159,7 +157,7 @@ namespace Melmedex.Core.DataModel.ProjectSystem
         public System.Collections.ObjectModel.ReadOnlyCollection<DataReference> GetDataReferencesByType(DataContainerReference reference, string type)
         {
             // objects of that entity type, or of a type derived from it
-            return DataObjects(reference).Where(o => o.TypeString == type).Union(GetContainerObjects(reference).OfType<DataObjectContainer>().SelectMany(c => c.GetDataObjectsByType(type)))
+            return DataObjects(reference).Where(o => o.TypeString == type || DataObjectContainer.IsOfEntityType(o, type)).Union(GetContainerObjects(reference).OfType<DataObjectContainer>().SelectMany(c => c.GetDataObjectsByType(type)))
                 .Select(o => o.GetDataReference()).ToList().AsReadOnly();
         }
 
