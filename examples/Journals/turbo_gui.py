@@ -42,6 +42,20 @@ def created(container):
 print("VistaCPD cell", state(cpd), "offers", created(cpd))
 for entry in ("Throughflow", "Throughflow (BladeGen)", "Geometry", "BladeGen"):
     print("Create New/" + entry, "on VistaCPD ->", choose("Create New/" + entry, cpd))
+# The entries offered on an Unattempted Vista turbine or compressor cell: its editor computes the design while the user
+# edits it (here once its speed is set), before any update of the cell, and each entry takes that geometry
+from Melmedex.Core.Units import Quantity
+def made(entry, container):
+    before = set(project.GetContainers())
+    return choose(entry, container), sorted(set(str(c.Type).split(":")[-1] for c in project.GetContainers() if c not in before))
+for template, properties, speed in (("VistaRTD", GetVistaRTDProperties, 150000), ("VistaCCD", GetVistaCCDProperties, 60000)):
+    vista = cell(template, "Blade Design")
+    design = properties(Container=vista)
+    SetEntityProperty(Entity=design, PropertyName="Omega", Value=Quantity(speed, "rev min^-1"))
+    print(template, "hub control points:", len(prop(design, "HubCtrlX")), end="")
+    print("; Edit... ->", choose("Edit...", vista), "hub control points:", len(prop(design, "HubCtrlX")), "; cell", state(vista), "offers", created(vista))
+    for entry in created(vista):
+        print("  " + entry, "->", made(entry, vista))
 ccd = cell("VistaCCD", "Blade Design")
 UpdateVistaToolsBladeDesign(Container=ccd)
 print("VistaCCD cell", state(ccd), "offers", created(ccd))

@@ -85,6 +85,14 @@ namespace TurboSystemGui.Tests
             Assert.Equal(State.Unattempted, StateOf(cpd));
             Assert.Equal("BladeEditor", Choose("Create New/Geometry", cpd));           // offered before the design's update
 
+            var rtd = Cell("VistaRTD", "Blade Design");
+            Invoke("SetEntityProperty", "Entity", Entity(rtd, "VistaRTDBladeDesign"), "PropertyName", "ImpellerNumber", "Value", 13);
+            Choose("Edit...", rtd);                                                   // its editor computes the design
+            Assert.Equal(State.Unattempted, StateOf(rtd));
+            Assert.Equal("RTDtoNewBladeGen", Choose("Create New/BladeGen", rtd));
+            string caseFile = (string)Get((DataReference)Get(Entity(Cells("TS Geometry").Single(), "TurboGeometryProperties"), "BGCaseFile"), "Location");
+            Assert.Contains("\tNumMainBlades = 13", File.ReadAllLines(caseFile));
+
             var system = Invoke("CreateSystemFromTemplate", "TemplateName", "VistaCCD (with CCM)");
             var ccd = (DataContainerReference)Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", "Blade Design");
             var ccm = (DataContainerReference)Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", "Blade Design CCM");

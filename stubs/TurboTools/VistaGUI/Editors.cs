@@ -1,7 +1,9 @@
 // Stand-in for the outside Vista editor libraries: the interfaces the blade-design objects
 // implement and the editor forms their Edit methods open. Headless, a form shows nothing: its
-// dialog returns OK at once, leaving the design as it is.
+// dialog returns OK at once. The turbine and compressor editors compute the design from its inputs
+// while open, as the real editors do, through the design's own meanline calculation (its Update).
 using System.Windows.Forms;
+using Melmedex.Core.Commands;
 
 namespace Melmedex.TurboSystem
 {
@@ -13,14 +15,16 @@ namespace Melmedex.TurboSystem
         protected VistaEditorForm(object design, object context) { Design = design; Context = context; }
         /// <summary>The editor shown last.</summary>
         public static VistaEditorForm LastShown { get; private set; }
-        public DialogResult ShowDialog() { LastShown = this; return DialogResult.OK; }
-        public DialogResult ShowDialog(IWin32Window owner) { LastShown = this; return DialogResult.OK; }
+        public DialogResult ShowDialog() { LastShown = this; Compute(); return DialogResult.OK; }
+        public DialogResult ShowDialog(IWin32Window owner) { return ShowDialog(); }
+        /// <summary>What the editor computes while the user edits.</summary>
+        protected virtual void Compute() { }
     }
 }
 
 namespace Melmedex.TurboSystem.CCDInterface
 {
-    public interface IVistaCCDBladeDesign { }
+    public interface IVistaCCDBladeDesign { void Update(IFullContext context); }
 }
 
 namespace Melmedex.TurboSystem.CCMInterface
@@ -30,13 +34,21 @@ namespace Melmedex.TurboSystem.CCMInterface
 
 namespace Melmedex.TurboSystem.RTDGUI
 {
-    public interface IVistaRTDBladeDesign { }
-    public class GUIForm : VistaEditorForm { public GUIForm(object design, object context) : base(design, context) { } }
+    public interface IVistaRTDBladeDesign { void Update(IFullContext context); }
+    public class GUIForm : VistaEditorForm
+    {
+        public GUIForm(object design, object context) : base(design, context) { }
+        protected override void Compute() { ((IVistaRTDBladeDesign)Design).Update((IFullContext)Context); }
+    }
 }
 
 namespace Melmedex.TurboSystem.CCDGUI
 {
-    public class GUIForm : VistaEditorForm { public GUIForm(object design, object context) : base(design, context) { } }
+    public class GUIForm : VistaEditorForm
+    {
+        public GUIForm(object design, object context) : base(design, context) { }
+        protected override void Compute() { ((CCDInterface.IVistaCCDBladeDesign)Design).Update((IFullContext)Context); }
+    }
 }
 
 namespace Melmedex.TurboSystem.CCMGUI
