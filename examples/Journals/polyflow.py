@@ -198,9 +198,12 @@ run("AboutToResetSolution", lambda: AboutToResetSolution(Container=solution))
 run("ResetSolution", lambda: ResetSolution(Container=solution))
 run("AboutToResetSetup", lambda: AboutToResetSetup(Container=setup))
 run("ResetSetup", lambda: ResetSetup(Container=setup))
-# deleting the system runs the cells' deleting commands (DeleteSolution, DeleteSetup) and removes their containers
+# deleting the system runs the cells' deleting commands (DeleteSolution, DeleteSetup) and removes their containers; a setup linked to its solution loses that source
+downstream = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="POLYFLOW", Name="DOWNSTREAM"), ComponentName="Setup")
+AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=solution)[0], TargetComponent=GetComponentsForContainer(Container=downstream)[0])
 run("DeleteSystem", lambda: DeleteSystem(System=system))
 print("containers left of the system:", [c for c in (setup, solution) if HostApplication.Current.Project.HasContainer(c)])
+print("sources of a setup linked to the deleted solution:", list(GetSourcesForContainer(Container=downstream).Keys))
 # a POLYFLOW - Extrusion system is named after its template's abbreviation (PFL-EX), so its setup cell runs polydata
 # in extrusion mode
 extrusion = CreateSystemFromTemplate(TemplateName="POLYFLOW - Extrusion")

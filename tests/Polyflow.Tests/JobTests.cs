@@ -172,7 +172,11 @@ namespace Polyflow.Tests
                 "linked = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName='POLYFLOW', Name='LINKED'), ComponentName='Setup')\n" +
                 "AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=solution)[0], TargetComponent=GetComponentsForContainer(Container=linked)[0])\n" +
                 "assert GetEntityProperty(Entity=GetPolyflowMesh(Container=linked), PropertyName='OldMeshFileKey') == 'last mesh[formatted]'\n" +
-                "assert 'Preferences.../mesh transfer' in GetGuiOperations(Component=linked)['Enabled']\n");
+                "assert 'Preferences.../mesh transfer' in GetGuiOperations(Component=linked)['Enabled']\n" +
+                // the upstream system deleted, the linked setup has lost its source and its mesh comes back to the project's default
+                "DeleteSystem(System=system)\n" +
+                "assert list(GetSourcesForContainer(Container=linked).Keys) == []\n" +
+                "assert GetEntityProperty(Entity=GetPolyflowMesh(Container=linked), PropertyName='OldMeshFileKey') != 'last mesh[formatted]'\n");
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 // Host stand-in: deletes a system of the schematic with its components: the add-ins are told first, each component's
-// template deleting command runs on its container, the containers go, and the deletions are published.
+// template deleting command runs on its container, the containers go, the deletions are published, and the components
+// linked to the deleted ones hear of their sources now.
 using System;
 using System.Linq;
 using Melmedex.Core.Commands;
@@ -43,6 +44,9 @@ namespace Melmedex.ProjectSchematic.Commands
             foreach (var c in entity.Components) container.DeleteDataObject(c);
             container.DeleteDataObject(System);
             HostEvents.Publish(new StandardDataEvent("EntitiesDeleted", "Project", deleted), "Container", schematic);
+            // a component that took one of the deleted components as a source has lost it: its template hears of its sources now
+            foreach (var downstream in Schematic.Components(context).Where(c => c.AddedSources.RemoveAll(deleted.Contains) > 0).ToList())
+                SchematicLinks.SourcesChanged(context, downstream);
         }
 
         public static void InvokeAndWait(IProtectedContext context, DataReference system)
