@@ -58,24 +58,6 @@ namespace Infrastructure.Tests
         }
     }
 
-    /// <summary>The host's sandbox of entities whose applicability is worked out.</summary>
-    public class TestSandbox : IApplicabilityEvaluatorSandbox
-    {
-        private readonly Dictionary<DataReference, DataEntitySpec> specs = new Dictionary<DataReference, DataEntitySpec>();
-        private readonly Dictionary<DataReference, IDictionary<string, object>> states = new Dictionary<DataReference, IDictionary<string, object>>();
-        private readonly DataReference[] entities;
-
-        public TestSandbox(params DataReference[] entities) { this.entities = entities; }
-        public IEnumerable<DataReference> GetEntities() { return entities; }
-        public IEnumerable<DataReference> GetEntitiesByContainerType(string containerType) { return entities.Where(e => Melmedex.Core.DataModel.ProjectSystem.ProjectHolder.Current.GetContainerType(e.Container) == containerType); }
-        public bool HasEntitySpec(DataReference entity) { return specs.ContainsKey(entity); }
-        public DataEntitySpec GetEntitySpec(DataReference entity) { return specs[entity]; }
-        public void SetEntitySpec(DataReference entity, DataEntitySpec spec) { specs[entity] = spec; }
-        public bool HasEntityState(DataReference entity) { return states.ContainsKey(entity); }
-        public void InitializeEntityState(DataReference entity, IQueryContext context) { states[entity] = context.Project.GetProperties(entity).ToDictionary(p => p.Key, p => p.Value); }
-        public IDictionary<string, object> GetEntityState(DataReference entity) { return states[entity]; }
-    }
-
     public class InfrastructureJobTests
     {
         private static HostApplication Start()
@@ -136,7 +118,7 @@ namespace Infrastructure.Tests
             var container = new DataObjectContainer("Infrastructure.Tests:Setup");
             app.Project.AddContainer(container, "Setup", "TestKey");
             var settings = new TestSettings("Settings", container) { Advanced = false };
-            var sandbox = new TestSandbox(settings.GetDataReference());
+            var sandbox = new ApplicabilitySandbox(app.RootContext, container.ContainerReference);
 
             new TestEvaluator().UpdateApplicability(sandbox, app.RootContext);
             var spec = sandbox.GetEntitySpec(settings.GetDataReference());
@@ -145,7 +127,7 @@ namespace Infrastructure.Tests
             Assert.Equal(ExposureLevel.Public, spec.GetMember("Advanced").Exposure);
 
             settings.Advanced = true;
-            var advancedSandbox = new TestSandbox(settings.GetDataReference());
+            var advancedSandbox = new ApplicabilitySandbox(app.RootContext, container.ContainerReference);
             new TestEvaluator().UpdateApplicability(advancedSandbox, app.RootContext);
             Assert.Equal(ExposureLevel.Public, advancedSandbox.GetEntitySpec(settings.GetDataReference()).GetMember("Iterations").Exposure);
         }
