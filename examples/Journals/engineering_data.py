@@ -166,3 +166,21 @@ print("after linking the MatML source:", sorted(name(m) for m in GetMaterials(Co
 SetScriptVersion(Version="17.0")
 v = CreatePropertyDataVariable(PropertyData=nh, Name="Temperature", CustomData={"Independent": "True"}, Qualifiers={"Field Variable": "Temperature"})
 print("17.0 field variable qualifiers:", sorted((q.Name, q.Qualification) for q in HostApplication.Current.Project.TryBind(v).AdaptedObject.QualifierColl))
+# undo and redo: the host keeps each command that can be undone; Undo reverses the last one, Redo does it again.
+# The stack belongs to the project: the project opened again here has nothing to undo.
+undoable = Path.Combine(Path.GetTempPath(), "engineering-data-undo.xml")
+Save(FilePath=undoable)
+Open(FilePath=undoable)
+alloy = CreateMaterial(EngDataContainer=GetContainerForSystemComponent(System=system, ComponentName="Engineering Data"), Name="Undo Alloy")
+properties = lambda: [GetEntityProperty(Entity=p, PropertyName="TypeName") for p in GetEntityProperty(Entity=alloy, PropertyName="MaterialProperties")]
+CreateMaterialProperty(Material=alloy, Name="Density")
+print("created:", properties())
+Undo()
+print("after Undo:", properties())
+Redo()
+print("after Redo:", properties())
+Undo()
+try:
+    Undo()
+except Exception as e:
+    print("Undo with nothing left:", e)

@@ -55,5 +55,29 @@ namespace EngineeringData.Tests
                 "DeleteMixture(Mixture=mix)\n" +
                 "assert len(list(GetMixtures(Container=container))) == 0\n");
         }
+
+        [Fact]
+        public void UndoRemovesACreatedPropertyAndRedoBringsItBack()
+        {
+            // the undo stack belongs to the project: a project opened anew starts with nothing to undo
+            var file = System.IO.Path.Combine(EngineeringDataHost.NewDirectory("ed-undo"), "project.xml");
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "Save(FilePath=r'" + file + "')\n" +
+                "Open(FilePath=r'" + file + "')\n" +
+                "m = CreateMaterial(EngDataContainer=GetContainerForSystemComponent(System=system, ComponentName='Engineering Data'), Name='Undo Alloy')\n" +
+                "props = lambda: [GetEntityProperty(Entity=p, PropertyName='TypeName') for p in GetEntityProperty(Entity=m, PropertyName='MaterialProperties')]\n" +
+                "CreateMaterialProperty(Material=m, Name='Density')\n" +
+                "CreateMaterialProperty(Material=m, Name='Isotropic Thermal Conductivity')\n" +
+                "assert props() == ['Appearance', 'Density', 'Isotropic Thermal Conductivity'], props()\n" +
+                "Undo()\n" +
+                "assert props() == ['Appearance', 'Density'], props()\n" +
+                "Redo()\n" +
+                "assert props() == ['Appearance', 'Density', 'Isotropic Thermal Conductivity'], props()\n" +
+                "Undo()\n" +
+                "Undo()\n" +
+                "assert props() == ['Appearance'], props()\n" +
+                "try:\n    Undo()\n    assert False, 'undone'\n" +
+                "except Exception as e:\n    assert 'nothing to undo' in str(e), e\n");
+        }
     }
 }

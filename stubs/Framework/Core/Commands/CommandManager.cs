@@ -158,6 +158,7 @@ namespace Melmedex.Core.Commands
                     catch (TargetInvocationException e) { throw e.InnerException; }
                 }
                 Melmedex.ProjectSchematic.ComponentStates.CommandRan(child, command);
+                KeepForUndo(context, command);
                 return new CommandAsyncResult(command, null);
             }
             catch (Exception e)
