@@ -161,6 +161,12 @@ SetMatMLSourceFile(Container=source, FilePath=upstream)
 AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=source)[0], TargetComponent=GetComponentsForContainer(Container=container)[0])
 UpdateEngineeringDataLibrary(Container=container)
 print("after linking the MatML source:", sorted(name(m) for m in GetMaterials(Container=container)))
+# the cell's state as the host reports it (its status query, given the host's own state): valid, then with a Density without a value
+cell = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="EngData"), ComponentName="Engineering Data")
+state = lambda: GetComponentState(Component=GetComponentsForContainer(Container=cell)[0])
+print("cell state:", state())
+CreateMaterialProperty(Material=CreateMaterial(EngDataContainer=cell, Name="Unset Alloy"), Name="Density")
+print("cell state, a Density without a value:", state())
 # a journal written by version 17.0: its calls pass through the script migration handlers of later versions, so
 # the temperature field variable gets the default data, units and limits it has had since
 SetScriptVersion(Version="17.0")

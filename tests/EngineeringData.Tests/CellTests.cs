@@ -71,5 +71,18 @@ namespace EngineeringData.Tests
         {
             EngineeringDataHost.Run(EngineeringDataHost.Prologue + "DeletingContainer(Container=container)\n");
         }
+
+        [Fact]
+        public void TheHostsComponentStateRunsTheCellStateQuery()
+        {
+            // The host passes the state it knows as the query's DefaultState; a Density without a value makes the cell invalid.
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "state = lambda: GetComponentState(Component=GetComponentsForContainer(Container=container)[0])\n" +
+                "s = state()\n" +
+                "assert (str(s.State), s.HelpId) == ('NotDefined', 'wb2qh_uptodate'), (s.State, s.HelpId)\n" +
+                "CreateMaterialProperty(Material=CreateMaterial(EngDataContainer=container, Name='Unset Alloy'), Name='Density')\n" +
+                "s = state()\n" +
+                "assert (str(s.State), s.HelpId) == ('ValueManual', 'wb2qh_resourcescell_invd'), (s.State, s.HelpId)\n");
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Host stand-in: a component's state, from its template's status query, else from what the host knows of it (ComponentStates).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Core.Commands;
 using Melmedex.Core.DataModel;
@@ -28,6 +29,8 @@ namespace Melmedex.ProjectSchematic.Queries
             var output = new Output<ComponentState>();
             CommandManager.SetValue(parameters.First(p => p.Name == "Container"), query, component.Container);
             CommandManager.SetValue(parameters.First(p => CommandManager.MemberType(p) == typeof(Output<ComponentState>)), query, output);
+            var defaultState = parameters.FirstOrDefault(p => p.Name == "DefaultState");
+            if (defaultState != null) CommandManager.SetValue(defaultState, query, new Dictionary<string, object> { { "State", ComponentStates.Of(context, component.Container) } });
             context.InvokeAsync(query).Wait();
             State.Set(output.Get());
         }
