@@ -24,7 +24,8 @@ print("solution state:", GetSolutionStatus(Container=solution).State)
 print("solution settings:", Polyflow.GetSolutionSettings(Container=solution))
 UpdateSolution(Container=solution)
 print("solution state after solve:", GetSolutionStatus(Container=solution).State)
-# the solve settings' members as the property view shows them, through the add-in's applicability evaluator
+# the solve settings' members as the property view shows them, through the add-in's applicability evaluator, less the
+# polling members the settings' spec hides
 print("solve settings shown:", sorted(GetApplicableMembers(Entity=Polyflow.GetSolutionSettings(Container=solution))))
 # a second system's setup linked to this solution's mesh data: the host tells the setup of its new source
 linked = GetContainerForSystemComponent(System=CreateSystemFromTemplate(TemplateName="POLYFLOW", Name="LINKED"), ComponentName="Setup")

@@ -184,7 +184,7 @@ namespace Polyflow.Tests
         {
             var app = Start();
             Program.RunJournal(app, System + "shown = GetApplicableMembers(Entity=Polyflow.GetSolutionSettings(Container=solution))\n" +
-                "assert 'UpdateOption' in shown and 'ExecutionMode' not in shown and 'ConfiguredQueue' not in shown\n");
+                "assert sorted(shown) == ['NumberOfProcesses', 'RsmUserString', 'UpdateOption'], sorted(shown)\n");
         }
 
         [Fact]

@@ -1,6 +1,6 @@
 // Host stand-in: the query behind the host's property view: the members of a data entity that apply now, as its
 // type's member applicability handler lists them from the entity's current values (all [Spec] members without one), less
-// those the applicability evaluators registered for its container's type hide.
+// those the applicability evaluators registered for its container's type hide and those its spec hides.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -29,7 +29,8 @@ namespace Melmedex.Core.DataModel
                 if (entity != null) { handler = entity.MemberApplicabilityHandler; break; }
             }
             var method = handler == null ? null : handler.GetMethod("GetApplicableMembers", BindingFlags.Public | BindingFlags.Static);
-            Members.Set((method == null ? data.Keys.ToList() : ((string[])method.Invoke(null, new object[] { null, Entity, data, context })).ToList()).Except(ApplicabilitySandbox.HiddenMembers(context, Entity)).ToList());
+            Members.Set((method == null ? data.Keys.ToList() : ((string[])method.Invoke(null, new object[] { null, Entity, data, context })).ToList()).Except(ApplicabilitySandbox.HiddenMembers(context, Entity))
+                .Except(dataObject.TypeSpec.Members.Where(m => m.Exposure == ExposureLevel.Hidden).Select(m => m.Name)).ToList());
         }
     }
 }
