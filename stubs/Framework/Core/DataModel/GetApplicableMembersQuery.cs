@@ -30,7 +30,7 @@ namespace Melmedex.Core.DataModel
             }
             var method = handler == null ? null : handler.GetMethod("GetApplicableMembers", BindingFlags.Public | BindingFlags.Static);
             Members.Set((method == null ? data.Keys.ToList() : ((string[])method.Invoke(null, new object[] { null, Entity, data, context })).ToList()).Except(ApplicabilitySandbox.HiddenMembers(context, Entity))
-                .Except(dataObject.TypeSpec.Members.Where(m => m.Exposure == ExposureLevel.Hidden).Select(m => m.Name)).ToList());
+                .Except(dataObject.TypeSpec.Members.Where(m => m.Exposure == ExposureLevel.Hidden || (m.Usage & SpecUsage.Hidden) != 0).Select(m => m.Name)).ToList());
         }
     }
 }
