@@ -218,3 +218,14 @@ for name in ["Fluid Flow (POLYFLOW)", "Fluid Flow - Extrusion (POLYFLOW)", "Flui
     system = CreateSystemFromTemplate(TemplateName=name)
     setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
     print(name, "->", system.Name, "setup sources:", list(GetSourcesForContainer(Container=setup).Keys), "setup state:", GetSetupStatus(Container=setup).State)
+
+# a project saved into another folder takes its files along (the cells' files below dp0, the registered files):
+# opened from there, the extrusion system's solve finds its setup's data file in the new project folder
+saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal_saved", "saved.wbpj")
+System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(saved))
+Save(FilePath=saved)
+Open(FilePath=saved)
+UpdateSolution(Container=exSolution)
+work = System.IO.Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "dp0", "PFL-EX", "PFL")
+print("opened from", HostApplication.Current.Project.FileManager.ProjectDirectory, "- extrusion solve:", GetSolutionStatus(Container=exSolution).State,
+      [l for l in System.IO.File.ReadAllLines(System.IO.Path.Combine(work, "polyflow.lst")) if l.startswith("data file")])

@@ -68,3 +68,20 @@ print("unit of the setup's result after opening:", GetEntityProperty(Entity=GetS
 # deleting the producing system (the host's command) unregisters it
 DeleteSystem(System=system)
 print("registered after deleting the producer:", list(GetRegisteredSolverSystems()))
+
+# The objects of a project that Open replaces are shut down (they drop their subscriptions): a producing system
+# deleted after two Save and Open cycles has its removal published once, by the opened project's handler alone.
+from Melmedex.Framework import HostApplication
+from Melmedex.Core.Events import IEventObserver
+class Removals(IEventObserver):
+    names = []
+    def Receive(self, e): Removals.names.append(e.Name)
+HostApplication.Current.EventManager.SubscribeTopic(Removals(), "ROM")
+producer = CreateSystemFromTemplate(TemplateName="RomSolver", Name="PRODUCER")
+RegisterSolverSystem(Setup=GetRomSolverSetup(Container=GetContainerForSystemComponent(System=producer, ComponentName="Setup")))
+SwitchSolverSystemToProductionMode(SolverSystemId=producer.Name)
+for cycle in range(2):
+    Save(FilePath=older)
+    Open(FilePath=older)
+DeleteSystem(System=producer)
+print("ProducingSolverSystemRemoved published after two Save+Open cycles:", Removals.names.count("ProducingSolverSystemRemoved"), "time(s)")

@@ -46,9 +46,16 @@ namespace Melmedex.Framework
 
         public void NewProject(string projectDirectory)
         {
+            // the project replaced goes away: its data objects are shut down (they drop their event subscriptions)
+            if (Project != null) foreach (var dataObject in DataObjects()) dataObject.ShutdownDataObject();
             Directory.CreateDirectory(projectDirectory);
             Project = new Project(projectDirectory);
             ProjectHolder.Current = Project;
+        }
+
+        private List<DataObject> DataObjects()
+        {
+            return Project.GetContainers().SelectMany(Project.GetContainerObjects).OfType<DataObjectContainer>().SelectMany(c => c.GetAllDataObjects()).ToList();
         }
 
         /// <summary>Loads an add-in the way the host does: a new instance, Load, then the GUI side's Load.</summary>
@@ -81,6 +88,7 @@ namespace Melmedex.Framework
             HostEvents.Publish("ProjectAboutToSave", "Project", "SaveCommand");
             bool saveAs = Project.FileManager.ProjectFile != Path.GetFullPath(path);
             Project.FileManager.ProjectFile = Path.GetFullPath(path);
+            MoveProjectFolder(Path.GetDirectoryName(Project.FileManager.ProjectFile));
             var context = new PersistenceContext(RootContext, path);
             var root = new StorageObject("Project", null);
             root.WriteStringCollection("applied-migrations", MigrationManager.HandlerNames);
@@ -103,6 +111,25 @@ namespace Melmedex.Framework
                 addin.Save(WithVersion(root.Add("Addin", addin.GetType().FullName), addin), context, PersistenceScope.Project);
             new XDocument(root.ToXml()).Save(path);
             HostEvents.Publish("ProjectSaved", "Project", "SaveCommand", "IsSaveAs", saveAs);
+        }
+
+        /// <summary>Saved into another folder, the project takes its files along there, as the host's Save As does: its design
+        /// points' folders, user_files and its registered files below its folder are copied, the registry points at the copies.</summary>
+        private void MoveProjectFolder(string directory)
+        {
+            string from = Project.FileManager.ProjectDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            if (directory + Path.DirectorySeparatorChar == from) return;
+            var registered = FileRegistry.Container(Project, FileManager.FilesContainer).GetDataObjectsByType<FileReference>().Where(f => f.Location != null && f.Location.StartsWith(from)).ToList();
+            // listed before any copy: a folder saved into inside the project folder is not copied into itself over and over
+            foreach (var file in Directory.GetDirectories(from, "dp*").Append(Path.Combine(from, "user_files")).Where(Directory.Exists)
+                .SelectMany(d => Directory.GetFiles(d, "*", SearchOption.AllDirectories)).Concat(registered.Select(f => f.Location)).Where(File.Exists).Distinct().ToList())
+            {
+                string target = Path.Combine(directory, file.Substring(from.Length));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
+            foreach (var file in registered) file.Location = Path.Combine(directory, file.Location.Substring(from.Length));
+            Project.FileManager.ProjectDirectory = directory;
         }
 
         /// <summary>Opens a saved project: runs the migration handlers it has not had, then lets each add-in make and load its containers.</summary>
@@ -128,7 +155,7 @@ namespace Melmedex.Framework
                 if (container is DataObjectContainer dataContainer) dataContainer.Load(storage, context);
                 if (addin != null) addin.OnContainerLoad(container, reference, context);
             }
-            foreach (var dataObject in Project.GetContainers().SelectMany(Project.GetContainerObjects).OfType<DataObjectContainer>().SelectMany(c => c.GetAllDataObjects()).ToList()) dataObject.OnLoad(context);
+            foreach (var dataObject in DataObjects()) dataObject.OnLoad(context);
             foreach (var addin in Addins.OfType<PersistableAddinBase>())
             {
                 var storage = root.Objects.FirstOrDefault(o => o.Name == "Addin" && o.SubName == addin.GetType().FullName);

@@ -115,6 +115,18 @@ namespace Polyflow.Tests
         }
 
         [Fact]
+        public void AProjectSavedIntoAnotherFolderTakesItsFilesAndSolvesWhenOpened()
+        {
+            var app = Start();
+            string project = Path.Combine(Path.GetTempPath(), "polyflow-saved-" + Guid.NewGuid().ToString("N"), "moved.wbpj");
+            Directory.CreateDirectory(Path.GetDirectoryName(project));
+            Program.RunJournal(app, Setup(app) + "Save(FilePath=r'" + project + "')\nOpen(FilePath=r'" + project + "')\n" +
+                "UpdateSolution(Container=solution)\n" +
+                "assert str(GetSolutionStatus(Container=solution).State) == 'UpToDate'\n");
+            Assert.Contains("data file: polyflow.dat", File.ReadAllText(Path.Combine(WorkingDirectory(app, "PFL"), "polyflow.lst")));
+        }
+
+        [Fact]
         public void FluidFlowSystemsAreMadeWithGeometryMeshAndResultsCells()
         {
             var app = Start();

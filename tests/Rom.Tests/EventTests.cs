@@ -47,5 +47,21 @@ namespace Rom.Tests
             Assert.Empty((IEnumerable<string>)host.Invoke("GetRegisteredSolverSystemsQuery"));
             Assert.Contains("ProducingSolverSystemRemoved", events.Names);
         }
+
+        [Fact]
+        public void DeletingTheProducerOfAnOpenedProjectPublishesItsRemovalOnce()
+        {
+            var host = new RomHost();
+            var id = host.ProduceBaseDesignPoint();
+            var path = System.IO.Path.Combine(host.Directory, "project.wbpj");
+            host.Invoke("Save", "FilePath", path);
+            host.Invoke("Open", "FilePath", path);
+            var events = new RomEvents();
+            host.App.EventManager.SubscribeTopic(events, "ROM");
+
+            // the replaced project's handler was shut down: only the opened project's handler answers the deletion
+            host.Invoke("DeleteSystem", "System", host.Invoke("GetSystemForUniqueSystemDirectoryName", "UniqueSystemDirectoryName", id));
+            Assert.Single(events.Names, "ProducingSolverSystemRemoved");
+        }
     }
 }
