@@ -112,7 +112,7 @@ print("toolbox categories:")
 categories(DeportmentManager.Instance.GetCategories())
 print("toolbox index of Specific Heat, Constant Pressure:", DeportmentManager.Instance.GetDefinitionIndex("Specific Heat", "Constant Pressure", "", ""))
 # opening another project: the add-in's session containers (charts, curve fits, favourites) are made again in it
-project = Path.Combine(Path.GetTempPath(), "engineering-data-project.xml")
+project = Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "engineering-data-project.xml")
 Save(FilePath=project)
 Open(FilePath=project)
 steel = GetMaterial(Container=GetContainerForSystemComponent(System=system, ComponentName="Engineering Data"), Name="Structural Steel")
@@ -174,7 +174,7 @@ v = CreatePropertyDataVariable(PropertyData=nh, Name="Temperature", CustomData={
 print("17.0 field variable qualifiers:", sorted((q.Name, q.Qualification) for q in HostApplication.Current.Project.TryBind(v).AdaptedObject.QualifierColl))
 # undo and redo: the host keeps each command that can be undone; Undo reverses the last one, Redo does it again.
 # The stack belongs to the project: the project opened again here has nothing to undo.
-undoable = Path.Combine(Path.GetTempPath(), "engineering-data-undo.xml")
+undoable = Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "engineering-data-undo.xml")
 Save(FilePath=undoable)
 Open(FilePath=undoable)
 alloy = CreateMaterial(EngDataContainer=GetContainerForSystemComponent(System=system, ComponentName="Engineering Data"), Name="Undo Alloy")

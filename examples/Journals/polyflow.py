@@ -79,7 +79,7 @@ from Melmedex.Framework import HostApplication
 dp0 = GetBaseDesignPoint()
 SetBaseDesignPoint(DesignPoint=CreateDesignPoint(Name="DP1"))
 SetBaseDesignPoint(DesignPoint=dp0)
-Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+Save(FilePath=System.IO.Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "polyflow_journal.wbpj"))
 def solving():
     System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "6")
     t = System.Threading.Thread(System.Threading.ThreadStart(lambda: UpdateSolution(Container=solution)))
@@ -104,8 +104,8 @@ t = solving()
 InvokeGuiOperation(Name="Switch Active Solution to Background", Component=solution)
 t.Join()
 print("context menu entry Abort Update (background) ->", InvokeGuiOperation(Name="Abort Update", Component=solution))
-Save(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
-Open(FilePath=System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal.wbpj"))
+Save(FilePath=System.IO.Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "polyflow_journal.wbpj"))
+Open(FilePath=System.IO.Path.Combine(HostApplication.Current.Project.FileManager.ProjectDirectory, "polyflow_journal.wbpj"))
 print("opened again after the aborted background solve")
 
 # expert properties reach the solver's input (a reserved name is refused); then a remote solve (the remote
@@ -222,7 +222,7 @@ for name in ["Fluid Flow (POLYFLOW)", "Fluid Flow - Extrusion (POLYFLOW)", "Flui
 
 # a project saved into another folder takes its files along (the cells' files below dp0, the registered files):
 # opened from there, the extrusion system's solve finds its setup's data file in the new project folder
-saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal_saved", "saved.wbpj")
+saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "polyflow_journal_saved_" + System.Guid.NewGuid().ToString("N"), "saved.wbpj")
 System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(saved))
 Save(FilePath=saved)
 Open(FilePath=saved)
