@@ -161,6 +161,15 @@ SetMatMLSourceFile(Container=source, FilePath=upstream)
 AddSourceToComponent(SourceComponent=GetComponentsForContainer(Container=source)[0], TargetComponent=GetComponentsForContainer(Container=container)[0])
 UpdateEngineeringDataLibrary(Container=container)
 print("after linking the MatML source:", sorted(name(m) for m in GetMaterials(Container=container)))
+# a library material added to the favourites is read back from its library into the favourites container, then removed
+from Melmedex.EngineeringData.Commands import Addin
+general = OpenLibrary(Name="General", Source="General_Materials.xml")
+AddToFavorites(Material=GetMaterial(Container=general, Name="Aluminum Alloy"))
+favourite = GetMaterial(Container=LoadFavoriteItems(), Name="Aluminum Alloy")
+print("favourite:", favourite, name(favourite))
+DeleteFromFavorites(Material=favourite)
+print("favourites after deletion:", [r.Name for r in Addin.Favorite.Materials])
+CloseLibrary(Library=general)
 # a journal written by version 17.0: its calls pass through the script migration handlers of later versions, so
 # the temperature field variable gets the default data, units and limits it has had since
 SetScriptVersion(Version="17.0")

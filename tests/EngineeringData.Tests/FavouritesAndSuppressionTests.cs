@@ -12,18 +12,28 @@ namespace EngineeringData.Tests
         [Fact]
         public void SuppressionDefaultsFavouritesAndUnlink()
         {
-            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
-                "steel = GetMaterial(Container=container, Name='Structural Steel')\n" +
-                "SetSuppression(Entity=steel, Suppressed=True)\n" +
-                "assert IsEntitySuppressed(Entity=steel)\n" +
-                "SetSuppression(Entity=steel, Suppressed=False)\n" +
-                "assert not IsEntitySuppressed(Entity=steel)\n" +
-                "SetAsDefaultSolidForModel(Material=steel)\n" +
-                "AddToFavorites(Material=steel)\n" +
-                "AddToProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
-                "RemoveFromProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
-                "UnlinkMaterialFromSource(Material=steel)\n" +
-                "assert GetEntityProperty(Entity=steel, PropertyName='NameInSource') == ''\n");
+            try
+            {
+                EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                    "steel = GetMaterial(Container=container, Name='Structural Steel')\n" +
+                    "SetSuppression(Entity=steel, Suppressed=True)\n" +
+                    "assert IsEntitySuppressed(Entity=steel)\n" +
+                    "SetSuppression(Entity=steel, Suppressed=False)\n" +
+                    "assert not IsEntitySuppressed(Entity=steel)\n" +
+                    "SetAsDefaultSolidForModel(Material=steel)\n" +
+                    "AddToFavorites(Material=steel)\n" +
+                    "AddToProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
+                    "RemoveFromProjectDefaults(Name='Aluminum Alloy', Source='General_Materials.xml')\n" +
+                    "UnlinkMaterialFromSource(Material=steel)\n" +
+                    "assert GetEntityProperty(Entity=steel, PropertyName='NameInSource') == ''\n");
+            }
+            finally
+            {
+                // The cell's steel is the configured favourite: added again it becomes the user's own, which hides the
+                // configured one with its default flags (new cells would get no material). Back to the configuration,
+                // as opening another project does.
+                Addin.Favorite.ResetManager(EngineeringDataHost.App.RootContext);
+            }
         }
 
         [Fact]
@@ -46,6 +56,21 @@ namespace EngineeringData.Tests
             // Default is declared true: left out, it sets the default
             EngineeringDataHost.Invoke("SetAsDefaultSolidForModel", new Dictionary<string, object> { { "Material", steel } });
             Assert.Equal(EngineeringDataHost.App.Project.Bind<IMaterial>(steel).DataTransferID, Util.GetEDContainer(EngineeringDataHost.App.Project, container).DefaultSolidMaterial);
+        }
+
+        [Fact]
+        public void LibraryMaterialAddedToFavouritesIsLoadedAndDeleted()
+        {
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "lib = OpenLibrary(Name='General', Source='General_Materials.xml')\n" +
+                "AddToFavorites(Material=GetMaterial(Container=lib, Name='Aluminum Alloy'))\n" +
+                "found = GetMaterial(Container=LoadFavoriteItems(), Name='Aluminum Alloy')\n" +
+                "assert name(found) == 'Aluminum Alloy'\n" +
+                "DeleteFromFavorites(Material=found)\n" +
+                "try:\n    GetMaterial(Container=LoadFavoriteItems(), Name='Aluminum Alloy')\n    gone = False\n" +
+                "except Exception:\n    gone = True\n" +
+                "assert gone\n" +
+                "CloseLibrary(Library=lib)\n");
         }
     }
 }

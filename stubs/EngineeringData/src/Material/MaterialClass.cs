@@ -60,12 +60,11 @@ namespace Melmedex.EngineeringData.Material
             return p;
         }
 
-        /// <summary>Source string plus the name in that source; identifies where the material came from.</summary>
-        public string UniqueSource(object context) => string.IsNullOrEmpty(Source) ? string.Empty : Source + "|" + (string.IsNullOrEmpty(NameInSource) ? DisplayName : NameInSource);
+        /// <summary>The data-source string the material came from (its name there is NameInSource); the add-in records and reads it as a plain source.</summary>
+        public string UniqueSource(object context) => Source ?? string.Empty;
         public void UniqueSource(object context, string source)
         {
-            if (source != null && source.Contains("|")) { int i = source.LastIndexOf('|'); Source = source.Substring(0, i); NameInSource = source.Substring(i + 1); }
-            else { Source = source ?? string.Empty; if (string.IsNullOrEmpty(NameInSource)) NameInSource = DisplayName; }
+            Source = source ?? string.Empty; if (string.IsNullOrEmpty(NameInSource)) NameInSource = DisplayName;
         }
         public string UniqueSourceForResume(object context, string source) => string.IsNullOrEmpty(source) ? UniqueSource(context) : source;
 
