@@ -159,7 +159,10 @@ namespace Melmedex.Addins.Infrastructure.ApplicationManager
 
             // A container holds at most one shown process. Dictionary.Add throws ArgumentException
             // for a container that already has one.
-            this.shownApplicationProcesses.Add(containerReference, new Tuple<ApplicationClientProcess, ApplicationSettings>(applicationProcess, applicationSettings));
+            lock (this.applicationManagerServiceLock)
+            {
+                this.shownApplicationProcesses.Add(containerReference, new Tuple<ApplicationClientProcess, ApplicationSettings>(applicationProcess, applicationSettings));
+            }
 
             // Display the process
             this.applicationClient.Show(applicationProcess.ApplicationProcess, containerReference, applicationSettings);
@@ -177,15 +180,15 @@ namespace Melmedex.Addins.Infrastructure.ApplicationManager
                 throw new ArgumentNullException("containerReference");
             }
 
-            // Get the application settings
-            ApplicationSettings currentApplicationSettings =
-                this.shownApplicationProcesses.ContainsKey(containerReference) ?
-                this.shownApplicationProcesses[containerReference].Item2 :
-                null;
-
             // Lock this block since not bother with reentrant lock issues
             lock (this.applicationManagerServiceLock)
             {
+                // Get the application settings
+                ApplicationSettings currentApplicationSettings =
+                    this.shownApplicationProcesses.ContainsKey(containerReference) ?
+                    this.shownApplicationProcesses[containerReference].Item2 :
+                    null;
+
                 // Hide runs even when the container has no shown entry, with null settings, and
                 // before the pool decision.
                 this.applicationClient.Hide(containerReference, currentApplicationSettings);
@@ -222,18 +225,21 @@ namespace Melmedex.Addins.Infrastructure.ApplicationManager
         {
             // The entry moves under the new key with the same process and settings. The new
             // container must not already hold a shown process, or Add throws.
-            if (this.shownApplicationProcesses.ContainsKey(oldContainer))
+            lock (this.applicationManagerServiceLock)
             {
-                ApplicationClientProcess applicationProcess = this.shownApplicationProcesses[oldContainer].Item1;
-                ApplicationSettings applicationSettings = this.shownApplicationProcesses[oldContainer].Item2;
-                this.shownApplicationProcesses.Remove(oldContainer);
-                this.shownApplicationProcesses.Add(newContainer, new Tuple<ApplicationClientProcess, ApplicationSettings>(applicationProcess, applicationSettings));
-            }
-            else
-            {
-                // Only a container that currently shows a process can be moved.
-                throw new InvalidOperationException(
-                    string.Format(CultureInfo.InvariantCulture, "No application is running for the container {0}", oldContainer));
+                if (this.shownApplicationProcesses.ContainsKey(oldContainer))
+                {
+                    ApplicationClientProcess applicationProcess = this.shownApplicationProcesses[oldContainer].Item1;
+                    ApplicationSettings applicationSettings = this.shownApplicationProcesses[oldContainer].Item2;
+                    this.shownApplicationProcesses.Remove(oldContainer);
+                    this.shownApplicationProcesses.Add(newContainer, new Tuple<ApplicationClientProcess, ApplicationSettings>(applicationProcess, applicationSettings));
+                }
+                else
+                {
+                    // Only a container that currently shows a process can be moved.
+                    throw new InvalidOperationException(
+                        string.Format(CultureInfo.InvariantCulture, "No application is running for the container {0}", oldContainer));
+                }
             }
         }
 
