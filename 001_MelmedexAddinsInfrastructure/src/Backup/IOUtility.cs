@@ -21,9 +21,11 @@ namespace Melmedex.Addins.Infrastructure.Backup
             var requiredFilePaths = new List<string>();
             foreach (var filePath in filePaths)
             {
-                // For a bare file name this is empty, and Directory.GetFiles throws on an empty
-                // path; a missing directory throws too.
+                // A bare file name is searched for in the current directory; a missing directory
+                // throws.
                 var directory = Path.GetDirectoryName(filePath);
+                if (string.IsNullOrEmpty(directory))
+                    directory = ".";
                 var fileName = Path.GetFileName(filePath);
                 var expandedStringList = GetExpandedFilesList(directory, fileName);
                 // Overlapping patterns add the same file more than once; nothing removes
@@ -45,9 +47,8 @@ namespace Melmedex.Addins.Infrastructure.Backup
             var expandedFiles = new List<string>();
             foreach (var file in Directory.GetFiles(directory, fileName))
             {
-                // For a rooted directory GetFiles returns rooted paths, and Path.Combine returns a
-                // rooted second argument unchanged.
-                var systemDirFile = Path.Combine(directory, file);
+                // GetFiles already returns paths prefixed with the directory.
+                var systemDirFile = file;
                 expandedFiles.Add(systemDirFile);
             }
             return expandedFiles;
