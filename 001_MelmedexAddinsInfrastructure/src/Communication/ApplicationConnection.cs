@@ -56,6 +56,7 @@ namespace Melmedex.Addins.Infrastructure.Communication
         public void Dispose()
         {
             Disconnect();
+            PORTS.Remove(_port);
         }
 
         /// <summary>
