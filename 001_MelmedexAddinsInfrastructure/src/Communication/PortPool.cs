@@ -21,7 +21,10 @@ namespace Melmedex.Addins.Infrastructure.Communication
             {
                 // First() advances the pool's own enumerator, which reserves the next free port; a
                 // full pool raises PoolEmpty inside MoveNext.
-                return portPool.First();
+                lock (portPool)
+                {
+                    return portPool.First();
+                }
             }
             catch(ObjectPool<int>.PoolEmpty)
             {
