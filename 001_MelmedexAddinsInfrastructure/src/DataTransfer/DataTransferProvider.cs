@@ -74,10 +74,11 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
 
         protected internal virtual Guid AcquireDataConnection( string transferDataType )
         {
-            var connectionKey = AddDataConnection( transferDataType );
+            bool isFirst;
+            var connectionKey = AddDataConnection( transferDataType, out isFirst );
 
             // The key was just added, so a count of one means this is the first consumer.
-            if ( dataConnections.Count == 1 )
+            if ( isFirst )
             {
                 // When the override returns false the project is not signalled, but the event is
                 // still published.
@@ -143,6 +144,12 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
 
         protected Guid AddDataConnection( string transferDataType )
         {
+            bool isFirst;
+            return AddDataConnection( transferDataType, out isFirst );
+        }
+
+        private Guid AddDataConnection( string transferDataType, out bool isFirst )
+        {
             // Connections are accepted only when the requested type string equals this provider's
             // TypeString.
             if ( TypeString != transferDataType )
@@ -156,7 +163,10 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
             Guid connectionKey = Guid.NewGuid();
 
             using ( CurrentContext.AsWriteContext.ContainerWriteLock( Container.ContainerReference ) )
+            {
                 dataConnections.Add( connectionKey );
+                isFirst = dataConnections.Count == 1;
+            }
 
             return connectionKey;
         }
