@@ -125,8 +125,8 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
             DataReference dataRefVal = objValue as DataReference;
             if (dataRefVal != null)
             {
-                // The filter applies only to a single DataReference. List, set and dictionary
-                // entries are always remapped, even when fileReferencesToRemap is given.
+                // The filter applies to a single DataReference and to each list, set and
+                // dictionary entry when fileReferencesToRemap is given.
                 if (fileReferencesToRemap != null && !fileReferencesToRemap.Contains(dataRefVal))
                 {
                     // A reference outside the requested subset is returned as the same instance,
@@ -142,7 +142,7 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
                 List<DataReference> newDataRefListVal = new List<DataReference> ();
                 foreach (DataReference refVal in dataRefListVal)
                 {
-                    DataReference newRefVal = GetDesignPointFileQuery.InvokeAndWait (context, refVal, targetDesignPointDirectoryName);
+                    DataReference newRefVal = (fileReferencesToRemap != null && !fileReferencesToRemap.Contains(refVal)) ? refVal : GetDesignPointFileQuery.InvokeAndWait (context, refVal, targetDesignPointDirectoryName);
                     newDataRefListVal.Add (newRefVal);
                 }
                 return newDataRefListVal;
@@ -154,7 +154,7 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
                 List<DataReference> dataRefListVal2 = new List<DataReference>();
                 foreach (DataReference refVal in dataRefSetVal)
                 {
-                    DataReference newRefVal = GetDesignPointFileQuery.InvokeAndWait(context, refVal, targetDesignPointDirectoryName);
+                    DataReference newRefVal = (fileReferencesToRemap != null && !fileReferencesToRemap.Contains(refVal)) ? refVal : GetDesignPointFileQuery.InvokeAndWait(context, refVal, targetDesignPointDirectoryName);
                     dataRefListVal2.Add(newRefVal);
                 }
                 // The result is rebuilt in the enumeration order of the original set.
@@ -168,7 +168,7 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
                 foreach (KeyValuePair<String, DataReference> refVal in dataRefDictionaryVal)
                 {
                     // Keys are copied as they are, so the new dictionary has the same key set.
-                    newDataRefDictionaryVal.Add (refVal.Key, GetDesignPointFileQuery.InvokeAndWait(context, refVal.Value, targetDesignPointDirectoryName));
+                    newDataRefDictionaryVal.Add (refVal.Key, (fileReferencesToRemap != null && !fileReferencesToRemap.Contains(refVal.Value)) ? refVal.Value : GetDesignPointFileQuery.InvokeAndWait(context, refVal.Value, targetDesignPointDirectoryName));
                 }
                 return newDataRefDictionaryVal;
             }
