@@ -106,7 +106,8 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
         {
             // Input files are registered again at their existing locations, not copied. The new
             // object and the source therefore refer to the same files on disk.
-            foreach (var inputFile in other.inputFiles)
+            this.inputFiles = new List<DataReference>();
+            foreach (var inputFile in other.inputFiles ?? new List<DataReference>())
             {
                 this.inputFiles.Add(RegisterFile(inputFile));
             }
