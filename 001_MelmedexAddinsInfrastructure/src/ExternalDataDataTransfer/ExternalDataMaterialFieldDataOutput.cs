@@ -53,7 +53,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
             {
                 foreach (DataReference fileRef in other.inputFiles)
                 {
-                    this.inputFiles.Add(RegisterFile(fileRef, other.Container));
+                    this.inputFiles.Add(RegisterFile(fileRef, this.Container));
                 }
             }
             // Only the transfer file is copied on disk. It goes into the destination working
