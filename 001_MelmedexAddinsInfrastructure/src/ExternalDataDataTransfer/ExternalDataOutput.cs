@@ -73,9 +73,10 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
         {
             // Input files are not copied on disk. Each one is registered again from the location
             // its reference reports.
+            this.inputFiles = new List<DataReference>();
             foreach (DataReference fileReference in other.inputFiles)
             {
-                this.inputFiles.Add(RegisterFile(fileReference, other.Container));
+                this.inputFiles.Add(RegisterFile(fileReference, this.Container));
             }
 
             // Only the transfer file is copied into the destination working directory, so the copy
