@@ -65,6 +65,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
             // The copy takes the same name in the target container. Its transfer object is
             // deep-copied below.
             ExternalDataSetupDataTransferProvider copy = new ExternalDataSetupDataTransferProvider(this.Name, container);
+            copy.ImportType = this.ImportType;
 
             if (this.TransferDataObject != null)
             {
