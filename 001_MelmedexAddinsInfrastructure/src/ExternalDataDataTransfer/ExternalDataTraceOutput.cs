@@ -72,6 +72,8 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
         private ExternalDataTraceOutput(DataObjectContainer container, string destinationAddinWorkingDirectory, ExternalDataTraceOutput other)
             : base(other.Name, container)
         {
+            this.inputFiles = new List<DataReference>();
+
             // Design point files are copied into the copy's working directory. Other input files
             // are registered again from their current location.
             foreach (DataReference fileReference in other.inputFiles)
