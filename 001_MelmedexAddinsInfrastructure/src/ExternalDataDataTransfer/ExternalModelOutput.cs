@@ -69,6 +69,8 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
         private ExternalModelOutput(DataObjectContainer container, string destinationAddinWorkingDirectory, ExternalModelOutput other) 
             : base(other.Name, container)
         {
+            this.inputAssemblyFiles = new List<DataReference>();
+
             // Entries from the source's InputFiles and InputAssemblyFiles both go into the copy's
             // InputAssemblyFiles. The copy's InputFiles is not filled here.
             foreach (DataReference fileReference in other.inputFiles)
