@@ -58,7 +58,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
                 if (entity_path != null && newlyImportedFileLocations.ContainsKey(entity_path))
                 {
                     node.Attributes[Location].Value = PathHelper.GetRelativePath(newlyImportedFileLocations[entity_path], rootDirectory);
-                    node.Attributes[PathType].Value = RootRelativePath;
+                    ((XmlElement)node).SetAttribute(PathType, RootRelativePath);
                     isUpdated = true;
                 }
             }
@@ -71,7 +71,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
                 if (supportFilePath != null && newlyImportedFileLocations.ContainsKey(supportFilePath))
                 {
                     node.Attributes[Location].Value = PathHelper.GetRelativePath(newlyImportedFileLocations[supportFilePath], rootDirectory);
-                    node.Attributes[PathType].Value = RootRelativePath;
+                    ((XmlElement)node).SetAttribute(PathType, RootRelativePath);
                     isUpdated = true;
                 }
             }
