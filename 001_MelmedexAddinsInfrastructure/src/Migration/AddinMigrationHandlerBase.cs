@@ -189,6 +189,11 @@ namespace Melmedex.Addins.Infrastructure.Migration
                     // container type that this migrator handles, only then proceed
                     MethodResult<string> containerTypeFetchResult = writerObject.TryReadString("container-type");
 
+                    // Cleared for every container so that objects of a non-matching container are
+                    // not reported against an earlier matching one.
+                    currentContainerName = null;
+                    currentContainerType = null;
+
                     // A container without a readable container-type is treated as not matching
                     // rather than as an error.
                     if (containerTypeFetchResult.Success)
@@ -197,9 +202,8 @@ namespace Melmedex.Addins.Infrastructure.Migration
                         if (targetContainerTypes.Contains(targetContainer))
                         {
                             // The name and type are remembered so that following "Object" nodes
-                            // are reported against this container. They are not cleared when a
-                            // non-matching container starts, so objects there still get the last
-                            // matching container's name and type, or null before any match.
+                            // are reported against this container. They are cleared when any
+                            // other container starts.
                             currentContainerName = writerObject.SubName;
                             currentContainerType = targetContainer;
 
@@ -213,7 +217,7 @@ namespace Melmedex.Addins.Infrastructure.Migration
 
                 // Objects are passed to VisitObject and then still go on to base.Visit, unlike
                 // matching containers.
-                if (writerObject.Name == "Object")
+                if (writerObject.Name == "Object" && currentContainerType != null)
                 {
                     // VisitObject has no return value, so it cannot stop the base visit of the
                     // object.
@@ -1212,12 +1216,14 @@ namespace Melmedex.Addins.Infrastructure.Migration
                 // If we are renaming the instance name of an object which has type-spec with DisplayText property (such as REVersionImpl or RERunImpl)
                 // then we must also migrate the displayText property because the value in the instance name needs to appear in display text.
                 IDictionary metaData;
-                // DisplayText must already exist in member-data, or the replace throws and stops
-                // the rename partway through.
+                // DisplayText is only changed when member-data already has it.
                 metaData = ScriptSyntaxHelper.ConvertStringToDictionary(rawDataKeyFetchResult.ResultObject);
-                metaData = ChangeValueInTypeSpec(metaData, newEntityInstanceName, "DisplayText");
-                // Written back through the fixed converter so multi-line values keep their form.
-                writerObject.WriteString("member-data", FixedConvertDictionaryToString(metaData));
+                if (metaData != null && metaData.Contains("DisplayText"))
+                {
+                    metaData = ChangeValueInTypeSpec(metaData, newEntityInstanceName, "DisplayText");
+                    // Written back through the fixed converter so multi-line values keep their form.
+                    writerObject.WriteString("member-data", FixedConvertDictionaryToString(metaData));
+                }
             }
         }
 
