@@ -209,16 +209,16 @@ namespace Melmedex.Addins.Infrastructure.Migration
         }
 
         /// <summary>
-        /// The existing option lists are replaced with a single element "Serial, Parallel" and the
+        /// The existing option lists are replaced with the two elements Serial and Parallel, and the
         /// process maximum is cleared. Exposure is only raised to AnyUser when parallel is
         /// supported. When it is not, the stored exposure is left alone and not forced to System.
         /// </summary>
         private IDictionary HandleWeirdInternalVersionOfMadplProject(IDictionary dataDictionary)
         {
-            // This is a single string containing a comma. It is not two elements, unlike the list
+            // These are two elements, Serial and Parallel, the same as the list
             // built in CreateExecutionModeOptionSpec.
-            dataDictionary = AddinMigrationHandlerBase.ChangePropertySpecValue(dataDictionary, "ExecutionMode", "OptionLabels", (IEnumerable<string>)ListOperations.Create("Serial, Parallel"));
-            dataDictionary = AddinMigrationHandlerBase.ChangePropertySpecValue(dataDictionary, "ExecutionMode", "Options", (IEnumerable<string>)ListOperations.Create("Serial, Parallel"));
+            dataDictionary = AddinMigrationHandlerBase.ChangePropertySpecValue(dataDictionary, "ExecutionMode", "OptionLabels", (IEnumerable<string>)ListOperations.Create("Serial", "Parallel"));
+            dataDictionary = AddinMigrationHandlerBase.ChangePropertySpecValue(dataDictionary, "ExecutionMode", "Options", (IEnumerable<string>)ListOperations.Create("Serial", "Parallel"));
             dataDictionary = AddinMigrationHandlerBase.ChangePropertySpecValue(dataDictionary, "NumberOfProcesses", "Max", (string)null);
             if (this.supportParallel == true)
             {
