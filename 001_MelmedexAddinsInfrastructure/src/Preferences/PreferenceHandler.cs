@@ -180,8 +180,8 @@ namespace Melmedex.Addins.Infrastructure.Preferences
                     {
                     }
                 }
-                // Two WB2 keys mapped to the same WB1 name make this Add throw.
-                wb1PrefDict.Add(WB2PrefToWB1Pref.Value, wb1PrefValue);
+                // Two WB2 keys mapped to the same WB1 name leave the value of the later one.
+                wb1PrefDict[WB2PrefToWB1Pref.Value] = wb1PrefValue;
             }
             return wb1PrefDict;
         }
