@@ -129,7 +129,18 @@ namespace Melmedex.Addins.Infrastructure.Remoting
                 {
                     // Runs outside the lock so a handler can queue further events; handlers run
                     // one at a time in arrival order.
-                    handler();
+                    try
+                    {
+                        handler();
+                    }
+                    catch ( AddinUserException exception )
+                    {
+                        ErrorHelper.PublishExceptionMessage(Translator.TryFormatWithContext(handler.Method.Module.Assembly, exception.Message), exception);
+                    }
+                    catch ( Exception exception )
+                    {
+                        ErrorHelper.PublishExceptionMessage(Message.FormatWithContext(handler.Method.Module.Assembly, "An unexpected error occurred: {0}", exception.Message), exception);
+                    }
                 }
             }
         }
