@@ -24,9 +24,13 @@ namespace Melmedex.Addins.Infrastructure.Solving.Commands
             {
                 return;
             }
-            // TryBind is used instead of a strict bind, and its result is passed straight to
-            // Abandon with no null check.
+            // TryBind is used instead of a strict bind, and a task that cannot be bound is
+            // treated as nothing to abandon.
             SolverTask solverTask = context.Project.TryBind<SolverTask>(Entity);
+            if (object.ReferenceEquals(solverTask, null))
+            {
+                return;
+            }
             solverTask.Abandon(context);
         }
     }
