@@ -181,7 +181,10 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sandboxing
                 }
 
                 // .. and propagate thrown exceptions in the background thread.
-                this.syncWorkerThread.JoinAndRethrow();
+                if (null != this.syncWorkerThread)
+                {
+                    this.syncWorkerThread.JoinAndRethrow();
+                }
             }
             finally
             {
