@@ -96,9 +96,8 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sandboxing.TaskFiles
 
         public int GetHashCode(TaskFileInfo obj)
         {
-            // The hash is by reference while Equals compares by value, so hashed lookups find only
-            // the same instance.
-            return obj.GetHashCode();
+            // Entries that are equal share the same name, so the hash is taken from the name.
+            return obj.FileName == null ? 0 : obj.FileName.GetHashCode();
         }
     }
 }
