@@ -561,12 +561,12 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sec
 
         internal void WriteBackupApplication()
         {
-            WriteBackupApplication();
+            wrappedWriter.WriteBackupApplication();
         }
 
         internal void WriteBackupArguments()
         {
-            WriteBackupArguments();
+            wrappedWriter.WriteBackupArguments();
         }        
 
         internal void WriteSolverInfoDumpFileName()
