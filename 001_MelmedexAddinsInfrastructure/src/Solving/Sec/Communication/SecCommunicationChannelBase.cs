@@ -197,12 +197,15 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sec.Communication
 
             // Duplicate keys throw. In the collection overloads, keys registered before the
             // duplicate stay registered.
-            if (callBackDict.ContainsKey(key))
+            lock (callbackDictLock)
             {
-                throw new InvalidOperationException("A handler is already register for the key : " + key);
-            }
+                if (callBackDict.ContainsKey(key))
+                {
+                    throw new InvalidOperationException("A handler is already register for the key : " + key);
+                }
 
-            callBackDict.Add(key, packetHandlerObject);
+                callBackDict.Add(key, packetHandlerObject);
+            }
         }
 
         /// <summary>
