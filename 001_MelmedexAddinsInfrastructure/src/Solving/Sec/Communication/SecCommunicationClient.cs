@@ -292,6 +292,10 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sec.Communication
             }
             catch (SocketException e)
             {
+                if (e.SocketErrorCode == SocketError.TimedOut || e.SocketErrorCode == SocketError.WouldBlock)
+                {
+                    return false;
+                }
                 Connected = false;
                 Stop();
                 return false;
