@@ -34,8 +34,8 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sec
                         // passed the first check from each creating an engine.
                         if (scriptEngine == null)
                         {
-                            scriptEngine = Python.CreateEngine();
-                            ICollection<string> paths = scriptEngine.GetSearchPaths();
+                            ScriptEngine engine = Python.CreateEngine();
+                            ICollection<string> paths = engine.GetSearchPaths();
 
                             // Get the location of the standard IronPython module folder inside awp_root
                             // (because engine.SetSearchPaths() is not handling "%AWP_ROOT#%\Python\Lib"
@@ -64,7 +64,8 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sec
 
                             // The new list replaces the engine's search paths; the defaults
                             // survive only because they were read into this list first.
-                            scriptEngine.SetSearchPaths(paths);
+                            engine.SetSearchPaths(paths);
+                            scriptEngine = engine;
                         }
                     }
                 }
