@@ -137,8 +137,8 @@ namespace Melmedex.Addins.Infrastructure.StaticHelpers
                 throw new System.ArgumentNullException("property", "You must specify a property name.");
             }
 
-            // Failures after the argument checks are swallowed the same way as in GetProperty, so
-            // a write that cannot be made returns without any error.
+            // Failures after the argument checks, other than a container lock failure, are
+            // swallowed the same way as in GetProperty, so such a write returns without any error.
             try
             {
                 try
@@ -157,9 +157,8 @@ namespace Melmedex.Addins.Infrastructure.StaticHelpers
                 }
                 catch (ContainerLockException)
                 {
-                    // As in GetProperty, this skips the reflection fallback, but the outer catch
-                    // still swallows the exception. A lock failure is therefore silent to the
-                    // caller.
+                    // As in GetProperty, this skips the reflection fallback. The outer catch
+                    // passes it on, so a lock failure reaches the caller.
                     throw;
                 }
                 catch (System.Exception)
@@ -182,6 +181,10 @@ namespace Melmedex.Addins.Infrastructure.StaticHelpers
                     obj,
                     new object[] { value },
                     System.Globalization.CultureInfo.InvariantCulture);
+            }
+            catch (ContainerLockException)
+            {
+                throw;
             }
             catch (System.Exception)
             {
