@@ -23,8 +23,8 @@ namespace Melmedex.Addins.Infrastructure.StaticHelpers
             if (Environment.OSVersion.Platform == PlatformID.Unix)
             {
                 info = new ProcessStartInfo(
-                    @"kill", 
-                    string.Format(CultureInfo.InvariantCulture, @"-9 {0}", processId));
+                    @"sh", 
+                    string.Format(CultureInfo.InvariantCulture, "-c \"k() {{ kill -STOP $1; for c in $(pgrep -P $1); do k $c; done; kill -9 $1; }}; k {0}\"", processId));
             }
             else
             {
