@@ -117,7 +117,10 @@ namespace Melmedex.Addins.Infrastructure.StaticHelpers
 		{
 			// Returns the first reference in whatever order the container yields them, so with
 			// several matches the choice depends on that order.
-			return ListOperations.First(ProjectSchematicHelper.GetDataReferencesByType(context, container, type));
+			IEnumerable<DataReference> dataRefs = ProjectSchematicHelper.GetDataReferencesByType(context, container, type);
+			if (ListOperations.IsEmpty(dataRefs))
+				return null;
+			return ListOperations.First(dataRefs);
 		}
 
 		/// <summary>
@@ -296,8 +299,10 @@ namespace Melmedex.Addins.Infrastructure.StaticHelpers
 		{
 			DataContainerReference desiredReferenceContainer = null;
 
-			// A null system reference here is passed straight on to the Components lookup below.
+			// When no system uses the container there is nothing to search, so null is returned.
 			DataReference systemReference = GetSystemReferenceFromContainerReference(context, containerInSystem);
+			if (systemReference == null)
+				return null;
 
 			List<DataReference> systemComponents = DataModelHelper.GetProperty<List<DataReference>>(context, systemReference, "Components");
 			foreach (DataReference component in systemComponents)
