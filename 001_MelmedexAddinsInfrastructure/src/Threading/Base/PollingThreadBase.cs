@@ -143,7 +143,7 @@ namespace Melmedex.Addins.Infrastructure.Threading.Base
                             break;
                         }
                     }
-                } while (!doneValue);
+                } while (doneValue);
             }
             finally
             {
@@ -159,14 +159,16 @@ namespace Melmedex.Addins.Infrastructure.Threading.Base
         {
             if (disposing && !this.disposed)
             {
+                bool notJoined;
                 lock (this.doneLock)
                 {
-                    if (this.pollingThreadDone != null)
-                    {
-                        // Dispose joins rather than stops, so it blocks until the loop ends by
-                        // itself or through Stop.
-                        this.JoinAndRethrow();
-                    }
+                    notJoined = this.pollingThreadDone != null;
+                }
+                if (notJoined)
+                {
+                    // Dispose joins rather than stops, so it blocks until the loop ends by
+                    // itself or through Stop.
+                    this.JoinAndRethrow();
                 }
             }
             this.disposed = true;
