@@ -718,9 +718,9 @@ namespace Melmedex.Addins.Infrastructure.Xml.TemplatesLoader.Detail
             clonee._inputTransferTypeComponentInputListList = CopyList(this._inputTransferTypeComponentInputListList);
             clonee._equivalentInputLists = CopyList(_equivalentInputLists);
             clonee._outputTransferTypes = new List<string>(_outputTransferTypes);
-            // Only the outer list is new; the inner master/slave lists are shared with this
-            // template.
-            clonee._outputMasterSlaveTypes = new List<List<string>>(_outputMasterSlaveTypes);
+            // Both the outer list and the inner master/slave lists are new; the strings are
+            // shared with this template.
+            clonee._outputMasterSlaveTypes = CopyList(_outputMasterSlaveTypes);
 
             foreach (TransferCell cell in TransferCells)
             {
