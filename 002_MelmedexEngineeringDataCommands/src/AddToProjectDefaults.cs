@@ -59,6 +59,7 @@ namespace Melmedex.EngineeringData.Commands
         private ItemRecord newDefault;
         private ItemRecord priorDefault;
         private bool itemAdded;
+        private bool wasDefault;
 
         /// <summary>
         /// Command execution
@@ -108,6 +109,7 @@ namespace Melmedex.EngineeringData.Commands
 
             if (newDefault != null)
             {
+                wasDefault = newDefault.IsDefault;
                 newDefault.IsDefault = true;
 
                 context.EventManager.PublishAndWait(new EDAStandardDataEvent("EngineeringData:FavoriteChanged", "EngineeringData", Addin.Favorite.ContainerReference));
@@ -129,7 +131,8 @@ namespace Melmedex.EngineeringData.Commands
         /// </summary>
         public void Undo(IFullContext context)
         {
-            this.newDefault.IsDefault = false;
+            if (!this.wasDefault)
+                this.newDefault.IsDefault = false;
 
             if (this.itemAdded)
                 Addin.Favorite.RemoveItem(this.newDefault.Source, this.newDefault.Name, this.newDefault.ItemType);
