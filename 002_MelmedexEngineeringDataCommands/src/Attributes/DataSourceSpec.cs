@@ -35,8 +35,8 @@ namespace Melmedex.EngineeringData.Commands.Attributes
                         return "\"" + splitPath[0] + "::" + splitPath[1] + "::\"+" + value1;
                     }
 
-                    // Valid non-disk data-source paths are journaled unchanged.
-                    return v;
+                    // Valid non-disk data-source paths are journaled as a quoted literal.
+                    return "\"" + v + "\"";
                 }
 
                 return base.ConvertToJournalString(v, context);
