@@ -137,6 +137,10 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     IMaterialColl materialCo = edContainer.Library.GetMaterials();
 
+                    // Drop any part of the suffix the common prefix kept, as it is added back below.
+                    if (m.Success && consolidatedName.Length > m.Index)
+                        consolidatedName = consolidatedName.Substring(0, m.Index).TrimEnd();
+
                     // Make the name unique in case of a name clash.
                     consolidatedName = ("(Consolidated) " + consolidatedName).TrimEnd('_');
                     if (m != Match.Empty)
