@@ -48,8 +48,8 @@ namespace Melmedex.EngineeringData.Commands
                 this.libraryRec = Addin.LibraryManager.AddNormalLibrary(fullPath, this.Name);
                 this.libraryRec.CreateContainer(context.Project);
 
-                // The initial file is written only for disk sources; any other source throws after
-                // the record and container already exist.
+                // The initial file is written only for disk sources; any other source removes the
+                // new record and container again, then throws.
                 if (DataProviderManager.DiskUtil.DataSourceIsFromDiskProvider(fullPath))
                 {
                     using (context.ContainerReadLock(this.libraryRec.Container.ContainerReference))
@@ -59,6 +59,11 @@ namespace Melmedex.EngineeringData.Commands
                 }
                 else
                 {
+                    using (LockingHelper.GraphingAndCurveFitContainerWriteLocks(context))
+                    {
+                        Addin.LibraryManager.Remove(context, fullPath);
+                    }
+
                     throw new Exception("Could not locate Library : " + fullPath);
                 }
 
@@ -131,7 +136,7 @@ namespace Melmedex.EngineeringData.Commands
                     }
                 }
             }
-            else if (this.libraryRec != null)
+            else if (this.libraryRec != null && !this.libraryRec.IsNormalLibrary)
             {
                 throw new Exception("Is this Called?");
             }
