@@ -148,13 +148,17 @@ namespace Melmedex.EngineeringData.Commands
             using (LockingHelper.ContainerWriteLockAndGC(context, EngDataContainer))
             {
                 // Redo runs the same name checks again and creates a fresh material. Its reference
-                // is not stored, so undoMaterialRef still points to the one made by Execute.
-                DoCreateMaterial(context, EngDataContainer, Name, true);
+                // is stored, so undoMaterialRef points to the material made by Redo.
+                undoMaterialRef = DoCreateMaterial(context, EngDataContainer, Name, true);
             }
         }
 
         public void Undo(IFullContext context)
         {
+            if (undoMaterialRef == null)
+            {
+                return;
+            }
             // The lock is taken on the container recorded in the material reference, not on
             // EngDataContainer.
             using (LockingHelper.ContainerWriteLockAndGC(context, undoMaterialRef.Container))
