@@ -861,7 +861,14 @@ namespace Melmedex.EngineeringData.Commands
         {
             using (LockingHelper.ContainerWriteLockAndGC(context, this.Material.Container))
             {
-                this.undoPropertyRef = DoCreateMaterialProperty(context, this.Material, this.Name, this.Definition, this.Behavior, null);
+                if (this.Qualifiers == null)
+                {
+                    this.undoPropertyRef = DoCreateMaterialProperty(context, this.Material, this.Name, this.Definition, this.Behavior, CustomData);
+                }
+                else
+                {
+                    this.undoPropertyRef = DoCreateMaterialProperty(context, this.Material, this.Name, this.Qualifiers, CustomData);
+                }
             }
         }
 
