@@ -376,7 +376,7 @@ namespace Melmedex.EngineeringData.Commands
 			// Redo rebuilds the entry from the stored template and takes qualifiers from the
 			// template itself, not from the Qualifiers parameter.
 			using (LockingHelper.ContainerWriteLockAndGC(context, this.MaterialProperty.Container))
-				DoCreateMaterialPropertyData(context, (IVariableTable)masterPropData, this.MaterialProperty);
+				undoPropDataRef = DoCreateMaterialPropertyData(context, (IVariableTable)masterPropData, this.MaterialProperty);
 		}
 		public void Undo(IFullContext context)
 		{
