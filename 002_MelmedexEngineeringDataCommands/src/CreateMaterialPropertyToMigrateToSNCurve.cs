@@ -243,12 +243,9 @@ namespace Melmedex.EngineeringData.Commands
         /// <exception cref="System.ArgumentException">Thrown if context or specific nodes are not valid.</exception>
         public void Redo(IFullContext context)
         {
-            using (LockingHelper.ContainerWriteLockAndGC(context, this.Material.Container))
-            {
-                // Redo uses only Name and Behavior. It does not pass Qualifiers, CustomData, or
-                // the field variable that Execute added.
-                undoPropertyRef = CreateMaterialProperty.DoCreateMaterialProperty(context, this.Material, this.Name, string.Empty, this.Behavior);
-            }
+            // Redo runs Execute again, which takes the container write lock itself and recreates
+            // the property with its Qualifiers, CustomData and field variable.
+            Execute(context);
         }
 
         /// <summary>
