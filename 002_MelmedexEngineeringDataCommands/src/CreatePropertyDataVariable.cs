@@ -208,9 +208,7 @@ namespace Melmedex.EngineeringData.Commands
             }
 
             string upperLimit;
-            // The lower limit is parsed with the current culture, while the upper limit below uses
-            // the invariant culture, so a limit written with a decimal comma may parse differently
-            // on each side.
+            // Both limits are parsed with the current culture, the same as the data value.
             if (!string.IsNullOrEmpty(lowerLimit) && double.TryParse(lowerLimit, NumberStyles.Any, CultureInfo.CurrentCulture, out dataDouble))
             {
                 IDatum lowerBound = new DatumClass(dataDouble, masterVariable.DefaultUnits);
@@ -222,7 +220,7 @@ namespace Melmedex.EngineeringData.Commands
                 upperLimit = string.Empty;
             }
 
-            if (!string.IsNullOrEmpty(upperLimit) && double.TryParse(upperLimit, NumberStyles.Any, CultureInfo.InvariantCulture, out dataDouble))
+            if (!string.IsNullOrEmpty(upperLimit) && double.TryParse(upperLimit, NumberStyles.Any, CultureInfo.CurrentCulture, out dataDouble))
             {
                 IDatum upperBound = new DatumClass(dataDouble, masterVariable.DefaultUnits);
                 masterVariable.UpperBound = upperBound;
