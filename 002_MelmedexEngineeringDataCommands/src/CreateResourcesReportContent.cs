@@ -106,10 +106,11 @@ namespace Melmedex.EngineeringData.Commands
                                 {
                                     foreach (IDataVariable variable in variableTable.Variables)
                                     {
+                                        var cellText = variable.GetDatum(i, false).Value.ToString(CultureInfo.InvariantCulture);
                                         using (LockHelper.SuspendLocks(context))
                                         {
                                             var tableEntry = CreateReportTableEntryCommand.InvokeAndWait(context, reportTableCommand);
-                                            SetEntityPropertyCommand.InvokeAndWait(context, tableEntry, "Text", variable.GetDatum(i, false).Value.ToString(CultureInfo.InvariantCulture));
+                                            SetEntityPropertyCommand.InvokeAndWait(context, tableEntry, "Text", cellText);
                                             SetEntityPropertyCommand.InvokeAndWait(context, tableEntry, "Justification", CellJustification.Left);
                                         }
                                     }
