@@ -941,11 +941,11 @@ namespace Melmedex.EngineeringData.Commands
                     {
                         // Another caller may have registered the same source after the check in
                         // CreateCurveFitDataObject. In that case the entry is replaced, and the
-                        // charts of the replacement fit are deleted below.
+                        // replaced fit and its charts are deleted below.
                         if(this._curveFitObjects.ContainsKey(propertyDataReference))
                         {
-                            updatedRegistry = new CurveFitRegistry(theFit, curveFitDataObj.GetDataReference());
-                            this._curveFitObjects[propertyDataReference] = updatedRegistry;
+                            updatedRegistry = this._curveFitObjects[propertyDataReference];
+                            this._curveFitObjects[propertyDataReference] = new CurveFitRegistry(theFit, curveFitDataObj.GetDataReference());
                         }
                         else
                         {
@@ -958,6 +958,12 @@ namespace Melmedex.EngineeringData.Commands
             if (updatedRegistry != null)
             {
                 Addin.GraphingManager.DeleteChartsForSourceData(context, updatedRegistry.CurveFittedDataReference, false);
+                CurveFitDataObject oldFitObj = context.Project.TryBind<CurveFitDataObject>(updatedRegistry.CurveFittedDataReference);
+                if (oldFitObj != null)
+                {
+                    oldFitObj.PrepareForDeletion(this._curveFitContainer);
+                    this._curveFitContainer.DeleteDataObject(oldFitObj);
+                }
             }
 
             // This runs even when curveFitDataObj was left null above, so a failed creation throws
@@ -1347,7 +1353,7 @@ namespace Melmedex.EngineeringData.Commands
                                         // more table row, the residual row, and writing moves on
                                         // to the next target row. This assumes the fit table holds
                                         // one block per temperature with a residual at the end.
-                                        if (columnCount++ > srcMatPropData.Dependents.Count)
+                                        if (columnCount++ >= srcMatPropData.Dependents.Count)
                                         {
                                             if (!srcTempIter.MoveNext())
                                             {
