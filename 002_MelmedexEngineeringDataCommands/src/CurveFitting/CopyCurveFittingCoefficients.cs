@@ -145,6 +145,8 @@ namespace Melmedex.EngineeringData.Commands.CurveFitting
                                     listTemp.Add(Convert.ToDouble(iterVariable.Current));
                             }
                             iterVariable.Reset();
+                            if (listTemp.Count == 0)
+                                continue;
                             if (iterIndex != null)
                             {
                                 int nCoeff = ((nCount / listTemp.Count) - 1);
