@@ -61,6 +61,10 @@ namespace Melmedex.EngineeringData.Commands
         /// Record if the entity is already suppressed before property deletion.
         /// </summary>
         bool isSuppressed = false;
+        /// <summary>
+        /// Record if the whole property, rather than only some of its rows, was deleted.
+        /// </summary>
+        bool undoWholeProperty = false;
         
         /// <param name="Definition">
         /// <inheritdoc cref="DeleteMaterialProperty"/>
@@ -137,6 +141,7 @@ namespace Melmedex.EngineeringData.Commands
                         undoMaterial = context.Project.Bind<IMaterial>(mat);
                     undoDataObjs = new List<DataObject>();
                     undoReferences = new List<DataReference>();
+                    undoWholeProperty = deleteWholePropery;
                     populateUndo = true;
                 }
 
@@ -301,8 +306,8 @@ namespace Melmedex.EngineeringData.Commands
             {
                 bool deleteWholeProperty = true;
                 // Redo repeats the whole-or-rows decision against the current data. With no
-                // definition or behaviour given, it always removes the property whole and skips
-                // the empty-row check that Execute makes.
+                // definition or behaviour given, it makes the same empty-row check that Execute
+                // makes.
                 if (Definition != "" || Behavior != "")
                 {
                     IMaterialProperty property = Util.TryBind<IMaterialProperty>(context, MaterialProperty);
@@ -314,6 +319,23 @@ namespace Melmedex.EngineeringData.Commands
                         foreach (IVariableTable dv in property.MaterialPropertyDatas)
                         {
                             if (Definition != dv.DefinitionMethod || Behavior != dv.Behavior)
+                            {
+                                deleteWholeProperty = false;
+                                break;
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    IMaterialProperty property = Util.TryBind<IMaterialProperty>(context, MaterialProperty);
+                    if (property == null)
+                        return;
+                    if (property.MaterialPropertyDatas.Count > 1)
+                    {
+                        foreach (IVariableTable variable in property.MaterialPropertyDatas)
+                        {
+                            if (!string.IsNullOrEmpty(variable.DefinitionMethod) || !string.IsNullOrEmpty(variable.Behavior))
                             {
                                 deleteWholeProperty = false;
                                 break;
@@ -342,9 +364,10 @@ namespace Melmedex.EngineeringData.Commands
             {
                 using (LockingHelper.ContainerWriteLockAndGC(context, MaterialProperty.Container))
                 {
-                    // The property is added back to the material before its data objects are
-                    // restored.
-                    undoMaterial.MaterialProperties.Add(undoProperty);
+                    // After a whole-property delete, the property is added back to the material
+                    // before its data objects are restored.
+                    if (undoWholeProperty)
+                        undoMaterial.MaterialProperties.Add(undoProperty);
                     for (int i = 0; i < undoDataObjs.Count; i++)
                     {
                         // Objects are restored in recorded order, parents before children, each
@@ -355,7 +378,8 @@ namespace Melmedex.EngineeringData.Commands
 
                     // The command reference points at the first restored object, which is the
                     // property itself after a whole-property delete.
-                    MaterialProperty = undoReferences[0];
+                    if (undoWholeProperty)
+                        MaterialProperty = undoReferences[0];
                     // A suppression state recorded before the deletion is applied again.
                     if (isSuppressed)
                         SetSuppression.DoSuppression(context, MaterialProperty, true);
