@@ -478,7 +478,7 @@ namespace Melmedex.EngineeringData.Commands
                     // isSuppressed can be shorter than undoPropertyData, because entries with dead
                     // references were never recorded. The bounds check covers those entries.
                     if (isSuppressed.Count > i && isSuppressed[i])
-                        SetSuppression.DoSuppression(context, MaterialPropertyData, true);
+                        SetSuppression.DoSuppression(context, EngineeringData.DataModel.Addin.GetPropertyDataDataReference(variableTable), true);
                 }
 
                 for (int i = 0; i < undoReferences.Count; ++i)
