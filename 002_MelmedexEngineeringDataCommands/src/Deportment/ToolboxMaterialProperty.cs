@@ -98,7 +98,7 @@ namespace Melmedex.EngineeringData.Commands.Deportment
 
         public override int GetHashCode()
         {
-            return ToString().Length;
+            return (_name + "::" + _method + "::" + _behavior).Length;
         }
 
         /// <summary>
