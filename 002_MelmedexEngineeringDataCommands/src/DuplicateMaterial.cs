@@ -350,15 +350,15 @@ namespace Melmedex.EngineeringData.Commands
             using (LockingHelper.ContainerWriteLockAndGC(context, TargetContainer))
             {
                 // Redo repeats the duplication with the same arguments; the reference it returns
-                // is not stored, so undoMaterial still holds the one from Execute.
-                DoDuplicateMaterial(context, Material, TargetContainer, false, false);
+                // is stored so Undo deletes the copy made here.
+                undoMaterial = DoDuplicateMaterial(context, Material, TargetContainer, false, false);
             }
         }
 
         void IUndoRedo.Undo(IFullContext context)
         {
-             // Undo deletes the copy recorded by the last Execute, under a lock taken on the
-             // source container.
+             // Undo deletes the copy recorded by the last Execute or Redo, under a lock taken on
+             // the source container.
              using (LockingHelper.ContainerWriteLockAndGC(context, Material.Container))
                 DeleteMaterial.DoDeleteMaterial(context, undoMaterial);
           
