@@ -132,11 +132,11 @@ namespace Melmedex.EngineeringData.Commands
                         {
                             // The kept material also gets the duplicate's lookup id, taken from
                             // the trailing digits of its source name. For example "Steel12" gives
-                            // "12". With no digits, or in order mode, the duplicate's zero-based
-                            // position j is used instead.
+                            // "12". With no digits, or in order mode, the duplicate's one-based
+                            // position j + 1 is used instead.
                             string usIndex = Regex.Match(mat2.NameInSource, @"\d+$").Value;
                             if (String.IsNullOrEmpty(usIndex) || useOrder)
-                                mat1.AddLookUpData(id.ContainerId, id.FileId, j.ToString());
+                                mat1.AddLookUpData(id.ContainerId, id.FileId, (j + 1).ToString());
                             else
                                 mat1.AddLookUpData(id.ContainerId, id.FileId, usIndex);
                             visited[j] = true; //The duplicate
@@ -173,8 +173,10 @@ namespace Melmedex.EngineeringData.Commands
             AddMaterialsToContainer(cmdContext, edContainer, source, materialColl, materialList, id, useOrder);
 
             List<DataReference> matParams = new List<DataReference>();
-            foreach (IMaterial mat in materialColl)
+            IMaterialColl libraryColl = edContainer.Library.GetMaterials();
+            foreach (IMaterial importedMat in materialColl)
             {
+                IMaterial mat = libraryColl.GetByName(importedMat.DisplayName) ?? importedMat;
                 IMaterialProperty prop = mat.GetPropertyByType("Elasticity");
                 if (prop != null)
                 {
