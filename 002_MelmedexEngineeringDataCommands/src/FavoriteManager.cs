@@ -1191,7 +1191,7 @@ namespace Melmedex.EngineeringData.Commands
                             // entry still hides the matching global one.
                             if (savingUserItem && _hiddenByUserItems.Contains(record))
                             {
-                                _hiddenByUserItems.Remove(record);
+                                _hiddenByUserItems.RemoveAll(hidden => ReferenceEquals(hidden, record));
                             }
                         }
                     }
@@ -1226,8 +1226,8 @@ namespace Melmedex.EngineeringData.Commands
         {
             lock (ClassLock)
             {
-                // The element name is the type's enum name.
-                XmlNode newFavNode = doc.CreateElement(item.ItemType.ToString());
+                // The element name is the type's enum name without its common prefix, as loading expects.
+                XmlNode newFavNode = doc.CreateElement(item.ItemType.ToString().Replace("EngineeringDataType", string.Empty));
                 XmlAttribute attr = doc.CreateAttribute("name");
                 attr.Value = item.Name;
                 newFavNode.Attributes.Append(attr);
