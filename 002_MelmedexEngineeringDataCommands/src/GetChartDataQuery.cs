@@ -83,7 +83,7 @@ namespace Melmedex.EngineeringData.Commands
             }
 
             Dictionary<string, object> data = new Dictionary<string, object>();
-            int i = 0;
+            int i = -1;
             foreach (var key in keys)
             {
                 using (var readLocks = LockingHelper.ContainerReadLockAndGC(context, key.SourceData.Container))
