@@ -86,11 +86,12 @@ namespace Melmedex.EngineeringData.Commands
 				    if (rowIndex != null && rowIndex != string.Empty)
 				    {
 				        rowIndex = rowIndex.Trim();
-				        // On this path only minRowIndex changes, and maxRowIndex stays at the last
-				        // row. With 10 rows and a match at row 4, rows 4 to 9 are read.
+				        // On this path min and max are both set to the matched row. With 10 rows
+				        // and a match at row 4, only row 4 is read.
 				        if (Util.IsRowIndexSpecifiedByValue(rowIndex))
 				        {
 				            minRowIndex = Util.FindRow(jObject, rowIndex);
+				            maxRowIndex = minRowIndex;
 				        }
 				        else
 				        {
