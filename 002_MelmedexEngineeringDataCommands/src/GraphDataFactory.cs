@@ -74,7 +74,8 @@ namespace Melmedex.EngineeringData.Commands
             {
                 return false;
             }
-            return _graphDataDict[key].UseForward;
+            GraphDataMetaData gdMD;
+            return _graphDataDict.TryGetValue(key, out gdMD) && gdMD.UseForward;
         }
         public IChartPlugin GetForwardedChartPlugin(MaterialPropertyKey key)
         {
