@@ -247,13 +247,12 @@ namespace Melmedex.EngineeringData.Commands
             {
                 this.EDChartRanges.SetYRange(yMin, yMax);
 
-                // The axis gets the incoming values back in axis space. On a log axis a 0 becomes
-                // 1 and is then log10'd to 0. Any other value is log10'd again, so an incoming 2
-                // ends up as about 0.301.
+                // The axis gets the incoming values back in axis space. On a log axis the
+                // data-space values are log10'd back, with a data-space 0 treated as 1.
                 if (yAxis.Logarithmic)
                 {
-                    originalYMin = (originalYMin == 0.0 ? 1.0 : originalYMin);
-                    originalYMax = (originalYMax == 0.0 ? 1.0 : originalYMax);
+                    originalYMin = (yMin == 0.0 ? 1.0 : yMin);
+                    originalYMax = (yMax == 0.0 ? 1.0 : yMax);
 
                     originalYMin = Math.Log10(originalYMin);
                     originalYMax = Math.Log10(originalYMax);
@@ -291,8 +290,8 @@ namespace Melmedex.EngineeringData.Commands
                 this.EDChartRanges.SetXRange(xMin, xMax);
                 if (xAxis.Logarithmic)
                 {
-                    originalXMin = (originalXMin == 0.0 ? 1.0 : originalXMin);
-                    originalXMax = (originalXMax == 0.0 ? 1.0 : originalXMax);
+                    originalXMin = (xMin == 0.0 ? 1.0 : xMin);
+                    originalXMax = (xMax == 0.0 ? 1.0 : xMax);
 
                     originalXMin = Math.Log10(originalXMin);
                     originalXMax = Math.Log10(originalXMax);
@@ -321,10 +320,11 @@ namespace Melmedex.EngineeringData.Commands
                     // is off. On a fresh autoscaled axis nothing is captured.
                     if (this.EDChartRanges.HasDefaultYRanges == false || axis.AutoScale == false)
                     {
-                        // The comparison uses the axis range in axis space against EDChartRanges
-                        // in data space. On a log axis these differ unless both are 0 and 1 or
-                        // similar.
-                        if (this.EDChartRanges.yMin != axis.RangeMin || this.EDChartRanges.yMax != axis.RangeMax)
+                        // The comparison uses the axis range in axis space. On a log axis the
+                        // data-space EDChartRanges are log10'd so both sides are in axis space.
+                        if (axis.Logarithmic
+                            ? (Math.Log10(this.EDChartRanges.yMin) != axis.RangeMin || Math.Log10(this.EDChartRanges.yMax) != axis.RangeMax)
+                            : (this.EDChartRanges.yMin != axis.RangeMin || this.EDChartRanges.yMax != axis.RangeMax))
                         {
                             if (axis.Logarithmic)
                             {
@@ -350,7 +350,9 @@ namespace Melmedex.EngineeringData.Commands
                 {
                     if (this.EDChartRanges.HasDefaultXRanges == false || axis.AutoScale == false)
                     {
-                        if (this.EDChartRanges.xMin != axis.RangeMin || this.EDChartRanges.xMax != axis.RangeMax)
+                        if (axis.Logarithmic
+                            ? (Math.Log10(this.EDChartRanges.xMin) != axis.RangeMin || Math.Log10(this.EDChartRanges.xMax) != axis.RangeMax)
+                            : (this.EDChartRanges.xMin != axis.RangeMin || this.EDChartRanges.xMax != axis.RangeMax))
                         {
                             if (axis.Logarithmic)
                             {
