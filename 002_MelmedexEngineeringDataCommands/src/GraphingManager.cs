@@ -242,10 +242,14 @@ namespace Melmedex.EngineeringData.Commands
                 return newlyGeneratedKeys;
             lock (GraphingManager.ClassLock)
             {
-                // The cache entry for this source data is set to the newly added keys only; keys
-                // already charted through other source data are not recorded here, so this data
-                // does not own them.
-                _sourceDataToKeys[drSourceData] = newlyGeneratedKeys;
+                // The cache entry for this source data keeps the keys it already owned and adds the
+                // newly added keys; keys already charted through other source data are not
+                // recorded here, so this data does not own them.
+                List<SourceKey> ownedKeys = new List<SourceKey>();
+                List<SourceKey> previousKeys;
+                if (_sourceDataToKeys.TryGetValue(drSourceData, out previousKeys) && previousKeys != null)
+                    ownedKeys.AddRange(previousKeys);
+                _sourceDataToKeys[drSourceData] = ownedKeys;
                 //SourceKeys relating the source data are obtained from the chartPlugin capable of chartng the data
                 //we leave out the case where multiple chart plugins can chart the same properties (same Data Reference).
                 foreach (SourceKey sourcekey in sourcekeys)
@@ -257,6 +261,8 @@ namespace Melmedex.EngineeringData.Commands
                     if (!_chartedObjects.TryGetValue(sourcekey, out ggr))
                     {
                         newlyGeneratedKeys.Add(sourcekey);
+                        if (!ownedKeys.Contains(sourcekey))
+                            ownedKeys.Add(sourcekey);
                         // The chart reference starts empty and the chartable data reference starts
                         // null until CreateChart fills them in.
                         ggr = new GraphGeneratorRegistry(chartPlugin, null);
