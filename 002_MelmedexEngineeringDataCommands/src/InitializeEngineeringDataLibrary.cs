@@ -188,12 +188,14 @@ namespace Melmedex.EngineeringData.Commands
             lock (ClassLock)
             {
                 // masterMaterial doubles as the run-once flag. It is assigned before any file is
-                // read, so a later call returns at once even if an earlier load threw partway
-                // through, and metadata is never merged twice.
+                // read and cleared again if the load throws, so a later call retries the load,
+                // and metadata is never merged twice.
                 if (Addin.masterMaterial == null) // avoid redo LoadMetaData(), to avoid duplicated properties.
                     Addin.masterMaterial = new MaterialClass();
                 else
                     return;
+                try
+                {
 
                 Dictionary<string, string> MetaDataGlossary = new Dictionary<string, string>();
                 List<string> namelist = new List<string>();
@@ -297,8 +299,8 @@ namespace Melmedex.EngineeringData.Commands
                             else
                             {
                                 // An enabled metadata file that is missing aborts the remaining
-                                // files. Because masterMaterial is already set, the load is not
-                                // retried on a later call.
+                                // files. masterMaterial is then cleared, so a later call retries
+                                // the load.
                                 throw new System.IO.FileNotFoundException(strPath);
                             }
                         }
@@ -306,6 +308,12 @@ namespace Melmedex.EngineeringData.Commands
                 }
                 // Runs on every first-time load, even when no MetaData node is configured.
                 DeportmentManager.Instance.Load();
+                }
+                catch
+                {
+                    Addin.masterMaterial = null;
+                    throw;
+                }
             }
         }
 
