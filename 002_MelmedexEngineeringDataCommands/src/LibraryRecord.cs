@@ -287,10 +287,13 @@ namespace Melmedex.EngineeringData.Commands
 
         public override int GetHashCode()
         {
-            // Hashes the raw source string case-sensitively while Equals compares it
-            // case-insensitively and uses FileReference for CAD records, so records that are equal
-            // can hash differently.
-            return _dSourceStr.GetHashCode();
+            // Hashes the source string case-insensitively to match Equals; CAD records compare by
+            // FileReference, so they share one hash value.
+            if (IsCADLibrary)
+            {
+                return 0;
+            }
+            return StringComparer.CurrentCultureIgnoreCase.GetHashCode(DataSourceAsString);
         }
 
         public override bool Equals(object obj)
