@@ -203,10 +203,8 @@ namespace Melmedex.EngineeringData.DataModel
                 {
                     throw new Exception("Unable to obtain the DataTransferDataObject for the request");
                 }
-                // Only the validity check lowercases the type. The dictionary below is keyed by
-                // the caller's exact string, so "Material" and "material" give separate entries.
-                // Those entries are not found by the release and lookup loops, which search by the
-                // lowercase valid types.
+                // The type is lowercased for the validity check and for the dictionary key, so the
+                // release and lookup loops, which search by the lowercase valid types, find it.
                 if (tdo.ValidDataTypes.Contains(tdArgs.DataType.ToLower()))
                 {
                     //Always generate a new key...
@@ -214,16 +212,16 @@ namespace Melmedex.EngineeringData.DataModel
 
                     // Every acquire adds a fresh key to the one TransferData per type, so several
                     // callers share that type's exported file.
-                    if (tdo.DataTypeToTransferData.ContainsKey(tdArgs.DataType))
+                    if (tdo.DataTypeToTransferData.ContainsKey(tdArgs.DataType.ToLower()))
                     {
-                        TransferData td = container.GetDataObject<TransferData>(tdo.DataTypeToTransferData[tdArgs.DataType].DataIdentifier.Name);
+                        TransferData td = container.GetDataObject<TransferData>(tdo.DataTypeToTransferData[tdArgs.DataType.ToLower()].DataIdentifier.Name);
                         td.AddGuid(key);
                     }
                     else
                     {
                         TransferData td = new TransferData("TransferData_" + tdArgs.DataType, container);
                         td.AddGuid(key);
-                        tdo.DataTypeToTransferData.Add(tdArgs.DataType, td.GetDataReference());
+                        tdo.DataTypeToTransferData.Add(tdArgs.DataType.ToLower(), td.GetDataReference());
                     }
                     return key;
                 }
