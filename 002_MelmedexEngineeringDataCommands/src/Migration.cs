@@ -86,6 +86,7 @@ namespace Melmedex.EngineeringData.Commands
 
         // Check if any materials are the same
         bool sameMaterials = file.MigrationInformation.SystemsCreatedByAddin.Count > 0;
+        bool anyCompared = false;
         foreach (DataReference drExistingSystem in file.MigrationInformation.SystemsCreatedByAddin)
         {
           // Systems that no longer bind are ignored and do not count against the match.
@@ -107,8 +108,12 @@ namespace Melmedex.EngineeringData.Commands
           // This assumes that the two "Engineering Data" cell systems are the same.
           // Normally, the "Engineering Data" cell system created by the .eddb is exclusively for .eddbs.
           if (dcrExistingContainer != null)
+          {
             sameMaterials &= AreMaterialsTheSame(commandContext, dcrExistingContainer, dcrNewContainer);
+            anyCompared = true;
+          }
         }
+        sameMaterials &= anyCompared;
 
         // If the materials are the same, delete the new database;
         // otherwise, go the route in WBDB4.
