@@ -184,9 +184,9 @@ namespace Melmedex.EngineeringData.Commands
             {
                 return;
             }
-            // Looked up by Source, while Execute used the data source string built from Source,
+            // Looked up by the same data source string that Execute built from Source,
             // Company and ProviderName.
-            LibraryRecord record = Addin.LibraryManager.GetRecord(Source);
+            LibraryRecord record = Addin.LibraryManager.GetRecord(EngineeringData.Commands.Util.GetDataSourceStringFromCommandParameters(Source, Company, ProviderName));
             if (newLib)
             {
                 // The container is removed under its write lock, and its materials are discarded
