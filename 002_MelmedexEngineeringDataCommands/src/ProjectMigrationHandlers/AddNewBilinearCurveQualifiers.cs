@@ -72,9 +72,9 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                         newAdaptedEntityMapStr.Append(CHARS_SEP);
                     }
                     storage.DeleteValue(ADAPTED_ENTITY_MAP);
-                    // Drops the final "$$". An empty map leaves the builder empty, the length
-                    // becomes negative and the call throws.
-                    storage.WriteString(ADAPTED_ENTITY_MAP, newAdaptedEntityMapStr.ToString(0, newAdaptedEntityMapStr.Length - CHARS_SEP.Length));
+                    // Drops the final "$$". An empty map leaves the builder empty and an empty
+                    // string is written.
+                    storage.WriteString(ADAPTED_ENTITY_MAP, newAdaptedEntityMapStr.ToString(0, Math.Max(0, newAdaptedEntityMapStr.Length - CHARS_SEP.Length)));
                     return false;
                 }
                 return base.Visit(storage, context);
