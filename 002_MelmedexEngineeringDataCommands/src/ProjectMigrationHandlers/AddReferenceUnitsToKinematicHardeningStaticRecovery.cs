@@ -99,7 +99,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                     {
                         // Set for any matching entity, even when regex4 finds no Chaboche
                         // qualifier to replace, so the later suppression step still runs. The flag
-                        // is static and is never reset here.
+                        // is static; UpdateProjectState resets it.
                         hasKinematicHardeningStaticRecovery = true;
                         // The pattern's ".*" is greedy, so everything from the Behavior qualifier
                         // to the last "[/qual]" in the entity is replaced by the new qualifier
@@ -111,9 +111,9 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 }
                 storage.DeleteValue(ADAPTED_ENTITY_MAP);
                 // Drops the trailing "$$" added after the last entity, e.g. "a$$b$$" becomes
-                // "a$$b". If the map had no non-empty entries the builder is empty and the length
-                // becomes -2, which throws.
-                storage.WriteString(ADAPTED_ENTITY_MAP, stringBuilder.ToString(0, stringBuilder.Length - "$$".Length));
+                // "a$$b". If the map had no non-empty entries the builder is empty and an empty
+                // string is written.
+                storage.WriteString(ADAPTED_ENTITY_MAP, stringBuilder.Length >= "$$".Length ? stringBuilder.ToString(0, stringBuilder.Length - "$$".Length) : string.Empty);
                 return false;
             }
         }
@@ -139,6 +139,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
             {
                 return;
             }
+            hasKinematicHardeningStaticRecovery = false;
             string text = string.Empty;
             foreach (DataContainerReference containersByType in context.Project.GetContainersByType("Melmedex.EngineeringData.Commands.Addin:Engineering Data"))
             {
