@@ -88,12 +88,15 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                     // "Temperature" field variable.
                     ProjectMigrationUtils.AppendFieldVariableQualifiersToMaterialPropertyList(new List<string>() {  DENSITY_STR, SPEC_HEAT_STR, THERMAL_CONDUCTIVITY_STR }, property_list, out strbuild, "Temperature");
 
+                    // A rebuilt map too short to hold the trailing separator leaves the stored map as it is.
+                    if (strbuild.Length < "$$".Length)
+                        return false;
+
                     // delete the element and write it again
                     storage.DeleteValue("AdaptedEntityMap");
 
                     // The rebuilt map is expected to end with a trailing "$$" separator, so that
-                    // length is trimmed off; if the builder is shorter than the separator,
-                    // ToString throws.
+                    // length is trimmed off; a builder shorter than the separator never reaches here.
                     storage.WriteString("AdaptedEntityMap", strbuild.ToString(0, strbuild.Length - "$$".Length));
                     
                     // do not put anything in here as we are only manipulating individual fields.
