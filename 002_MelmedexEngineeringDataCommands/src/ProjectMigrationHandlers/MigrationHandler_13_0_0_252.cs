@@ -58,7 +58,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                         string OldSymbol1 = "Adiabatic Exponent ɣ";
                         // This prefix has a trailing space, so it also matches the
                         // already-corrected "Adiabatic Exponent γ"; that is why it is only tried
-                        // when the old "ɣ" spelling is absent.
+                        // when neither the old "ɣ" spelling nor the corrected one is present.
                         string OldSymbol2 = "Adiabatic Exponent ";
 
                         // Only one of the two adiabatic replacements runs per map, so a map
@@ -67,7 +67,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                         {
                             fullMapping = fullMapping.Replace(OldSymbol1, "Adiabatic Exponent γ");
                         }
-                        else if (fullMapping.Contains(OldSymbol2))
+                        else if (fullMapping.Contains(OldSymbol2) && !fullMapping.Contains("Adiabatic Exponent γ"))
                         {
                             fullMapping = fullMapping.Replace(OldSymbol2, "Adiabatic Exponent γ");
                         }
