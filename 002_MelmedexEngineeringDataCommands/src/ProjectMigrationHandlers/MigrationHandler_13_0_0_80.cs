@@ -277,7 +277,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 foreach (string entry in splits)
                 {
                     // An entry whose value is empty yields a single part, which trips the assert
-                    // and then fails on entrySplit[1] outside debug builds.
+                    // and is then stored with an empty value.
                     string[] entrySplit = entry.Split(keySplit, StringSplitOptions.RemoveEmptyEntries);
                     DebugAssertHelper.Assert(entrySplit.Length == 2);
                     // The first occurrence of a duplicated key wins; later ones are reported and
@@ -291,7 +291,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                     }
                     else
                     {
-                        dict.Add(entrySplit[0], entrySplit[1]);
+                        dict.Add(entrySplit[0], entrySplit.Length > 1 ? entrySplit[1] : string.Empty);
                     }
                 }
 
