@@ -237,9 +237,13 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 // temperature-only one is empty.
                 unitsString = !string.IsNullOrEmpty(unitsString) ? unitsString : propertyData.GetQualifierActiveOptionByName("Reference Units (Temperature, Time)");
                 // The temperature unit is the first comma-separated part, e.g. "C,s" gives "C".
-                // When both qualifiers are empty the split yields no parts and indexing [0]
-                // throws.
-                var TemperatureUnit = unitsString.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[0];
+                // When both qualifiers are empty there is no unit to apply, so the data is left as is.
+                var unitParts = (unitsString ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                if (unitParts.Length == 0)
+                {
+                    return;
+                }
+                var TemperatureUnit = unitParts[0];
 
                 //Force it to the correct Temperature units.
                 var refTempVariable = propertyData.GetVariableByType("Reference Temperature");
