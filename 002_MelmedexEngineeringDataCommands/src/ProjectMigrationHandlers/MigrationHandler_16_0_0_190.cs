@@ -32,8 +32,8 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
         #region << Private Members >>
 
         /// <summary>
-        /// Never reset inside UpdateProjectState, so once it is set every later call in the process
-        /// runs the migration again and adds another qualifier.
+        /// Set when a Prony model is found; reset by UpdateProjectState so each project
+        /// is only updated once.
         /// </summary>
         private static bool hasPronyModel;
 
@@ -115,6 +115,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
             {
                 return;
             }
+            hasPronyModel = false;
 
             var propContainers = context.Project.GetContainersByType(EDA_PROJECT_CONTAINER_TYPE);
             foreach (DataContainerReference edaRef in propContainers)
