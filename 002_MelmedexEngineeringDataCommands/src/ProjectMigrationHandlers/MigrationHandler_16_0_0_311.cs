@@ -104,8 +104,8 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 }
                 storage.DeleteValue(ADAPTED_ENTITY_MAP);
                 // Drops the trailing "$$" after the last entry. If the map had no entries the
-                // builder is empty and the length becomes -2, which throws.
-                storage.WriteString(ADAPTED_ENTITY_MAP, winningEntityExpression.ToString(0, winningEntityExpression.Length - "$$".Length));
+                // builder is empty and an empty value is written.
+                storage.WriteString(ADAPTED_ENTITY_MAP, winningEntityExpression.ToString(0, Math.Max(0, winningEntityExpression.Length - "$$".Length)));
             }
 
             return false;
