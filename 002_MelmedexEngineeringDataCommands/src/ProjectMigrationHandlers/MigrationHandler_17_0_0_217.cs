@@ -23,10 +23,10 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
         private const string DEF_METHOD_CONT_DAMAGE = @"Definition%:%:Continuum Damage Mechanics";
         private const string TABLE_CONT_DAMAGE = @"Table%:%:Continuum Damage Mechanics";
         /// <summary>
-        /// Alternation is ungrouped: it matches a bare "[qual]" or "%$%$Method%:%:". Replacing
-        /// "Method" in the match leaves a bare "[qual]" unchanged.
+        /// Alternation is grouped: it matches "Method%:%:" after either "[qual]" or "%$%$".
+        /// Replacing "Method" in the match renames the qualifier in both places.
         /// </summary>
-        private const string METHOD = @"(\[qual\])|(\%\$\%\$)Method\%:\%:";
+        private const string METHOD = @"(\[qual\]|\%\$\%\$)Method\%:\%:";
         private const string ACTIVE_TABLE = "Active Table";
 
         public MigrationHandler_17_0_0_217() : 
@@ -83,15 +83,15 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                     {
                         Regex newValue = new Regex(METHOD);
                         // The Definition-to-Table renames run first, and then Method is renamed to
-                        // Active Table in every qualifier that follows a separator.
+                        // Active Table in every qualifier that follows the opening tag or a separator.
                         val = newValue.Replace(qualExp.Replace(DEF_METHOD_MATERIAL_PROP, TABLE_MATERIAL_PROP).Replace(DEF_METHOD_CONT_DAMAGE, TABLE_CONT_DAMAGE), match => match.Value.Replace("Method", ACTIVE_TABLE));
                     }
                     winningEntityExpression.Append(val);
                     winningEntityExpression.Append("$$");
                 }
                 storage.DeleteValue(ADAPTED_ENTITY_MAP);
-                // Removes the trailing "$$". An empty map makes the length negative and throws.
-                storage.WriteString(ADAPTED_ENTITY_MAP, winningEntityExpression.ToString(0, winningEntityExpression.Length - "$$".Length));
+                // Removes the trailing "$$". An empty map is written back empty.
+                storage.WriteString(ADAPTED_ENTITY_MAP, winningEntityExpression.ToString(0, Math.Max(0, winningEntityExpression.Length - "$$".Length)));
             }
 
             return false;
