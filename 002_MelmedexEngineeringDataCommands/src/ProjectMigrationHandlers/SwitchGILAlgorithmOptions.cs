@@ -225,7 +225,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 // Remove the old adapted map
                 storage.DeleteValue(ADAPTED_ENTITY_MAP);
                 // Write the new adapted map
-                storage.WriteString(ADAPTED_ENTITY_MAP, newAdaptMap.ToString(0, newAdaptMap.Length - "$$".Length));
+                storage.WriteString(ADAPTED_ENTITY_MAP, newAdaptMap.Length > 0 ? newAdaptMap.ToString(0, newAdaptMap.Length - "$$".Length) : migrList.ResultObject);
 
                 // Returning false stops the visit below this container, since its map has already
                 // been rewritten.
