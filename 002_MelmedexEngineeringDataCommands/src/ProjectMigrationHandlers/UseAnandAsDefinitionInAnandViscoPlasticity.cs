@@ -179,7 +179,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 // Remove the old adapted map
                 storage.DeleteValue("AdaptedEntityMap");
                 // Write the new adapted map
-                storage.WriteString("AdaptedEntityMap", newAdaptMap.ToString(0, newAdaptMap.Length - "$$".Length));
+                storage.WriteString("AdaptedEntityMap", newAdaptMap.ToString(0, Math.Max(0, newAdaptMap.Length - "$$".Length)));
 
                 // Returning false stops the visit below this container, since its map has already
                 // been rewritten.
