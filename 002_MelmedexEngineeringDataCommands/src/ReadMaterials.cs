@@ -68,10 +68,20 @@ namespace Melmedex.EngineeringData.Commands
                     
                     if (edContainer == null)
                         return;
+                    hasLoaded = edContainer._isPopulated;
+                    List<DataReference> existingMaterials = new List<DataReference>();
+                    foreach (IMaterial existing in edContainer.Library.GetMaterials())
+                        existingMaterials.Add(Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(existing));
+                    List<DataReference> importedMaterials = new List<DataReference>();
                     string format;
-                    // References to added or reused materials are collected into
+                    // References to materials not already in the library are collected into
                     // materialsToRemove, which Undo deletes; the format is not used here.
-                    ReadMaterialsWithoutUndo(context, edContainer, dataSourcePath, out format, materialsToRemove);
+                    ReadMaterialsWithoutUndo(context, edContainer, dataSourcePath, out format, importedMaterials);
+                    foreach (DataReference item in importedMaterials)
+                    {
+                        if (!existingMaterials.Contains(item))
+                            materialsToRemove.Add(item);
+                    }
                     edContainer.Populated = true;
             }
         }
@@ -277,14 +287,13 @@ namespace Melmedex.EngineeringData.Commands
             {
                 using (LockingHelper.ContainerWriteLockAndGC(context, Container))
                 {
-                    // Every recorded reference is deleted, which includes materials that were
-                    // reused rather than newly added.
+                    // Every recorded reference is deleted; materials that were reused rather
+                    // than newly added are not recorded.
                     foreach (DataReference item in materialsToRemove)
                     {
                         DeleteMaterial.DoDeleteMaterial(context, item);
                     }
-                    // The populated flag is restored from hasLoaded, which this class never
-                    // assigns, so it stays at its default value.
+                    // The populated flag is restored from hasLoaded, recorded before the import.
                     edContainer._isPopulated = hasLoaded;
                     edContainer.SignalUpdated();
                 }
