@@ -51,6 +51,7 @@ namespace Melmedex.EngineeringData.Commands
                 string format;
                 // The references of the created mixtures go into mixturesToRemove, which both the
                 // return value and Undo use.
+                mixturesToRemove.Clear();
                 ReadMixturesWithoutUndo(context, edContainer, source, out format, mixturesToRemove);
 
                 MixtureList.Set(new DataReferenceSet(mixturesToRemove));
