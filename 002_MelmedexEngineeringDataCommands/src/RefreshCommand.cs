@@ -149,6 +149,7 @@ namespace Melmedex.EngineeringData.Commands
                             matPath = DataProviderManager.DiskUtil.CreateSourceStringForLocalFile(matPath);
                     }
 
+                    if (matPath != null && string.Equals(old_mat.UniqueSource(context), matPath))
                     {
                         Material.IMaterial new_mat = matColl.GetByName(old_mat.DataTransferID) ??
                             matColl.GetByName(old_mat.NameInSource);
@@ -564,7 +565,11 @@ namespace Melmedex.EngineeringData.Commands
             if (resourceFileInfo == null)
                 throw new InvalidOperationException(Message.Format("Cannot refresh '{0}'. AIM Transfer File is not available: Please try update on '{1}'.", Container.FormatComponentDisplayName(), outputFileReference.Container.FormatComponentDisplayName()));
 
-            string uniqueId = GetUniqueSystemDirectoryNameForContainerQuery.InvokeAndWait(context, edcontainer.ContainerReference);
+            string uniqueId;
+            using (LockHelper.SuspendLocks(context))
+            {
+                uniqueId = GetUniqueSystemDirectoryNameForContainerQuery.InvokeAndWait(context, edcontainer.ContainerReference);
+            }
             // The local copy goes into a folder named after the upstream container, inside this
             // system's ENGD directory.
             string localPath = Path.Combine(context.Project.FileManager.GetActiveAddinDirectoryPath(uniqueId, "ENGD"), outputFileReference.Container.Name);
