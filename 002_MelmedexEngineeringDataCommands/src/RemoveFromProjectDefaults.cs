@@ -79,11 +79,11 @@ namespace Melmedex.EngineeringData.Commands
             }
             else if (ItemType == EngineeringDataType.BeamSection.ToString())
             {
-                item = Addin.Favorite.GetItem(ds, format, Name, EngineeringDataType.Material);
+                item = Addin.Favorite.GetItem(ds, format, Name, EngineeringDataType.BeamSection);
             }
             else if (ItemType == EngineeringDataType.Load.ToString())
             {
-                item = Addin.Favorite.GetItem(ds, format, Name, EngineeringDataType.Material);
+                item = Addin.Favorite.GetItem(ds, format, Name, EngineeringDataType.Load);
             }
 		
             // The flag is only cleared when it is set, so running the command on a non-default
