@@ -64,6 +64,10 @@ namespace Melmedex.EngineeringData.Commands.ResponseFunction
             }
 
             var testProperty = context.Project.TryBind<IMaterialProperty>(testData);
+            if (testProperty == null)
+            {
+                return;
+            }
 
             matCurveData.GetVariableByType(testProperty.TypeName).SetDatum(0, 0, "", false);
         }
