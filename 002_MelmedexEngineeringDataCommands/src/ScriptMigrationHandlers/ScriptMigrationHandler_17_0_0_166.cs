@@ -47,7 +47,7 @@ namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
 
             if (string.IsNullOrEmpty(qualifier) && oldCmdInvokeInfo.NamedArguments != null)
             {
-                object qualObj = oldCmdInvokeInfo.NamedArguments.Values.FirstOrDefault(arg => arg.ToString().Contains("Field Variable"));
+                object qualObj = oldCmdInvokeInfo.NamedArguments.Values.FirstOrDefault(arg => arg != null && arg.ToString().Contains("Field Variable"));
                 if (qualObj != null)
                 {
                     qualifier = qualObj.ToString();
@@ -108,7 +108,7 @@ namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
             if (oldCmdInvokeInfo.PositionalArguments != null)
             {
                 // The "Yes" or "No" argument says whether the qualifier was switched on or off.
-                object setFieldVarObj = oldCmdInvokeInfo.PositionalArguments.FirstOrDefault(arg => arg.ToString() == "Yes" || arg.ToString() == "No");
+                object setFieldVarObj = oldCmdInvokeInfo.PositionalArguments.FirstOrDefault(arg => arg != null && (arg.ToString() == "Yes" || arg.ToString() == "No"));
                 if (setFieldVarObj != null)
                 {
                     setFieldVariable = setFieldVarObj.ToString();
@@ -116,7 +116,7 @@ namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
             }
             if (string.IsNullOrEmpty(setFieldVariable) && oldCmdInvokeInfo.NamedArguments != null)
             {
-                object setFieldVarObj = oldCmdInvokeInfo.NamedArguments.Values.FirstOrDefault(arg => arg.ToString() == "Yes" || arg.ToString() == "No");
+                object setFieldVarObj = oldCmdInvokeInfo.NamedArguments.Values.FirstOrDefault(arg => arg != null && (arg.ToString() == "Yes" || arg.ToString() == "No"));
                 if (setFieldVarObj != null)
                 {
                     setFieldVariable = setFieldVarObj.ToString();
