@@ -97,7 +97,7 @@ namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
             {
                 return oldCmdInvokeInfo;
             }
-            if (oldCmdInvokeInfo.BoundMemberName == "SetQualifier" && !(oldCmdInvokeInfo.BoundToObjectReference is DataReference) || !((DataReference)oldCmdInvokeInfo.BoundToObjectReference).Name.Contains("Damage Evolution Law"))
+            if (oldCmdInvokeInfo.BoundMemberName == "SetQualifier" && !(oldCmdInvokeInfo.BoundToObjectReference is DataReference) || !(oldCmdInvokeInfo.BoundToObjectReference is DataReference) || !((DataReference)oldCmdInvokeInfo.BoundToObjectReference).Name.Contains("Damage Evolution Law"))
             {
                 return oldCmdInvokeInfo;
             }
