@@ -138,11 +138,11 @@ namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
             if (toProcess == null)
                 return null;
 
-            // Only string elements are passed on, and nested lists and dictionaries are kept as
-            // they are.
+            // Every non-null element is passed on, so nested lists and dictionaries are processed
+            // too.
             for (int i = 0; i < toProcess.Count; i++)
             {
-                string arg = toProcess[i] as string;
+                object arg = toProcess[i];
                 if (arg != null)
                 {
                     toProcess[i] = ProcessObject(arg);
