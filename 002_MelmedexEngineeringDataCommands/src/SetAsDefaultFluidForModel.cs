@@ -113,17 +113,21 @@ namespace Melmedex.EngineeringData.Commands
                     string existingItem = container.DefaultFluidMaterial;
                     if (Default == true)
                     {
-                        // Returning before anything changes leaves _existingItem and
-                        // bDefaultMaterialsChanged from any earlier run, and no event is published
-                        // when the material is already the default.
-                        if (material.DataTransferID == container.DefaultFluidMaterial) return;
+                        // Returning before anything changes records the current state for Undo,
+                        // and no event is published when the material is already the default.
+                        if (material.DataTransferID == container.DefaultFluidMaterial)
+                        {
+                            _existingItem = existingItem;
+                            bDefaultMaterialsChanged = container.DefaultMaterialsChanged;
+                            return;
+                        }
                         container.DefaultFluidMaterial = material.DataTransferID;
                     }
                     else
                     {
                         container.DefaultFluidMaterial = string.Empty;
                     }
-                    // The prior default is recorded only after a change is certain, so Undo
+                    // The prior default is recorded on every execution, so Undo
                     // restores the value that was in place before this execution.
                     _existingItem = existingItem;
                     // The container's earlier modified flag is saved so Undo can put it back
