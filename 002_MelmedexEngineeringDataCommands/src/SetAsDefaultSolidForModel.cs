@@ -130,10 +130,14 @@ namespace Melmedex.EngineeringData.Commands
                     if (this.Default)
                     {
                         // Setting the material that is already the default changes nothing. The
-                        // command returns here, so no event is published and the undo state is not
-                        // captured.
+                        // undo state is captured and the command returns here, so no event is
+                        // published.
                         if (m.DataTransferID == edc.DefaultSolidMaterial)
+                        {
+                            this._existingItem = edc.DefaultSolidMaterial;
+                            this.bDefaultMaterialsChanged = edc.DefaultMaterialsChanged;
                             return;
+                        }
                     }
                     // Keep the old default so that Undo of a set can put it back. An empty string
                     // here means the container had no solid default.
@@ -219,9 +223,11 @@ namespace Melmedex.EngineeringData.Commands
             else
             {
                 EDContainer edc = Util.GetEDContainer(context, this.Material.Container, false);
+                string previousDefault;
                 using (LockHelper.ContainerWriteLock(context, this.Material.Container))
                 {
                     IMaterial m = context.Project.TryBind<IMaterial>(this.Material);
+                    previousDefault = edc.DefaultSolidMaterial;
                     if (this.Default)
                     {
                         edc.DefaultSolidMaterial = this._existingItem;
@@ -238,7 +244,7 @@ namespace Melmedex.EngineeringData.Commands
                 args.AddData("CommandContext", context);
                 args.AddData("Type", "Solid");
                 args.AddData("NewDefault", edc.DefaultSolidMaterial);
-                args.AddData("OldDefault", edc.DefaultSolidMaterial);
+                args.AddData("OldDefault", previousDefault);
                 context.EventManager.PublishAndWait(args);
 
             }
