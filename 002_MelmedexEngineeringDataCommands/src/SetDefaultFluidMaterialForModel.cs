@@ -34,8 +34,8 @@ namespace Melmedex.EngineeringData.Commands
         [Parameter(IsOptional = true, Default = true)] public bool Set;
 
         /// <summary>
-        /// Undo writes these fields back but Execute never assigns them, so they keep their initial
-        /// values (null and false) unless a subclass fills them.
+        /// Undo writes these fields back. Execute records the container's prior default and changed
+        /// flag; the favourite records keep their initial values (null) unless a subclass fills them.
         /// </summary>
         protected string _existingItem;
         protected ItemRecord newDefault;
@@ -58,7 +58,10 @@ namespace Melmedex.EngineeringData.Commands
                 throw new ArgumentNullException();
 
             // Resolves the material by name in the container's library; the name must exist there.
-            DataReference dataRef = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(Util.GetEDContainer(context, Container, false).Library.GetMaterialByName(DefaultFluidMaterial).ID);
+            EDContainer edc = Util.GetEDContainer(context, Container, false);
+            _existingItem = edc.DefaultFluidMaterial;
+            bDefaultMaterialsChanged = edc.DefaultMaterialsChanged;
+            DataReference dataRef = Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(edc.Library.GetMaterialByName(DefaultFluidMaterial).ID);
             SetAsDefaultFluidForModelInvoker.InvokeAndWait(context, dataRef, Set);
         }
 
