@@ -86,6 +86,7 @@ namespace Melmedex.EngineeringData.Commands
                     bool shouldSetDefaultMaterialForEmptyModule = !HasConnectionReferenceOfType(connectionDataObj, "ExternalModelOutputProvider") && !Addin.ShouldUseDefaultMaterial();
 
                     // Add any new connections
+                    if (SourceContainers != null)
                     foreach (var containerList in SourceContainers.Values)
                     {
                         foreach(var container in containerList)
@@ -144,6 +145,7 @@ namespace Melmedex.EngineeringData.Commands
                     foreach (var connection in connectionDataObj.Connections.Keys)
                     {
                         bool isUnusedConnection = true;
+                        if (SourceContainers != null)
                         foreach (var containerList in SourceContainers.Values)
                         {
                             if (containerList.Contains(connection.Container))
