@@ -691,7 +691,7 @@ namespace Melmedex.EngineeringData.Commands
 					{
 						SetSuppression.DoSuppression(context, dr, true);
 						// If we suppress baseName(qualifier), delete baseName(qualifier) from names and do not remove non-qualified base names similar to baseName because user has already suppressed them
-						names.Remove(dr.DataIdentifier.Name);
+						names.Remove(dr.DataIdentifier.ToString());
 						if (names.Count == 0)
 						{
 							break;
