@@ -249,9 +249,8 @@ namespace Melmedex.EngineeringData.Commands
                 }
             }
 
-            // The returned state is looked up for the passed material, not for the working
-            // material built above.
-            return State.ResultCache.GetState(material);
+            // The returned state is looked up for the working material built above.
+            return State.ResultCache.GetState(tempMaterial);
         }
 
         internal static void CleanCachedValidationResults(IQueryContext queryContext, DataContainerReference container)
@@ -278,11 +277,15 @@ namespace Melmedex.EngineeringData.Commands
             }
             else if (drUnknown.Type == "MaterialPropertyData")
             {
-                // A table that fails to bind is passed to the cache as null, and reading its
-                // variables then throws.
+                // A table that fails to bind is passed to the cache as null, and its variables
+                // are then not visited.
                 var dataTable = cmdContext.Project.TryBind<IVariableTable>(drUnknown);
                 Validation.ResultCache.RemoveCachedValidationResult(cmdContext, dataTable);
                 State.ResultCache.RemoveCachedState(dataTable);
+                if (dataTable == null)
+                {
+                    return;
+                }
 
                 // Each variable's cached results depend on its table, so clearing a table also
                 // clears every variable in it.
