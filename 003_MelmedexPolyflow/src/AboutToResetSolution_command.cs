@@ -80,7 +80,7 @@ namespace Melmedex.Polyflow
             string outputDir = Path.Combine(workdir, "Outputs");
 
             // check files checked-in state
-            string[] filesChecked = Directory.GetFiles(outputDir, "*.lck", System.IO.SearchOption.AllDirectories);
+            string[] filesChecked = Directory.Exists(outputDir) ? Directory.GetFiles(outputDir, "*.lck", System.IO.SearchOption.AllDirectories) : new string[0];
             // Any .lck file under Outputs is taken to mean CFD-Post still holds the results, so
             // the reset is refused rather than deleting files in use.
             if (filesChecked.Length != 0)
