@@ -31,15 +31,22 @@ namespace Melmedex.Polyflow
         }
 
         /// <summary>
-        /// Kills every process with this image name on the machine, not only the ones started from
-        /// this project. If a process exits between listing and killing, Kill throws.
+        /// Kills every process with this image name in the current session. A process that exits
+        /// between listing and killing, or that cannot be accessed, is skipped.
         /// </summary>
         private void KillAllProcesses(string name)
         {
+            int sessionId = Process.GetCurrentProcess().SessionId;
             Process[] procs = Process.GetProcessesByName(name);
             foreach (Process p in procs)
             {
-                p.Kill();
+                try
+                {
+                    if (p.SessionId == sessionId)
+                        p.Kill();
+                }
+                catch (InvalidOperationException) { }
+                catch (Win32Exception) { }
             }
         }
 
