@@ -54,9 +54,8 @@ namespace Melmedex.Polyflow
 
             // Find associated mesh
             PolyflowMesh mesh = (PolyflowMesh)Utilities.GetPolyflowMshObject(setupContainer, context.CommandContext);
-            // The mesh object is used without a null check, so a setup without a mesh object
-            // throws here.
-            string meshFile = mesh.getMshFileName(context.CommandContext);
+            // A setup without a mesh object leaves the mesh file undefined.
+            string meshFile = mesh != null ? mesh.getMshFileName(context.CommandContext) : null;
 
             // Find associated dat file (setup)
             PolyflowSetup polyflowSetup  = (PolyflowSetup)Utilities.GetPolyflowDatObject(setupContainer, context.CommandContext);
