@@ -39,8 +39,9 @@ namespace Melmedex.Polyflow
             DataContainerReference myDataContainerRef = UIHelpers.GetSelectedContainerByEntityType(guiInformation.View, guiInformation.QueryContext.Project, "Melmedex.Polyflow.Addin:PolyflowSetup");
             if (null == myDataContainerRef) return;
 
-            // This result is dereferenced without a null check, unlike the other lookups here.
+            // This result is checked for null, like the other lookups here.
             PolyflowMesh myMshObject = (PolyflowMesh)Utilities.GetPolyflowMshObject(myDataContainerRef, CurrentContext.AsQueryContext);
+            if (null == myMshObject) return;
             string mshFileName = myMshObject.getMshFileName(CurrentContext.AsQueryContext);
 
             bool meshProviderExist = myMshObject.doesMeshProviderExist(CurrentContext.AsQueryContext);
