@@ -67,8 +67,8 @@ namespace Melmedex.Polyflow
  
             SourceContainerDictionary sources = Melmedex.ProjectSchematic.Queries.GetSourcesForContainerQuery.InvokeAndWait(context, this.Container.ContainerReference);
 
-            // The keys are listed before the null check below, so a null dictionary would already
-            // fail on this line.
+            // The keys are listed only when the query returned a dictionary.
+            if (sources != null)
             foreach (string sourceType in sources.Keys)
             {
                 Console.WriteLine(" => Found key :" + sourceType);
