@@ -178,9 +178,13 @@ namespace Melmedex.Polyflow
                     }
                 }
                 // The text after the first '.' is taken as the message index; a name with no '.'
-                // leaves index null, which converts to 0, and a non-numeric suffix throws here,
-                // outside the try below.
-                int _i = Convert.ToInt32(index);
+                // leaves index null, which counts as 0, and a file with a non-numeric suffix is
+                // skipped.
+                int _i = 0;
+                if (index != null && !Int32.TryParse(index, out _i))
+                {
+                    continue;
+                }
 
                 // Only a strictly greater index wins, so files with index 0 (or no suffix) never
                 // set fileName while nomessage still turns false; the call below then gets a null
@@ -266,7 +270,7 @@ namespace Melmedex.Polyflow
                 double sub_percen = _oldprec;
                 try
                 {
-                    sub_percen = Convert.ToDouble(sub_percenTmp);
+                    sub_percen = Convert.ToDouble(sub_percenTmp, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (Exception e)
                 {
@@ -402,17 +406,19 @@ namespace Melmedex.Polyflow
 
             foreach (String s in m_arguments)
             {
-                if (s.StartsWith(p_argTrim))
+                // Entries holding a space were stored in double quotes by addArg.
+                String e = (s.Length >= 2 && s.StartsWith("\"") && s.EndsWith("\"")) ? s.Substring(1, s.Length - 2) : s;
+                if (e.StartsWith(p_argTrim))
                 {
-                    if (s.Trim().Length > p_argTrim.Length)
+                    if (e.Trim().Length > p_argTrim.Length)
                     {
                         // Requires a space right after the prefix, so "-in" does not match "-input
                         // x".
-                        if (s[p_argTrim.Length] != ' ')
+                        if (e[p_argTrim.Length] != ' ')
                         {
                             continue;
                         }
-                        return s.Substring(p_argTrim.Length).Trim();
+                        return e.Substring(p_argTrim.Length).Trim();
                     }
                     else
                     {
