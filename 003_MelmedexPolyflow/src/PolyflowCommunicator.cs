@@ -380,6 +380,11 @@ namespace Melmedex.Polyflow
             {
                 writeListingFile.WriteLine(Environment.NewLine + outLine.Data);
             }
+            else if (outLine.Data == null)
+            {
+                // end of the output stream: release the listing file
+                writeListingFile.Close();
+            }
         }
 
         public event EventHandler ProcessExited;
@@ -945,7 +950,7 @@ namespace Melmedex.Polyflow
  
         public void JoinConvert(String mshfile, String logfile, IFullContext context)
         {
-            if ( _running ) 
+            if ( Process != null ) 
             {
                 Process.WaitForExit();
                 PolyflowMesh myMshObj = Utilities.GetPolyflowMshObject(_container.ContainerReference,context) as PolyflowMesh;
@@ -978,7 +983,7 @@ namespace Melmedex.Polyflow
         public bool JoinUpdateInputs(String lstfile, IFullContext context)
         {
             bool myresult = true;
-            if ( _running ) 
+            if ( Process != null ) 
             {
                 Process.WaitForExit();
 
@@ -1005,7 +1010,7 @@ namespace Melmedex.Polyflow
         public int JoinCheck(String logfile)
         {
             int myresult = 0;
-            if ( _running ) 
+            if ( Process != null ) 
             {
                 Process.WaitForExit();
 
