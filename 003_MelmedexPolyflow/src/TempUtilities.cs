@@ -157,11 +157,13 @@ namespace Melmedex.Polyflow
                             }
                             // The group ends at BEGIN TOPO, and the outer loop then copies the
                             // rest of the file.
-                            if (RecordTypeInfo.Trim().StartsWith("BEGIN TOPO"))
+                            else if (RecordTypeInfo.Trim().StartsWith("BEGIN TOPO"))
                             {
                                 swdat.WriteLine(RecordTypeInfo);
                                 break;
                             }
+                            else
+                                swdat.WriteLine(RecordTypeInfo);
                         }
 
                     }
