@@ -210,7 +210,7 @@ namespace Melmedex.Rom.Data
 				{
 					// The event fires only when the entry was stored, and always here since
 					// replace is true.
-					new SnapshotProducedEvent(WorkingFolder, designPoint, snapshotName).PublishAndWait(context);
+					new SnapshotProducedEvent(WorkingFolder, designPoint, snapshotName ?? Path.GetFileName(context.Project.FileManager.GetPhysicalFilePath(context, snapshotFile))).PublishAndWait(context);
 				}
 				return pushed;
 			}
