@@ -1,5 +1,6 @@
 using Newtonsoft.Json.Linq;
 using System.Linq;
+using System.Web;
 using System.Web.UI;
 
 namespace Melmedex.Rom.Utilities.Html
@@ -37,7 +38,7 @@ namespace Melmedex.Rom.Utilities.Html
             if (child.Type == JTokenType.Object)
             {
                 var name = GetNameForArrayMember(child, position);
-                html.Write("{0} ", name);
+                html.Write("{0} ", HttpUtility.HtmlEncode(name));
             }
             renderer.Render(child, html, titleLevel);
             // The separator goes after every element except the last, giving "a, b, c".
@@ -49,7 +50,7 @@ namespace Melmedex.Rom.Utilities.Html
 
         protected override void renderObjectChild(string label, JToken child, RendererBase renderer, HtmlTextWriter html, uint titleLevel)
         {
-            html.Write(label);
+            html.WriteEncodedText(label);
             // A value with children gets a space before its parenthesised body; a scalar is
             // written as "label: value".
             html.Write(child.HasValues ? " " : ": ");
