@@ -1,6 +1,7 @@
 using Melmedex.Core.Locale;
 using Newtonsoft.Json.Linq;
 using System;
+using System.Globalization;
 using System.Web.UI;
 
 namespace Melmedex.Rom.Utilities.Html
@@ -33,8 +34,12 @@ namespace Melmedex.Rom.Utilities.Html
                     renderArray((JArray)jtoken, html, titleLevel);
                     break;
                 case JTokenType.Integer:
-                    // Integers outside int range throw here.
-                    renderIntValue(jtoken.ToObject<int>(), html);
+                    // Integers outside int range are written as their JSON text.
+                    var integerText = jtoken.ToString(Newtonsoft.Json.Formatting.None);
+                    if (int.TryParse(integerText, NumberStyles.Integer, CultureInfo.InvariantCulture, out var intValue))
+                        renderIntValue(intValue, html);
+                    else
+                        html.Write(integerText);
                     break;
                 case JTokenType.Float:
                     renderFloatValue(jtoken.ToObject<double>(), html);
