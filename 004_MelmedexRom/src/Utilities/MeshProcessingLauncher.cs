@@ -48,11 +48,14 @@ namespace Melmedex.Rom.Utilities
 
             _process.Start();
 
+            var standardOutputTask = _process.StandardOutput.ReadToEndAsync();
+            var standardErrorTask = _process.StandardError.ReadToEndAsync();
+
             Exception exception = null;
             try
             {
-                // Standard output is read only after exit; a large output could fill the pipe
-                // buffer while the process waits.
+                // Standard output and standard error are drained while the process runs, so the
+                // pipe buffers cannot fill up while the process waits.
                 _process.WaitForExit();
                 _context.ProgressMonitor.UpdateTask(1);
             }
@@ -75,7 +78,7 @@ namespace Melmedex.Rom.Utilities
 
             // The failure message uses standard output, not standard error.
             if (_process.ExitCode != 0)
-                throw new UserReadableFailureException(Message.Format("Failed to process a mesh file: {0}", _process.StandardOutput.ReadToEnd()), exception);
+                throw new UserReadableFailureException(Message.Format("Failed to process a mesh file: {0}", standardOutputTask.Result), exception);
         }
 
         private void OnCancellationStatusChanged(object sender, CommandCancellationStatusChangedEventArgs e)
