@@ -167,7 +167,7 @@ namespace Melmedex.Rom.Utilities
 
           IEnumerable<IList<double>> entityCoordinates = null;
 
-          IEnumerable<int> entityIds = GetEntities(support.SolverId);
+          IEnumerable<int> entityIds = GetEntities(support.SolverId) ?? Enumerable.Empty<int>();
           switch (support.Type)
           {
             case SupportEntityType.Node: entityCoordinates = GetCoordinatesOfNodeSupport(entityIds); break;
@@ -263,7 +263,7 @@ namespace Melmedex.Rom.Utilities
         long lastId = currentId + support.EntityCount - 1;
         jsonObject["namedSelections"][support.Id] = new JArray(currentId, -1, lastId);
         // Ids are appended in the same support order as the points and values.
-        ids.AddRange(GetEntities(support.Id).CompressConsecutive());
+        ids.AddRange((GetEntities(support.Id) ?? Enumerable.Empty<int>()).CompressConsecutive());
         currentId = lastId + 1;
       }
       jsonObject["ids"] = new JArray(ids);
