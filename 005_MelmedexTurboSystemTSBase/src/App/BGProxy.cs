@@ -229,11 +229,13 @@ namespace Melmedex.TurboSystem.TSBase.App
         {
             if(_wbCaseOpen)
             {
-                sendCmd("SAVE", filename);
-                // WaitOnMessage releases this monitor, so the lock must be held on entry. The
-                // thread then sleeps until the comms thread handles DONE and interrupts it, or
-                // until the process exits.
+                // WaitOnMessage releases this monitor, so the lock must be held on entry. It is
+                // taken before the command is sent so that the reply cannot be handled before
+                // this thread is registered. The thread then sleeps until the comms thread
+                // handles DONE and interrupts it, or until the process exits.
                 System.Threading.Monitor.Enter(_syncObj);
+                try { sendCmd("SAVE", filename); }
+                catch { System.Threading.Monitor.Exit(_syncObj); throw; }
                 WaitOnMessage("DONE", -1);
             }
         }
@@ -247,8 +249,9 @@ namespace Melmedex.TurboSystem.TSBase.App
                 _wbCaseOpen = false;
                 if (Running)
                 {
-                    sendCmd("CCAS", "");
                     System.Threading.Monitor.Enter(_syncObj);
+                    try { sendCmd("CCAS", ""); }
+                    catch { System.Threading.Monitor.Exit(_syncObj); throw; }
                     WaitOnMessage("DONE", -1);
                 }
             }
@@ -268,8 +271,9 @@ namespace Melmedex.TurboSystem.TSBase.App
                 {
                     filename = filename.Substring(0, filename.Length - extn.Length);
                 }
-                sendCmd("XTGF", folderpath + "," + filename);
                 System.Threading.Monitor.Enter(_syncObj);
+                try { sendCmd("XTGF", folderpath + "," + filename); }
+                catch { System.Threading.Monitor.Exit(_syncObj); throw; }
                 WaitOnMessage("DONE", -1);
             }
         }
@@ -411,8 +415,9 @@ namespace Melmedex.TurboSystem.TSBase.App
             {
                 // The RELA reply is awaited by blocking on DONE, just like the other blocking
                 // commands.
-                sendCmd("RELA", "");
                 System.Threading.Monitor.Enter(_syncObj);
+                try { sendCmd("RELA", ""); }
+                catch { System.Threading.Monitor.Exit(_syncObj); throw; }
                 WaitOnMessage("DONE", -1);
             }
         }
