@@ -145,9 +145,9 @@ namespace Melmedex.TurboSystem.TSBase.Commands
                     float ratio = (float)context.Project.GetProperty(dataReference, "ClearRatioUser");
                     Melmedex.Core.Units.Quantity quantity = (Melmedex.Core.Units.Quantity)context.Project.GetProperty(dataReference, "ClearUser");
 
-                    if (impellerType == VistaCommonTypes.ImpellerType.Shrouded)
+                    if (impellerType != VistaCommonTypes.ImpellerType.Shrouded)
                     {
-                        // Clearance counts as present only for a shrouded impeller with a positive
+                        // Clearance counts as present only for an unshrouded impeller with a positive
                         // relative ratio, or with a positive specified radius checked in
                         // millimetres; a zero value leaves the BladeGen default untouched.
                         if ((clearanceType == VistaCommonTypes.ClearanceType.RelativeLayer && ratio > 0.0f) || (clearanceType == VistaCommonTypes.ClearanceType.SpecifiedRadius && quantity.GetConvertedValue("mm") > 0))
