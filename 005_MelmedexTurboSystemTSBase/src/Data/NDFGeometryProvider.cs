@@ -60,6 +60,8 @@ namespace Melmedex.TurboSystem.TSBase.Data
             }
             // Open edits are saved before the file is created, so the written geometry includes
             // them.
+            if (geometryInstance == null)
+                return null;
             geometryInstance.SaveIfOpen(context);
 
             // Any other transfer option returns null and writes no file.
