@@ -1266,9 +1266,11 @@ namespace Melmedex.TurboSystem.TSBase.Data
                 startInfo.RedirectStandardOutput = true;
                 startInfo.CreateNoWindow = true;
                 Process pProcess = Process.Start(startInfo);
+                List<string> outputLines = new List<string>();
+                pProcess.OutputDataReceived += (sender, e) => { if (e.Data != null) outputLines.Add(e.Data); };
+                pProcess.BeginOutputReadLine();
                 // The converter gets the same 20-second limit as the import path. Standard output
-                // is read only after exit, so the tool may block if it writes a lot of output
-                // before finishing.
+                // is collected while the tool runs and processed after exit.
                 pProcess.WaitForExit(20000);
                 if (!pProcess.HasExited)
                 {
@@ -1277,6 +1279,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                     ex.SetDataContainerReference(this.Container.ContainerReference);
                     throw ex;
                 }
+                pProcess.WaitForExit();
                 int exitStatus = pProcess.ExitCode;
                 // The tool's exit code is offset by 10 before indexing the message table, so a raw
                 // code of 11 selects entry 1 ("Null pointer error"), and a raw code of 10 or less
@@ -1292,10 +1295,8 @@ namespace Melmedex.TurboSystem.TSBase.Data
 
                 // Only lines wrapped in both warning tags are surfaced, with the tags stripped.
                 // All other output is ignored.
-                StreamReader sr = pProcess.StandardOutput;
-                while (!sr.EndOfStream)
+                foreach (String line in outputLines)
                 {
-                    String line = sr.ReadLine();
                     if (IsWarningLine(line))
                     {
                         ErrorMessage.showMessage(Melmedex.Core.Messaging.MessageType.Warning, "BladeGen", Message.Format("BladeGen: " + GetWarningLine(line)), null);
