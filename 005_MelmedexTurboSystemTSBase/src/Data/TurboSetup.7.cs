@@ -344,7 +344,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                 props.Add((float)this._muUser.GetConvertedValue("Pa s"));
                 props.Add((float)this._criticalPressure.GetConvertedValue("Pa"));
                 props.Add((float)this._criticalTemp.GetConvertedValue("K"));
-                props.Add((float)this._criticalVol.GetConvertedValue("m^3 kg-1"));
+                props.Add((float)this._criticalVol.GetConvertedValue("m^3 kg^-1"));
                 props.Add((float)this._acentric);
                 props.Add((float)this._cpAmin);
                 props.Add((float)this._cpAmax);
