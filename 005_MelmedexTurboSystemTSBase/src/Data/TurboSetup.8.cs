@@ -149,7 +149,9 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         // Each RotationalSpeed element becomes speed line N, numbered from 1 in
                         // document order. Its properties are named with that number (Omega1,
                         // MinFlow1, Speed1MassFlow2, ...). NFlowN and NSpeeds record how many were
-                        // read, and slots past those counts keep whatever they held before.
+                        // read. The table is emptied first, so no speed line or flow rate of a case
+                        // read before is left over.
+                        SetProperty("NSpeeds", 0);
                         IEnumerable<System.Xml.Linq.XElement> speedlines = Speedlines.Elements("RotationalSpeed");
                         int iSpeed = 0;
                         foreach (System.Xml.Linq.XElement rotspeed in speedlines)
