@@ -1225,10 +1225,10 @@ namespace Melmedex.TurboSystem.TSBase.Data
                 "        MASS AND MOMENTUM:\r\n" +
                 "          Option = No Slip Wall\r\n";
 
-            // Only a shrouded impeller gets a counter-rotating passage shroud. Otherwise the
-            // passage shroud turns with the rotating frame. The WALL VELOCITY block must sit
+            // Only an unshrouded impeller gets a counter-rotating passage shroud. A shrouded
+            // impeller's passage shroud turns with the rotating frame. The WALL VELOCITY block must sit
             // inside MASS AND MOMENTUM, which the next string closes.
-            if (TipConfig == ImpellerType.Shrouded)
+            if (TipConfig != ImpellerType.Shrouded)
             {
                 cclText +=
                     "\r\n" +
