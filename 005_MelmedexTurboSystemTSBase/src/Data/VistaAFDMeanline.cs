@@ -909,8 +909,9 @@ namespace Melmedex.TurboSystem.TSBase.Data
             bool IGV = false, OGV = false;
             int VanesIGV = 0, VanesRotor = 0, VanesOGV = 0;
 
-            FileStream fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read);
-            StreamReader streamReader = new StreamReader(fileStream);
+            using (FileStream fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read))
+            using (StreamReader streamReader = new StreamReader(fileStream))
+            {
             // Numbers are parsed with the en-US culture so that a decimal point is always '.'. For
             // example, "0.85" reads as 0.85 even on a machine whose culture uses a comma.
             IFormatProvider provider = new System.Globalization.CultureInfo("en-US");
@@ -1103,6 +1104,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                     // short by the end of the file fails at the parse of its first missing line.
                     exists = true;
                 }
+            }
             }
 
             // A file without the marker is reported to the user rather than leaving the object
