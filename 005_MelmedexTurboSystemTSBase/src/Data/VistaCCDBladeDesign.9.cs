@@ -39,11 +39,11 @@ namespace Melmedex.TurboSystem.TSBase.Data
                 "  OUTLET:\r\n" +
                 "    GEO POINT: Low Hub Point\r\n" +
                 "      AR Location Method = Set R\r\n" +
-                $"      Requested ART = 0.0 [mm],{hubtraildiam:0.00} [mm],0.0 [degree]\r\n" +
+                FormattableString.Invariant($"      Requested ART = 0.0 [mm],{hubtraildiam:0.00} [mm],0.0 [degree]\r\n") +
                 "    END\r\n" +
                 "    GEO POINT: Low Shroud Point\r\n" +
                 "       AR Location Method = Set R\r\n" +
-                $"      Requested ART = 0.0 [mm],{shroudtraildiam:0.00} [mm],0.0 [degree]\r\n" +
+                FormattableString.Invariant($"      Requested ART = 0.0 [mm],{shroudtraildiam:0.00} [mm],0.0 [degree]\r\n") +
                 "     END\r\n" +
                 "  END\r\n" +
                 "END\r\n" +
@@ -295,12 +295,12 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         "    PROPERTIES:\r\n" +
                         "      Option = General Material\r\n" +
                         "      EQUATION OF STATE:\r\n" +
-                        $"        Molar Mass = {mw:0.00} [kg kmol^-1]\r\n" +
+                        FormattableString.Invariant($"        Molar Mass = {mw:0.00} [kg kmol^-1]\r\n") +
                         "        Option = Ideal Gas\r\n" +
                         "      END\r\n" +
                         "      SPECIFIC HEAT CAPACITY:\r\n" +
                         "        Option = Value\r\n" +
-                        $"        Specific Heat Capacity = {spFixd:e4} [J kg^-1 K^-1]\r\n" +
+                        FormattableString.Invariant($"        Specific Heat Capacity = {spFixd:e4} [J kg^-1 K^-1]\r\n") +
                         "        Specific Heat Type = Constant Pressure\r\n" +
                         "      END\r\n" +
                         "      REFERENCE STATE:\r\n" +
@@ -311,7 +311,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         "        Reference Temperature = 25 [C]\r\n" +
                         "      END\r\n" +
                         "      DYNAMIC VISCOSITY:\r\n" +
-                        $"        Dynamic Viscosity = {viscosity:e3} [kg m^-1 s^-1]\r\n" +
+                        FormattableString.Invariant($"        Dynamic Viscosity = {viscosity:e3} [kg m^-1 s^-1]\r\n") +
                         "        Option = Value\r\n" +
                         "      END\r\n" +
                         "      THERMAL CONDUCTIVITY:\r\n" +
@@ -525,11 +525,11 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         "        END\r\n" +
                         "        HEAT TRANSFER:\r\n" +
                         "          Option = Stationary Frame Total Temperature\r\n" +
-                        "          Stationary Frame Total Temperature = " + $"{tIn:0.00}" + " [K]\r\n" +
+                        "          Stationary Frame Total Temperature = " + FormattableString.Invariant($"{tIn:0.00}") + " [K]\r\n" +
                         "        END\r\n" +
                         "        MASS AND MOMENTUM:\r\n" +
                         "          Option = Stationary Frame Total Pressure\r\n" +
-                        "          Relative Pressure = " + $"{pIn:0}" + " [Pa]\r\n" +
+                        "          Relative Pressure = " + FormattableString.Invariant($"{pIn:0}") + " [Pa]\r\n" +
                         "        END\r\n" +
                         "        TURBULENCE:\r\n" +
                         "          Option = Medium Intensity and Eddy Viscosity Ratio\r\n" +
@@ -546,7 +546,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         "        END\r\n" +
                         "        MASS AND MOMENTUM:\r\n" +
                 //massflow is passage massflow (for a passage boundary condition)
-                        "          Mass Flow Rate = " + $"{mPassage:0.00000000}" + " [kg s^-1]\r\n" +
+                        "          Mass Flow Rate = " + FormattableString.Invariant($"{mPassage:0.00000000}") + " [kg s^-1]\r\n" +
                         "          Option = Mass Flow Rate\r\n" +
                         "          MASS FLOW UPDATE:\r\n" +
                         "            Option = Shift Pressure\r\n" +
@@ -673,7 +673,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         "      END\r\n" +
                         "      DOMAIN MOTION:\r\n" +
                         "        Alternate Rotation Model = true\r\n" +
-                        "        Angular Velocity = -" + $"{omegainput:0}" + " [rev min^-1]\r\n" +
+                        "        Angular Velocity = -" + FormattableString.Invariant($"{omegainput:0}") + " [rev min^-1]\r\n" +
                         "        Option = Rotating\r\n" +
                         "        AXIS DEFINITION:\r\n" +
                         "          Option = Coordinate Axis\r\n" +
