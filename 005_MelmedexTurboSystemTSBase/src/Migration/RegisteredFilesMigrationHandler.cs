@@ -29,9 +29,9 @@ namespace Melmedex.TurboSystem.TSBase.Migration
 
         public void Migrate(PersistenceContext context, PersistenceScope scope, PersistableAddinBase persistableAddin, ContainerKey containerKey)
         {
-            // Unlike the other handlers, this iterates the live container collection rather than a
-            // copy, and it never checks the saved project version.
-            foreach (DataContainerReference dataContainerReference in context.Project.GetContainersByType("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Mesh"))
+            // Like the other handlers, this iterates a copy of the container collection; it never
+            // checks the saved project version.
+            foreach (DataContainerReference dataContainerReference in new List<DataContainerReference>(context.Project.GetContainersByType("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Mesh")))
             {
                 var dataObjectContainer = (DataObjectContainer)context.Project.GetContainerObject(dataContainerReference, containerKey);
 
