@@ -123,7 +123,8 @@ namespace Melmedex.TurboSystem.TSBase.Utils
 
       using (_context.ContainerReadLock(_data.Container.ContainerReference))
       {
-        value = _context.Project.GetProperty(_data.GetDataReference(), _propertyName).ToString();
+        Object propertyValue = _context.Project.GetProperty(_data.GetDataReference(), _propertyName);
+        value = propertyValue != null ? propertyValue.ToString() : "";
       }
 
       // Each path segment opens a CCL block, with a colon added when the segment has none.
@@ -159,11 +160,17 @@ namespace Melmedex.TurboSystem.TSBase.Utils
       // Events for the edit are queued while the value is written, so this link does not echo the
       // incoming value back to the application as CCL.
       EventManager.FrameworkInstance.Suspend(_modifiedObserver, SuspendBehavior.QueueEvents);
-      using (_context.ContainerWriteLock(_data.Container.ContainerReference))
+      try
       {
-        _context.Project.SetProperty(_data.GetDataReference(), PropertyName, ConvertValue(value));
+        using (_context.ContainerWriteLock(_data.Container.ContainerReference))
+        {
+          _context.Project.SetProperty(_data.GetDataReference(), PropertyName, ConvertValue(value));
+        }
       }
-      EventManager.FrameworkInstance.Resume(_modifiedObserver);
+      finally
+      {
+        EventManager.FrameworkInstance.Resume(_modifiedObserver);
+      }
    }
 
     public Boolean Matches(PropertyLinkMessageParser data)
