@@ -83,7 +83,8 @@ namespace Melmedex.TurboSystem.Gui.Gui
                         simulation = l_simulation;
                         break;
                     }
-                    bgCaseFile = (DataReference)guiInformation.QueryContext.Project.GetProperty(simulation, "BGCaseFile");
+                    if (simulation != null)
+                        bgCaseFile = (DataReference)guiInformation.QueryContext.Project.GetProperty(simulation, "BGCaseFile");
                 }
                 if (bgCaseFile != null)
                 {
