@@ -42,7 +42,7 @@ namespace Melmedex.TurboSystem.Gui.Gui
                 flowPathToRowName = context.Project.GetProperty(entity, "FlowPathBladeRows") as Dictionary<string, List<string>>;
             }
             // With no flow paths neither property is offered.
-            if (flowPathToRowName.Count == 0)
+            if (flowPathToRowName == null || flowPathToRowName.Count == 0)
             {
                 return false;
             }
