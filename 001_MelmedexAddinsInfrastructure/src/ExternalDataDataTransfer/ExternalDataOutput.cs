@@ -74,7 +74,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
             // Input files are not copied on disk. Each one is registered again from the location
             // its reference reports.
             this.inputFiles = new List<DataReference>();
-            foreach (DataReference fileReference in other.inputFiles)
+            foreach (DataReference fileReference in other.inputFiles ?? new List<DataReference>())
             {
                 this.inputFiles.Add(RegisterFile(fileReference, this.Container));
             }
