@@ -76,7 +76,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
 
             // Design point files are copied into the copy's working directory. Other input files
             // are registered again from their current location.
-            foreach (DataReference fileReference in other.inputFiles)
+            foreach (DataReference fileReference in other.inputFiles ?? new List<DataReference>())
             {
                 string inputFileLocation = DataModelHelper.GetProperty<string>(CurrentContext.AsQueryContext, fileReference, ResourcePropertyNames.Location);
                 if (CurrentContext.AsCommandContext.Project.FileManager.IsDesignPointFile(inputFileLocation))
