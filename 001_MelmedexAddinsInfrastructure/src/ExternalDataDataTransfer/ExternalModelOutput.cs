@@ -73,12 +73,12 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
 
             // Entries from the source's InputFiles and InputAssemblyFiles both go into the copy's
             // InputAssemblyFiles. The copy's InputFiles is not filled here.
-            foreach (DataReference fileReference in other.inputFiles)
+            foreach (DataReference fileReference in other.inputFiles ?? new List<DataReference>())
             {
                 AddToInputAssemblyFiles(fileReference, destinationAddinWorkingDirectory);
             }
 
-            foreach (DataReference fileReference in other.inputAssemblyFiles)
+            foreach (DataReference fileReference in other.inputAssemblyFiles ?? new List<DataReference>())
             {
                 AddToInputAssemblyFiles(fileReference, destinationAddinWorkingDirectory);
             }
