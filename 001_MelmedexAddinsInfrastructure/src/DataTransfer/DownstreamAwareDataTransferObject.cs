@@ -175,14 +175,15 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
 		{
 			// This throws ArgumentException when the type name does not match, before any lock is
 			// taken or event published, so a rejected call leaves no entry and raises no events.
-			Guid connectionKey = AddDataConnection(transferDataType);
+			bool isFirst;
+			Guid connectionKey = AddDataConnection(transferDataType, out isFirst);
 
 			using (((IWriteLockContainer)CurrentContext.AsWriteContext).ContainerWriteLock(Container.ContainerReference))
 			{
-				// The count is checked after AddDataConnection has added this call's entry, so a
-				// value of 1 marks the first connection. Only then is the project signalled
-				// modified and FirstConnectionAdded published.
-				if (DataConnections.Count == 1)
+				// AddDataConnection reports whether this call's entry was the first, counted
+				// under its own lock. Only then is the project signalled modified and
+				// FirstConnectionAdded published.
+				if (isFirst)
 				{
 					CurrentContext.AsWriteContext.Project.SignalModified(Container.ContainerReference);
 					StandardEvent evt = new StandardEvent("FirstConnectionAdded",
@@ -284,6 +285,12 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
 		/// <returns>The <see cref="Guid"/> key of the added object</returns>
 		protected Guid AddDataConnection(string transferDataType)
 		{
+			bool isFirst;
+			return AddDataConnection(transferDataType, out isFirst);
+		}
+
+		private Guid AddDataConnection(string transferDataType, out bool isFirst)
+		{
 			// The string comparison is ordinal and case-sensitive; a name differing only in case
 			// is rejected.
 			if (TypeString != transferDataType)
@@ -300,6 +307,7 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
 				// The parameterless constructor leaves TransferObject and DownstreamContainer
 				// null; callers fill them in later.
 				DataConnections.Add(connectionKey, new DownstreamAwareDataTransferObject());
+				isFirst = DataConnections.Count == 1;
 			}
 			return connectionKey;
 		}
