@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Melmedex.Addins.Infrastructure.Applicability;
+using Melmedex.Addins.Infrastructure.CommandUtilities;
 using Melmedex.Addins.Infrastructure.Migration;
 using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Sec;
@@ -31,6 +32,19 @@ namespace Infrastructure.Tests
         {
             CreatedContainer.Set(context.Project.AddContainer(new DataObjectContainer("Infrastructure.Tests:Setup"), Name, "TestKey"));
         }
+    }
+
+    /// <summary>Names the files it is about to change by a pattern, as an add-in's standard commands do.</summary>
+    [Command("ChangeTestFiles")]
+    public class ChangeTestFiles : CommandHelper
+    {
+        [Parameter] public string Files;
+
+        public override IEnumerable<string> FilesThatAreGoingToBeModified { get { return new[] { Files }; } }
+
+        public override void ValidateArguments(IFullContext context) { }
+
+        public override void ExecuteCommand(IFullContext context) { }
     }
 
     [DataEntity("TestSettings")]
@@ -164,6 +178,29 @@ namespace Infrastructure.Tests
             var other = StoredContainer("Mesh", "OldSettings", "{\"Mode\": \"Serial\"}");
             manager.Migrate(other, null);
             Assert.Equal("Setup/OldSettings:Settings", other.Objects.Single().Objects.Single().SubName);
+        }
+
+        [Fact]
+        public void ACommandBacksUpTheFilesItNamesRelativeToTheCurrentFolder()
+        {
+            var app = Start();
+            app.CommandManager.RegisterAllFromAssembly(typeof(ChangeTestFiles).Assembly);
+            string folder = "changed-" + Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "settings.txt"), "old");
+            File.WriteAllText(folder + ".txt", "old");
+            try
+            {
+                app.Invoke("ChangeTestFiles", new Dictionary<string, object> { { "Files", folder + "/*.txt" } });
+                app.Invoke("ChangeTestFiles", new Dictionary<string, object> { { "Files", folder + ".txt" } });
+                Assert.True(File.Exists(Path.Combine(app.Project.FileManager.BackupDirectory, "settings.txt")));
+                Assert.True(File.Exists(Path.Combine(app.Project.FileManager.BackupDirectory, folder + ".txt")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                File.Delete(folder + ".txt");
+            }
         }
 
         [Fact]
