@@ -21,8 +21,8 @@ namespace Melmedex.Addins.Infrastructure.Migration
         private readonly string oldEntityType;
         private readonly string newEntityType;
         /// <summary>
-        /// This holds the sub-name of the last target container entered. The Object branch relies
-        /// on the visitor entering that container before its children.
+        /// This holds the sub-name of the target container being visited, or null inside any other
+        /// container. The Object branch relies on the visitor entering a container before its children.
         /// </summary>
         private string currentContainerName;
 
@@ -49,6 +49,9 @@ namespace Melmedex.Addins.Infrastructure.Migration
 
             if (obj.Name == "Container")
             {
+                // Cleared for every container, so the objects of a container that is not a
+                // target are not handled as objects of an earlier target container.
+                this.currentContainerName = null;
                 var result = obj.TryReadString("container-type");
                 if (result.Success)
                 {
@@ -124,8 +127,8 @@ namespace Melmedex.Addins.Infrastructure.Migration
             if (obj.Name == "Object")
             {
                 // This runs after the rename, so it matches the new type name. It is again a
-                // substring match on the sub-name.
-                if (obj.SubName.Contains(this.newEntityType))
+                // substring match on the sub-name, made only inside a target container.
+                if (false == string.IsNullOrEmpty(this.currentContainerName) && obj.SubName.Contains(this.newEntityType))
                 {
                     var result = obj.TryReadString("type-spec");
                     if (result.Success)
@@ -136,15 +139,10 @@ namespace Melmedex.Addins.Infrastructure.Migration
                         var updatedTypeSpecString = typeSpecString.Replace(this.oldEntityType, this.newEntityType);
                         obj.WriteString("type-spec", updatedTypeSpecString);
 
-                        // This is only signalled when a target container has been entered. Objects
-                        // visited before any target container are retyped silently.
-                        if (false == string.IsNullOrEmpty(this.currentContainerName))
-                        {
-                            this.MigrationManager.SignalPersistedEntityTypeChanged(
-                                this.currentContainerName,
-                                this.oldEntityType,
-                                this.newEntityType);
-                        }
+                        this.MigrationManager.SignalPersistedEntityTypeChanged(
+                            this.currentContainerName,
+                            this.oldEntityType,
+                            this.newEntityType);
                     }
                 }
                 return false;
