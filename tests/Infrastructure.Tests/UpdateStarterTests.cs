@@ -50,8 +50,8 @@ namespace Infrastructure.Tests
 
     public class UpdateStarterTests
     {
-        /// <summary>Starts an update of a new solution container with the given update option; the solver writes result.txt.</summary>
-        private static UpdateState StartUpdate(JobRunMode updateOption, TestStarter starter, out HostApplication app, out TestSolverTaskCreator creator)
+        /// <summary>Starts an update of a new solution container with the given update option and expert properties; the solver writes result.txt.</summary>
+        private static UpdateState StartUpdate(JobRunMode updateOption, TestStarter starter, out HostApplication app, out TestSolverTaskCreator creator, string expertProperties = null)
         {
             // The install root holds SEC/SolverExecutionController; the stand-in one is copied beside the host framework.
             if (string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("AWP_ROOT")))
@@ -62,7 +62,8 @@ namespace Infrastructure.Tests
             var container = new DataObjectContainer("Infrastructure.Tests:Solution");
             app.Project.AddContainer(container, "Solution", "TestKey");
             var settings = new ComponentSolveSettingsForAddinEntity(ComponentSolveSettingsForAddinEntity.Type, container) { UpdateOption = updateOption };
-            ExpertProperties.NewExpertProperties(container);
+            var expert = ExpertProperties.NewExpertProperties(container);
+            if (expertProperties != null) expert.ExpertPropertiesString = expertProperties;
             var workingDirectory = Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", "SYS", "Solution");
             Directory.CreateDirectory(workingDirectory);
             creator = new TestSolverTaskCreator { Solution = new TestSolution("Solution", container), WorkingDirectory = workingDirectory };
@@ -88,6 +89,22 @@ namespace Infrastructure.Tests
             Assert.Contains("'SolverTag'\t'testsolver'", starter.SecInput);
             Assert.Contains("'Arguments'\t'-c \"echo solved with 1 > result.txt\"'", starter.SecInput);
             Assert.False(File.Exists(Path.Combine(creator.WorkingDirectory, "SecInput.txt")));
+            Assert.True(creator.Solution.Succeeded);
+        }
+
+        [Fact]
+        public void ACustomSolverOfTheExpertPropertiesIsPassedToTheSolverExecutionController()
+        {
+            HostApplication app;
+            TestSolverTaskCreator creator;
+            var starter = new SecInputKeeper();
+            StartUpdate(JobRunMode.SeparateProcess, starter, out app, out creator, "input:CustomApplication=/bin/sh");
+            var task = (SolverBackgroundTask)creator.Created;
+            for (int i = 0; i < 100 && task.IsRunning(); i++) Thread.Sleep(100);
+            task.Reconnect(app.RootContext);
+
+            Assert.Contains("'CustomApplication'\t'/bin/sh'", starter.SecInput);
+            Assert.Contains("'BackupApplication'", starter.SecInput);
             Assert.True(creator.Solution.Succeeded);
         }
 
