@@ -126,6 +126,19 @@ namespace Infrastructure.Tests
         }
 
         [Fact]
+        public void SystemsSharingASystemTemplateKeepTheirOwnMasterSlaveOutputs()
+        {
+            var app = Start();
+            app.CommandManager.RegisterAllFromAssembly(typeof(CreateTestContainer).Assembly);
+            var context = new AddinLoadContext(app.CommandManager, app.TemplateRepository, app.FileTypeRepository, app.MigrationManager);
+
+            TemplatesProcessor.LoadAndRegisterTemplatesFromFileWithoutSchemaValidation(context, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "SharedTemplates.xml"));
+
+            Assert.Equal(new[] { "FluidSetup", "FluidMesh" }, Assert.Single((List<List<string>>)app.TemplateRepository.ComponentTemplates["FluidSetupTemplate"].Get("OutputTypes")));
+            Assert.Equal(new[] { "SolidSetup", "SolidMesh" }, Assert.Single((List<List<string>>)app.TemplateRepository.ComponentTemplates["SolidSetupTemplate"].Get("OutputTypes")));
+        }
+
+        [Fact]
         public void ApplicabilityHidesMembersByTheEntityStateAndSkipsMissingOnes()
         {
             var app = Start();
