@@ -217,6 +217,25 @@ namespace Infrastructure.Tests
         }
 
         [Fact]
+        public void MigrationLeavesTheObjectsOfContainersOutsideItsTargets()
+        {
+            var manager = new MigrationManager();
+            manager.RegisterMigrationHandler(new RemoveEntityPropertyMigrationHandler("Remove", PersistenceScope.Shared, "Solver", "Settings", "Cores", null, null));
+            var root = new StorageObject("Containers", null);
+            foreach (string type in new[] { "Solver", "Mesh" })
+            {
+                var container = root.ReadSubObjectForWrites("Container", type);
+                container.WriteString("container-type", type);
+                container.ReadSubObjectForWrites("Object", type + "/Settings:Settings").WriteString("member-data", "{\"Mode\": \"Serial\", \"Cores\": \"2\"}");
+            }
+
+            manager.Migrate(root, null);
+
+            Assert.DoesNotContain("Cores", root.Objects.First().Objects.Single().ReadString("member-data"));
+            Assert.Contains("Cores", root.Objects.Last().Objects.Single().ReadString("member-data"));
+        }
+
+        [Fact]
         public void SecInputWriterWritesEntriesAndRefusesReservedAndRepeatedNames()
         {
             using (var stream = new MemoryStream())
