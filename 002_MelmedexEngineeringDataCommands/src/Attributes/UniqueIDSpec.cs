@@ -12,7 +12,7 @@ namespace Melmedex.EngineeringData.Commands.Attributes
             if (value != null && value is string)
             {
                 // Base validation can throw for IDs that are not file paths; the raw string is
-                // then journaled unchanged.
+                // then journaled as a quoted literal.
                 try
                 {
                     var pfile = base.Validate(value, context) as string;
@@ -21,7 +21,7 @@ namespace Melmedex.EngineeringData.Commands.Attributes
                 }
                 catch (ValidationException)
                 {
-                    var localValue = value as string;
+                    var localValue = "\"" + value + "\"";
                     return localValue;
                 }
             }
