@@ -85,6 +85,10 @@ namespace Melmedex.EngineeringData.Commands
 		/// </summary>
 		private IMaterialPropertyData masterPropData;
 		/// <summary>
+		/// The qualifiers Execute created the entry with, so that Redo uses them again.
+		/// </summary>
+		private IQualifierColl redoQualifierColl;
+		/// <summary>
 		/// The reference created by Execute. Undo deletes this entry.
 		/// </summary>
 		private DataReference undoPropDataRef;
@@ -140,6 +144,7 @@ namespace Melmedex.EngineeringData.Commands
 				{
 					qualifierColl = masterPropData.QualifierColl as QualifierCollClass;
 				}
+				redoQualifierColl = qualifierColl;
 				undoPropDataRef = DoCreateMaterialPropertyData(context, this.MaterialProperty, (IVariableTable)masterPropData, qualifierColl);
 				if (MaterialPropertyData != null)
 					MaterialPropertyData.Set(undoPropDataRef);
@@ -373,10 +378,9 @@ namespace Melmedex.EngineeringData.Commands
 		}
 		public void Redo(IFullContext context)
 		{
-			// Redo rebuilds the entry from the stored template and takes qualifiers from the
-			// template itself, not from the Qualifiers parameter.
+			// Redo rebuilds the entry from the stored template with the qualifiers Execute used.
 			using (LockingHelper.ContainerWriteLockAndGC(context, this.MaterialProperty.Container))
-				undoPropDataRef = DoCreateMaterialPropertyData(context, (IVariableTable)masterPropData, this.MaterialProperty);
+				undoPropDataRef = DoCreateMaterialPropertyData(context, this.MaterialProperty, (IVariableTable)masterPropData, redoQualifierColl);
 		}
 		public void Undo(IFullContext context)
 		{
