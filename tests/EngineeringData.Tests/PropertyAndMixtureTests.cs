@@ -44,6 +44,25 @@ namespace EngineeringData.Tests
         }
 
         [Fact]
+        public void GetValuesOfARowGivenByItsValuesReadsOnlyThatRow()
+        {
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "import clr\n" +
+                "clr.AddReference('Melmedex.Framework')\n" +
+                "clr.AddReference('Melmedex.EngineeringData')\n" +
+                "from Melmedex.Framework import HostApplication\n" +
+                "from Melmedex.EngineeringData.Material import IMaterialPropertyData\n" +
+                "m = CreateMaterial(EngDataContainer=container, Name='Row Alloy')\n" +
+                "d = GetMaterialPropertyData(MaterialProperty=CreateMaterialProperty(Material=m, Name='Density'), Name='Density')\n" +
+                "t = HostApplication.Current.Project.TryBind[IMaterialPropertyData](d)\n" +
+                "for i, (c, rho) in enumerate([(20, 7900), (100, 7850), (200, 7800)]):\n" +
+                "    t.GetVariableByType('Temperature').SetDatum(i, c, 'C', False)\n" +
+                "    t.GetVariableByType('Density').SetDatum(i, rho, 'kg m^-3', False)\n" +
+                "v = list(GetValues(thisObject=d, rowIndex='Temperature:100[C]', variableOutputs='Density'))\n" +
+                "assert v == [7850.0], v\n");
+        }
+
+        [Fact]
         public void MixturesAreMadeFilledEmptiedAndDeleted()
         {
             EngineeringDataHost.Run(EngineeringDataHost.Prologue +
