@@ -59,6 +59,19 @@ namespace EngineeringData.Tests
         }
 
         [Fact]
+        public void DuplicateMaterialUndoneRedoneAndUndoneLeavesNoCopy()
+        {
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "steel = GetMaterial(Container=container, Name='Structural Steel')\n" +
+                "DuplicateMaterial(Material=steel, TargetContainer=container)\n" +
+                "Undo()\n" +
+                "Redo()\n" +
+                "assert names(container) == ['Structural Steel', 'Structural Steel 2'], names(container)\n" +
+                "Undo()\n" +
+                "assert names(container) == ['Structural Steel'], names(container)\n");
+        }
+
+        [Fact]
         public void DeleteMaterialUndoes()
         {
             var container = EngineeringDataHost.NewEngineeringDataContainer();
