@@ -128,10 +128,9 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                                     newAdaptedEntityMapStr.Append(CHARS_SEP);
                                 }
                                 storage.DeleteValue(@"AdaptedEntityMap");
-                                // Drops the final "$$" added after the last entity. This expects
-                                // at least one entity; an empty map would make the length negative
-                                // and the call would throw.
-                                storage.WriteString(@"AdaptedEntityMap", newAdaptedEntityMapStr.ToString(0, newAdaptedEntityMapStr.Length - CHARS_SEP.Length));
+                                // Drops the final "$$" added after the last entity. An empty map
+                                // is written back empty.
+                                storage.WriteString(@"AdaptedEntityMap", newAdaptedEntityMapStr.ToString(0, Math.Max(0, newAdaptedEntityMapStr.Length - CHARS_SEP.Length)));
                             }
                         }
                     }
