@@ -72,9 +72,8 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                                 // which the trim below removes.
                                 ProjectMigrationUtils.AppendFieldVariableQualifiersToMaterialPropertyList(materialPropsList, entities, fieldVarQualColl, out newAdaptedEntityMapStr);
                                 storage.DeleteValue(@"AdaptedEntityMap");
-                                // An empty map would make the length negative here and the call
-                                // would throw.
-                                storage.WriteString(@"AdaptedEntityMap", newAdaptedEntityMapStr.ToString(0, newAdaptedEntityMapStr.Length - CHARS_SEP.Length));
+                                // An empty map is written back empty.
+                                storage.WriteString(@"AdaptedEntityMap", newAdaptedEntityMapStr.ToString(0, Math.Max(0, newAdaptedEntityMapStr.Length - CHARS_SEP.Length)));
                             }
                         }
                     }
