@@ -153,12 +153,12 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                     new QualifierClass { Name = "Lower Limit", Qualification = "Program Controlled" });
                 QualifierCollClass fieldQualifiers = qualColl;
 
-                string[] map = sb.ToString(0, sb.Length - "$$".Length).Split(new string[] { "$$" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] map = sb.ToString(0, Math.Max(0, sb.Length - "$$".Length)).Split(new string[] { "$$" }, StringSplitOptions.RemoveEmptyEntries);
                 StringBuilder sb2 = new StringBuilder();
                 ProjectMigrationUtils.AppendFieldVariableQualifiersToMaterialPropertyList(fieldVariables, map, fieldQualifiers, out sb2);
 
                 storage.DeleteValue("AdaptedEntityMap");
-                storage.WriteString("AdaptedEntityMap", sb2.ToString(0, sb2.Length - "$$".Length));
+                storage.WriteString("AdaptedEntityMap", sb2.ToString(0, Math.Max(0, sb2.Length - "$$".Length)));
                 return false;
             }
         }
