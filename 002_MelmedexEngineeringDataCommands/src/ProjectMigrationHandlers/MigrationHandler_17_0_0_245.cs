@@ -93,8 +93,8 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                     winningEntityExpression.Append("$$");
                 }
                 storage.DeleteValue(ADAPTED_ENTITY_MAP);
-                // Removes the trailing "$$". An empty map makes the length negative and throws.
-                storage.WriteString(ADAPTED_ENTITY_MAP, winningEntityExpression.ToString(0, winningEntityExpression.Length - "$$".Length));
+                // Removes the trailing "$$". An empty map is written back empty.
+                storage.WriteString(ADAPTED_ENTITY_MAP, winningEntityExpression.ToString(0, Math.Max(0, winningEntityExpression.Length - "$$".Length)));
             }
 
             return false;
