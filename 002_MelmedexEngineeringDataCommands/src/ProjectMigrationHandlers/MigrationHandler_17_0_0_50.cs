@@ -79,8 +79,8 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                     winningEntityExpression.Append("$$");
                 }
                 storage.DeleteValue(AdaptedEntityMap);
-                // Removes the trailing "$$". An empty map makes the length negative and throws.
-                storage.WriteString(AdaptedEntityMap, winningEntityExpression.ToString(0, winningEntityExpression.Length - "$$".Length));
+                // Removes the trailing "$$". An empty map is written back empty.
+                storage.WriteString(AdaptedEntityMap, winningEntityExpression.ToString(0, Math.Max(0, winningEntityExpression.Length - "$$".Length)));
             }
 
             return false;
