@@ -116,7 +116,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 }
 
                 storage.DeleteValue("AdaptedEntityMap");
-                storage.WriteString("AdaptedEntityMap", sb.ToString(0, sb.Length - "$$".Length));
+                storage.WriteString("AdaptedEntityMap", sb.ToString(0, Math.Max(0, sb.Length - "$$".Length)));
                 return false;
             }
         }
