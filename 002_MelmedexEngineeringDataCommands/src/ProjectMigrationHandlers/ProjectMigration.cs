@@ -113,9 +113,8 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 }
                 storage.DeleteValue("AdaptedEntityMap");
                 // Entries are re-joined with "$$" and the trailing separator is cut. If the map
-                // held no entries, sb is empty and ToString(0, -2) throws, so this assumes at
-                // least one entry was split out.
-                storage.WriteString("AdaptedEntityMap", sb.ToString(0, sb.Length - "$$".Length));
+                // held no entries, sb is empty and an empty map is written.
+                storage.WriteString("AdaptedEntityMap", sb.ToString(0, Math.Max(0, sb.Length - "$$".Length)));
 
                 // Returning false stops the visitor from descending into this container's children
                 // once the map has been rewritten. Every early exit above also returns false, so a
