@@ -92,6 +92,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
             {
                 return;
             }
+            hasMullinsEffect = false;
 
             string message = string.Empty;
             foreach (DataContainerReference contRef in context.Project.GetContainersByType("Melmedex.EngineeringData.Commands.Addin:Engineering Data"))
