@@ -49,6 +49,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
         {
             if (!hasTSMS)   
                 return;
+            hasTSMS = false;
 
             // We may need to suppress the gasket model.
             string gasketMsg = string.Empty;
