@@ -373,9 +373,11 @@ namespace Melmedex.EngineeringData.Commands
 			foreach (string multiple in multipleDataObjects)
 			{
 				string[] splittedDataObject = multiple.Split(new string[] { "::" }, StringSplitOptions.RemoveEmptyEntries);
-				// Every entry must split into exactly a path and an id. If a piece has no "::" it
-				// has only one part, and the next line throws an index exception.
+				// Every entry must split into exactly a path and an id. A piece with an empty id
+				// has only one part; it has no object to restore, so its object is made afresh.
 				DebugAssertHelper.Assert(splittedDataObject.Length == 2);
+				if (splittedDataObject.Length < 2)
+					continue;
 
 				existingMap.Add(splittedDataObject[0], splittedDataObject[1]);
 			}
