@@ -42,6 +42,36 @@ namespace EngineeringData.Tests
         }
 
         [Fact]
+        public void MigratingAnOlderProjectLeavesTheNextProjectAlone()
+        {
+            var dir = EngineeringDataHost.NewDirectory("ed-migrate-next");
+            var library = Path.Combine(dir, "library.xml");
+            const string model = "Kinematic Hardening w/ Static Recovery";
+            File.WriteAllText(library, "<EngineeringData version=\"3.1\"><Materials><MatML_Doc><Material><BulkDetails><Name>Recovery Alloy</Name>" +
+                "<PropertyData property=\"pr0\"><Data format=\"string\">" + model + "</Data></PropertyData></BulkDetails></Material>" +
+                "<Metadata><PropertyDetails id=\"pr0\"><Name>" + model + "</Name></PropertyDetails></Metadata></MatML_Doc></Materials></EngineeringData>");
+            var system = Invoke("CreateSystemFromTemplate", "TemplateName", "EngData");
+            Invoke("ReadMaterials", "Container", Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", "Engineering Data"), "Source", library);
+            var current = Path.Combine(dir, "current.xml");
+            var older = Path.Combine(dir, "older.xml");
+            Invoke("Save", "FilePath", current);
+            Invoke("Save", "FilePath", older);
+            // make the second one a project stored before the model had reference units
+            const string handler = "Melmedex.EngineeringData.Commands.Addin.AddReferenceUnitsToKinematicHardeningStaticRecovery";
+            var doc = XDocument.Load(older);
+            var applied = doc.Root.Elements("value").Single(v => (string)v.Attribute("key") == "applied-migrations");
+            applied.Value = string.Join("\n", applied.Value.Split('\n').Where(n => n != handler));
+            doc.Save(older);
+            System.Func<bool> suppressed = () => (bool)Invoke("IsEntitySuppressed", "Entity", Invoke("GetMaterialProperty", "Material",
+                Invoke("GetMaterial", "Container", Invoke("GetContainerForSystemComponent", "System", system, "ComponentName", "Engineering Data"), "Name", "Recovery Alloy"), "Name", model));
+            Invoke("Open", "FilePath", older);
+            Assert.True(suppressed());
+            // the project opened next needs no migration: its model stays as it was saved
+            Invoke("Open", "FilePath", current);
+            Assert.False(suppressed());
+        }
+
+        [Fact]
         public void OlderJournalHasItsCallsMigrated()
         {
             // a 17.0 journal's temperature field variable gets the default data and units later versions give it
