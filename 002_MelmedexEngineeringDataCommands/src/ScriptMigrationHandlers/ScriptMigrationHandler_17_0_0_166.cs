@@ -251,14 +251,14 @@ namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
             {
                 return null;
             }
-            // Only string elements are passed on; other elements stay as they are.
+            // Every non-null element is passed on, so nested lists and dictionaries are processed
+            // too.
             for (int i = 0; i < toProcess.Count; i++)
             {
                 var item = toProcess[i];
-                var strItem = item as string;
-                if (strItem != null)
+                if (item != null)
                 {
-                    toProcess[i] = ProcessObject(strItem);
+                    toProcess[i] = ProcessObject(item);
                 }
             }
             return toProcess;
