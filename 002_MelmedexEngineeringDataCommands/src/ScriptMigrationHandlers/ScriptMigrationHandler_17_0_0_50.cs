@@ -163,9 +163,9 @@ namespace Melmedex.EngineeringData.Commands.ScriptMigrationHandlers
                 return null;
             for (var it = 0; it < toProcess.Count; it++)
             {
-                // Only string elements are rewritten. Nested lists or dictionaries inside a list
-                // stay as they are.
-                var orig = toProcess[it] as string;
+                // Every non-null element is rewritten, so nested lists and dictionaries inside a
+                // list are processed too.
+                var orig = toProcess[it];
                 if (orig != null)
                 {
                     toProcess[it] = ProcessObject(orig);
