@@ -48,6 +48,7 @@ namespace Melmedex.EngineeringData.Commands
                     return;
                 }
 
+                hasLoaded = edContainer._isPopulated;
                 string format;
                 // The references of the created mixtures go into mixturesToRemove, which both the
                 // return value and Undo use.
