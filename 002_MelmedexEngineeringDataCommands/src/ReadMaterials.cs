@@ -73,6 +73,7 @@ namespace Melmedex.EngineeringData.Commands
                     foreach (IMaterial existing in edContainer.Library.GetMaterials())
                         existingMaterials.Add(Melmedex.EngineeringData.DataModel.Addin.GetMaterialDataReference(existing));
                     List<DataReference> importedMaterials = new List<DataReference>();
+                    materialsToRemove.Clear();
                     string format;
                     // References to materials not already in the library are collected into
                     // materialsToRemove, which Undo deletes; the format is not used here.
@@ -302,8 +303,8 @@ namespace Melmedex.EngineeringData.Commands
 
         public void Redo(IFullContext context)
         {
-            // Redo runs the full import again, reading the source anew and appending to the same
-            // removal list.
+            // Redo runs the full import again, reading the source anew and refilling the removal
+            // list.
             Execute(context);
         }
 
