@@ -45,6 +45,8 @@ namespace Melmedex.EngineeringData.Commands
             EDContainer edbContainer;
 
             edbContainer = Util.GetEDContainer(context, Container, false);            
+            _existingItem = edbContainer.DefaultSolidMaterial;
+            bDefaultMaterialsChanged = edbContainer.DefaultMaterialsChanged;
 
             // If no material with this name exists in the library, this call is made on whatever
             // GetMaterialByName returns.
