@@ -39,6 +39,10 @@ namespace Melmedex.EngineeringData.Commands.ResponseFunction
                     if (responseExperimentalData != null)
                     {
                         IMaterialProperty testDataProp = context.Project.TryBind<IMaterialProperty>(testData);
+                        if (testDataProp == null)
+                        {
+                            return;
+                        }
                         string testDataTypeName = testDataProp.TypeName;
                         switch (testDataTypeName)
                         {
