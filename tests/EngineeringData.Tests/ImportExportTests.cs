@@ -24,5 +24,17 @@ namespace EngineeringData.Tests
             var written = XDocument.Load(file).Descendants("Material").Select(m => m.Element("BulkDetails").Element("Name").Value).ToList();
             Assert.Equal(new[] { "Structural Steel" }, written);
         }
+
+        [Fact]
+        public void UndoingAnImportKeepsTheMaterialsItFoundAlreadyThere()
+        {
+            var file = Path.Combine(EngineeringDataHost.NewDirectory("ed-reimport"), "steel.xml");
+            EngineeringDataHost.Run(EngineeringDataHost.Prologue +
+                "WriteMaterials(MaterialList=GetMaterials(Container=container), FilePath=r'" + file + "', Format='MatML31', UnitSystem='AS_DEFINED', OverwriteTarget=True)\n" +
+                "ReadMaterials(Container=container, Source=r'" + file + "')\n" +
+                "assert names(container) == ['Structural Steel'], names(container)\n" +
+                "Undo()\n" +
+                "assert names(container) == ['Structural Steel'], names(container)\n");
+        }
     }
 }
