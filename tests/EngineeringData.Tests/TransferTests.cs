@@ -18,6 +18,18 @@ namespace EngineeringData.Tests
         }
 
         [Fact]
+        public void AConnectionAcquiredForTheTypeInCapitalsIsRetrieved()
+        {
+            var project = EngineeringDataHost.App.Project;
+            var container = EngineeringDataHost.NewEngineeringDataContainer();
+            var entity = project.GetDataReferencesByType(container, "EngineeringData").Single();
+            var key = (Guid)Invoke("AcquireTransferConnection", "Entity", entity, "DataType", "Material");
+            Assert.Equal(entity, Invoke("RetrieveData", "Entity", entity, "ConnectionKey", key));
+            Assert.NotNull(project.GetProperty(entity, "TransferFile"));
+            Invoke("ReleaseTransferConnection", "Entity", entity, "ConnectionKey", key);
+        }
+
+        [Fact]
         public void MaterialsAreTransferredWhileAConnectionIsHeld()
         {
             var project = EngineeringDataHost.App.Project;
