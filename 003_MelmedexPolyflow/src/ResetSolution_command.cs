@@ -105,7 +105,10 @@ namespace Melmedex.Polyflow
 
             // Everything under Outputs is cleared here, including any .lck files that
             // AboutToResetSolution checks for.
-            Utilities.ResetDirectory(outputDir);
+            if (Directory.Exists(outputDir))
+            {
+                Utilities.ResetDirectory(outputDir);
+            }
   
             // The mode is captured before the upstream block may overwrite it, so the warnings can
             // compare against the value the user had set.
