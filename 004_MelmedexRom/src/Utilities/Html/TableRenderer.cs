@@ -49,7 +49,7 @@ namespace Melmedex.Rom.Utilities.Html
                     html.RenderBeginTag(HtmlTextWriterTag.Th);
                     // The header uses the label of the renderer chosen for that key, so it matches
                     // the cells below.
-                    html.Write(GetChildrenRenderer(key).Label);
+                    html.WriteEncodedText(GetChildrenRenderer(key).Label);
                     html.RenderEndTag();
                 }
                 html.RenderEndTag();
