@@ -621,7 +621,14 @@ namespace Melmedex.Polyflow
                         foreach (Process process in Process.GetProcesses())
                         {
                             if (process.Id==processID)
-                                process.Kill();
+                            {
+                                try
+                                {
+                                    process.Kill();
+                                }
+                                catch (InvalidOperationException) { }
+                                catch (System.ComponentModel.Win32Exception) { }
+                            }
                         }
                     }
                 }
