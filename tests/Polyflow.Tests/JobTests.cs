@@ -216,6 +216,17 @@ namespace Polyflow.Tests
         }
 
         [Fact]
+        public void ASolutionWhoseOutputsFolderWasRemovedIsReset()
+        {
+            var app = Start();
+            string outputs = Path.Combine(WorkingDirectory(app, "PFL"), "Outputs");
+            Program.RunJournal(app, Setup(app) + "UpdateSolution(Container=solution)\n" +
+                "import System\nSystem.IO.Directory.Delete(r'" + outputs + "', True)\n" +
+                "AboutToResetSolution(Container=solution)\n" +
+                "ResetSolution(Container=solution)\n");
+        }
+
+        [Fact]
         public void PreferencesAreWrittenByPolyprefSetAndLoadedFromAFile()
         {
             var app = Start();
