@@ -34,5 +34,20 @@ namespace Rom.Tests
             File.WriteAllText(Path.Combine(host.Directory, "notes.txt"), "");
             Assert.ThrowsAny<Exception>(() => host.Invoke("GetFileSummaryJsonQuery", "FilePath", Path.Combine(host.Directory, "notes.txt")));
         }
+
+        [Fact]
+        public void SummaryShowsACountBeyondTheIntRange()
+        {
+            var host = new RomHost();
+            var id = host.RegisterSystem();
+            host.Invoke("SwitchSolverSystemToProductionModeCommand", "SolverSystemId", id);
+            var configuration = ((MeshRequest)host.Invoke("GetMeshProductionRequestQuery", "SolverSystemId", id)).GetConfigurationFullPath(host.App.RootContext);
+
+            // the connectivity table of a large mesh: a count that fits its uint but not an int
+            var json = JObject.Parse(File.ReadAllText(configuration));
+            json["elementData"]["connectivityTableSize"] = 3000000000u;
+            File.WriteAllText(configuration, json.ToString());
+            Assert.Contains("3000000000", (string)host.Invoke("GetFileSummaryHTMLQuery", "FilePath", configuration));
+        }
     }
 }
