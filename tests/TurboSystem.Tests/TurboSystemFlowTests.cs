@@ -129,6 +129,21 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void ReadingACaseLeavesNoSpeedLineOfTheCaseReadBefore()
+        {
+            DataReference setup;
+            var cell = Setup(out setup, new[] { 100, 0.9, 1.1, 1.3 }, new[] { 90, 0.5, 0.6 });
+            string smaller = Path.Combine(host.Directory, "smaller.xml");
+            File.WriteAllText(smaller, "<TurboSetup><Speedlines><RotationalSpeed value=\"70\"><MassFlowRate>2 [kg s^-1]</MassFlowRate><MassFlowRate>2.5 [kg s^-1]</MassFlowRate></RotationalSpeed></Speedlines></TurboSetup>");
+            host.Invoke("ReadTurboSetupFile", "Container", cell, "Filename", smaller);
+            Assert.Equal(1, host.Get(setup, "NSpeeds"));
+            Assert.Equal(70, host.Get(setup, "Omega1"));
+            Assert.Equal(2, host.Get(setup, "NFlow1"));
+            Assert.Equal(2.5, Flow(setup, 1, 2), 6);
+            Assert.Equal(0, host.Get(setup, "NFlow2"));
+        }
+
+        [Fact]
         public void OperatingPointsBecomeDesignPointsAndComeBack()
         {
             DataReference setup;
