@@ -144,6 +144,23 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void OnlyTheCasingOfAnUnshroudedImpellerStandsStillInTheSetupCcl()
+        {
+            DataReference setup;
+            var cell = Setup(out setup, new[] { 100, 1.0 });
+            Func<string> passageShroud = () =>
+            {
+                string ccl = (string)Props(Cell(host.Invoke("CreateTurboflowFromTurboSetup", "Container", cell), "Setup"))["InitCCL"];
+                int start = ccl.IndexOf("BOUNDARY: Row1 Shroud\r\n");
+                return ccl.Substring(start, ccl.IndexOf("BOUNDARY: Row1 Shroud2") - start);
+            };
+            host.Set(setup, "TipConfig", Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes.ImpellerType.Unshrouded);
+            Assert.Contains("Counter Rotating Wall", passageShroud());
+            host.Set(setup, "TipConfig", Melmedex.TurboSystem.VistaCommonTools.VistaCommonTypes.ImpellerType.Shrouded);
+            Assert.DoesNotContain("Counter Rotating Wall", passageShroud());
+        }
+
+        [Fact]
         public void OperatingPointsBecomeDesignPointsAndComeBack()
         {
             DataReference setup;
