@@ -98,7 +98,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                             fMU = (float)MuUser.GetConvertedValue("Pa s");
                             fPRC = (float)CriticalPressure.GetConvertedValue("Pa");
                             fTRC = (float)CriticalTemp.GetConvertedValue("K");
-                            fDENC = (float)CriticalVol.GetConvertedValue("m^3 kg-1");
+                            fDENC = (float)CriticalVol.GetConvertedValue("m^3 kg^-1");
                             fOMEGA = Acentric;
                             fTLOW = Cp_Amin;
                             fTHIGH = Cp_Amax;
