@@ -135,7 +135,8 @@ namespace Melmedex.TurboSystem.Gui.Gui
                     }
 
                     // Find turbo geometry up to date marker
-                    turboMarker = (DataReference)((IExecutionContext)guiInformation.QueryContext).Project.GetProperty(turboLicenserIndi, "BGCaseFile");
+                    if (turboLicenserIndi != null)
+                        turboMarker = (DataReference)((IExecutionContext)guiInformation.QueryContext).Project.GetProperty(turboLicenserIndi, "BGCaseFile");
                 }
 
                 // Look for result file
