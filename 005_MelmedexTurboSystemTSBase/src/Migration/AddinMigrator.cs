@@ -304,7 +304,7 @@ namespace Melmedex.TurboSystem.TSBase.Migration
         }
         void IPostMigrationStep.Migrate(PersistenceContext context, PersistenceScope scope, PersistableAddinBase persistableAddin, ContainerKey containerKey)
         {
-            foreach (var turboMeshRef in context.Project.GetContainersByType("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Mesh"))
+            foreach (var turboMeshRef in new List<DataContainerReference>(context.Project.GetContainersByType("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Mesh")))
             {
                 var turboMeshCont = context.Project.GetContainerObject(turboMeshRef, containerKey) as DataObjectContainer;
                 // Only the first TurboMeshProperties object of each mesh container is visited. Its
@@ -369,7 +369,7 @@ namespace Melmedex.TurboSystem.TSBase.Migration
         }
         public void Migrate(Melmedex.Core.Persistence.PersistenceContext context, Melmedex.Core.Persistence.PersistenceScope scope, Melmedex.Core.Addins.PersistableAddinBase persistableAddin, Melmedex.Core.DataModel.ProjectSystem.ContainerKey containerKey)
         {
-            foreach (var turboMeshRef in context.Project.GetContainersByType("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Mesh"))
+            foreach (var turboMeshRef in new List<DataContainerReference>(context.Project.GetContainersByType("Melmedex.TurboSystem.TSBase.TSBaseAddin:TS Mesh")))
             {
                 var turboMeshCont = context.Project.GetContainerObject(turboMeshRef, containerKey) as DataObjectContainer;
                 // The cast assumes the first TurboMeshProperties object in every TS Mesh container
