@@ -48,9 +48,11 @@ namespace Melmedex.EngineeringData.Commands
                     return;
                 }
 
+                hasLoaded = edContainer._isPopulated;
                 string format;
                 // The references of the created mixtures go into mixturesToRemove, which both the
                 // return value and Undo use.
+                mixturesToRemove.Clear();
                 ReadMixturesWithoutUndo(context, edContainer, source, out format, mixturesToRemove);
 
                 MixtureList.Set(new DataReferenceSet(mixturesToRemove));

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Melmedex.Addins.Infrastructure.Applicability;
+using Melmedex.Addins.Infrastructure.CommandUtilities;
 using Melmedex.Addins.Infrastructure.Migration;
 using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Sec;
@@ -31,6 +32,19 @@ namespace Infrastructure.Tests
         {
             CreatedContainer.Set(context.Project.AddContainer(new DataObjectContainer("Infrastructure.Tests:Setup"), Name, "TestKey"));
         }
+    }
+
+    /// <summary>Names the files it is about to change by a pattern, as an add-in's standard commands do.</summary>
+    [Command("ChangeTestFiles")]
+    public class ChangeTestFiles : CommandHelper
+    {
+        [Parameter] public string Files;
+
+        public override IEnumerable<string> FilesThatAreGoingToBeModified { get { return new[] { Files }; } }
+
+        public override void ValidateArguments(IFullContext context) { }
+
+        public override void ExecuteCommand(IFullContext context) { }
     }
 
     [DataEntity("TestSettings")]
@@ -112,6 +126,19 @@ namespace Infrastructure.Tests
         }
 
         [Fact]
+        public void SystemsSharingASystemTemplateKeepTheirOwnMasterSlaveOutputs()
+        {
+            var app = Start();
+            app.CommandManager.RegisterAllFromAssembly(typeof(CreateTestContainer).Assembly);
+            var context = new AddinLoadContext(app.CommandManager, app.TemplateRepository, app.FileTypeRepository, app.MigrationManager);
+
+            TemplatesProcessor.LoadAndRegisterTemplatesFromFileWithoutSchemaValidation(context, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "SharedTemplates.xml"));
+
+            Assert.Equal(new[] { "FluidSetup", "FluidMesh" }, Assert.Single((List<List<string>>)app.TemplateRepository.ComponentTemplates["FluidSetupTemplate"].Get("OutputTypes")));
+            Assert.Equal(new[] { "SolidSetup", "SolidMesh" }, Assert.Single((List<List<string>>)app.TemplateRepository.ComponentTemplates["SolidSetupTemplate"].Get("OutputTypes")));
+        }
+
+        [Fact]
         public void ApplicabilityHidesMembersByTheEntityStateAndSkipsMissingOnes()
         {
             var app = Start();
@@ -164,6 +191,48 @@ namespace Infrastructure.Tests
             var other = StoredContainer("Mesh", "OldSettings", "{\"Mode\": \"Serial\"}");
             manager.Migrate(other, null);
             Assert.Equal("Setup/OldSettings:Settings", other.Objects.Single().Objects.Single().SubName);
+        }
+
+        [Fact]
+        public void ACommandBacksUpTheFilesItNamesRelativeToTheCurrentFolder()
+        {
+            var app = Start();
+            app.CommandManager.RegisterAllFromAssembly(typeof(ChangeTestFiles).Assembly);
+            string folder = "changed-" + Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "settings.txt"), "old");
+            File.WriteAllText(folder + ".txt", "old");
+            try
+            {
+                app.Invoke("ChangeTestFiles", new Dictionary<string, object> { { "Files", folder + "/*.txt" } });
+                app.Invoke("ChangeTestFiles", new Dictionary<string, object> { { "Files", folder + ".txt" } });
+                Assert.True(File.Exists(Path.Combine(app.Project.FileManager.BackupDirectory, "settings.txt")));
+                Assert.True(File.Exists(Path.Combine(app.Project.FileManager.BackupDirectory, folder + ".txt")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                File.Delete(folder + ".txt");
+            }
+        }
+
+        [Fact]
+        public void MigrationLeavesTheObjectsOfContainersOutsideItsTargets()
+        {
+            var manager = new MigrationManager();
+            manager.RegisterMigrationHandler(new RemoveEntityPropertyMigrationHandler("Remove", PersistenceScope.Shared, "Solver", "Settings", "Cores", null, null));
+            var root = new StorageObject("Containers", null);
+            foreach (string type in new[] { "Solver", "Mesh" })
+            {
+                var container = root.ReadSubObjectForWrites("Container", type);
+                container.WriteString("container-type", type);
+                container.ReadSubObjectForWrites("Object", type + "/Settings:Settings").WriteString("member-data", "{\"Mode\": \"Serial\", \"Cores\": \"2\"}");
+            }
+
+            manager.Migrate(root, null);
+
+            Assert.DoesNotContain("Cores", root.Objects.First().Objects.Single().ReadString("member-data"));
+            Assert.Contains("Cores", root.Objects.Last().Objects.Single().ReadString("member-data"));
         }
 
         [Fact]

@@ -72,9 +72,11 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
         private ExternalDataTraceOutput(DataObjectContainer container, string destinationAddinWorkingDirectory, ExternalDataTraceOutput other)
             : base(other.Name, container)
         {
+            this.inputFiles = new List<DataReference>();
+
             // Design point files are copied into the copy's working directory. Other input files
             // are registered again from their current location.
-            foreach (DataReference fileReference in other.inputFiles)
+            foreach (DataReference fileReference in other.inputFiles ?? new List<DataReference>())
             {
                 string inputFileLocation = DataModelHelper.GetProperty<string>(CurrentContext.AsQueryContext, fileReference, ResourcePropertyNames.Location);
                 if (CurrentContext.AsCommandContext.Project.FileManager.IsDesignPointFile(inputFileLocation))

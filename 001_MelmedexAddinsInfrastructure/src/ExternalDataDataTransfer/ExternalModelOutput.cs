@@ -69,14 +69,16 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
         private ExternalModelOutput(DataObjectContainer container, string destinationAddinWorkingDirectory, ExternalModelOutput other) 
             : base(other.Name, container)
         {
+            this.inputAssemblyFiles = new List<DataReference>();
+
             // Entries from the source's InputFiles and InputAssemblyFiles both go into the copy's
             // InputAssemblyFiles. The copy's InputFiles is not filled here.
-            foreach (DataReference fileReference in other.inputFiles)
+            foreach (DataReference fileReference in other.inputFiles ?? new List<DataReference>())
             {
                 AddToInputAssemblyFiles(fileReference, destinationAddinWorkingDirectory);
             }
 
-            foreach (DataReference fileReference in other.inputAssemblyFiles)
+            foreach (DataReference fileReference in other.inputAssemblyFiles ?? new List<DataReference>())
             {
                 AddToInputAssemblyFiles(fileReference, destinationAddinWorkingDirectory);
             }
