@@ -120,10 +120,10 @@ namespace Melmedex.EngineeringData.Commands
 		///     which the command will execute.</param>
 		public static Output<DataContainerReference> InvokeAsync(IProtectedContext context)
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
-			context.InvokeAsync(lOAD_FAVORITE_ITEMS);
+			command.SetFavorites(favorites);
+			context.InvokeAsync(command);
 			return favorites;
 		}
 
@@ -136,12 +136,12 @@ namespace Melmedex.EngineeringData.Commands
 		///     which the command will execute.</param>
 		public static DataContainerReference InvokeAndWait(IProtectedContext context)
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
+			command.SetFavorites(favorites);
 			InvokeConfiguration invocation = new InvokeConfiguration();
 			invocation.WillBeWaitedFor = true;
-			context.InvokeAsync(invocation, lOAD_FAVORITE_ITEMS).Wait();
+			context.InvokeAsync(invocation, command).Wait();
 			return favorites.Get();
 		}
 
@@ -159,10 +159,10 @@ namespace Melmedex.EngineeringData.Commands
 		///     this execution.</param>
 		public static Output<DataContainerReference> InvokeAsync(IProtectedContext context, Melmedex.Core.ProgressMonitoring.IProgressMonitor progressMonitor)
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
-			context.InvokeAsync(progressMonitor, lOAD_FAVORITE_ITEMS);
+			command.SetFavorites(favorites);
+			context.InvokeAsync(progressMonitor, command);
 			return favorites;
 		}
 
@@ -178,13 +178,13 @@ namespace Melmedex.EngineeringData.Commands
 		///     this execution.</param>
 		public static DataContainerReference InvokeAndWait(IProtectedContext context, Melmedex.Core.ProgressMonitoring.IProgressMonitor progressMonitor)
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
+			command.SetFavorites(favorites);
 			InvokeConfiguration invocation = new InvokeConfiguration();
 			invocation.WillBeWaitedFor = true;
 			invocation.ProgressMonitor = progressMonitor;
-			context.InvokeAsync(invocation, lOAD_FAVORITE_ITEMS).Wait();
+			context.InvokeAsync(invocation, command).Wait();
 			return favorites.Get();
 		}
 
@@ -202,10 +202,10 @@ namespace Melmedex.EngineeringData.Commands
 		///     command should be executed.</param>
 		public static Output<DataContainerReference> InvokeAsync(IProtectedContext context, InvokeConfiguration invokeConfiguration)
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
-			context.InvokeAsync(invokeConfiguration, lOAD_FAVORITE_ITEMS);
+			command.SetFavorites(favorites);
+			context.InvokeAsync(invokeConfiguration, command);
 			return favorites;
 		}
 
@@ -221,11 +221,11 @@ namespace Melmedex.EngineeringData.Commands
 		///     command should be executed.</param>
 		public static DataContainerReference InvokeAndWait(IProtectedContext context, InvokeConfiguration invokeConfiguration)
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
+			command.SetFavorites(favorites);
 			invokeConfiguration = invokeConfiguration.Clone(); invokeConfiguration.WillBeWaitedFor = true;
-			context.InvokeAsync(invokeConfiguration, lOAD_FAVORITE_ITEMS).Wait();
+			context.InvokeAsync(invokeConfiguration, command).Wait();
 			return favorites.Get();
 		}
 		
@@ -240,10 +240,10 @@ namespace Melmedex.EngineeringData.Commands
 		/// Data</remarks>
 		public static Output<DataContainerReference> InvokeAsync()
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
-			CurrentContext.AsCommandContext.InvokeAsync(lOAD_FAVORITE_ITEMS);
+			command.SetFavorites(favorites);
+			CurrentContext.AsCommandContext.InvokeAsync(command);
 			return favorites;
 		}
 
@@ -254,12 +254,12 @@ namespace Melmedex.EngineeringData.Commands
 		/// </summary>
 		public static DataContainerReference InvokeAndWait()
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
+			command.SetFavorites(favorites);
 			InvokeConfiguration invocation = new InvokeConfiguration();
 			invocation.WillBeWaitedFor = true;
-			CurrentContext.AsCommandContext.InvokeAsync(invocation, lOAD_FAVORITE_ITEMS).Wait();
+			CurrentContext.AsCommandContext.InvokeAsync(invocation, command).Wait();
 			return favorites.Get();
 		}
 
@@ -275,10 +275,10 @@ namespace Melmedex.EngineeringData.Commands
 		///     command should be executed.</param>
 		public static Output<DataContainerReference> InvokeAsync(InvokeConfiguration invokeConfiguration)
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
-			CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, lOAD_FAVORITE_ITEMS);
+			command.SetFavorites(favorites);
+			CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, command);
 			return favorites;
 		}
 
@@ -292,11 +292,11 @@ namespace Melmedex.EngineeringData.Commands
 		///     command should be executed.</param>
 		public static DataContainerReference InvokeAndWait(InvokeConfiguration invokeConfiguration)
 		{
-			LoadFavoriteItems lOAD_FAVORITE_ITEMS = new LoadFavoriteItems(); 
+			LoadFavoriteItems command = new LoadFavoriteItems(); 
 			Output<DataContainerReference> favorites = new Output<DataContainerReference>(); 
-			lOAD_FAVORITE_ITEMS.SetFavorites(favorites);
+			command.SetFavorites(favorites);
 			invokeConfiguration = invokeConfiguration.Clone(); invokeConfiguration.WillBeWaitedFor = true;
-			CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, lOAD_FAVORITE_ITEMS).Wait();
+			CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, command).Wait();
 			return favorites.Get();
 		}
 

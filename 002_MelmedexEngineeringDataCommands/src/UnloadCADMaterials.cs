@@ -64,8 +64,8 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static CommandAsyncResult InvokeAsync(IProtectedContext context, System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
-			return context.InvokeAsync(uNLOAD_CAD_MATERIALS);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
+			return context.InvokeAsync(command);
 		}
 
 		/// <summary>
@@ -80,10 +80,10 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static void InvokeAndWait(IProtectedContext context, System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
 			InvokeConfiguration invocation = new InvokeConfiguration();
 			invocation.WillBeWaitedFor = true;
-			context.InvokeAsync(invocation, uNLOAD_CAD_MATERIALS).Wait();
+			context.InvokeAsync(invocation, command).Wait();
 		}
 
 		/// <summary>
@@ -103,8 +103,8 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static CommandAsyncResult InvokeAsync(IProtectedContext context, Melmedex.Core.ProgressMonitoring.IProgressMonitor progressMonitor, System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
-			return context.InvokeAsync(progressMonitor, uNLOAD_CAD_MATERIALS);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
+			return context.InvokeAsync(progressMonitor, command);
 		}
 
 		/// <summary>
@@ -122,11 +122,11 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static void InvokeAndWait(IProtectedContext context, Melmedex.Core.ProgressMonitoring.IProgressMonitor progressMonitor, System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
 			InvokeConfiguration invocation = new InvokeConfiguration();
 			invocation.WillBeWaitedFor = true;
 			invocation.ProgressMonitor = progressMonitor;
-			context.InvokeAsync(invocation, uNLOAD_CAD_MATERIALS).Wait();
+			context.InvokeAsync(invocation, command).Wait();
 		}
 
 		/// <summary>
@@ -146,8 +146,8 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static CommandAsyncResult InvokeAsync(IProtectedContext context, InvokeConfiguration invokeConfiguration, System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
-			return context.InvokeAsync(invokeConfiguration, uNLOAD_CAD_MATERIALS);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
+			return context.InvokeAsync(invokeConfiguration, command);
 		}
 
 		/// <summary>
@@ -165,9 +165,9 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static void InvokeAndWait(IProtectedContext context, InvokeConfiguration invokeConfiguration, System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
 			invokeConfiguration = invokeConfiguration.Clone(); invokeConfiguration.WillBeWaitedFor = true;
-			context.InvokeAsync(invokeConfiguration, uNLOAD_CAD_MATERIALS).Wait();
+			context.InvokeAsync(invokeConfiguration, command).Wait();
 		}
 		
 		// CurrentContext overloads
@@ -184,8 +184,8 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static CommandAsyncResult InvokeAsync(System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
-			return CurrentContext.AsCommandContext.InvokeAsync(uNLOAD_CAD_MATERIALS);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
+			return CurrentContext.AsCommandContext.InvokeAsync(command);
 		}
 
 		/// <summary>
@@ -198,10 +198,10 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static void InvokeAndWait(System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
 			InvokeConfiguration invocation = new InvokeConfiguration();
 			invocation.WillBeWaitedFor = true;
-			CurrentContext.AsCommandContext.InvokeAsync(invocation, uNLOAD_CAD_MATERIALS).Wait();
+			CurrentContext.AsCommandContext.InvokeAsync(invocation, command).Wait();
 		}
 
 		/// <summary>
@@ -219,8 +219,8 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static CommandAsyncResult InvokeAsync(InvokeConfiguration invokeConfiguration, System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
-			return CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, uNLOAD_CAD_MATERIALS);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
+			return CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, command);
 		}
 
 		/// <summary>
@@ -236,9 +236,9 @@ namespace Melmedex.EngineeringData.Commands
 		/// </param>
 		public static void InvokeAndWait(InvokeConfiguration invokeConfiguration, System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
 			invokeConfiguration = invokeConfiguration.Clone(); invokeConfiguration.WillBeWaitedFor = true;
-			CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, uNLOAD_CAD_MATERIALS).Wait();
+			CurrentContext.AsCommandContext.InvokeAsync(invokeConfiguration, command).Wait();
 		}
 
 		public static UnloadCADMaterials Create()
@@ -248,8 +248,8 @@ namespace Melmedex.EngineeringData.Commands
 
 		public static UnloadCADMaterials Create(System.String Source)
 		{
-			UnloadCADMaterials uNLOAD_CAD_MATERIALS = new UnloadCADMaterials(); uNLOAD_CAD_MATERIALS.SetSource(Source);
-			return uNLOAD_CAD_MATERIALS;
+			UnloadCADMaterials command = new UnloadCADMaterials(); command.SetSource(Source);
+			return command;
 		}
 		
 		/// <summary>
