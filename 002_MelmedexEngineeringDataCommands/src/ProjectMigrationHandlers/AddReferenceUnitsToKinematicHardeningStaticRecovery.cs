@@ -62,51 +62,50 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 {
                     return true;
                 }
-                MethodResult<string> methodResult = storage.TryReadString("container-type");
-                if (!methodResult.Success)
+                MethodResult<string> containerType = storage.TryReadString("container-type");
+                if (!containerType.Success)
                 {
                     return false;
                 }
-                if (methodResult.ResultObject != EDA_PROJECT_CONTAINER_TYPE)
+                if (containerType.ResultObject != EDA_PROJECT_CONTAINER_TYPE)
                 {
                     return false;
                 }
-                MethodResult<string> methodResult2 = storage.TryReadString(ADAPTED_ENTITY_MAP);
-                if (!methodResult2.Success)
+                MethodResult<string> adaptedEntityMap = storage.TryReadString(ADAPTED_ENTITY_MAP);
+                if (!adaptedEntityMap.Success)
                 {
                     return false;
                 }
                 // The map is a "$$"-joined list of entity strings; empty entries are dropped, so
                 // consecutive separators do not survive the rewrite.
-                string[] array = methodResult2.ResultObject.Split(new string[1]
+                string[] entities = adaptedEntityMap.ResultObject.Split(new string[1]
                 {
                     "$$"
                 }, StringSplitOptions.RemoveEmptyEntries);
                 StringBuilder stringBuilder = new StringBuilder();
-                Regex regex = new Regex("\\[typ\\]MaterialPropertyData\\[/typ\\]");
-                Regex regex2 = new Regex("\\[typ\\]MaterialVariable\\[/typ\\]");
-                Regex regex3 = new Regex("\\[prp\\]Kinematic Hardening w/ Static Recovery\\[/prp\\]");
-                Regex regex4 = new Regex("\\[qual\\]Definition\\%:\\%:Chaboche\\%\\$\\%\\$Behavior\\%:\\%:.*\\[/qual\\]");
-                string[] array2 = array;
-                foreach (string text in array2)
+                Regex propertyDataRegex = new Regex("\\[typ\\]MaterialPropertyData\\[/typ\\]");
+                Regex variableRegex = new Regex("\\[typ\\]MaterialVariable\\[/typ\\]");
+                Regex propertyRegex = new Regex("\\[prp\\]Kinematic Hardening w/ Static Recovery\\[/prp\\]");
+                Regex qualifierRegex = new Regex("\\[qual\\]Definition\\%:\\%:Chaboche\\%\\$\\%\\$Behavior\\%:\\%:.*\\[/qual\\]");
+                foreach (string entity in entities)
                 {
-                    string text2 = text;
-                    bool flag = regex.Match(text).Success;
+                    string migratedEntity = entity;
+                    bool isPropertyData = propertyDataRegex.Match(entity).Success;
                     // An entity qualifies when it is a MaterialPropertyData or MaterialVariable
                     // entry for the Kinematic Hardening w/ Static Recovery property. Other
                     // entities are copied back unchanged.
-                    if ((regex2.Match(text).Success || flag) && regex3.Match(text).Success)
+                    if ((variableRegex.Match(entity).Success || isPropertyData) && propertyRegex.Match(entity).Success)
                     {
-                        // Set for any matching entity, even when regex4 finds no Chaboche
+                        // Set for any matching entity, even when qualifierRegex finds no Chaboche
                         // qualifier to replace, so the later suppression step still runs. The flag
                         // is static; UpdateProjectState resets it.
                         hasKinematicHardeningStaticRecovery = true;
                         // The pattern's ".*" is greedy, so everything from the Behavior qualifier
                         // to the last "[/qual]" in the entity is replaced by the new qualifier
                         // string.
-                        text2 = Regex.Replace(text, regex4.ToString(), REPLACEMENT_STRING);
+                        migratedEntity = Regex.Replace(entity, qualifierRegex.ToString(), REPLACEMENT_STRING);
                     }
-                    stringBuilder.Append(text2);
+                    stringBuilder.Append(migratedEntity);
                     stringBuilder.Append("$$");
                 }
                 storage.DeleteValue(ADAPTED_ENTITY_MAP);
@@ -140,37 +139,37 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                 return;
             }
             hasKinematicHardeningStaticRecovery = false;
-            string text = string.Empty;
-            foreach (DataContainerReference containersByType in context.Project.GetContainersByType("Melmedex.EngineeringData.Commands.Addin:Engineering Data"))
+            string message = string.Empty;
+            foreach (DataContainerReference containerRef in context.Project.GetContainersByType("Melmedex.EngineeringData.Commands.Addin:Engineering Data"))
             {
-                using (LockHelper.ContainerWriteLock(context, containersByType))
+                using (LockHelper.ContainerWriteLock(context, containerRef))
                 {
-                    EDContainer eDContainer = Util.GetEDContainer(context.Project, containersByType);
-                    foreach (DataObject item in eDContainer.GetDataObjectsByType<MaterialDataObject>())
+                    EDContainer edContainer = Util.GetEDContainer(context.Project, containerRef);
+                    foreach (DataObject item in edContainer.GetDataObjectsByType<MaterialDataObject>())
                     {
                         Melmedex.EngineeringData.Material.IMaterial material = context.Project.TryBind<Melmedex.EngineeringData.Material.IMaterial>(item.GetDataReference());
                         if (material != null)
                         {
-                            Melmedex.EngineeringData.Material.IMaterialProperty propertyByType = material.GetPropertyByType("Kinematic Hardening w/ Static Recovery");
+                            Melmedex.EngineeringData.Material.IMaterialProperty property = material.GetPropertyByType("Kinematic Hardening w/ Static Recovery");
                             // Properties that are already suppressed are left alone and do not
                             // trigger the message on their own.
-                            if (propertyByType != null && !propertyByType.Suppressed)
+                            if (property != null && !property.Suppressed)
                             {
-                                propertyByType.Suppressed = true;
-                                text = Melmedex.Core.Locale.Message.Format("In prior releases, there were no Reference Units associated with Kinematic Hardening Static Recovery. A solution in Mechanical will have incorrect results if the solution unit system is not the same as  the defined Reference Units.  To force a review and update of the project, the Kinematic Hardening w/ Static Recovery model has been suppressed. This is done for each instance in the project.  We apologize for this inconvenience.");
+                                property.Suppressed = true;
+                                message = Melmedex.Core.Locale.Message.Format("In prior releases, there were no Reference Units associated with Kinematic Hardening Static Recovery. A solution in Mechanical will have incorrect results if the solution unit system is not the same as  the defined Reference Units.  To force a review and update of the project, the Kinematic Hardening w/ Static Recovery model has been suppressed. This is done for each instance in the project.  We apologize for this inconvenience.");
                                 // Signals the container's outputs as regenerated so that the
                                 // suppression change is picked up.
-                                eDContainer.SignalOutputsGenerated();
+                                edContainer.SignalOutputsGenerated();
                             }
                         }
                     }
                 }
             }
             // At most one message is published, however many properties were suppressed.
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(message))
             {
-                StandardMessageEvent @event = new StandardMessageEvent(MessageType.Information, "Kinematic Hardening w/ Static Recovery Model Correction", "EngineeringData", text);
-                EventManager.FrameworkInstance.PublishAndWait(@event);
+                StandardMessageEvent messageEvent = new StandardMessageEvent(MessageType.Information, "Kinematic Hardening w/ Static Recovery Model Correction", "EngineeringData", message);
+                EventManager.FrameworkInstance.PublishAndWait(messageEvent);
             }
         }
     }
