@@ -886,10 +886,10 @@ namespace Melmedex.EngineeringData.Commands
             {
                 throw new InvalidOperationException(Message.Format("{0} environment variable not found", ApplicationConfiguration.DefaultConfiguration.AwpRootEnvironmentVariableName));
             }
-            string text = System.IO.Path.Combine(path, GetPlatformAisolBinPath(), "Melviren.FEParse.Console.exe");
+            string converterPath = System.IO.Path.Combine(path, GetPlatformAisolBinPath(), "Melviren.FEParse.Console.exe");
             ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(path, "aisol", Environment.OSVersion.Platform == PlatformID.Unix ? ".workbench" : "workbench.bat"))
             {
-                Arguments = " -cmd \"" + text + "\" -material -config " + ConfigFileName + " -format " + QuoteArgument(applicationSource) + " -output " + QuoteArgument(outputFilePath) + " -inputmesh " + QuoteArgument(inputMeshFilePath) + " -inputfecdb " + QuoteArgument(inputFecdbFilePath) + " -unitsystem " + QuoteArgument(unitSystem),
+                Arguments = " -cmd \"" + converterPath + "\" -material -config " + ConfigFileName + " -format " + QuoteArgument(applicationSource) + " -output " + QuoteArgument(outputFilePath) + " -inputmesh " + QuoteArgument(inputMeshFilePath) + " -inputfecdb " + QuoteArgument(inputFecdbFilePath) + " -unitsystem " + QuoteArgument(unitSystem),
                 WorkingDirectory = "",
                 UseShellExecute = false,
                 CreateNoWindow = true
@@ -915,15 +915,14 @@ namespace Melmedex.EngineeringData.Commands
 
         private static string GetPlatformAisolBinPath()
         {
-            string environmentVariable = Environment.GetEnvironmentVariable(ApplicationConfiguration.DefaultConfiguration.AwpRootEnvironmentVariableName, EnvironmentVariableTarget.Process);
-            if (environmentVariable == null)
+            string installRoot = Environment.GetEnvironmentVariable(ApplicationConfiguration.DefaultConfiguration.AwpRootEnvironmentVariableName, EnvironmentVariableTarget.Process);
+            if (installRoot == null)
             {
                 throw new InvalidOperationException(Message.Format("{0} environment variable not found", ApplicationConfiguration.DefaultConfiguration.AwpRootEnvironmentVariableName));
             }
-            string path = Path.Combine(environmentVariable, "aisol", "bin");
+            string path = Path.Combine(installRoot, "aisol", "bin");
             // Only Unix maps to linx64. Every other platform uses winx64.
-            string text = ((Environment.OSVersion.Platform != PlatformID.Unix) ? "winx64" : "linx64");
-            return Path.Combine(path, text);
+            return Path.Combine(path, (Environment.OSVersion.Platform != PlatformID.Unix) ? "winx64" : "linx64");
         }
     }
 }
