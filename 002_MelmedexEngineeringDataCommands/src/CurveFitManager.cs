@@ -1552,10 +1552,10 @@ namespace Melmedex.EngineeringData.Commands
                     {
                         using (LockHelper.ContainerReadLock(context, drTempCurveFit.Container))
                         {
-                            IMaterial matProperty = context.Project.TryBind<IMaterial>(materialReference);
-                            if (matProperty != null)
+                            IMaterial material = context.Project.TryBind<IMaterial>(materialReference);
+                            if (material != null)
                             {
-                                IMaterialProperty srcProp = matProperty.GetPropertyByType(dependentTypeName);
+                                IMaterialProperty srcProp = material.GetPropertyByType(dependentTypeName);
                                 if( srcProp != null)
                                 {
                                     DataReference drSrcPropRef = Melmedex.EngineeringData.DataModel.Addin.GetPropertyDataReference(srcProp);
