@@ -63,7 +63,7 @@ public class GetEngineeringDataCellState : IQuery
 			}
 			FilterInformation.ActiveStateFilter = filters;
 			IEnumerable<DataReference> result = null;
-			bool flag = true;
+			bool allMaterialsSuppressed = true;
 			// The container starts as not defined.
 			// The first material that is not valid decides the state,
 			// otherwise the state of the last checked material is used.
@@ -93,14 +93,14 @@ public class GetEngineeringDataCellState : IQuery
 				MaterialDataObject materialData = context.Project.Bind<MaterialDataObject>(materialRef); 
 				if (!materialData.Suppressed) 
 				{ 
-					flag = false; 
+					allMaterialsSuppressed = false; 
 					break; 
 				} 
 			}
 
 			// If all materials in this container are suppressed,
 			// the container is treated as not defined
-			if (flag)
+			if (allMaterialsSuppressed)
 			{
 				eMatState = EnumState.Noset;
 			}
