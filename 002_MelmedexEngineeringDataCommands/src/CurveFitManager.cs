@@ -630,7 +630,7 @@ namespace Melmedex.EngineeringData.Commands
                 // block is one row per Prony index (two coefficient rows each, plus one row for
                 // index 0) and one residual row. Height 14 with 2 temperatures gives 14/2 = 7,
                 // minus the residual row gives 6, minus the index-0 row gives 5.
-                int lastItem = (((sheetInfo as Melviren.TabularData.ISheetIndexedInfo).Height / uniqueTemperature.Count) - 1) - 1;
+                int lastItem = ((sheetInfo.Height / uniqueTemperature.Count) - 1) - 1;
                 // Halving turns the remaining row count into the highest Prony index, since each
                 // index contributes two rows; continuing the example, 5 / 2 = 2 in integer
                 // division. A difference from the source's largest "Index i" means the table no

@@ -597,7 +597,7 @@ namespace Melmedex.EngineeringData.Commands
                     // Matches on the chart reference rather than the chartable data; the first
                     // registry found wins, and null with a null sourceKey means the chart is not
                     // managed here.
-                    if (drChart == (DataReference)kpair.Value.Chart)
+                    if (drChart == kpair.Value.Chart)
                     {
                         sourceKey = kpair.Key;
                         return kpair.Value;
@@ -646,7 +646,7 @@ namespace Melmedex.EngineeringData.Commands
             }
             if (drOwnerMaterial != null)
             {
-                IMaterial ownerMaterial = (IMaterial)context.Project.TryBind<IMaterial>(drOwnerMaterial);
+                IMaterial ownerMaterial = context.Project.TryBind<IMaterial>(drOwnerMaterial);
                 foreach (MaterialPropertyKey mpk in dependentChartKeys)
                 {
                     // Each dependent key is resolved back to the owning material's property and
