@@ -16,13 +16,11 @@ namespace Melmedex.EngineeringData.Commands.Attributes
                 try
                 {
                     var pfile = base.Validate(value, context) as string;
-                    var localValue = base.ConvertToJournalString(pfile, context);
-                    return localValue;
+                    return base.ConvertToJournalString(pfile, context);
                 }
                 catch (ValidationException)
                 {
-                    var localValue = "\"" + value + "\"";
-                    return localValue;
+                    return "\"" + value + "\"";
                 }
             }
 
