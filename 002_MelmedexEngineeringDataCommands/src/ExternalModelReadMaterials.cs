@@ -180,11 +180,11 @@ namespace Melmedex.EngineeringData.Commands
                 IMaterialProperty prop = mat.GetPropertyByType("Elasticity");
                 if (prop != null)
                 {
-                    IMaterialPropertyData list = prop.GetMaterialPropertyDataByType(
+                    IMaterialPropertyData isotropicElasticity = prop.GetMaterialPropertyDataByType(
                         "Elasticity", string.Empty, "Isotropic");
                     // Only isotropic elasticity data gets its type spec set; materials without it
                     // are still returned.
-                    if (list != null) IsotropicElasticityHookesLaw.SetTypeSpec((IFullContext)CurrentContext.AsCommandContext, DataModel.Addin.GetPropertyDataDataReference(list));
+                    if (isotropicElasticity != null) IsotropicElasticityHookesLaw.SetTypeSpec((IFullContext)CurrentContext.AsCommandContext, DataModel.Addin.GetPropertyDataDataReference(isotropicElasticity));
                 }
                 matParams.Add(DataModel.Addin.GetMaterialDataReference(mat));
             }
