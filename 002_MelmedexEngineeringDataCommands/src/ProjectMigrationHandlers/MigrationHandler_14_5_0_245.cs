@@ -212,9 +212,9 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                                         // The old qualifier body is cut out and the re-encoded one
                                         // is inserted at the same offset, so the surrounding tags
                                         // and the rest of the entry stay unchanged.
-                                        string replacementString2 = entity.Remove(indexOfQualStart + 6, qualLength - indexOfQualStart - 6);
-                                        string text = Melmedex.EngineeringData.Core.Util.Separator.EncodeString(updatedQualifier.ToString());
-                                        string updatedEntity = replacementString2.Insert(indexOfQualStart + 6, text);
+                                        string entityWithoutQualifier = entity.Remove(indexOfQualStart + 6, qualLength - indexOfQualStart - 6);
+                                        string encodedQualifier = Melmedex.EngineeringData.Core.Util.Separator.EncodeString(updatedQualifier.ToString());
+                                        string updatedEntity = entityWithoutQualifier.Insert(indexOfQualStart + 6, encodedQualifier);
                                         updatedEntityString.Append(updatedEntity);
                                     }
                                     else
