@@ -30,12 +30,12 @@ namespace Melmedex.Polyflow
             try
             {
                 // convert the double number
-                double array2 = Convert.ToDouble(doubleNumber.ToString("E"));
+                double doubleValue = Convert.ToDouble(doubleNumber.ToString("E"));
 
                 // convert the string number
-                double array1 = Convert.ToDouble(stringNumber);
+                double stringValue = Convert.ToDouble(stringNumber);
 
-                int result = array2.CompareTo(array1);
+                int result = doubleValue.CompareTo(stringValue);
 
                 return result;
             }
@@ -58,14 +58,14 @@ namespace Melmedex.Polyflow
             Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("en-GB");
 
             // convert the first number
-            string array1 = firstNumber.ToString("E");
+            string firstText = firstNumber.ToString("E");
 
             // convert the second number
-            string array2 = secondNumber.ToString("E");
+            string secondText = secondNumber.ToString("E");
 
             // Both values are rounded to 7 significant digits before the comparison, so 1.0000001
             // and 1.0000002 compare as 0.
-            int result = Convert.ToDouble(array1).CompareTo(Convert.ToDouble(array2));
+            int result = Convert.ToDouble(firstText).CompareTo(Convert.ToDouble(secondText));
 
 
             //	recover former culture info
