@@ -552,8 +552,7 @@ namespace Melmedex.Polyflow
             string fileRelativeLocation = GetFileRelativeLocationQuery.InvokeAndWait(context, file);
 
             string projectDirectory = context.Project.FileManager.GetProjectDirectoryPath();
-            string fullpath = Path.Combine(projectDirectory, fileRelativeLocation);
-            return fullpath;
+            return Path.Combine(projectDirectory, fileRelativeLocation);
         }
 
         /// <summary>

@@ -35,9 +35,7 @@ namespace Melmedex.Polyflow
                 // convert the string number
                 double stringValue = Convert.ToDouble(stringNumber);
 
-                int result = doubleValue.CompareTo(stringValue);
-
-                return result;
+                return doubleValue.CompareTo(stringValue);
             }
             finally
             {
@@ -103,9 +101,7 @@ namespace Melmedex.Polyflow
             {
                 double retres1 = Convert.ToDouble(number);
 
-                double retres2 = Convert.ToDouble(retres1.ToString("E"));
-
-                return retres2;
+                return Convert.ToDouble(retres1.ToString("E"));
             }
             finally
             {

@@ -91,8 +91,7 @@ namespace Melmedex.Polyflow
        private bool IsBetaKeySelected(IQueryContext context)
        {
            string Key = "ShowBetaOptions";
-           bool selected = (bool)Melmedex.Core.Preference.Queries.GetPreferenceValueQuery.InvokeAndWait(context, Key);
-           return selected;
+           return (bool)Melmedex.Core.Preference.Queries.GetPreferenceValueQuery.InvokeAndWait(context, Key);
        }
     }
 

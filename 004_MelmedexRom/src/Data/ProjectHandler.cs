@@ -410,8 +410,7 @@ namespace Melmedex.Rom.Data
                 return a;
             }
 
-            var result = a < b ? a : b;
-            return result;
+            return a < b ? a : b;
         }
 
         /// <summary>
@@ -433,8 +432,7 @@ namespace Melmedex.Rom.Data
                 return a;
             }
 
-            var result = a > b ? a : b;
-            return result;
+            return a > b ? a : b;
         }
 
         private void LinkProjectParametersToExistingParameters(IFullContext context)

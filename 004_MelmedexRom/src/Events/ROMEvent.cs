@@ -19,8 +19,7 @@ namespace Melmedex.Rom.Events
             get
             {
                 // Returns null until PublishAndWait has stored a context.
-                IFullContext result = GetData("Context") as IFullContext;
-                return result;
+                return GetData("Context") as IFullContext;
             }
 
             private set

@@ -116,9 +116,7 @@ namespace Melmedex.Rom.Utilities
             // CodeBase is a file URI; the path is unescaped so that, for example, %20 becomes a
             // space.
             var pathBuilder = new UriBuilder(Assembly.GetExecutingAssembly().CodeBase);
-            string dir = Path.GetDirectoryName(Uri.UnescapeDataString(pathBuilder.Path));
-
-            return dir;
+            return Path.GetDirectoryName(Uri.UnescapeDataString(pathBuilder.Path));
         }
 
         private readonly IFullContext _context;
