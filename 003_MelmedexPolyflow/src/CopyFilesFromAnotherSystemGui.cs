@@ -110,7 +110,7 @@ namespace Melmedex.Polyflow
                 return;
 
             // not if the solution object is itself used by a polyflow solution
-            PolyflowSolution solutionObject = (PolyflowSolution)polyflowSetup.GetSolutionObject(CurrentContext.AsCommandContext);
+            PolyflowSolution solutionObject = polyflowSetup.GetSolutionObject(CurrentContext.AsCommandContext);
             // The solution object may not exist yet; it is checked for an upstream solution only
             // when present.
             if (solutionObject != null)

@@ -254,7 +254,7 @@ namespace Melmedex.Polyflow
             {
                 // With RemoveEmptyEntries, "<text>A</text><percen>B</percen>" yields ["A", "B"]; a
                 // count of 4 keeps any extra tags inside the last piece.
-                string[] percen = toparse.Split(sep, (int)4, StringSplitOptions.RemoveEmptyEntries);
+                string[] percen = toparse.Split(sep, 4, StringSplitOptions.RemoveEmptyEntries);
                 String sub_progress = percen[0];
                 String sub_percenTmp = percen[1];
                 // When the line carries more after the percentage, the last piece still holds a

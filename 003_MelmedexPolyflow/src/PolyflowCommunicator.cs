@@ -697,7 +697,7 @@ namespace Melmedex.Polyflow
                              mySetupObj.ResetSetup(_callbackContext);
                     }
 
-                    PolyflowSolution mySolutionObj = mySetupObj.GetSolutionObject(_callbackContext) as PolyflowSolution;
+                    PolyflowSolution mySolutionObj = mySetupObj.GetSolutionObject(_callbackContext);
                     PolyflowMesh myMeshObj = Utilities.GetPolyflowMshObject(_container.ContainerReference,_callbackContext) as PolyflowMesh;
 
                     // read in the .pub define the restart, csv and results filenames
