@@ -10,7 +10,7 @@ namespace Melmedex.Polyflow.Gui
     /// GUI operation class for aborting update of a Polyflow Solution using a solver.
     /// </summary>
     [GuiOperation("Abort Update", ImageName = "Polyflow", AllowNestedOperations = true, IsNestableOperation = true)]
-    [ContextMenuEntry(Priority = 50.24f)]
+    [ContextMenuEntry(Priority = AbortSolverTaskGuiOperationBase.RecommendedContextMenuPriority)]
     [Visibility(AttributeOptions.ContextItem)]
     public class AbortSolutionGuiOperation : AbortSolverTaskGuiOperationBase
     {
