@@ -101,16 +101,14 @@ namespace Melmedex.Polyflow
                     if (Directory.Exists(pflDir))
                     {
                         // Delete the unexpected file p3rc_polyflow that may not destroyed on close project.
-                        string file1 = "p3rc_polyflow";
-                        string file2 = Path.Combine(pflDir, file1);
-                        if (File.Exists(file2))
-                            File.Delete(file2);
+                        string polyflowRcFile = Path.Combine(pflDir, "p3rc_polyflow");
+                        if (File.Exists(polyflowRcFile))
+                            File.Delete(polyflowRcFile);
 
                         // Delete the unexpected file p3rc_polydata that may not destroyed on close project.
-                        string file3 = "p3rc_polydata";
-                        string file4 = Path.Combine(pflDir, file3);
-                        if (File.Exists(file4))
-                            File.Delete(file4);
+                        string polydataRcFile = Path.Combine(pflDir, "p3rc_polydata");
+                        if (File.Exists(polydataRcFile))
+                            File.Delete(polydataRcFile);
 
                         var compState = Addin.GetComponentStateForContainer(context, refContainer);
 
