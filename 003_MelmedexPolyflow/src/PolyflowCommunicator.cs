@@ -711,14 +711,14 @@ namespace Melmedex.Polyflow
                     bool undefRestartFile = false;
                     bool undefCsvFile  = false;
                     StreamReader infile = new StreamReader(pubfile);
-                    string string1;
-                    while ( (string1 = infile.ReadLine()) != null )
+                    string line;
+                    while ( (line = infile.ReadLine()) != null )
                     {
-                        if ( string1.Contains("__UNDEFINED_RESULTS_FILE__") )
+                        if ( line.Contains("__UNDEFINED_RESULTS_FILE__") )
                            undefResFile = true;
-                        if ( string1.Contains("__UNDEFINED_RESTART_FILE__") )
+                        if ( line.Contains("__UNDEFINED_RESTART_FILE__") )
                            undefRestartFile = true;
-                        if ( string1.Contains("__UNDEFINED_CSV_FILE__") )
+                        if ( line.Contains("__UNDEFINED_CSV_FILE__") )
                            undefCsvFile = true;
                     }
                     infile.Close();
@@ -755,54 +755,54 @@ namespace Melmedex.Polyflow
                             int num_restart = 0;
                             int num_csv     = 0;
                             int num_csv3     = 0;
-                            string pubpreviousString1 = null;
+                            string previousLine = null;
                             string taskform = "TASK_FEM";
 
                             infile = new StreamReader(pubfile);
-                            while ( (string1 = infile.ReadLine()) != null )
+                            while ( (line = infile.ReadLine()) != null )
                             {
-                                 if ( string1 == "polyflow_result_file" ) 
+                                 if ( line == "polyflow_result_file" ) 
                                  {
-                                    resfilename = pubpreviousString1;
+                                    resfilename = previousLine;
                                     reshash = Utilities.getSHA1Hash(Path.Combine(dir,resfilename));
                                     Console.WriteLine("found polyflow_result_file : " + resfilename + " " + reshash);
                                     string string2 = infile.ReadLine();
                                     readRes = true;
                                     num_results++;
                                  }
-                                 if ( string1 == "polyflow_restart_file" ) 
+                                 if ( line == "polyflow_restart_file" ) 
                                  {
-                                    restfilename = pubpreviousString1;
+                                    restfilename = previousLine;
                                     resthash = Utilities.getSHA1Hash(Path.Combine(dir,restfilename));
                                     string string2 = infile.ReadLine();
                                     readRst = true;
                                     num_restart++;
                                  }
-                                 if ( string1 == "polyflow_csv_file" ) 
+                                 if ( line == "polyflow_csv_file" ) 
                                  {
-                                    csvfilename = pubpreviousString1;
+                                    csvfilename = previousLine;
                                     csvhash = Utilities.getSHA1Hash(Path.Combine(dir,csvfilename));
                                     string string2 = infile.ReadLine();
                                     readCsv = true;
                                     num_csv++;
                                  }
-                                 if ( string1 == "polyflow_csv_file (fields init.)" ) 
+                                 if ( line == "polyflow_csv_file (fields init.)" ) 
                                  {
-                                    csvfilename = pubpreviousString1;
+                                    csvfilename = previousLine;
                                     string csvfilename2 = Path.Combine(dir, csvfilename);
                                     string string2 = infile.ReadLine();
                                     num_csv3++;
                                  }
-                                 if ( string1 == "polyflow_mesh_file" ) 
+                                 if ( line == "polyflow_mesh_file" ) 
                                  {
                                     if (! readMsh) 
                                        readMsh = true;
                                  }
-                                 if ( string1.Contains("TASK_") | string1.Contains("_TASK") )
+                                 if ( line.Contains("TASK_") | line.Contains("_TASK") )
                                  {
-                                    taskform = string1;
+                                    taskform = line;
                                  }
-                                 pubpreviousString1 = string1;
+                                 previousLine = line;
                             }
                             infile.Close();
 
