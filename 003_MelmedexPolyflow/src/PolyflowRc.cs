@@ -90,21 +90,21 @@ namespace Melmedex.Polyflow
             // The system that holds this object supplies the folder name. The systemID field is
             // used only when no such system is found.
             DataReference sys_ref = Addin.findSystemIncludingObject(context, this.Container.ContainerReference);
-            string systemID_5 = "";
+            string systemDirectoryName = "";
             if (sys_ref != null)
             {
                 using (context.ContainerReadLock(sys_ref.Container))
                 {
-                    systemID_5 = (string)context.Project.GetProperty(sys_ref, "UniqueSystemDirectoryName");
+                    systemDirectoryName = (string)context.Project.GetProperty(sys_ref, "UniqueSystemDirectoryName");
                     
                }
             }
             else
             {
-                systemID_5 = this.systemID;
+                systemDirectoryName = this.systemID;
             }
 
-            string workingDirectory = context.Project.FileManager.GetActiveAddinDirectoryPath(systemID_5, "PFL");
+            string workingDirectory = context.Project.FileManager.GetActiveAddinDirectoryPath(systemDirectoryName, "PFL");
 
             if (!Directory.Exists(workingDirectory))
                 Directory.CreateDirectory(workingDirectory);
@@ -120,7 +120,7 @@ namespace Melmedex.Polyflow
 
 
             Console.WriteLine(" in PolyflowPreference : ");
-            Console.WriteLine("   SystemID is ....... : {0}", systemID_5);
+            Console.WriteLine("   SystemID is ....... : {0}", systemDirectoryName);
             Console.WriteLine("   WorkingDirectory is : {0}", workingDirectory);
 
             return workingDirectory;
