@@ -112,7 +112,7 @@ namespace Melmedex.Polyflow
   
             // The mode is captured before the upstream block may overwrite it, so the warnings can
             // compare against the value the user had set.
-            PolyflowSolution.SolverRestartModeEnum sol1 = pflsol.SolverRestartMode;
+            PolyflowSolution.SolverRestartModeEnum solverRestartMode = pflsol.SolverRestartMode;
 
             // compatibility between setup and solution
 
@@ -139,7 +139,7 @@ namespace Melmedex.Polyflow
                 string hashCode = Utilities.getSHA1Hash(ResultName);
                 // Any mode other than single-file is forced to single-file below, so the user is
                 // always warned and the setup hashes are realigned.
-                if (sol1 != PolyflowSolution.SolverRestartModeEnum.SingleResultFile)
+                if (solverRestartMode != PolyflowSolution.SolverRestartModeEnum.SingleResultFile)
                 {
                     Melmedex.Core.Events.IEvent ev = new Melmedex.Core.Events.StandardMessageEvent(Melmedex.Core.Messaging.MessageType.Warning, "Reset Polyflow Solution",
                         "Reset",
