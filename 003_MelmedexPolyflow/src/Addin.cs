@@ -101,7 +101,7 @@ namespace Melmedex.Polyflow
         /// <summary>
         /// Shared by all instances and subscribed to the "DesignPoint" topic in Load.
         /// </summary>
-        internal static DesignPointEventHandler DesingPointHandler { get { return _dpHandler; } }
+        internal static DesignPointEventHandler DesignPointHandler { get { return _dpHandler; } }
 
         internal static FrameworkEventHandler FrameworkHandler { get { return _feHandler; } }
 
