@@ -155,8 +155,8 @@ namespace Melmedex.Rom.Utilities
       {
         // Header is an Int64 count of doubles that follow, always three per entity. Example: 100 +
         // 50 entities give 450. Two-dimensional meshes meet this by the zero Z written below.
-        byte[] writebleNodesIdsCount = BitConverter.GetBytes(supports.Sum(support => (long) support.EntityCount) * 3);
-        meshFile.Write(writebleNodesIdsCount, 0, writebleNodesIdsCount.Length);
+        byte[] writableNodesIdsCount = BitConverter.GetBytes(supports.Sum(support => (long) support.EntityCount) * 3);
+        meshFile.Write(writableNodesIdsCount, 0, writableNodesIdsCount.Length);
 
         foreach (ISupport support in sortedSupports)
         {
