@@ -99,9 +99,9 @@ namespace Melmedex.Polyflow
 
             try
             {
-                double retres1 = Convert.ToDouble(number);
+                double parsed = Convert.ToDouble(number);
 
-                return Convert.ToDouble(retres1.ToString("E"));
+                return Convert.ToDouble(parsed.ToString("E"));
             }
             finally
             {
