@@ -111,26 +111,26 @@ namespace Melmedex.Polyflow
                                     // 3 columns after "C". For example, "temporary/a.csv" has 15
                                     // characters, which gives "C 32|".
                                     int lengthofChar1toChar22couples = 17 + pathrelativetmp.Trim().Length;
-                                    string FileingfoLine1 = "C";
+                                    string fileInfoLine = "C";
                                     string len = Convert.ToString(lengthofChar1toChar22couples);
                                     for (int i1 = 0; i1 < 3 - len.Length; i1++)
-                                        FileingfoLine1 += " ";
-                                    FileingfoLine1 += len;
+                                        fileInfoLine += " ";
+                                    fileInfoLine += len;
 
-                                    FileingfoLine1 += "|";
+                                    fileInfoLine += "|";
                                     // Columns 5 to 21 of the original record are copied unchanged;
                                     // this needs the record to be at least 22 characters long.
                                     for (int i2 = 5; i2 < 22; i2++)
-                                        FileingfoLine1 += RecordTypeInfo[i2];
+                                        fileInfoLine += RecordTypeInfo[i2];
 
                                     // At most 39 path characters fit on the first line; the rest
                                     // go on a "    |" continuation line.
                                     int hm = Math.Min(39, pathrelativetmp.Trim().Length);
 
                                     for (int i3 = 0; i3 < hm; i3++)
-                                        FileingfoLine1 += pathrelativetmp.Trim()[i3];
+                                        fileInfoLine += pathrelativetmp.Trim()[i3];
 
-                                    swdat.WriteLine(FileingfoLine1);
+                                    swdat.WriteLine(fileInfoLine);
                                     if (hm != pathrelativetmp.Trim().Length)
                                     {
                                         string restofName = "    |";
