@@ -652,12 +652,12 @@ namespace Melmedex.Polyflow
                     // compare only OPEN and EXCEPTION flags, to check if there is any changes or not
                     string truncatednewphash = Utilities.getSHA1Hash(tempdatfile, "BEGIN OPEN","ENDOF OPEN");
                     truncatednewphash += Utilities.getSHA1Hash(tempdatfile, "BEGIN EXCEPTION","ENDOF EXCEPTION");
-                    string truncatededphash = Utilities.getSHA1Hash(fdatname, "BEGIN OPEN","ENDOF OPEN");
-                    truncatededphash += Utilities.getSHA1Hash(fdatname, "BEGIN EXCEPTION","ENDOF EXCEPTION");
-                    Console.WriteLine("old dat signature= " + truncatededphash);
+                    string truncatedoldphash = Utilities.getSHA1Hash(fdatname, "BEGIN OPEN","ENDOF OPEN");
+                    truncatedoldphash += Utilities.getSHA1Hash(fdatname, "BEGIN EXCEPTION","ENDOF EXCEPTION");
+                    Console.WriteLine("old dat signature= " + truncatedoldphash);
                     Console.WriteLine("new dat signature= " + truncatednewphash);
 
-                    bool newOpened = Utilities.compareHashCodes(truncatednewphash,truncatededphash);
+                    bool newOpened = Utilities.compareHashCodes(truncatednewphash,truncatedoldphash);
                     bool show_beta_options = (bool)GetPreferenceValueQuery.InvokeAndWait(_callbackContext, "ShowBetaOptions");
                     if ( show_beta_options) 
                     {
