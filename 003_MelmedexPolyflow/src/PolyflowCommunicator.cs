@@ -652,12 +652,12 @@ namespace Melmedex.Polyflow
                     // compare only OPEN and EXCEPTION flags, to check if there is any changes or not
                     string truncatednewphash = Utilities.getSHA1Hash(tempdatfile, "BEGIN OPEN","ENDOF OPEN");
                     truncatednewphash += Utilities.getSHA1Hash(tempdatfile, "BEGIN EXCEPTION","ENDOF EXCEPTION");
-                    string truncatededphash = Utilities.getSHA1Hash(fdatname, "BEGIN OPEN","ENDOF OPEN");
-                    truncatededphash += Utilities.getSHA1Hash(fdatname, "BEGIN EXCEPTION","ENDOF EXCEPTION");
-                    Console.WriteLine("old dat signature= " + truncatededphash);
+                    string truncatedoldphash = Utilities.getSHA1Hash(fdatname, "BEGIN OPEN","ENDOF OPEN");
+                    truncatedoldphash += Utilities.getSHA1Hash(fdatname, "BEGIN EXCEPTION","ENDOF EXCEPTION");
+                    Console.WriteLine("old dat signature= " + truncatedoldphash);
                     Console.WriteLine("new dat signature= " + truncatednewphash);
 
-                    bool newOpened = Utilities.compareHashCodes(truncatednewphash,truncatededphash);
+                    bool newOpened = Utilities.compareHashCodes(truncatednewphash,truncatedoldphash);
                     bool show_beta_options = (bool)GetPreferenceValueQuery.InvokeAndWait(_callbackContext, "ShowBetaOptions");
                     if ( show_beta_options) 
                     {
@@ -697,7 +697,7 @@ namespace Melmedex.Polyflow
                              mySetupObj.ResetSetup(_callbackContext);
                     }
 
-                    PolyflowSolution mySolutionObj = mySetupObj.GetSolutionObject(_callbackContext) as PolyflowSolution;
+                    PolyflowSolution mySolutionObj = mySetupObj.GetSolutionObject(_callbackContext);
                     PolyflowMesh myMeshObj = Utilities.GetPolyflowMshObject(_container.ContainerReference,_callbackContext) as PolyflowMesh;
 
                     // read in the .pub define the restart, csv and results filenames
@@ -711,14 +711,14 @@ namespace Melmedex.Polyflow
                     bool undefRestartFile = false;
                     bool undefCsvFile  = false;
                     StreamReader infile = new StreamReader(pubfile);
-                    string string1;
-                    while ( (string1 = infile.ReadLine()) != null )
+                    string line;
+                    while ( (line = infile.ReadLine()) != null )
                     {
-                        if ( string1.Contains("__UNDEFINED_RESULTS_FILE__") )
+                        if ( line.Contains("__UNDEFINED_RESULTS_FILE__") )
                            undefResFile = true;
-                        if ( string1.Contains("__UNDEFINED_RESTART_FILE__") )
+                        if ( line.Contains("__UNDEFINED_RESTART_FILE__") )
                            undefRestartFile = true;
-                        if ( string1.Contains("__UNDEFINED_CSV_FILE__") )
+                        if ( line.Contains("__UNDEFINED_CSV_FILE__") )
                            undefCsvFile = true;
                     }
                     infile.Close();
@@ -755,54 +755,54 @@ namespace Melmedex.Polyflow
                             int num_restart = 0;
                             int num_csv     = 0;
                             int num_csv3     = 0;
-                            string pubpreviousString1 = null;
+                            string previousLine = null;
                             string taskform = "TASK_FEM";
 
                             infile = new StreamReader(pubfile);
-                            while ( (string1 = infile.ReadLine()) != null )
+                            while ( (line = infile.ReadLine()) != null )
                             {
-                                 if ( string1 == "polyflow_result_file" ) 
+                                 if ( line == "polyflow_result_file" ) 
                                  {
-                                    resfilename = pubpreviousString1;
+                                    resfilename = previousLine;
                                     reshash = Utilities.getSHA1Hash(Path.Combine(dir,resfilename));
                                     Console.WriteLine("found polyflow_result_file : " + resfilename + " " + reshash);
                                     string string2 = infile.ReadLine();
                                     readRes = true;
                                     num_results++;
                                  }
-                                 if ( string1 == "polyflow_restart_file" ) 
+                                 if ( line == "polyflow_restart_file" ) 
                                  {
-                                    restfilename = pubpreviousString1;
+                                    restfilename = previousLine;
                                     resthash = Utilities.getSHA1Hash(Path.Combine(dir,restfilename));
                                     string string2 = infile.ReadLine();
                                     readRst = true;
                                     num_restart++;
                                  }
-                                 if ( string1 == "polyflow_csv_file" ) 
+                                 if ( line == "polyflow_csv_file" ) 
                                  {
-                                    csvfilename = pubpreviousString1;
+                                    csvfilename = previousLine;
                                     csvhash = Utilities.getSHA1Hash(Path.Combine(dir,csvfilename));
                                     string string2 = infile.ReadLine();
                                     readCsv = true;
                                     num_csv++;
                                  }
-                                 if ( string1 == "polyflow_csv_file (fields init.)" ) 
+                                 if ( line == "polyflow_csv_file (fields init.)" ) 
                                  {
-                                    csvfilename = pubpreviousString1;
+                                    csvfilename = previousLine;
                                     string csvfilename2 = Path.Combine(dir, csvfilename);
                                     string string2 = infile.ReadLine();
                                     num_csv3++;
                                  }
-                                 if ( string1 == "polyflow_mesh_file" ) 
+                                 if ( line == "polyflow_mesh_file" ) 
                                  {
                                     if (! readMsh) 
                                        readMsh = true;
                                  }
-                                 if ( string1.Contains("TASK_") | string1.Contains("_TASK") )
+                                 if ( line.Contains("TASK_") | line.Contains("_TASK") )
                                  {
-                                    taskform = string1;
+                                    taskform = line;
                                  }
-                                 pubpreviousString1 = string1;
+                                 previousLine = line;
                             }
                             infile.Close();
 
