@@ -33,15 +33,15 @@ namespace Melmedex.TurboSystem.TSBase.Data
             list.Add("PreswirlOption");
             // The option itself is always listed before its value is read, so the user can switch
             // back from a choice that hides dependent inputs.
-            VistaCCDOptionTypes.PreswirlType type = (VistaCCDOptionTypes.PreswirlType) data["PreswirlOption"];
-            if (type == VistaCCDOptionTypes.PreswirlType.User)
+            VistaCCDOptionTypes.PreswirlType preswirlOption = (VistaCCDOptionTypes.PreswirlType) data["PreswirlOption"];
+            if (preswirlOption == VistaCCDOptionTypes.PreswirlType.User)
             {
                 list.Add("VwRatioUser");
             }
             list.Add("IncidenceOption");
-            VistaCCDOptionTypes.IncidenceType type2 = (VistaCCDOptionTypes.IncidenceType) data["IncidenceOption"];
+            VistaCCDOptionTypes.IncidenceType incidenceOption = (VistaCCDOptionTypes.IncidenceType) data["IncidenceOption"];
             // Incidence options other than these two add no input.
-            switch (type2)
+            switch (incidenceOption)
             {
                 case VistaCCDOptionTypes.IncidenceType.User_Inc_Shrd:
                     list.Add("IncShrUser");
@@ -52,12 +52,12 @@ namespace Melmedex.TurboSystem.TSBase.Data
                     break;
             }
             list.Add("EfficiencyOption");
-            VistaCCDOptionTypes.EtaType type3 = (VistaCCDOptionTypes.EtaType) data["EfficiencyOption"];
+            VistaCCDOptionTypes.EtaType efficiencyOption = (VistaCCDOptionTypes.EtaType) data["EfficiencyOption"];
             // For the correlation-based efficiency the correlation and correction options apply;
             // any other non-user choice adds nothing.
-            if (type3 != VistaCCDOptionTypes.EtaType.User)
+            if (efficiencyOption != VistaCCDOptionTypes.EtaType.User)
             {
-                if (type3 == VistaCCDOptionTypes.EtaType.CCDB)
+                if (efficiencyOption == VistaCCDOptionTypes.EtaType.CCDB)
                 {
                     list.Add("CorrelationOption");
                     list.Add("ReCorrectOpt");
@@ -67,10 +67,10 @@ namespace Melmedex.TurboSystem.TSBase.Data
             else
             {
                 list.Add("UserEfficiencyOption");
-                VistaCCDOptionTypes.EtaUserType type4 = (VistaCCDOptionTypes.EtaUserType) data["UserEfficiencyOption"];
+                VistaCCDOptionTypes.EtaUserType userEfficiencyOption = (VistaCCDOptionTypes.EtaUserType) data["UserEfficiencyOption"];
                 // Only the efficiency kind chosen is entered; the other is still shown among the
                 // results below.
-                switch (type4)
+                switch (userEfficiencyOption)
                 {
                     case VistaCCDOptionTypes.EtaUserType.Isen_Eff:
                         list.Add("EtaIsenUser");
@@ -82,22 +82,22 @@ namespace Melmedex.TurboSystem.TSBase.Data
                 }
             }
             list.Add("ImpellerEfficiencyOption");
-            VistaCCDOptionTypes.EtaImpType type5 = (VistaCCDOptionTypes.EtaImpType) data["ImpellerEfficiencyOption"];
+            VistaCCDOptionTypes.EtaImpType impellerEfficiencyOption = (VistaCCDOptionTypes.EtaImpType) data["ImpellerEfficiencyOption"];
             // RothAlpine and any other non-user choice compute the impeller efficiency, so only
             // User asks for a value.
-            if (type5 != VistaCCDOptionTypes.EtaImpType.RothAlpine)
+            if (impellerEfficiencyOption != VistaCCDOptionTypes.EtaImpType.RothAlpine)
             {
-                if (type5 == VistaCCDOptionTypes.EtaImpType.User)
+                if (impellerEfficiencyOption == VistaCCDOptionTypes.EtaImpType.User)
                 {
                     list.Add("EtaIsenImpUser");
                 }
             }
             list.Add("PIFOption");
-            VistaCCDOptionTypes.PIFType type6 = (VistaCCDOptionTypes.PIFType) data["PIFOption"];
+            VistaCCDOptionTypes.PIFType pifOption = (VistaCCDOptionTypes.PIFType) data["PIFOption"];
             // Only User asks for PIFUser; Slip_Factor and any other choice derive it.
-            if (type6 != VistaCCDOptionTypes.PIFType.Slip_Factor)
+            if (pifOption != VistaCCDOptionTypes.PIFType.Slip_Factor)
             {
-                if (type6 == VistaCCDOptionTypes.PIFType.User)
+                if (pifOption == VistaCCDOptionTypes.PIFType.User)
                 {
                     list.Add("PIFUser");
                 }
@@ -107,10 +107,10 @@ namespace Melmedex.TurboSystem.TSBase.Data
             list.Add("RelVelRatio");
             list.Add("GasModelOption");
             list.Add("MaterialPropsOption");
-            GasPropsTypes.MaterialPropsType type7 = (GasPropsTypes.MaterialPropsType) data["MaterialPropsOption"];
+            GasPropsTypes.MaterialPropsType materialPropsOption = (GasPropsTypes.MaterialPropsType) data["MaterialPropsOption"];
             // Database takes all gas data from the named material; Properties asks for them one by
             // one. Other choices add nothing here.
-            switch (type7)
+            switch (materialPropsOption)
             {
                 case GasPropsTypes.MaterialPropsType.Database:
                     list.Add("MaterialNameSelection");
@@ -121,8 +121,8 @@ namespace Melmedex.TurboSystem.TSBase.Data
                     list.Add("ViscosityOption");
                     // ViscosityOption is read only on the Properties path, so it must be present
                     // in data only when that choice is made.
-                    GasPropsTypes.ViscosityType type36 = (GasPropsTypes.ViscosityType) data["ViscosityOption"];
-                    switch (type36)
+                    GasPropsTypes.ViscosityType viscosityOption = (GasPropsTypes.ViscosityType) data["ViscosityOption"];
+                    switch (viscosityOption)
                     {
                         case GasPropsTypes.ViscosityType.Mu_User:
                             list.Add("MuUser");
@@ -135,8 +135,8 @@ namespace Melmedex.TurboSystem.TSBase.Data
                     list.Add("RUser");
                     // GasModelOption is listed above but read only here, so its dependent inputs
                     // appear only when properties are entered directly.
-                    GasPropsTypes.GasModelType type37 = (GasPropsTypes.GasModelType) data["GasModelOption"];
-                    switch (type37)
+                    GasPropsTypes.GasModelType gasModelOption = (GasPropsTypes.GasModelType) data["GasModelOption"];
+                    switch (gasModelOption)
                     {
                         case GasPropsTypes.GasModelType.Constant_Cp:
                             list.Add("GammaUser");
@@ -176,8 +176,8 @@ namespace Melmedex.TurboSystem.TSBase.Data
             }
             list.Add("D3Hub");
             list.Add("StackingOption");
-            VistaCCDOptionTypes.StackingType type8 = (VistaCCDOptionTypes.StackingType) data["StackingOption"];
-            switch (type8)
+            VistaCCDOptionTypes.StackingType stackingOption = (VistaCCDOptionTypes.StackingType) data["StackingOption"];
+            switch (stackingOption)
             {
                 // Both radial stacking choices need the hub blade angle at 3.
                 case VistaCCDOptionTypes.StackingType.RadialBlade3:
@@ -187,8 +187,8 @@ namespace Melmedex.TurboSystem.TSBase.Data
             }
             list.Add("ThkHub");
             list.Add("ShroudDiameterOption");
-            VistaCCDOptionTypes.ShroudDiameterType type9 = (VistaCCDOptionTypes.ShroudDiameterType) data["ShroudDiameterOption"];
-            switch (type9)
+            VistaCCDOptionTypes.ShroudDiameterType shroudDiameterOption = (VistaCCDOptionTypes.ShroudDiameterType) data["ShroudDiameterOption"];
+            switch (shroudDiameterOption)
             {
                 case VistaCCDOptionTypes.ShroudDiameterType.D3_Shroud:
                     list.Add("D3ShrUser");
@@ -210,8 +210,8 @@ namespace Melmedex.TurboSystem.TSBase.Data
             list.Add("Diffuser");
             list.Add("Impeller");
             list.Add("ClearanceOption");
-            VistaCommonTypes.ClearanceType type10 = (VistaCommonTypes.ClearanceType) data["ClearanceOption"];
-            switch (type10)
+            VistaCommonTypes.ClearanceType clearanceOption = (VistaCommonTypes.ClearanceType) data["ClearanceOption"];
+            switch (clearanceOption)
             {
                 case VistaCommonTypes.ClearanceType.ClearRatioUser:
                     list.Add("ClearRatioUser");
@@ -222,11 +222,11 @@ namespace Melmedex.TurboSystem.TSBase.Data
                     break;
             }
             list.Add("ImpellerLengthOption");
-            VistaCommonTypes.ImpellerLengthType type11 = (VistaCommonTypes.ImpellerLengthType) data["ImpellerLengthOption"];
+            VistaCommonTypes.ImpellerLengthType impellerLengthOption = (VistaCommonTypes.ImpellerLengthType) data["ImpellerLengthOption"];
             // Only User asks for ImpellerLength; Calculated and any other choice derive it.
-            if (type11 != VistaCommonTypes.ImpellerLengthType.Calculated)
+            if (impellerLengthOption != VistaCommonTypes.ImpellerLengthType.Calculated)
             {
-                if (type11 == VistaCommonTypes.ImpellerLengthType.User)
+                if (impellerLengthOption == VistaCommonTypes.ImpellerLengthType.User)
                 {
                     list.Add("ImpellerLength");
                 }
