@@ -718,9 +718,9 @@ namespace Melmedex.TurboSystem.TSBase.App
                 {
                     // The list is copied before the original is cleared, and every copied thread
                     // is still interrupted.
-                    List<Thread> interruptThesedudes = new List<Thread>(threads);
+                    List<Thread> threadsToInterrupt = new List<Thread>(threads);
                     _waitingThreads[messageCode].Clear();    // the waiting thread will remove itself from "_waitingThreads[messageCode]" as soon as it wakes up
-                    foreach (Thread t in interruptThesedudes)
+                    foreach (Thread t in threadsToInterrupt)
                     {
                         Console.WriteLine("Interrupting thread " + t);
                         t.Interrupt();

@@ -62,7 +62,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
             char directorySeparatorChar = System.IO.Path.DirectorySeparatorChar;
             string activeAddinDirectoryPath = null;
             MachineType machineType;
-            VistaCommonTypes.BMunitsType value;
+            VistaCommonTypes.BMunitsType modelUnits;
             using (context.ContainerReadLock(this.Container))
             {
                 // Only the first data object implementing IVistaToolsExport is used; if none
@@ -93,7 +93,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
                         machineType = MachineType.General_Turbomachine;
                         break;
                 }
-                value = (VistaCommonTypes.BMunitsType)context.Project.GetProperty(sourceDataObject.GetDataReference(), "BMunitsOption");
+                modelUnits = (VistaCommonTypes.BMunitsType)context.Project.GetProperty(sourceDataObject.GetDataReference(), "BMunitsOption");
                 activeAddinDirectoryPath = context.Project.FileManager.GetActiveAddinDirectoryPath(sourceDataObject.GetSystemID(context), "TS");
                 // The export writes Blade.bgi into the active addin directory, and the batch tool
                 // below is given bare file names, so both must refer to that same directory.
@@ -113,25 +113,25 @@ namespace Melmedex.TurboSystem.TSBase.Commands
             ReadOnlyCollection<DataContainerReference> containers = context.Project.GetContainers();
             DataReference systemTemplateByName = FoundationAddin.GetSystemTemplateByName(context, "BladeGen");
             CreateSystemFromTemplateCommand.InvokeAndWait(context, systemTemplateByName, "Blade");
-            ReadOnlyCollection<DataContainerReference> containers2 = context.Project.GetContainers();
-            List<DataContainerReference> list = new List<DataContainerReference>();
-            for (int index = 0; index < containers2.Count; index++)
+            ReadOnlyCollection<DataContainerReference> containersAfterCreate = context.Project.GetContainers();
+            List<DataContainerReference> newContainers = new List<DataContainerReference>();
+            for (int index = 0; index < containersAfterCreate.Count; index++)
             {
-                if (!containers.Contains(containers2[index]))
+                if (!containers.Contains(containersAfterCreate[index]))
                 {
-                    list.Add(containers2[index]);
+                    newContainers.Add(containersAfterCreate[index]);
                 }
             }
             // The new BladeGen container is found by diffing the container list taken before and
             // after system creation; only the first new container is used, and an empty difference
             // throws.
-            DataContainerReference dataContainerReference = list[0];
+            DataContainerReference dataContainerReference = newContainers[0];
             ImportBladeGenCaseCommand.InvokeAndWait(dataContainerReference, activeAddinDirectoryPath + directorySeparatorChar.ToString() + "Blade" + ".bgd");
             // Both intermediate files are removed only after the import has finished with
             // Blade.bgd; if an earlier step throws, they are left behind.
             System.IO.File.Delete(activeAddinDirectoryPath + directorySeparatorChar.ToString() + "Blade" + ".bgd");
             System.IO.File.Delete(activeAddinDirectoryPath + directorySeparatorChar.ToString() + "Blade" + ".bgi");
-            bool flag = false;
+            bool hasTipClearance = false;
             using (context.ContainerReadLock(this.Container))
             {
                 // Shroud clearance is carried over only from a CCD blade design, and only the
@@ -152,27 +152,27 @@ namespace Melmedex.TurboSystem.TSBase.Commands
                         // millimetres; a zero value leaves the BladeGen default untouched.
                         if ((clearanceType == VistaCommonTypes.ClearanceType.RelativeLayer && ratio > 0.0f) || (clearanceType == VistaCommonTypes.ClearanceType.SpecifiedRadius && quantity.GetConvertedValue("mm") > 0))
                         {
-                            flag = true;
+                            hasTipClearance = true;
                         }
                     }
                 }
             }
-            DataReference dataReference2 = null;
+            DataReference geometryProperties = null;
             // Properties are written under a write lock on the new container, while the source
             // container is only ever read-locked.
             using (context.ContainerWriteLock(dataContainerReference))
             {
                 // The new system is expected to hold at least one TurboGeometryProperties object;
                 // only the first one is set.
-                dataReference2 = context.Project.GetDataReferencesByType(dataContainerReference, "TurboGeometryProperties")[0];
-                context.Project.SetProperty(dataReference2, "MachineType", machineType);
-                context.Project.SetProperty(dataReference2, "ModelUnits", value);
-                if (flag)
+                geometryProperties = context.Project.GetDataReferencesByType(dataContainerReference, "TurboGeometryProperties")[0];
+                context.Project.SetProperty(geometryProperties, "MachineType", machineType);
+                context.Project.SetProperty(geometryProperties, "ModelUnits", modelUnits);
+                if (hasTipClearance)
                 {
                     // Whichever clearance option the source uses, the BladeGen model always
                     // receives a relative layer with one layer.
-                    context.Project.SetProperty(dataReference2, "ShroudClearance", TurboGeometry.ClearanceType.RelativeLayer);
-                    context.Project.SetProperty(dataReference2, "LayerNumber", 1);
+                    context.Project.SetProperty(geometryProperties, "ShroudClearance", TurboGeometry.ClearanceType.RelativeLayer);
+                    context.Project.SetProperty(geometryProperties, "LayerNumber", 1);
                 }
             }
             // The first component of the new container is updated so that the BladeGen cell shows

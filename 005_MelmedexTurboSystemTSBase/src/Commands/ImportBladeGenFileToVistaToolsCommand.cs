@@ -70,7 +70,7 @@ namespace Melmedex.TurboSystem.TSBase.Commands
 
             // This stays null when the container holds no object that implements
             // IVistaToolsBGDImport. The import call below has no guard for that case.
-            IVistaToolsBGDImport vISTA_TOOLS_BGD_IMPORT_Data = null;
+            IVistaToolsBGDImport importTarget = null;
             // The read lock covers only the search for the data object. The import itself runs
             // after the lock is released, so that call is responsible for any locking it needs.
             using (context.ContainerReadLock(Container))
@@ -84,14 +84,14 @@ namespace Melmedex.TurboSystem.TSBase.Commands
                     // order of GetAllDataObjects decides which one receives the import.
                     if (dataObject is IVistaToolsBGDImport)
                     {
-                        vISTA_TOOLS_BGD_IMPORT_Data = dataObject as IVistaToolsBGDImport;
+                        importTarget = dataObject as IVistaToolsBGDImport;
                         break;
                     }
                 }
             }
 
             // Calling the datamodel to import the BGD file
-            vISTA_TOOLS_BGD_IMPORT_Data.ImportBGDFile(context, FileName);
+            importTarget.ImportBGDFile(context, FileName);
         }
 
         /// <summary>

@@ -16,10 +16,10 @@ namespace Melmedex.TurboSystem.TSBase.Data
 	{
 		public void ImportBGDFile(IFullContext context, string filename)
 		{
-			bool flag = false;
+			bool blockRead = false;
 			string text = null;
 			List<string> list = new List<string>();
-			float num = 0f;
+			float fileVersion = 0f;
 			GasPropsTypes.GasModelType gasModelType = GasPropsTypes.GasModelType.IDEAL_GAS;
 			float stagPressure = 0f;
 			float stagTemp = 0f;
@@ -91,7 +91,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
 					// ReadLine must match the writer's line order exactly, and any extra or
 					// missing read shifts every later field.
 					text = streamReader.ReadLine();
-					if (!float.TryParse(text.ToString(), NumberStyles.Float, formatProvider, out num) || num < 12f)
+					if (!float.TryParse(text.ToString(), NumberStyles.Float, formatProvider, out fileVersion) || fileVersion < 12f)
 					{
 						throw new UserReadableFailureException("Only import of version 12.0 files and above are supported.");
 					}
@@ -662,13 +662,13 @@ namespace Melmedex.TurboSystem.TSBase.Data
 					{
 						throw new UserReadableFailureException("Error reading the impeller length ratio. Please check the BladeGen file");
 					}
-					flag = true;
+					blockRead = true;
 				}
 			}
-			// The flag is set only after a block has been read to its last field, so a file
+			// blockRead is set only after a block has been read to its last field, so a file
 			// without the marker is rejected here. Nothing has been written to the design at that
 			// point.
-			if (!flag)
+			if (!blockRead)
 			{
 				throw new UserReadableFailureException("No VistaCCD data found in BladeGen file.");
 			}

@@ -602,17 +602,17 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         }
                         for (int i = 0; i < nSpan; i++)
                         {
-                            List<PointF> dummy = new List<PointF>();
+                            List<PointF> spanRow = new List<PointF>();
                             for (int j = 0; j < nInlLe; j++)
                             {
                                 // Each span line is a straight hub-to-shroud blend with weight i /
                                 // (nSpan - 1). This needs nSpan of at least 2, because with 1 the
                                 // weight is 0 / 0.
-                                dummy.Add(new PointF((1.0f - (float)i / ((float)nSpan - 1.0f)) * iPoints1[j].X + ((float)i /
+                                spanRow.Add(new PointF((1.0f - (float)i / ((float)nSpan - 1.0f)) * iPoints1[j].X + ((float)i /
                                     ((float)nSpan - 1.0f)) * iPoints2[j].X,
                                     (1.0f - (float)i / ((float)nSpan - 1.0f)) * iPoints1[j].Y + ((float)i / ((float)nSpan - 1.0f)) * iPoints2[j].Y));
                             }
-                            iPoints.Add(dummy);
+                            iPoints.Add(spanRow);
                         }
 
                         // coordinates of outlet isocurve
@@ -633,14 +633,14 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         }
                         for (int i = 0; i < nSpan; i++)
                         {
-                            List<PointF> dummy = new List<PointF>();
+                            List<PointF> spanRow = new List<PointF>();
                             for (int j = 0; j < nOulTe; j++)
                             {
-                                dummy.Add(new PointF((1.0f - (float)i / ((float)nSpan - 1.0f)) * oPoints1[j].X + ((float)i /
+                                spanRow.Add(new PointF((1.0f - (float)i / ((float)nSpan - 1.0f)) * oPoints1[j].X + ((float)i /
                                     ((float)nSpan - 1.0f)) * oPoints2[j].X,
                                     (1.0f - (float)i / ((float)nSpan - 1.0f)) * oPoints1[j].Y + ((float)i / ((float)nSpan - 1.0f)) * oPoints2[j].Y));
                             }
-                            oPoints.Add(dummy);
+                            oPoints.Add(spanRow);
                         }
 
                         // compute Theta coordinates (i.e. at each point on the isocurves, go back to the corresponging mortestn 
@@ -704,29 +704,29 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         List<List<float>> isoElls = new List<List<float>>();
                         for (int i = 0; i < nSpan; i++)
                         {
-                            List<float> dummy = new List<float>();
+                            List<float> spanRow = new List<float>();
                             for (int j = 0; j < nMstn; j++)
                             {
                                 // Thickness is blended linearly hub to shroud with the same i /
                                 // (nSpan - 1) weight used for the isocurve points.
-                                dummy.Add(((1.0f - (float)i / ((float)nSpan - 1.0f)) * b_ell.SplPts[j].Y) +
+                                spanRow.Add(((1.0f - (float)i / ((float)nSpan - 1.0f)) * b_ell.SplPts[j].Y) +
                                     ((float)i / ((float)nSpan - 1.0f)) * s_ell.SplPts[j].Y);
                             }
-                            isoElls.Add(dummy);
+                            isoElls.Add(spanRow);
                         }
 
                         List<List<float>> isoBetas = new List<List<float>>();
                         for (int i = 0; i < nSpan; i++)
                         {
-                            List<float> dummy = new List<float>();
+                            List<float> spanRow = new List<float>();
                             for (int j = 0; j < nMstn; j++)
                             {
                                 // Thickness is divided by the cosines of the stagger and lean
                                 // angles to give the thickness measured along the isocurve. Near
                                 // 90 degrees this grows without bound.
-                                dummy.Add(isoElls[i][j] / (float)(Math.Cos((Math.PI / 180.0f) * bc[i][j]) * Math.Cos((Math.PI / 180.0f) * impLEang[j])));
+                                spanRow.Add(isoElls[i][j] / (float)(Math.Cos((Math.PI / 180.0f) * bc[i][j]) * Math.Cos((Math.PI / 180.0f) * impLEang[j])));
                             }
-                            isoBetas.Add(dummy);
+                            isoBetas.Add(spanRow);
                         }
 
                         // Compute "isocurve" angles.
@@ -748,42 +748,42 @@ namespace Melmedex.TurboSystem.TSBase.Data
 
                         // compute blade angles (i.e. the orientation of the blade) at the span locations defined by the MDSCs
                         List<List<float>> iwvang = new List<List<float>>();      // alpha1
-                        float ttt_1 = 0.0f;
+                        float bladeAngle = 0.0f;
                         for (int i = 0; i < nSpan; i++)
                         {
-                            List<float> dummy = new List<float>();
+                            List<float> spanRow = new List<float>();
                             for (int j = 0; j < nMstn; j++)
                             {
                                 // The blade angle in the r direction combines stagger and lean,
                                 // projected through the meridional and hub-to-shroud line angles.
-                                ttt_1 = (float)(Math.Tan((Math.PI / 180.0f) * bc[i][j]) * Math.Cos((Math.PI / 180.0f) * isoLineAngs[j]) -
+                                bladeAngle = (float)(Math.Tan((Math.PI / 180.0f) * bc[i][j]) * Math.Cos((Math.PI / 180.0f) * isoLineAngs[j]) -
                                     Math.Tan((Math.PI / 180.0f) * impLEang[j]) * Math.Sin((Math.PI / 180.0f) * isoAngs[i][j]));
-                                ttt_1 = (float)((180.0f / Math.PI) * Math.Atan((double)ttt_1 / Math.Cos((Math.PI / 180.0f) * (isoAngs[i][j] + isoLineAngs[j]))));
-                                dummy.Add(ttt_1);
+                                bladeAngle = (float)((180.0f / Math.PI) * Math.Atan((double)bladeAngle / Math.Cos((Math.PI / 180.0f) * (isoAngs[i][j] + isoLineAngs[j]))));
+                                spanRow.Add(bladeAngle);
                             }
-                            iwvang.Add(dummy);
+                            iwvang.Add(spanRow);
                         }
 
                         List<List<float>> oLeanAngs = new List<List<float>>();      // alpha2
-                        ttt_1 = 0.0f;
+                        bladeAngle = 0.0f;
                         for (int i = 0; i < nSpan; i++)
                         {
-                            List<float> dummy = new List<float>();
+                            List<float> spanRow = new List<float>();
                             for (int j = 0; j < nMstn; j++)
                             {
                                 // The blade angle in the z direction swaps the roles of stagger
                                 // and lean relative to iwvang.
-                                ttt_1 = (float)(Math.Tan((Math.PI / 180.0f) * impLEang[j]) * Math.Cos((Math.PI / 180.0f) * isoAngs[i][j]) -
+                                bladeAngle = (float)(Math.Tan((Math.PI / 180.0f) * impLEang[j]) * Math.Cos((Math.PI / 180.0f) * isoAngs[i][j]) -
                                     Math.Tan((Math.PI / 180.0f) * bc[i][j]) * Math.Sin((Math.PI / 180.0f) * isoLineAngs[j]));
-                                ttt_1 = (float)((180.0f / Math.PI) * Math.Atan((double)ttt_1 / Math.Cos((Math.PI / 180.0f) * (isoAngs[i][j] + isoLineAngs[j]))));
-                                dummy.Add(ttt_1);
+                                bladeAngle = (float)((180.0f / Math.PI) * Math.Atan((double)bladeAngle / Math.Cos((Math.PI / 180.0f) * (isoAngs[i][j] + isoLineAngs[j]))));
+                                spanRow.Add(bladeAngle);
                             }
-                            oLeanAngs.Add(dummy);
+                            oLeanAngs.Add(spanRow);
                         }
 
                         string filePath = null;
                         char backslash = Path.DirectorySeparatorChar;
-                        string xxx = null;
+                        string geoFilePath = null;
 
                         using (context.ContainerReadLock(this.Container.ContainerReference))
                         {
@@ -792,14 +792,14 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         }
                         // The path supplies only the file name written in the identifier line. The
                         // text itself is stored in GeoData.
-                        xxx = filePath + backslash + @"Blade.geo";
+                        geoFilePath = filePath + backslash + @"Blade.geo";
 
                         StringBuilder sb = new StringBuilder();
                         // The fixed en-US culture keeps a '.' decimal separator in numeric
                         // columns, whatever the user's locale.
                         var culture = new System.Globalization.CultureInfo("en-US");
                         sb.AppendLine("Line 1: Identifiers for this geometry (max 72 characters/line)");
-                        sb.AppendLine(xxx.Substring(xxx.LastIndexOf(backslash) + 1));
+                        sb.AppendLine(geoFilePath.Substring(geoFilePath.LastIndexOf(backslash) + 1));
                         sb.AppendLine(string.Format("{0:F}", DateTime.Now));
                         sb.AppendLine("Created by Vista Radial Turbine Design" + TSBaseAddin.Release + ", Northwind Turbo Works");
                         sb.AppendLine();
