@@ -497,8 +497,7 @@ namespace Melmedex.TurboSystem.CPDCore
             // Half the inlet height is the distance from the leading edge midpoint to the arc, so
             // the height is twice it.
             float d = (float)Math.Abs(Math.Sqrt(Math.Pow((ctrB1.X - ctrSL.X),2) + Math.Pow((ctrB1.Y - ctrSL.Y), 2)) - radSL);
-            float B1 = 2 * d;
-            return B1;
+            return 2 * d;
         }
         
         /// <summary>

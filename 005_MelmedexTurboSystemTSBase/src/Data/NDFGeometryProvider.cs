@@ -67,8 +67,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
             // Any other transfer option returns null and writes no file.
             if (geometryInstance.GeometryTransferOption == TurboGeometry.DataTransferType.NDF)
             {
-                DataReference ndfFile = geometryInstance.CreateNDFFile(context);
-                return ndfFile;
+                return geometryInstance.CreateNDFFile(context);
             }
             else
                 return null;

@@ -370,8 +370,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
 
             // props is never null here; which branch filled it depends only on
             // MaterialPropsOption.
-            gasProps gprops = new gasProps((int)this._gasModel, props);
-            return gprops;
+            return new gasProps((int)this._gasModel, props);
         }
 
         /// <summary>

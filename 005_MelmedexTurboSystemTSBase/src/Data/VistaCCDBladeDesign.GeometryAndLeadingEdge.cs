@@ -290,7 +290,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
 
         //Main vanes
         [Spec(Label = "Main vanes", Group = "Geometry inputs",
-            Access = SpecAccess.User, Usage = SpecUsage.Required, IsPersistent = true, Default = (int)9, Min = (int)2)]        
+            Access = SpecAccess.User, Usage = SpecUsage.Required, IsPersistent = true, Default = 9, Min = 2)]        
         public int NMain { 
             get 
             { 
@@ -305,7 +305,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
 
         //Intervanes
         [Spec(Label = "Intervanes", Group = "Geometry inputs",
-            Access = SpecAccess.User, Usage = SpecUsage.Required, IsPersistent = true, Default = (int)9, Min = (int)0)]
+            Access = SpecAccess.User, Usage = SpecUsage.Required, IsPersistent = true, Default = 9, Min = 0)]
         public int NSplit { 
             get 
             { 

@@ -153,7 +153,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
             // kg^-1 K^-1 first so the result matches the unit attached below. A gamma of exactly 1
             // divides by zero and gives an infinite or NaN value.
             Single h = (Single)_rGas.GetConvertedValue("J kg^-1 K^-1") * _gamma / (_gamma - (Single)1.0);
-            data.Add("CpGas", new Quantity((Single)h, "J kg^-1 K^-1"));
+            data.Add("CpGas", new Quantity(h, "J kg^-1 K^-1"));
             data.Add("GammaGas", _gamma);
             data.Add("RefDiameter", _d5);
 
