@@ -78,10 +78,10 @@ namespace Melmedex.TurboSystem.TSBase.Commands
                 var ResultsReference = GetContainerForSystemComponentQuery.InvokeAndWait(context, TFFSystem, "Results");
                 var ResultsParams = GetResultsParametersQuery.InvokeAndWait(context, ResultsReference);
                 List<List<Dictionary<DataReference, Quantity>>> OperatingPointResult = new List<List<Dictionary<DataReference, Quantity>>>();
-                for (int i = 0; i < 15; i++)
+                for (int i = 0; i < TSBaseAddin.TurboSetupMaxSpeedlines; i++)
                 {
                     List<Dictionary<DataReference, Quantity>> QtyDictList = new List<Dictionary<DataReference, Quantity>>();
-                    for (int j = 0; j < 15; j++)
+                    for (int j = 0; j < TSBaseAddin.TurboSetupMaxFlowrates; j++)
                     {
                         Dictionary<DataReference, Quantity> QtyDict = new Dictionary<DataReference, Quantity>();
                         // An empty grid cell still gets an entry for every results parameter, so

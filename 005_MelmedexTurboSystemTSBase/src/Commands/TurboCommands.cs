@@ -124,10 +124,10 @@ public partial class ReadOperatingPointsFromParameterManagerCommand : ICommand
         var NSpeeds = 0;
         // The performance map is a fixed 15 x 15 grid of speed lines by flow points; OperatingPts,
         // MassFlowRates and Speeds must hold at least 15 rows and columns or indexing throws.
-        for (var i = 0; i < 15; i++)
+        for (var i = 0; i < TSBaseAddin.TurboSetupMaxSpeedlines; i++)
         {
             NFlows.Add(0);
-            for (var j = 0; j < 15; j++)
+            for (var j = 0; j < TSBaseAddin.TurboSetupMaxFlowrates; j++)
             {
                 // Empty slots and slots whose design point no longer exists both end with a zero
                 // mass flow that keeps its old unit, so the grid shape and units survive a

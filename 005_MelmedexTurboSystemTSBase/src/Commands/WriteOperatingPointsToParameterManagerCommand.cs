@@ -134,9 +134,9 @@ namespace Melmedex.TurboSystem.TSBase.Commands
             DataReference activeDesignPointReference = GetActiveDesignPointQuery.InvokeAndWait(context);
             // The map is walked as a fixed 15 by 15 grid, so Speeds needs at least 15 entries and
             // MassFlowRates and OperatingPts need 15 rows of 15 each; fewer raises an index error.
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < TSBaseAddin.TurboSetupMaxSpeedlines; i++)
             {
-                for (int j = 0; j < 15; j++)
+                for (int j = 0; j < TSBaseAddin.TurboSetupMaxFlowrates; j++)
                 {
                     // A zero flow means the cell is unused: its design point is deleted and the
                     // slot is cleared.

@@ -393,7 +393,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                 writer.WriteLine("\t<Speedlines>");
                 // Visits speed-line slots 1 to 15. A slot is written only when its NFlow count is
                 // at least 1, so empty slots leave no element in the file.
-                for (int iSpeedline = 0; iSpeedline < 15; iSpeedline++)
+                for (int iSpeedline = 0; iSpeedline < TSBaseAddin.TurboSetupMaxSpeedlines; iSpeedline++)
                 {
                     int speed;
                     int nflow;
@@ -418,7 +418,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
                         writer.WriteLine("\t\t\t<MinFlow>" + string.Format(invariantCulture, "{0:0.###}", minflow.Value) + " [" + minflow.Unit + "]</MinFlow>");
                         writer.WriteLine("\t\t\t<MaxFlow>" + string.Format(invariantCulture, "{0:0.###}", maxflow.Value) + " [" + maxflow.Unit + "]</MaxFlow>");
 
-                        for (int iflow = 0; iflow < 15; iflow++)
+                        for (int iflow = 0; iflow < TSBaseAddin.TurboSetupMaxFlowrates; iflow++)
                         {
                             Quantity massflow;
                             using (context.ContainerReadLock(Container.ContainerReference))

@@ -113,10 +113,10 @@ namespace Melmedex.TurboSystem.TSBase.Data
             _operatingPts = new List<List<DataReference>>();
             // Builds a fixed 15 by 15 grid of empty slots, 225 in all, so every index from 0 to 14
             // in both dimensions is valid.
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < TSBaseAddin.TurboSetupMaxSpeedlines; i++)
             {
                 var innerList = new List<DataReference>();
-                for (int j = 0; j < 15; j++)
+                for (int j = 0; j < TSBaseAddin.TurboSetupMaxFlowrates; j++)
                 {
                     innerList.Add(null);
                 }

@@ -197,7 +197,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
         /// Upper bound used to scan _speeds and _nFlows. It matches the Max of 15 on NSpeeds.
         /// </summary>
         [Spec(Access = SpecAccess.Hidden, Usage = SpecUsage.Active, IsPersistent = false)]
-        public int MaxSpeedlines { get { return 15; } }
+        public int MaxSpeedlines { get { return TSBaseAddin.TurboSetupMaxSpeedlines; } }
 
         [Spec(Access = SpecAccess.Hidden, Usage = SpecUsage.Active, IsPersistent = true, IsParameterizable = false)]
         public List<List<Quantity>> MassFlowRates { get { return _massFlowRates; } set { _massFlowRates = value; } }
@@ -207,7 +207,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
         /// per-line flow counts.
         /// </summary>
         [Spec(Access = SpecAccess.Hidden, Usage = SpecUsage.Active, IsPersistent = false)]
-        public int MaxFlowrates { get { return 15; } }
+        public int MaxFlowrates { get { return TSBaseAddin.TurboSetupMaxFlowrates; } }
 
         [Spec(Access = SpecAccess.Hidden, Usage = SpecUsage.Active, IsPersistent = true, IsParameterizable = false)]
         public List<List<DataReference>> OperatingPts { get { return _operatingPts; } set { _operatingPts = value; } }

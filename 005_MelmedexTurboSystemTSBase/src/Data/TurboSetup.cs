@@ -159,11 +159,11 @@ namespace Melmedex.TurboSystem.TSBase.Data
             _operatingPts = new List<List<DataReference>>();
             // The bound of 15 matches the fifteen speed lines declared in the fields. Raising it
             // without adding matching fields would give grid rows with no backing storage.
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < TSBaseAddin.TurboSetupMaxSpeedlines; i++)
             {
                 List<DataReference> dre = new List<DataReference>();
                 // The bound of 15 matches the fifteen mass flow points per speed line.
-                for (int j = 0; j < 15; j++)
+                for (int j = 0; j < TSBaseAddin.TurboSetupMaxFlowrates; j++)
                 {
                     // Adding nulls, rather than leaving the list empty, lets code index any [i][j]
                     // from 0 to 14 without an ArgumentOutOfRangeException.
