@@ -67,8 +67,8 @@ namespace Melmedex.TurboSystem.Gui.Gui
             bool isOnWindows = ApplicationConfiguration.DefaultConfiguration.Platform == "Win32" || ApplicationConfiguration.DefaultConfiguration.Platform == "Win64";
             if (geometry != null && isOnWindows)
             {
-                // see if a simulation setup exists
-                DataReference simulation = null;
+                // see if geometry properties exist
+                DataReference geometryProperties = null;
                 DataReference bgCaseFile = null;
                 bool bgCaseFileExists = false;
                 // Holds a read lock on the geometry container while its data references and
@@ -76,15 +76,15 @@ namespace Melmedex.TurboSystem.Gui.Gui
                 using (guiInformation.QueryContext.ContainerReadLock(geometry))
                 {
                     // get the container read lock on the geometry
-                    foreach (var l_simulation in guiInformation.QueryContext.Project.GetDataReferencesByType(geometry, "TurboGeometryProperties"))
+                    foreach (var l_geometryProperties in guiInformation.QueryContext.Project.GetDataReferencesByType(geometry, "TurboGeometryProperties"))
                     {
                         // Only the first TurboGeometryProperties reference is used; any others are
                         // ignored.
-                        simulation = l_simulation;
+                        geometryProperties = l_geometryProperties;
                         break;
                     }
-                    if (simulation != null)
-                        bgCaseFile = (DataReference)guiInformation.QueryContext.Project.GetProperty(simulation, "BGCaseFile");
+                    if (geometryProperties != null)
+                        bgCaseFile = (DataReference)guiInformation.QueryContext.Project.GetProperty(geometryProperties, "BGCaseFile");
                 }
                 if (bgCaseFile != null)
                 {
@@ -97,7 +97,7 @@ namespace Melmedex.TurboSystem.Gui.Gui
                 }
 
                 // Both conditions must hold for the entry to be shown; otherwise it stays hidden.
-                guiInformation.Visible = (simulation != null & bgCaseFileExists);
+                guiInformation.Visible = (geometryProperties != null & bgCaseFileExists);
             }
             else
             {

@@ -74,22 +74,22 @@ namespace Melmedex.TurboSystem.Gui.Gui
                     guiInformation.Enabled = false;
                     return;
                 }
-                // see if a simulation exists
-                DataReference simulation = null;
+                // see if geometry properties exist
+                DataReference geometryProperties = null;
                 // Holds a read lock on the geometry container while its properties are read.
                 using (guiInformation.QueryContext.ContainerReadLock(geometry))
                 {
                     // get the container read lock on the geometry
-                    foreach (var l_simulation in guiInformation.QueryContext.Project.GetDataReferencesByType(geometry, "TurboGeometryProperties"))
+                    foreach (var l_geometryProperties in guiInformation.QueryContext.Project.GetDataReferencesByType(geometry, "TurboGeometryProperties"))
                     {
-                        simulation = l_simulation;
+                        geometryProperties = l_geometryProperties;
                         break;
                     }
                     // Shown when a BGCaseFile is set or no FileName is set; for example, FileName
                     // set with no BGCaseFile hides the entry.
-                    guiInformation.Visible = (simulation != null &&
-                        ((guiInformation.QueryContext.Project.GetProperty(simulation, "BGCaseFile") != null)
-                            || (guiInformation.QueryContext.Project.GetProperty(simulation, "FileName") == null)));
+                    guiInformation.Visible = (geometryProperties != null &&
+                        ((guiInformation.QueryContext.Project.GetProperty(geometryProperties, "BGCaseFile") != null)
+                            || (guiInformation.QueryContext.Project.GetProperty(geometryProperties, "FileName") == null)));
                 }
             }
             else

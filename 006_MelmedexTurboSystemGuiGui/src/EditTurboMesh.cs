@@ -116,17 +116,17 @@ namespace Melmedex.TurboSystem.Gui.Gui
                 // Read before the lock is taken; it only matters when BetaOnly is true.
                 var showBetaOptions = (bool)GetPreferenceValueQuery.InvokeAndWait(guiInformation.QueryContext, "ShowBetaOptions");
                 // see if a turbomesh exists
-                DataReference mesh1 = null;
+                DataReference meshProperties = null;
                 using (guiInformation.QueryContext.ContainerReadLock(mesh))
                 {
                     foreach (var l_mesh in guiInformation.QueryContext.Project.GetDataReferencesByType(mesh, "TurboMeshProperties"))
                     {
-                        mesh1 = l_mesh;
+                        meshProperties = l_mesh;
                         break;
                     }
                     // For example, BetaOnly true with ShowBetaOptions false hides the entry even
                     // when mesh data exists.
-                    guiInformation.Visible = guiInformation.Enabled = (mesh1 != null) && (!BetaOnly || showBetaOptions);
+                    guiInformation.Visible = guiInformation.Enabled = (meshProperties != null) && (!BetaOnly || showBetaOptions);
                 }
             }
         }
