@@ -3,7 +3,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 1: loading the add-in registers its commands, templates, file type and migration handlers.</summary>
+    /// <summary>Loading the add-in registers its commands, templates, file type and migration handlers.</summary>
     public class AddinLoadTests
     {
         [Fact]

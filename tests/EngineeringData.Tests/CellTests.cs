@@ -9,7 +9,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 2: the Engineering Data cell (container made by InitializeEngineeringDataLibrary and what works on it).</summary>
+    /// <summary>The Engineering Data cell (container made by InitializeEngineeringDataLibrary and what works on it).</summary>
     public class CellTests
     {
         [Fact]

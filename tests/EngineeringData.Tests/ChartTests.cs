@@ -8,7 +8,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 14: the chart plug-in the configuration names charts each property data table; GetChartData gives its curves.</summary>
+    /// <summary>The chart plug-in the configuration names charts each property data table; GetChartData gives its curves.</summary>
     public class ChartTests
     {
         const string Steel = "steel = GetMaterial(Container=container, Name='Structural Steel')\n" +

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 13: hyperelastic models fitted to uniaxial test data by the curve-fit plug-in the config names; test data
+    /// <summary>Hyperelastic models fitted to uniaxial test data by the curve-fit plug-in the config names; test data
     /// imported from a delimited file and given to a response function.</summary>
     public class CurveFitTests
     {

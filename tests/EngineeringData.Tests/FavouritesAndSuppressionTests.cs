@@ -6,7 +6,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Beyond jobs 1, 2, 3 and 7: first steps of jobs 10 (favourites, project defaults) and 11 (suppression, default material, unlink).</summary>
+    /// <summary>First steps of favourites (project defaults) and suppression (default material, unlink).</summary>
     public class FavouritesAndSuppressionTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Beyond jobs 1, 2, 3 and 7: first steps of job 8, materials written to a MatML file and read from a library.</summary>
+    /// <summary>First steps of import and export: materials written to a MatML file and read from a library.</summary>
     public class ImportExportTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 7: libraries, a MatML file on disk written and read back.</summary>
+    /// <summary>Libraries, a MatML file on disk written and read back.</summary>
     public class LibraryTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 3: materials (create with its name checks, get, duplicate, update, colour, state, delete, undo/redo).</summary>
+    /// <summary>Materials (create with its name checks, get, duplicate, update, colour, state, delete, undo/redo).</summary>
     public class MaterialTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 16: a project stored before a migration handler existed is migrated when opened.</summary>
+    /// <summary>A project stored before a migration handler existed is migrated when opened.</summary>
     public class MigrationTests
     {
         static object Invoke(string name, params object[] args)

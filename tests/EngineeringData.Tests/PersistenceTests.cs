@@ -6,7 +6,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Beyond jobs 1, 2, 3 and 7: job 15, saving the project writes the container and its MatML side file, opening it restores the materials.</summary>
+    /// <summary>Saving the project writes the container and its MatML side file, opening it restores the materials.</summary>
     public class PersistenceTests
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 17: the preference file the add-in generates, and the toolbox categories read from the file the configuration names.</summary>
+    /// <summary>The preference file the add-in generates, and the toolbox categories read from the file the configuration names.</summary>
     public class PreferencesAndMetadataTests
     {
         [Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Beyond jobs 1, 2, 3 and 7: first steps of jobs 4 (properties, Hooke's law, options), 5 (tables), 6 (validation) and 9 (mixtures).</summary>
+    /// <summary>First steps of properties (Hooke's law, options), tables, validation and mixtures.</summary>
     public class PropertyAndMixtureTests
     {
         [Fact]

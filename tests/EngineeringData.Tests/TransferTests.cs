@@ -7,7 +7,7 @@ using Xunit;
 
 namespace EngineeringData.Tests
 {
-    /// <summary>Job 12: the cell's materials handed to a consumer through a transfer connection, and read from an upstream source.</summary>
+    /// <summary>The cell's materials handed to a consumer through a transfer connection, and read from an upstream source.</summary>
     public class TransferTests
     {
         static object Invoke(string name, params object[] args)

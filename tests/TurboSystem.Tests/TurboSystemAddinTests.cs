@@ -1,5 +1,5 @@
 // Tests of the TurboSystem add-in's load, its Vista cells' creation, property queries, applicability, editors,
-// duplication and the migration of an older project (issue 7, jobs 1, 2, 6, 15, 16, 17, 18).
+// duplication and the migration of an older project.
 using System;
 using System.Collections.Generic;
 using System.IO;

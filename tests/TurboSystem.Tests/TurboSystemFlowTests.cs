@@ -1,6 +1,6 @@
 // Tests of the TurboSystem add-in's downstream systems, turbo setup case files, operating points and parameters,
 // performance map results and updates through the host stand-in, with the AnalysisSystems stand-in making the
-// downstream cells (issue 7, jobs 5, 11, 12, 13, 14).
+// downstream cells.
 using System;
 using System.Collections.Generic;
 using System.IO;

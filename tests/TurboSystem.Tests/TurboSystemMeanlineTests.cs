@@ -1,4 +1,4 @@
-// Jobs 3 and 4: updating a Vista cell converts its inputs, runs its meanline core and stores the results as its properties.
+// Updating a Vista cell converts its inputs, runs its meanline core and stores the results as its properties.
 using System;
 using System.Collections.Generic;
 using System.Linq;

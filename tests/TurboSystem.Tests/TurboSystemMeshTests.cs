@@ -1,5 +1,5 @@
 // Tests of the TurboSystem add-in's BladeGen and TurboGrid cells through the host stand-in, with the programs
-// stand-in (stubs/Programs/TurboSystem) as their external programs (issue 7, jobs 5, 7, 8, 9, 10).
+// stand-in (stubs/Programs/TurboSystem) as their external programs.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Tests of the BladeGen cell's geometry handed to a Vista TF system (issue 7, job 11): the Vista TF setup retrieves the
+// Tests of the BladeGen cell's geometry handed to a Vista TF system: the Vista TF setup retrieves the
 // cell's TFGeometryProvider data, made by the BladeGen user IO tools of the programs stand-in (VistaTFCompatCheck,
 // VistaTFUIO) from the cell's case.
 using System;
