@@ -66,7 +66,7 @@ RefreshParameters(SetupContainer=setup, updfilename=upd)
 DeleteAllParameters(SetupContainer=setup)
 print("parameters after delete:", GetParameters(Container=setup).Count)
 
-# job 4: a solve running on (the solver stand-in held 6 s) is switched to the background, which needs a saved
+# a solve running on (the solver stand-in held 6 s) is switched to the background, which needs a saved
 # project, and its results are taken when the task is reconnected; a second one is stopped by the Abort entry
 import clr
 clr.AddReference("Melmedex.Addins.Infrastructure")
@@ -135,23 +135,23 @@ def run(label, fn):
 system = CreateSystemFromTemplate(TemplateName="POLYFLOW")
 setup = GetContainerForSystemComponent(System=system, ComponentName="Setup")
 solution = GetContainerForSystemComponent(System=system, ComponentName="Solution")
-# job 5: preferences
+# preferences
 run("InitSetupPreferences", lambda: InitSetupPreferences(SetupContainer=setup))
 run("InitSolutionPreferences", lambda: InitSolutionPreferences(SolutionContainer=solution))
 run("StartPreferences", lambda: StartPreferences(Container=setup))
 run("Polyflow.LoadPreferences", lambda: Polyflow.LoadPreferences(Container=setup, FilePath=f("prefs.p3rc", "_Preferences_for_Polydata_\np3rc\n1\nGRAPHIC_MODE NONE\n")))
-# job 6: mesh
+# mesh
 run("ConvertGambitFile", lambda: ConvertGambitFile(SetupContainer=setup, NeutralFilePath=f("jobs.neu", "gambit\n")))
 run("ConvertPolycemFile", lambda: ConvertPolycemFile(SetupContainer=setup, NeutralFilePath=f("jobs.poly", "polycem\n")))
 run("ImportMesh", lambda: ImportMesh(SetupContainer=setup, FilePath=f("jobs.msh", "polyflow mesh\n")))
 run("SetMeshFile", lambda: SetMeshFile(SetupContainer=setup, FilePath=f("jobs2.msh", "polyflow mesh 2\n")))
 run("GetPolyflowMesh", lambda: GetPolyflowMesh(Container=setup))
 run("SetMeshPreferences", lambda: SetMeshPreferences(SetupContainer=setup, meshRestartMode="NoUpstreamMeshFile", meshKey="<undefined>"))
-# job 7: setup and udf import
+# setup and udf import
 run("ImportSetup", lambda: ImportSetup(SetupContainer=setup, FilePath=f("jobs.dat", "BEGIN OPEN\nTASK_FEM\nMESH polyflow_jobs2.msh\nENDOF OPEN\n")))
 run("ImportUDF", lambda: ImportUDF(SetupContainer=setup, UdfFilePath=f("jobs.udf", "udf\n")))
 run("AddFile", lambda: AddFile(SetupContainer=setup, FilePath=f("jobs.txt", "any\n")))
-# job 4: editing
+# editing
 System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", "3")
 run("Edit", lambda: Edit(SetupContainer=setup))
 System.Threading.Thread.Sleep(1500)
@@ -159,22 +159,22 @@ run("Exit", lambda: Exit(Container=setup))
 System.Environment.SetEnvironmentVariable("POLYFLOW_STANDIN_HOLD", None)
 run("EditSetupNoStop", lambda: EditSetupNoStop(SetupContainer=setup, templateMode=False, ConsoleFilePath=f("jobs.cons", "\nSTOP\n")))
 System.Threading.Thread.Sleep(3000)
-# job 2: setup cell
+# setup cell
 run("UpdateSetup", lambda: UpdateSetup(Container=setup))
 run("GetSetupStatus", lambda: GetSetupStatus(Container=setup).State)
 run("RefreshSetup", lambda: RefreshSetup(Container=setup))
 run("GetSetupContainerDataPropertiesQuery", lambda: GetSetupContainerDataPropertiesQuery(Container=setup))
-# job 9: tools on the setup
+# tools on the setup
 run("StartMaterialsTool", lambda: StartMaterialsTool(SetupContainer=setup))
 run("StartFuseTool", lambda: StartFuseTool(SetupContainer=setup))
 run("StartFuseToolInBatch", lambda: StartFuseToolInBatch(SetupContainer=setup, mergeMode=False, FilePath=f("jobs.fus", f("part1.msh", "p1\n") + "\n")))
-# job 3: solution
+# solution
 run("UpdateSolution", lambda: UpdateSolution(Container=solution))
 run("GetSolutionStatus", lambda: GetSolutionStatus(Container=solution).State)
 run("GetSolutionContainerDataPropertiesQuery", lambda: GetSolutionContainerDataPropertiesQuery(Container=solution))
 run("StartDiagnosticsTool", lambda: StartDiagnosticsTool(SolutionContainer=solution))
 run("SetResultsPreferences", lambda: SetResultsPreferences(SolutionContainer=solution, solverRestartMode="NONE", resultKey="<undefined>", restartKey="<undefined>", csvKey="<undefined>"))
-# job 8: downstream
+# downstream
 post = run("GetPolyflowPost", lambda: GetPolyflowPost(Container=solution))
 run("GetExternalDataOutput", lambda: GetExternalDataOutput(Container=solution))
 run("GetExternalDataSetup", lambda: GetExternalDataSetup(Container=solution))

@@ -1,4 +1,4 @@
-# TurboSystem meanline journal (issue 7, jobs 3 and 4): updating each Vista blade-design cell converts its inputs, runs
+# TurboSystem meanline journal: updating each Vista blade-design cell converts its inputs, runs
 # its meanline core (the pump core of part 007, the turbine, compressor and fan cores of stubs/TurboTools) and stores
 # the results as its properties. Run with MELMEDEX_PLATFORM=Win64.
 def cell(system, component):

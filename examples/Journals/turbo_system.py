@@ -20,12 +20,12 @@ for template, components in (("VistaRTD", ["Blade Design"]), ("VistaCCD", ["Blad
         cells[template + "/" + component] = (container, entity)
         print(template, "/", component, "->", container.Name, entity)
 
-# property queries and entity properties (job 15)
+# property queries and entity properties
 container, cpd = cells["VistaCPD/Blade Design"]
 print("CPD inputs:", GetEntityProperty(Entity=cpd, PropertyName="VolFlow"), GetEntityProperty(Entity=cpd, PropertyName="Speed"), GetEntityProperty(Entity=cpd, PropertyName="Head"))
 print("AFD design entity:", GetVistaAFDDesignProperties(Container=cells["VistaAFD/Design"][0]), "type", GetEntityProperty(Entity=cells["VistaAFD/Design"][1], PropertyName="IGV"))
 
-# applicability handlers show and hide members by option (job 18)
+# applicability handlers show and hide members by option
 meanline = cells["VistaAFD/Meanline"][1]
 print("AFD meanline members:", len(GetApplicableMembers(Entity=meanline)))
 analysis = cells["VistaAFD/Analysis"][1]
@@ -38,7 +38,7 @@ SetEntityProperty(Entity=cpd, PropertyName="PumpEffUser", Value=0.7)
 print("CPD user efficiencies shown:", [m for m in GetApplicableMembers(Entity=cpd) if m.endswith("EffUser")], "correlations:", GetEntityProperty(Entity=cpd, PropertyName="EffCorrel"),
       "volumetric:", GetEntityProperty(Entity=cpd, PropertyName="VolEffUser"))
 
-# editors (job 6): each Edit command opens the object's editor (headless: the form returns at once)
+# editors: each Edit command opens the object's editor (headless: the form returns at once)
 for key, command in (("VistaRTD/Blade Design", EditVistaToolsBladeDesign), ("VistaAFD/Design", EditVistaToolsBladeDesign), ("VistaCCD (with CCM)/Blade Design CCM", EditVistaToolsBladeDesign),
                      ("TurboSetup/Turbo Setup", EditTurboSetup), ("PerformanceMap/Performance Map", EditPerformanceMap)):
     command(Container=cells[key][0])
@@ -55,7 +55,7 @@ for component in ("Blade Design", "Blade Design CCM"):
 ccm = cells["VistaCCD (with CCM)/Blade Design CCM"][1]
 print("CCM blade design from the CCD cell:", [(n, str(GetEntityProperty(Entity=ccm, PropertyName=n))) for n in ("D5", "B5", "BetaBlade5", "NMain", "NSplit")])
 
-# duplicating a cell copies its data objects into a new container (job 16)
+# duplicating a cell copies its data objects into a new container
 SetEntityProperty(Entity=cpd, PropertyName="Head", Value="32 [m]")
 created = Output[DataContainerReference]()
 DuplicateTSBaseContainer(Name="VistaCPD copy", Container=container, UpstreamContainerMap={}, AllSystemProperties=None, CreatedContainer=created)
@@ -66,7 +66,7 @@ DuplicateTSBaseContainer(Name="TurboSetup copy", Container=setupCell, UpstreamCo
 print("duplicate of a turbo setup:", GetTurboSetupProperties(Container=created.Get()), "speed", GetEntityProperty(Entity=GetTurboSetupProperties(Container=created.Get()), PropertyName="Omega"))
 
 # a project saved by release 14.5 (the RTD inlet angle still stored, its impeller length under the old name, the RTD
-# migrations not applied) is opened: the add-in's migration handlers bring it to this release (job 17)
+# migrations not applied) is opened: the add-in's migration handlers bring it to this release
 clr.AddReference("System.Xml.Linq")
 import System
 from System.IO import Path, Directory
@@ -207,8 +207,8 @@ CreateGeometryFromBladeDesign(Container=fromVista)
 script = list(GetAnalysisCellProperties(Container=GetContainerForSystemComponent(System=newest_system("Geometry"), ComponentName="Geometry"))["Scripts"])[-1]
 print("CreateGeometryFromBladeDesign: geometry script loads", [l.strip() for l in script.splitlines() if "CreateComponentByBGD" in l and not l.strip().startswith("//")])
 
-# Systems made downstream of a design or a turbo setup (job 11) with the data their cells hand on, turbo setup
-# case files (12), operating points and parameters (13), performance map results (14), update and refresh (5).
+# Systems made downstream of a design or a turbo setup with the data their cells hand on, turbo setup
+# case files, operating points and parameters, performance map results, update and refresh.
 # The downstream systems (Geometry, Turbomachinery Fluid Flow, Vista TF, Throughflow) come from the AnalysisSystems
 # stand-in; the performance map copies a CFX report template into CFX_USER_TEMPLATES (default: the user's app data).
 import clr
@@ -263,7 +263,7 @@ created = Output[DataContainerReference]()
 CreateMeshContainer(Name="Mesh", CreatedContainer=created)
 print("CreateMeshContainer:", created.Get(), GetTurboMeshEntity(Container=created.Get()))
 
-# turbo setup case files: a case with two speed lines read in and written out again (job 12)
+# turbo setup case files: a case with two speed lines read in and written out again
 work = Path.Combine(Path.GetTempPath(), "turbo_system_journal")
 caseIn, caseOut = Path.Combine(work, "setup_in.xml"), Path.Combine(work, "setup_out.xml")
 File.WriteAllText(caseIn, """<?xml version="1.0" encoding="utf-8"?>
@@ -284,7 +284,7 @@ print("ReadTurboSetupFile/WriteTurboSetupFile: speed lines", GetEntityProperty(E
 UpdateTurboSetup(Container=ts)
 RefreshTurboSetup(Container=ts)
 
-# operating points and parameters (job 13): each flow point of the map becomes a design point
+# operating points and parameters: each flow point of the map becomes a design point
 WriteOperatingPointsToParameterManager(Container=ts)
 points = GetEntityProperty(Entity=setup, PropertyName="OperatingPts")
 print("WriteOperatingPointsToParameterManager: design points", [d.Name for d in GetAllDesignPoints()], "speed line 2:", [p.Name for p in points[1] if p])
@@ -302,7 +302,7 @@ for d in more:
     DeleteDP(DesignPoint=d)
 print("DeleteDP: design points left", len(GetAllDesignPoints()))
 
-# performance map (jobs 11, 14): a flow system whose results are read back at each operating point
+# performance map: a flow system whose results are read back at each operating point
 perfMap = CreatePerformanceMapFromTurboSetup(Container=ts)
 results = GetResultsParameters(ResultsContainer=cell(perfMap, "Results"))
 print("CreatePerformanceMapFromTurboSetup:", perfMap, "- results", [GetEntityProperty(Entity=p, PropertyName="DisplayText") for p in results])
