@@ -210,7 +210,7 @@ namespace Melmedex.Addins.Infrastructure.DataTransfer
                     RemoveInputConnections(failedConnStuff);
 
                     //And rethrow this exception
-                    var ex = new UserReadableFailureException(((Exception)e.InnerException).Message, ((Exception)e.InnerException));
+                    var ex = new UserReadableFailureException(e.InnerException.Message, e.InnerException);
                     // The message is marked as an error with no call stack, so the user sees only
                     // the inner message.
                     ex.SetMessageType(Melmedex.Core.Messaging.MessageType.Error);

@@ -540,7 +540,7 @@ namespace Melmedex.Addins.Infrastructure.StaticHelpers
             }
 
             // Matches any DataObject with the given name and returns the first one found.
-            return (DataObject)GetDataObject<DataObject>(myContainer, dataObjectName);
+            return GetDataObject<DataObject>(myContainer, dataObjectName);
         }
 
     }

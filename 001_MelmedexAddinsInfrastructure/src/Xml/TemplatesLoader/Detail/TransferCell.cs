@@ -60,7 +60,7 @@ namespace Melmedex.Addins.Infrastructure.Xml.TemplatesLoader.Detail
         /// </summary>
         internal void Resume(XmlNode childNode)
         {
-            XmlAttribute attrib = (XmlAttribute)childNode.Attributes["SystemName"];
+            XmlAttribute attrib = childNode.Attributes["SystemName"];
             systemName = attrib.Value;
 
             if (childNode.Attributes["ShowInUI"] != null)
