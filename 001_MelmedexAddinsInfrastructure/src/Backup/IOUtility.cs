@@ -48,8 +48,7 @@ namespace Melmedex.Addins.Infrastructure.Backup
             foreach (var file in Directory.GetFiles(directory, fileName))
             {
                 // GetFiles already returns paths prefixed with the directory.
-                var systemDirFile = file;
-                expandedFiles.Add(systemDirFile);
+                expandedFiles.Add(file);
             }
             return expandedFiles;
         }

@@ -89,9 +89,7 @@ namespace Melmedex.Addins.Infrastructure.Utilities
             // "3", the result is "Bracket/DP3", unique per project and design point.
             string dpName = "DP" + designPoint.Name;
 
-            string fullProjectDpName = projectName + "/" + dpName;
-
-            return fullProjectDpName;
+            return projectName + "/" + dpName;
         }
 
         /// <summary>

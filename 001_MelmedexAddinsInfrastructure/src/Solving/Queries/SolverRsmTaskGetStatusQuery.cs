@@ -87,8 +87,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Queries
 
             // Any exception caught above leaves the status at Unknown, and that value is then
             // judged by IsCompleteStatus.
-            bool isComplete = SolverRsmTask.IsCompleteStatus(jobStatus);
-            return isComplete;
+            return SolverRsmTask.IsCompleteStatus(jobStatus);
         }
     }
 }
