@@ -174,7 +174,7 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sandboxing
             {
                 // Joining at the minimum interval that we're ticking at to guarantee
                 // that we have no currectly running thread doing things to the objects.
-                if (!this.GracefulJoinBackgroundThread(2500))
+                if (!this.GracefulJoinBackgroundThread(JoinTimeoutFactorWait * ThreadHeartBeat))
                 {
                     // Reached only when a started worker did not finish within the timeout.
                     this.syncWorkerThread.Abort();
