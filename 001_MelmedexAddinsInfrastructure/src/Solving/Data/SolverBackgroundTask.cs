@@ -533,7 +533,6 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
                 // The Process.GetProcessById(id) method throws an exception if the 
                 // process has already exited. In this case, just let process be null and
                 // we'll get the status from supporting settings.
-                // Bug 234425
             }
 
             // Safe when process is null or already exited; SetupProcess then attaches nothing.
