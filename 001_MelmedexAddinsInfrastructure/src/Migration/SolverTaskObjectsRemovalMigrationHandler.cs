@@ -31,15 +31,15 @@ namespace Melmedex.Addins.Infrastructure.Migration
                 var container = (DataObjectContainer)context.Project.GetContainerObject(cReference, containerKey);
                 // The references are collected before the lock is taken. Objects that no longer
                 // bind are skipped.
-                IEnumerable<DataReference> sdreferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverTaskData");
-                IEnumerable<DataReference> sidreferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverRsmTask");
-                IEnumerable<DataReference> sbreferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverTaskSandbox");
+                IEnumerable<DataReference> taskDataReferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverTaskData");
+                IEnumerable<DataReference> rsmTaskReferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverRsmTask");
+                IEnumerable<DataReference> sandboxReferences = ProjectSchematicHelper.GetDataReferencesByType(context.CommandContext, cReference, "SolverTaskSandbox");
                 // Deletions in a container are made while holding a monitor lock on its reference
                 // object, not a container write lock.
                 lock (cReference)
                 {
                     // solver references
-                    foreach (DataReference item in sdreferences)
+                    foreach (DataReference item in taskDataReferences)
                     {
                         var std = context.Project.TryBind<SolverTaskData>(item);
                         if (std != null)
@@ -48,23 +48,23 @@ namespace Melmedex.Addins.Infrastructure.Migration
                         }
                     }
 
-                    foreach (DataReference item in sidreferences)
+                    foreach (DataReference item in rsmTaskReferences)
                     {
-                        var std = context.Project.TryBind<SolverRsmTask>(item);
-                        if (std != null)
+                        var rsmTask = context.Project.TryBind<SolverRsmTask>(item);
+                        if (rsmTask != null)
                         {
-                            container.DeleteDataObject(std);
+                            container.DeleteDataObject(rsmTask);
                         }
                     }
 
-                    foreach (DataReference item in sbreferences)
+                    foreach (DataReference item in sandboxReferences)
                     {
-                        var std = context.Project.TryBind<SolverTaskSandbox>(item);
-                        if (std != null)
+                        var sandbox = context.Project.TryBind<SolverTaskSandbox>(item);
+                        if (sandbox != null)
                         {
                             // remove sandbox file storages and then the dataobject
-                            std.DeleteTaskFileStorageObjects();
-                            container.DeleteDataObject(std);
+                            sandbox.DeleteTaskFileStorageObjects();
+                            container.DeleteDataObject(sandbox);
                         }
                     }
                 }
