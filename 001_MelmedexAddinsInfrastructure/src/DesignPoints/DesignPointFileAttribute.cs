@@ -151,14 +151,14 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
             DataReferenceSet dataRefSetVal = objValue as DataReferenceSet;
             if (dataRefSetVal != null)
             {
-                List<DataReference> dataRefListVal2 = new List<DataReference>();
+                List<DataReference> newDataRefSetEntries = new List<DataReference>();
                 foreach (DataReference refVal in dataRefSetVal)
                 {
                     DataReference newRefVal = (fileReferencesToRemap != null && !fileReferencesToRemap.Contains(refVal)) ? refVal : GetDesignPointFileQuery.InvokeAndWait(context, refVal, targetDesignPointDirectoryName);
-                    dataRefListVal2.Add(newRefVal);
+                    newDataRefSetEntries.Add(newRefVal);
                 }
                 // The result is rebuilt in the enumeration order of the original set.
-                return new DataReferenceSet (dataRefListVal2);
+                return new DataReferenceSet (newDataRefSetEntries);
             }
 
             Dictionary<String, DataReference> dataRefDictionaryVal = objValue as Dictionary<String, DataReference>;

@@ -107,10 +107,10 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
 			spec.DefineAdapterProperty(c_ParameterKey, new StringSpec());
 			spec.DefineAdapterProperty(c_Description, new StringSpec());
 			spec.DefineAdapterProperty(c_ParameterType, new EnumSpec<ParameterType>());
-			var spec2 = new QuantitySpec() { Usage = SpecUsage.Optional };
+			var lastValueSpec = new QuantitySpec() { Usage = SpecUsage.Optional };
 			// LastValue is optional so that an adapter can exist before any value has been
 			// applied.
-			spec.DefineAdapterProperty(c_LastValue, spec2);
+			spec.DefineAdapterProperty(c_LastValue, lastValueSpec);
 			// Create the actual data object based on this spec.
 			DataObject parameterObject;
 			// The object is built and attached to the container under the write lock; the create
@@ -157,8 +157,8 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
 			spec.DefineAdapterProperty(c_ParameterKey, new StringSpec());
 			spec.DefineAdapterProperty(c_Description, new StringSpec());
 			spec.DefineAdapterProperty(c_ParameterType, new EnumSpec<ParameterType>());
-			var spec2 = new QuantitySpec() { Usage = SpecUsage.Optional };
-			spec.DefineAdapterProperty(c_LastValue, spec2);
+			var lastValueSpec = new QuantitySpec() { Usage = SpecUsage.Optional };
+			spec.DefineAdapterProperty(c_LastValue, lastValueSpec);
 			// Create the actual data object based on this spec.
 			DynamicDataObject parameterObject;
 			DataReference result;

@@ -77,16 +77,16 @@ namespace Melmedex.Addins.Infrastructure.Migration
                     {
                         var typeSpecString = result.ResultObject;
                         // I pick out one property from the type spec info
-                        int index1 =
+                        int propertyStart =
                             typeSpecString.IndexOf(
                                 string.Format(CultureInfo.InvariantCulture, "\"{0}\":", this.entityPropertyName),
                                 StringComparison.Ordinal);
 
-                        if (index1 != -1)
+                        if (propertyStart != -1)
                         {
                             // also need the closing brackets for the expression
-                            var index2 = typeSpecString.IndexOf('}', index1);
-                            var propertyInfo = typeSpecString.Substring(index1, index2 - index1 + 1);
+                            var propertyEnd = typeSpecString.IndexOf('}', propertyStart);
+                            var propertyInfo = typeSpecString.Substring(propertyStart, propertyEnd - propertyStart + 1);
 
                             var oldSpecPropertyDefinition = string.Format(
                                 CultureInfo.InvariantCulture,
@@ -130,9 +130,9 @@ namespace Melmedex.Addins.Infrastructure.Migration
                             // stays unchanged.
                             if (false == string.IsNullOrEmpty(updatedPropertyInfo))
                             {
-                                var typeSpecString2 =
+                                var updatedTypeSpecString =
                                     typeSpecString.Replace(propertyInfo, updatedPropertyInfo);
-                                obj.WriteString("type-spec", typeSpecString2);
+                                obj.WriteString("type-spec", updatedTypeSpecString);
                             }
                         }
                     }
