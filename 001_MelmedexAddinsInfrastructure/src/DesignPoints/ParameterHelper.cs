@@ -78,20 +78,20 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
 		/// supplied DesignPointParameter object.
 		/// </summary>
 		/// <param name="context">Command context</param>
-		/// <param name="Loc">Container in which to create new input parameter adapter</param>
+		/// <param name="container">Container in which to create new input parameter adapter</param>
 		/// <param name="parameter">Parameter object used to generate an input parameter adapter</param>
 		/// <returns>Created input parameter adapter reference</returns>
-		public static DataReference CreateInputParameter(IFullContext context, DataObjectContainer Loc,
+		public static DataReference CreateInputParameter(IFullContext context, DataObjectContainer container,
 			DesignPointParameter parameter)
 		{
 			// A parameter whose key already matches an adapter in this container is not created
 			// again; the caller gets null instead of a reference.
-			if (GetParameter(context, Loc.ContainerReference, parameter.Key) != null)
+			if (GetParameter(context, container.ContainerReference, parameter.Key) != null)
 			{
 				return null;
 			}
 			// Create a parameter adapter type spec based on a quantity.
-			var spec = new ParameterAdapterTypeSpec(typeof(Quantity), Loc);
+			var spec = new ParameterAdapterTypeSpec(typeof(Quantity), container);
 			// An empty or null quantity name is stored as null on the value spec rather than as an
 			// empty string.
 			if (String.IsNullOrEmpty(parameter.Quantity))
@@ -115,14 +115,14 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
 			DataObject parameterObject;
 			// The object is built and attached to the container under the write lock; the create
 			// command runs only after the lock is released.
-			using (context.ContainerWriteLock(Loc.ContainerReference))
+			using (context.ContainerWriteLock(container.ContainerReference))
 			{
 				parameterObject = new DynamicDataObject(spec, parameter.Name);
 				parameterObject.SetProperties(GetParameterProperties(parameter));
 				// LastValue starts equal to Value, so a new input reports its initial value as the
 				// last applied one.
 				parameterObject.SetProperty(c_LastValue, parameterObject.GetProperty(c_Value));
-				parameterObject.Container = Loc;
+				parameterObject.Container = container;
 			}
 			// This returns the command's result for the new adapter's Value property, not the
 			// adapter reference itself.
@@ -133,19 +133,19 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
 		/// Creates a new output parameter adapter from the provided DesignPointParameter object.
 		/// </summary>
 		/// <param name="context">Command context</param>
-		/// <param name="Loc">Container in which to create new output parameter adapter</param>
+		/// <param name="container">Container in which to create new output parameter adapter</param>
 		/// <param name="parameter">Parameter object used to generate an output parameter adapter</param>
 		/// <returns>Created output parameter adapter reference</returns>
-		public static DataReference CreateOutputParameter(IFullContext context, DataObjectContainer Loc,
+		public static DataReference CreateOutputParameter(IFullContext context, DataObjectContainer container,
 			DesignPointParameter parameter)
 		{
 			// As with inputs, a duplicate key returns null and nothing is created.
-			if (GetParameter(context, Loc.ContainerReference, parameter.Key) != null)
+			if (GetParameter(context, container.ContainerReference, parameter.Key) != null)
 			{
 				return null;
 			}
 			// Create a parameter adapter type spec based on a quantity.
-			var spec = new ParameterAdapterTypeSpec(typeof(Quantity), Loc);
+			var spec = new ParameterAdapterTypeSpec(typeof(Quantity), container);
 			if (String.IsNullOrEmpty(parameter.Quantity))
 				spec.SetValueSpecProperty( c_QuantityName, null );
 			else
@@ -164,16 +164,16 @@ namespace Melmedex.Addins.Infrastructure.DesignPoints
 			DataReference result;
 			// Unlike the input path, LastValue is not seeded here, so it stays empty until the
 			// first update.
-			using (context.ContainerWriteLock(Loc.ContainerReference))
+			using (context.ContainerWriteLock(container.ContainerReference))
 			{
 				parameterObject = new DynamicDataObject(spec, parameter.Name);
 				parameterObject.SetProperties(GetParameterProperties(parameter));
-				parameterObject.Container = Loc;
+				parameterObject.Container = container;
 			}
 			result = CreateOutputParameterCommand.InvokeAndWait(context, parameter.Name, parameterObject.GetDataReference(), c_Value);
 			// Value is switched to Required only after the create command has returned, under a
 			// fresh write lock.
-			using ( context.ContainerWriteLock(Loc.ContainerReference) )
+			using ( context.ContainerWriteLock(container.ContainerReference) )
 				parameterObject.TypeSpec.GetMember(c_Value).Usage = SpecUsage.Required;
 			return result;
 		}
