@@ -89,7 +89,11 @@ namespace Polyflow.Tests
                 "assert 'Exit...' in shown(setup)\n" +
                 "InvokeGuiOperation(Name='Exit...', Component=setup, Choice='Yes')\n" +
                 "assert 'Exit...' not in shown(setup) and 'Edit...' in shown(setup)\n");
-            Assert.True(File.Exists(Path.Combine(work, "polydata.killed")));
+            // the editor's join thread clears the marker and writes it again when it runs Exit once more
+            string killed = Path.Combine(work, "polydata.killed");
+            for (int i = 0; i < 100 && !File.Exists(killed); i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.True(File.Exists(killed));
         }
 
         [Fact]
