@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Melmedex.Addins.Infrastructure.Applicability;
 using Melmedex.Addins.Infrastructure.CommandUtilities;
+using Melmedex.Addins.Infrastructure.ExternalDataDataTransfer;
 using Melmedex.Addins.Infrastructure.Migration;
 using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Sec;
@@ -157,6 +158,18 @@ namespace Infrastructure.Tests
             var advancedSandbox = new ApplicabilitySandbox(app.RootContext, container.ContainerReference);
             new TestEvaluator().UpdateApplicability(advancedSandbox, app.RootContext);
             Assert.Equal(ExposureLevel.Public, advancedSandbox.GetEntitySpec(settings.GetDataReference()).GetMember("Iterations").Exposure);
+        }
+
+        [Fact]
+        public void TheImportTypeOfAnExternalDataSetupIsSetAndReadThroughItsEntityHelpers()
+        {
+            var app = Start();
+            var container = new DataObjectContainer("Infrastructure.Tests:Solution");
+            app.Project.AddContainer(container, "Solution", "TestKey");
+            var setup = new ExternalDataSetupDataTransferProvider("ExternalDataSetup", container).GetDataReference();
+
+            ExternalDataSetupDataTransferProviderEntityReader.SetImportType(setup, ExternalDataSetupDataTransferProvider.ByReference, app.Project);
+            Assert.Equal(ExternalDataSetupDataTransferProvider.ByReference, ExternalDataSetupDataTransferProviderEntityReader.GetImportType(setup, app.Project));
         }
 
         private static StorageObject StoredContainer(string containerType, string objectType, string memberData)

@@ -11,7 +11,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Melmedex.Core.CodeGeneration", "0.0")]
     public class ExternalDataSetupDataTransferProviderEntityReader
     {
-        public const string TypeString = "ExternalDataSetupDataTransferProvider";
+        public const string TypeString = "ExternalDataSetup";
         protected readonly DataReference _entity;
         private readonly IReadDataModel _project;
 
@@ -19,7 +19,7 @@ namespace Melmedex.Addins.Infrastructure.ExternalDataDataTransfer
         {
             if (entityReference.Type != TypeString)
             {
-                throw new ArgumentException("entityReference", "Expected entity of type ExternalDataSetupDataTransferProvider, got " + entityReference.DataIdentifier);
+                throw new ArgumentException("entityReference", "Expected entity of type ExternalDataSetup, got " + entityReference.DataIdentifier);
             }
 
             _entity = entityReference;
