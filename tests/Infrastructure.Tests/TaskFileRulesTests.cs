@@ -129,6 +129,10 @@ namespace Infrastructure.Tests
             Assert.IsType<ExclusionTaskFileInfo>(TaskInfoFactory.InternalCreateTaskFileInfo(owner, "x", Melmedex.JobManager.FileType.Normal, "exclude"));
             Assert.Throws<ArgumentException>(() => TaskInfoFactory.InternalCreateTaskFileInfo(owner, "stop", Melmedex.JobManager.FileType.Normal, new InquireFileInfo("cancel", 3)));
             Assert.Throws<InvalidOperationException>(() => TaskInfoFactory.InternalCreateExclusionTaskFileInfo(owner, "/elsewhere/x"));
+
+            var stored = TaskInfoFactory.InternalCreateAppendedTaskFileInfo(owner, "solve.out").CreateStorageObject(owner);
+            Assert.IsType<AppendedTaskFileInfo>(stored.GenerateTaskFileInfo(owner));
+            Assert.IsType<TaskFileInfo>(TaskInfoFactory.InternalCreateTaskFileInfo(owner, "plain.out").CreateStorageObject(owner).GenerateTaskFileInfo(owner));
         }
     }
 }

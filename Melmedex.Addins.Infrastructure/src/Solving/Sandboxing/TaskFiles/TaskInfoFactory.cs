@@ -406,8 +406,8 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sandboxing.TaskFiles
 		private static TaskFileInfo CreateCorrectTypeOfTaskFileInfo(IOwnWorkingDirectory associatedWorkingDirectory, string fileName, FileType fileType,
 		                                                            InquireFileInfo inquireFileInfo, string originalType)
 		{
-			// Only a non-empty SpecialTag routes to a special type; otherwise OriginalType is
-			// ignored and a plain TaskFileInfo is made.
+			// Only a non-empty SpecialTag routes to a special type; otherwise OriginalType decides
+			// between an appended and a plain TaskFileInfo.
 			if (inquireFileInfo != null
 			    && !string.IsNullOrEmpty(inquireFileInfo.SpecialTag))
 			{
@@ -443,27 +443,27 @@ namespace Melmedex.Addins.Infrastructure.Solving.Sandboxing.TaskFiles
 					}
 					return fi;
 				}
+			}
 
-				// An unknown tag falls back to the stored type name, letting a stored appended
-				// info come back with its own type.
-				if (!string.IsNullOrEmpty(originalType))
+			// No tag or an unknown one falls back to the stored type name, letting a stored
+			// appended info come back with its own type.
+			if (!string.IsNullOrEmpty(originalType))
+			{
+				// Type.GetType returns null for an unresolvable name, and null is not
+				// TaskFileInfo, so this throws below.
+				Type type = Type.GetType(originalType);
+				if (type == typeof(AppendedTaskFileInfo))
 				{
-					// Type.GetType returns null for an unresolvable name, and null is not
-					// TaskFileInfo, so this throws below.
-					Type type = Type.GetType(originalType);
-					if (type == typeof(AppendedTaskFileInfo))
-					{
-						return new AppendedTaskFileInfo(associatedWorkingDirectory, fileName, fileType, inquireFileInfo);
-					}
-					else if (type != typeof(TaskFileInfo))
-					{
-						// Only AppendedTaskFileInfo and TaskFileInfo are supported; any other
-						// stored type must gain its own branch here first.
-						throw new InvalidOperationException("The TaskFileInfo cannot be created using this mechanism since code to support it has not been added.  Type is : " +
-						                                    originalType);
-					}
+					return new AppendedTaskFileInfo(associatedWorkingDirectory, fileName, fileType, inquireFileInfo);
 				}
-    		}
+				else if (type != typeof(TaskFileInfo))
+				{
+					// Only AppendedTaskFileInfo and TaskFileInfo are supported; any other
+					// stored type must gain its own branch here first.
+					throw new InvalidOperationException("The TaskFileInfo cannot be created using this mechanism since code to support it has not been added.  Type is : " +
+					                                    originalType);
+				}
+			}
 
 			return new TaskFileInfo(associatedWorkingDirectory, fileName, fileType, inquireFileInfo);
 		}
