@@ -1,11 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Melmedex.Addins.Infrastructure.Interfaces;
 using Melmedex.Addins.Infrastructure.Providers.Objects.Interfaces;
 using Melmedex.Addins.Infrastructure.Solving.Data;
 using Melmedex.Addins.Infrastructure.Solving.Interfaces;
+using Melmedex.Addins.Infrastructure.Solving.Queries.Helpers;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing;
 using Melmedex.Addins.Infrastructure.Solving.Sec;
 using Melmedex.Addins.Infrastructure.Solving.Sandboxing.TaskFiles;
@@ -90,6 +92,13 @@ namespace Infrastructure.Tests
                 new[] { new Argument("-c \"echo remote > result.txt\"", Platforms.AllLinux) },
                 new EnvironmentVariable[0]);
         }
+    }
+
+    /// <summary>A status transaction that needs no job manager.</summary>
+    internal class TestStatusTransaction : BaseRsmStatusQueryTransaction<string>
+    {
+        public TestStatusTransaction(string taskId) : base(taskId) { }
+        protected override string DoGetData() { return "status"; }
     }
 
     public class NoBootstrapping : Melmedex.Addins.Infrastructure.Solving.Sec.Interfaces.IProvideSecInteractionSettings
@@ -194,6 +203,24 @@ namespace Infrastructure.Tests
 
             Assert.Equal("solved with 2", File.ReadAllText(Path.Combine(workingDirectory, "result.txt")).Trim());
             Assert.True(solution.Succeeded);
+        }
+
+        [Fact]
+        public void ATaskActivatedBeforeAllUpdatesCompletedIsNotQueriedUntilActivatedAgain()
+        {
+            RsmStatusQueryTransactionOverseer.ClearCaches();
+            RsmStatusQueryTransactionOverseer.ActivateTaskId("task");
+            typeof(RsmStatusQueryTransactionOverseer).GetMethod("RemoveAllActiveTaskIds", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, null });
+
+            int queries = 0;
+            InvokeQuery<string> query = (id, context, data) => { queries++; return true; };
+            Assert.True(RsmStatusQueryTransactionOverseer.PerformQuery("task", query, id => new TestStatusTransaction(id)));
+            Assert.Equal(0, queries);
+
+            RsmStatusQueryTransactionOverseer.ActivateTaskId("task");
+            RsmStatusQueryTransactionOverseer.PerformQuery("task", query, id => new TestStatusTransaction(id));
+            Assert.Equal(1, queries);
+            RsmStatusQueryTransactionOverseer.ClearCaches();
         }
     }
 }

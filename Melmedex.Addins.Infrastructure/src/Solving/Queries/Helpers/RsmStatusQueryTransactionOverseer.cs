@@ -635,10 +635,9 @@ namespace Melmedex.Addins.Infrastructure.Solving.Queries.Helpers
         {
             lock (TransactionLock)
             {
-                // Clears the checking list as well, so after these events tasks are queried again
-                // without needing reactivation.
+                // The checking list is kept, so after these events tasks that were activated are
+                // not queried again until they are reactivated.
                 ActiveTaskIds.Clear();
-                TaskIdsThatAllowActiveChecking.Clear();
             }
         }
     }
