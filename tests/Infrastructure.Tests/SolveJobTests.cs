@@ -94,6 +94,15 @@ namespace Infrastructure.Tests
         }
     }
 
+    /// <summary>A start object whose solver fails with exit code 3.</summary>
+    public class FailingStarter : TestStarter, ICanStartSolverBackgroundTask
+    {
+        public new ProcessStartInfo CreateProcessStartInfo(SolverTask task, SolverTaskStartTag startTag, ISolutionSettingsEntityProvider solutionSettings)
+        {
+            return new ProcessStartInfo("/bin/sh", "-c \"exit 3\"");
+        }
+    }
+
     /// <summary>A status transaction that needs no job manager.</summary>
     internal class TestStatusTransaction : BaseRsmStatusQueryTransaction<string>
     {
@@ -203,6 +212,26 @@ namespace Infrastructure.Tests
 
             Assert.Equal("solved with 2", File.ReadAllText(Path.Combine(workingDirectory, "result.txt")).Trim());
             Assert.True(solution.Succeeded);
+        }
+
+        [Fact]
+        public void AFailingSolveWhoseSolutionReturnedResultsMarksTheContainerModified()
+        {
+            var app = new HostApplication(Path.Combine(Path.GetTempPath(), "infra-tests-" + Guid.NewGuid().ToString("N")));
+            var container = new DataObjectContainer("Infrastructure.Tests:Solution");
+            app.Project.AddContainer(container, "Solution", "TestKey");
+            new ComponentSolveSettingsForAddinEntity(ComponentSolveSettingsForAddinEntity.Type, container);
+            var solution = new TestSolution("Solution", container);
+            var workingDirectory = Path.Combine(app.Project.FileManager.ProjectDirectory, "dp0", "SYS", "Solution");
+            Directory.CreateDirectory(workingDirectory);
+
+            var task = new SolverBackgroundTask("Task", solution, false);
+            task.Start(app.RootContext, new FailingStarter(), new SolverTaskStartTag(workingDirectory), new SolverTaskSandboxInformation(SandboxMode.None));
+            for (int i = 0; i < 100 && task.IsRunning(); i++) Thread.Sleep(100);
+
+            Assert.ThrowsAny<Exception>(() => task.Reconnect(app.RootContext));
+            Assert.False(solution.Succeeded);
+            Assert.True(app.Project.IsModified(container.ContainerReference));
         }
 
         [Fact]

@@ -1932,8 +1932,8 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
 			)
 		{
 			// Outputs are marked generated only when reconnect returned results, no exception was
-			// stored, and the run ended normally or by interrupt; an aborted run with results
-			// changes nothing.
+			// stored, and the run ended normally or by interrupt; an aborted or failed run forces
+			// regeneration, with or without results.
 			if (solutionReconnectResults != null)
 			{
 				if (interruptStatus == CommandCancellationStatus.Normal || interruptStatus == CommandCancellationStatus.Interrupted)
@@ -1952,10 +1952,10 @@ namespace Melmedex.Addins.Infrastructure.Solving.Data
 					}
 				}
 			}
-			else if (interruptStatus == CommandCancellationStatus.Aborted || solutionReconnectExceptionOccurred)
+			if (interruptStatus == CommandCancellationStatus.Aborted || solutionReconnectExceptionOccurred)
 			{
 				// the update failed, was aborted or outputs were definitely not successfully generated
-				// BEFORE being in reconnect - must force regeneration
+				// - must force regeneration
 				// i.e. signal to force regeneration
 
 				// Safe to update container state
