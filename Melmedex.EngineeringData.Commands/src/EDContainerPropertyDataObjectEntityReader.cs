@@ -14,7 +14,7 @@ namespace Melmedex.EngineeringData.Commands
         /// <summary>
         /// This value is the type string associated with the user facing type EDContainerPropertyDataObject 
         /// </summary>
-        public const string TypeString = "EDContainerPropertyDataObject";
+        public const string TypeString = "EngineeringDataContainerProperty";
         
         /// <summary>
         /// The entity that this reader is reading data from.

@@ -45,6 +45,17 @@ namespace EngineeringData.Tests
         }
 
         [Fact]
+        public void TheCellPropertiesReaderReadsTheNumberOfMaterials()
+        {
+            var container = EngineeringDataHost.NewEngineeringDataContainer();
+            var query = new GetCellPropertyQuery { Container = container };
+            EngineeringDataHost.Execute(query);
+            var properties = query.PropertiesEntity.Get();
+            var entity = EngineeringDataHost.App.Project.Bind<EDContainerPropertyDataObject>(properties);
+            Assert.Equal(entity.NumberOfMaterials, EDContainerPropertyDataObjectEntityReader.GetNumberOfMaterials(properties, EngineeringDataHost.App.Project));
+        }
+
+        [Fact]
         public void DuplicatingTheCellCopiesItsMaterials()
         {
             var source = EngineeringDataHost.NewEngineeringDataContainer();
