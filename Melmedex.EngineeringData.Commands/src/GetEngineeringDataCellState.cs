@@ -51,7 +51,7 @@ public class GetEngineeringDataCellState : IQuery
 	{
 		TraceWrapper.WriteLine(string.Format("GetEngineeringDataCellState", new object[0])); 
 				
-		ProjectSchematic.State defaultState = (ProjectSchematic.State) DefaultState["State"];
+		ProjectSchematic.State defaultState = DefaultState != null && DefaultState.TryGetValue("State", out object defaultStateValue) ? (ProjectSchematic.State) defaultStateValue : ProjectSchematic.State.Unknown;
 		if (Util.GetEDContainer(context, Container, false) == null) return;
 		using (LockHelper.ContainerReadLock(context, Container))
 		{

@@ -45,6 +45,22 @@ namespace EngineeringData.Tests
         }
 
         [Fact]
+        public void CellStateIsReportedWithoutADefaultState()
+        {
+            var container = EngineeringDataHost.NewEngineeringDataContainer();
+            foreach (var arguments in new[]
+            {
+                new Dictionary<string, object> { { "Container", container } },
+                new Dictionary<string, object> { { "Container", container }, { "DefaultState", new Dictionary<string, object>() } },
+            })
+            {
+                var state = (ComponentState)EngineeringDataHost.Invoke("GetEngineeringDataCellState", arguments);
+                Assert.Equal(State.NotDefined, state.State);
+                Assert.Equal("wb2qh_uptodate", state.HelpId);
+            }
+        }
+
+        [Fact]
         public void TheCellPropertiesReaderReadsTheNumberOfMaterials()
         {
             var container = EngineeringDataHost.NewEngineeringDataContainer();
