@@ -1,7 +1,12 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Linq;
+using Melmedex.Core.Commands;
+using Melmedex.Core.Persistence;
+using Melmedex.Core.Persistence.Migration;
 using Xunit;
 
 namespace EngineeringData.Tests
@@ -14,6 +19,11 @@ namespace EngineeringData.Tests
             var d = new Dictionary<string, object>();
             for (int i = 0; i < args.Length; i += 2) d[(string)args[i]] = args[i + 1];
             return EngineeringDataHost.Invoke(name, d);
+        }
+
+        static T Handler<T>(string name)
+        {
+            return EngineeringDataHost.App.MigrationManager.Handlers.OfType<T>().Single(h => h.GetType().FullName.EndsWith("." + name));
         }
 
         [Fact]
@@ -81,6 +91,17 @@ namespace EngineeringData.Tests
                 "SetScriptVersion(Version='17.0')\n" +
                 "v = CreatePropertyDataVariable(PropertyData=d, Name='Temperature', CustomData={'Independent': 'True'}, Qualifiers={'Field Variable': 'Temperature'})\n" +
                 "assert HostApplication.Current.Project.TryBind(v).AdaptedObject.QualifierColl.GetByName('Field Units').Qualification == 'C'\n");
+        }
+
+        [Fact]
+        public void OlderJournalsCallsAreMigratedWithWhatTheyPass()
+        {
+            var context = EngineeringDataHost.App.RootContext;
+            // an Alternating Stress property created without a definition becomes an S-N Curve one
+            var call = Handler<IScriptCommandMigrationHandler>("ConvertAlternatingStressToSNCurve+ScriptHandler").MigrateCommand(
+                new CommandInvokeInfo("EngData.CreateMaterialProperty", null, new Dictionary<string, object> { { "Name", "Alternating Stress" } }, null), context);
+            Assert.Equal("EngData.CreateMaterialPropertyToMigrateToSNCurve", call.CommandName);
+            Assert.Equal("S-N Curve", call.NamedArguments["Name"]);
         }
     }
 }

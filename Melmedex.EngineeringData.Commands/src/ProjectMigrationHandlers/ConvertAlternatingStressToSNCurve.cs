@@ -414,7 +414,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                         return oldCmdInvokeInfo;
                     }
                     oldCmdInvokeInfo.NamedArguments["Name"] = STR_SN_CURVE;
-                    var definitionValue = oldCmdInvokeInfo.NamedArguments["Definition"];
+                    var definitionValue = oldCmdInvokeInfo.NamedArguments.ContainsKey("Definition") ? oldCmdInvokeInfo.NamedArguments["Definition"] : null;
                     if (oldCmdInvokeInfo.NamedArguments.ContainsKey("Qualifiers"))
                     {
                         IDictionary<string, string> qualifiers = ExtractQualifiers(oldCmdInvokeInfo.NamedArguments["Qualifiers"] as PythonDictionary);
