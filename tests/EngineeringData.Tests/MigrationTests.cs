@@ -102,6 +102,11 @@ namespace EngineeringData.Tests
                 new CommandInvokeInfo("EngData.CreateMaterialProperty", null, new Dictionary<string, object> { { "Name", "Alternating Stress" } }, null), context);
             Assert.Equal("EngData.CreateMaterialPropertyToMigrateToSNCurve", call.CommandName);
             Assert.Equal("S-N Curve", call.NamedArguments["Name"]);
+            // every transverse shear variable of a tabular-data call gets its new name, not only the first
+            var args = new ArgumentDictionary { { "SheetName", "Transverse Shear and Membrane Stiffness" }, { "Variables", new List<string> { "Transverse Shear XY", "Transverse Shear XZ" } } };
+            var info = Handler<IScriptCommandArgumentValueMigrationHandler>("MigrationHandler_19_0_0_97+ScriptHandler").MigrateCommandArgumentValue(
+                new CommandInvokeArgumentInfo("SetTabularData", args, null), context);
+            Assert.Equal(new[] { "Shear Modulus XY", "Shear Modulus XZ" }, (IEnumerable<string>)info.ArgumentDictionary["Variables"]);
         }
     }
 }

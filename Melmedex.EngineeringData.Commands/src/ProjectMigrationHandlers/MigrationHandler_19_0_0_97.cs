@@ -163,10 +163,13 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                         variables = value as IList;
                     }
 
-                    if (variables != null && variables[0] as string == "Transverse Shear XY")
-                        variables[0] = "Shear Modulus XY";   // Shear Modulus XY
-                    if (variables != null && variables[0] as string == "Transverse Shear XZ")
-                        variables[0] = "Shear Modulus XZ";   // Shear Modulus XZ
+                    for (int i = 0; variables != null && i < variables.Count; i++)
+                    {
+                        if (variables[i] as string == "Transverse Shear XY")
+                            variables[i] = "Shear Modulus XY";   // Shear Modulus XY
+                        if (variables[i] as string == "Transverse Shear XZ")
+                            variables[i] = "Shear Modulus XZ";   // Shear Modulus XZ
+                    }
 
                     newCommandArgs["Variables"] = variables;
                 }
