@@ -538,9 +538,9 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
                     {
                         nameInSource = matNameToGuid[src.Item1];
                     }
-                    // Parts are re-joined without being re-encoded, even though they were decoded
-                    // with Separator.DecodeString when read.
-                    lstStr.Add(string.Join("::", new string[] { src.Item1, src.Item2, nameInSource }));
+                    // Parts were decoded with Separator.DecodeString when read, so they are
+                    // encoded again before being re-joined, as the container's save writes them.
+                    lstStr.Add(string.Join("::", new string[] { Separator.EncodeString(src.Item1), Separator.EncodeString(src.Item2), Separator.EncodeString(nameInSource) }));
                 }
 
                 // The collection is deleted before it is written, so the new value replaces the
