@@ -108,5 +108,22 @@ namespace EngineeringData.Tests
                 new CommandInvokeArgumentInfo("SetTabularData", args, null), context);
             Assert.Equal(new[] { "Shear Modulus XY", "Shear Modulus XZ" }, (IEnumerable<string>)info.ArgumentDictionary["Variables"]);
         }
+
+        [Fact]
+        public void FieldVariableValuesMigrateTheSameUnderACommaDecimalCulture()
+        {
+            var container = new StorageObject("Container", "ENGD");
+            container.WriteString("container-type", "Melmedex.EngineeringData.Commands.Addin:Engineering Data");
+            container.WriteString("AdaptedEntityMap", "[typ]MaterialVariable[/typ][mat]Alloy[/mat][prp]Density[/prp][tbl]Density[/tbl][var]Temperature[qual]Field Variable%:%:Temperature" +
+                "%$%$Default Data%:%:22.5%$%$Field Units%:%:K%$%$Upper Limit%:%:1000.5%$%$Lower Limit%:%:Program Controlled[/qual][/var]::/ENGD/MaterialVariable:Temperature#1");
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try { Handler<MigrationHandlerBase>("MigrationHandler_19_0_0_44+ProjectHandler").Visit(container, null); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            // the stored values are invariant: a dot is their decimal point, not a group separator
+            var map = container.ReadString("AdaptedEntityMap");
+            Assert.Contains("Default Data%:%:22.5%$%$", map);
+            Assert.Contains("Upper Limit%:%:1000.5%$%$", map);
+        }
     }
 }

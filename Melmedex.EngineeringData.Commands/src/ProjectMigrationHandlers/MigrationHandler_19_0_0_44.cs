@@ -176,7 +176,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
             // Program Controlled values are left unchanged
             if (defData.Qualification != PROG_CONTROL)
             {
-                if (!double.TryParse(defData.Qualification, out v))
+                if (!double.TryParse(defData.Qualification, NumberStyles.Float, CultureInfo.InvariantCulture, out v))
                 {
                     DebugAssertHelper.Assert(false, "Default data qualification not a double.");
                     return;
@@ -191,7 +191,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
             if (downLim.Qualification != PROG_CONTROL)
             {
                 double d = double.MaxValue;
-                if (!double.TryParse(downLim.Qualification, out d))
+                if (!double.TryParse(downLim.Qualification, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                 {
                     DebugAssertHelper.Assert(false, "Lower limit qualification not a double.");
                     return;
@@ -204,7 +204,7 @@ namespace Melmedex.EngineeringData.Commands.ProjectMigrationHandlers
             if (upLim.Qualification != PROG_CONTROL)
             {
                 double u = double.MaxValue;
-                if (!double.TryParse(upLim.Qualification, out u))
+                if (!double.TryParse(upLim.Qualification, NumberStyles.Float, CultureInfo.InvariantCulture, out u))
                 {
                     DebugAssertHelper.Assert(false, "Upper limit qualification not a double.");
                     return;
