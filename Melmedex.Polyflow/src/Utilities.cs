@@ -2486,14 +2486,13 @@ namespace Melmedex.Polyflow
 				DataReference aRef = inputFileRef;
 				if (inputFileRef != null)
 				{
-					// Input files not in filesToRemap, or null, are dropped rather than kept, so
-					// InputFiles holds only remapped entries afterwards.
+					// Input files not in filesToRemap are kept as they are; null entries are dropped.
 					if (filesToRemap == null || filesToRemap.Contains(inputFileRef))
 					{
 						aRef = GetDesignPointFileQuery.InvokeAndWait(context, aRef,
 												  targetDesignPointDirectoryName);
-						InputFilesDupRef.Add(aRef);
 					}
+					InputFilesDupRef.Add(aRef);
 				}
 			}
 			extr.InputFiles = InputFilesDupRef;

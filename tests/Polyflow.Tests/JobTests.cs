@@ -281,6 +281,23 @@ namespace Polyflow.Tests
         }
 
         [Fact]
+        public void APartialUpdateRemapKeepsTheInputFilesItDoesNotRemap()
+        {
+            var app = Start();
+            string dir = app.Project.FileManager.ProjectDirectory;
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
+            File.WriteAllText(Path.Combine(dir, "b.txt"), "b");
+            Program.RunJournal(app, System + "import clr\nclr.AddReference('Melmedex.Framework')\n" +
+                "from Melmedex.Core.DataModel import DataReference\nfrom Melmedex.Core.Events import HostEvents\n" +
+                "from System.Collections.Generic import List\n" +
+                "a = RegisterFile(FilePath=r'" + dir + "/a.txt')\nb = RegisterFile(FilePath=r'" + dir + "/b.txt')\n" +
+                "SetEntityProperty(Entity=GetExternalDataOutput(Container=solution), PropertyName='InputFiles', Value=List[DataReference]([a, b]))\n" +
+                "HostEvents.Publish('AboutToDeleteDesignPointFilesFromPartialUpdate', 'Project', 'Project', 'AffectedFiles', List[DataReference]([a]).AsReadOnly())\n" +
+                "files = list(GetEntityProperty(Entity=GetExternalDataOutput(Container=solution), PropertyName='InputFiles'))\n" +
+                "assert files == [a, b], str(files)\n");
+        }
+
+        [Fact]
         public void DuplicatedCellsGetTheirOwnCopiesOfTheFiles()
         {
             var app = Start();
