@@ -205,18 +205,18 @@ namespace Melmedex.Polyflow.Migration
                     // Retrieve port container object
                     DataObjectContainer container2 = context.Project.GetContainerObject(targetContainer, containerKey) as DataObjectContainer;
 
-                    // The entity is created under a write lock on its container. UpdateOption is
-                    // set after the lock has been released.
+                    // The entity is created and its UpdateOption set under a write lock on its
+                    // container.
                     ComponentSolveSettingsEntity component = null;
                     using (context.CommandContext.ContainerWriteLock(container2.ContainerReference))
                     {
                         // If requested entity is existing it will be added to dataObject with Create method,
                         // else entity with given name will be created
                         component = this.ComponentSolveSettingsFactory.Create(this.EntityName, container2);
-                    }
 
-                    // Update component.
-                    component.UpdateOption = pair.Value;
+                        // Update component.
+                        component.UpdateOption = pair.Value;
+                    }
                 }
             }
             finally
