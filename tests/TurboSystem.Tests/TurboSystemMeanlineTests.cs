@@ -44,6 +44,21 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void CpdBladeGenBlockWithTheEllipticVoluteStyleImportsTheEllipticVolute()
+        {
+            var host = new TurboSystemHost();
+            var cell = host.CreateCell("VistaCPD", "Blade Design");
+            string file = System.IO.Path.Combine(host.Directory, "pump.bgd");
+            System.IO.Directory.CreateDirectory(host.Directory);
+            System.IO.File.WriteAllText(file, string.Join("\n", "BladeGen case", "$$$VistaCPD", "13.0", "SI", "30 0.1 1450 0 1000", "eff_corr", "P", "0.9 0.95 0.98",
+                "20 1.0", "KS", "# blade angles", "I", "0", "R", "COT", "B", "25 0", "6 1.1 1.2 0.3", "# clearance", "0.5", "epse", "True", ""));
+            host.Invoke("ImportBladeGenFileToVistaTools", "Container", cell, "FileName", file);
+            var cpd = (DataReference)host.Invoke("GetVistaCPDProperties", "Container", cell);
+            Assert.Equal(6, host.Get(cpd, "NumVanes"));
+            Assert.Equal(Melmedex.TurboSystem.VistaCommonTools.VistaCPDOptionTypes.VoluteType.ELLIPTICCIRCULAR, host.Get(cpd, "VoluteStyleOpt"));
+        }
+
+        [Fact]
         public void RtdUpdateGivesTheTurbineRotorFromItsSpeedAndExpansion()
         {
             var host = new TurboSystemHost();

@@ -428,19 +428,19 @@ namespace Melmedex.TurboSystem.TSBase.Data
                             dataline = (sr.ReadLine()); // Value is obtained automatically from the shroud radius
                             dataline = (sr.ReadLine());  // Now look for volute style option.
 
-                            // Every accepted volute style maps to VoluteType.CIRC. The two retired
-                            // styles also raise a warning. Any other text aborts the import.
+                            // Every accepted volute style maps to VoluteType.ELLIPTICCIRCULAR. The two
+                            // retired styles also raise a warning. Any other text aborts the import.
                             switch (dataline)
                             {
                                 case "epse":
-                                    Tongue = VoluteType.CIRC;
+                                    Tongue = VoluteType.ELLIPTICCIRCULAR;
                                     break;
                                 case "circ":
-                                    Tongue = VoluteType.CIRC;
+                                    Tongue = VoluteType.ELLIPTICCIRCULAR;
                                     ErrorMessage.showMessage(context, MessageType.Warning, "VistaCPD", Message.Format("VistaCPD: The all-circular volute type is no longer available. The default elliptic type has been selected."));
                                     break;
                                 case "circ+rect":
-                                    Tongue = VoluteType.CIRC;
+                                    Tongue = VoluteType.ELLIPTICCIRCULAR;
                                     ErrorMessage.showMessage(context, MessageType.Warning, "VistaCPD", Message.Format("VistaCPD: The circular/rectangular volute type is no longer available. The default elliptic type has been selected."));
                                     break;
                                 default:

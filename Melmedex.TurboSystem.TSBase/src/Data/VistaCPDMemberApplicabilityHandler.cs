@@ -127,8 +127,7 @@ namespace Melmedex.TurboSystem.TSBase.Data
 
             members.Add("VoluteStyleOpt");
             VoluteType VoluteStyle = (VoluteType)data["VoluteStyleOpt"];
-            // Only ELLIPTICAL exposes AspectRatio. CIRC, which is the only value the import
-            // writes, shows no extra input.
+            // Only ELLIPTICAL exposes AspectRatio. CIRC shows no extra input.
             switch (VoluteStyle)
             {
                 case VoluteType.CIRC:
