@@ -86,6 +86,19 @@ namespace TurboSystem.Tests
         }
 
         [Fact]
+        public void RadialSpanwiseDistributionIsTheOnlyOneInTheBladeFileOfAnRtdDesign()
+        {
+            var rtd = host.CreateCell("VistaRTD", "Blade Design", "RTD");
+            var design = (DataReference)host.Invoke("GetVistaRTDProperties", "Container", rtd);
+            host.Set(design, "SpanwiseDistributionOption", Melmedex.TurboSystem.VistaCommonTools.VistaRTDOptionTypes.SpanwiseDistributionType.Radial);
+            host.Invoke("UpdateVistaToolsBladeDesign", "Container", rtd);
+            var blade = (DataContainerReference)host.Invoke("CreateBladeDesignFromVistaTools", "Container", rtd);
+            var caseFile = (DataReference)host.Get((DataReference)host.Invoke("GetTurboGeometryProperties", "Container", blade), "BGCaseFile");
+            var angles = File.ReadAllLines((string)host.Get(caseFile, "Location")).SkipWhile(l => l.Trim() != "Begin AngleDefinition").TakeWhile(l => l.Trim() != "End AngleDefinition");
+            Assert.Equal(new[] { "SpanwiseDistribution=Radial" }, angles.Select(l => l.Trim()).Where(l => l.StartsWith("SpanwiseDistribution")));
+        }
+
+        [Fact]
         public void DownstreamSystemsNeedAWindowsPlatform()
         {
             var ccd = Ccd();

@@ -310,10 +310,6 @@ namespace Melmedex.TurboSystem.TSBase.Data
             vistaBGDData.WriteLine("\tEllipseAtMean=T");
             vistaBGDData.WriteLine("\tBegin AngleDefinition");
             vistaBGDData.WriteLine("\t\tAngleLocation=MeanLine");
-            // A SpanwiseDistribution line is always written here, and the switch below writes a
-            // second one. For the radial option the file therefore contains both General and
-            // Radial entries.
-            vistaBGDData.WriteLine("\t\tSpanwiseDistribution=General");
 
             switch (SpanwiseDistributionOption)
             {
