@@ -157,9 +157,9 @@ namespace Melmedex.TurboSystem.TSBase.Utils
 
     public void UpdateProperty(String value)
     {
-      // Events for the edit are queued while the value is written, so this link does not echo the
+      // Events for the edit are discarded while the value is written, so this link does not echo the
       // incoming value back to the application as CCL.
-      EventManager.FrameworkInstance.Suspend(_modifiedObserver, SuspendBehavior.QueueEvents);
+      EventManager.FrameworkInstance.Suspend(_modifiedObserver, SuspendBehavior.DiscardEvents);
       try
       {
         using (_context.ContainerWriteLock(_data.Container.ContainerReference))
