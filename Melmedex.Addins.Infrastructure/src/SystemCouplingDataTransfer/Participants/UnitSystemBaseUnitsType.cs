@@ -28,8 +28,8 @@ namespace Melmedex.Addins.Infrastructure.SystemCouplingDataTransfer.Participants
         /// </summary>
         public UnitSystemBaseUnitsType(UnitSystemType unitSystem)
         {
-            // None stands for a user-defined system, which has no name to look base units up
-            // under. Use the nine-string constructor for that case instead.
+            // UserDefinedSystem has no name to look base units up under. Use the nine-string
+            // constructor for that case instead.
             if (unitSystem != UnitSystemType.UserDefinedSystem)
             {
                 var unitSystemName = unitSystem.ToString();
