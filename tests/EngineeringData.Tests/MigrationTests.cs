@@ -110,6 +110,19 @@ namespace EngineeringData.Tests
         }
 
         [Fact]
+        public void AnEmptyEntityMapIsWrittenBackEmpty()
+        {
+            foreach (var name in new[] { "16_0_0_311", "16_0_0_358", "16_0_0_382", "17_0_0_50", "17_0_0_85", "17_0_0_166", "17_0_0_217", "17_0_0_245" })
+            {
+                var container = new StorageObject("Container", "ENGD");
+                container.WriteString("container-type", "Melmedex.EngineeringData.Commands.Addin:Engineering Data");
+                container.WriteString("AdaptedEntityMap", "");
+                Handler<MigrationHandlerBase>("MigrationHandler_" + name).Visit(container, null);
+                Assert.Equal("", container.ReadString("AdaptedEntityMap"));
+            }
+        }
+
+        [Fact]
         public void FieldVariableValuesMigrateTheSameUnderACommaDecimalCulture()
         {
             var container = new StorageObject("Container", "ENGD");
